@@ -1,0 +1,9 @@
+namespace Belrelio.Animations.Render.PureCss
+{
+    /// <summary>
+    /// A placeholder with no members.
+    /// </summary>
+    class PureCssEasingRenderer
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Belrelio.Drawing.UI;
+using Belrelio.Drawing.UI.Interfaces;
+
+namespace Belrelio.Animations.UI.Designer
+{
+    /// <summary>
+    /// Has no members yet; the constructor does nothing.
+    /// </summary>
+    class ShapePanel
+    {
+        public ShapePanel()
+        {
+            
+        }
+    }
+}

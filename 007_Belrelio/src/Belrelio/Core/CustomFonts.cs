@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using Android.Graphics;
+using Android.App;
+
+namespace Belrelio.Core
+{
+    public static class CustomFonts
+    {
+        static Dictionary<string, Typeface> typefaces = new Dictionary<string, Typeface>();
+        /// <summary>
+        /// Caches one Typeface per name, loaded from the asset name plus ".ttf". For example,
+        /// "Title" loads "Title.ttf" once and reuses it afterwards.
+        /// </summary>
+        public static Typeface GetFont(string name)
+        {
+            if (!typefaces.ContainsKey(name))
+            {
+                var p = Typeface.CreateFromAsset(Application.Context.Assets, name + ".ttf");
+                typefaces[name] = p;
+            }
+            return typefaces[name];
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Threading.Tasks;
+using Android.App;
+
+namespace Belrelio.Core
+{
+    /// <summary>
+    /// Shows messages through CustomDialog on the Parent form; set Parent before calling.
+    /// </summary>
+    public class MessageDialog : IMessageDialog
+    {
+        public MessageDialog(string title)
+        {
+            Title = title;
+        }
+
+        public string Title { get; set; }
+        public Form Parent { get; set; }
+
+        public async Task ShowMessageAsync(string message)
+        {
+            using (CustomDialog d = new CustomDialog(Parent, Title, message, DialogButtons.Ok))
+            {
+                await d.Show();
+            }
+        }
+
+        /// <summary>
+        /// True only when the user picks Yes; the dialog is disposed after the answer comes back.
+        /// </summary>
+        public async Task<bool> Confirm(string message)
+        {
+            using (CustomDialog d = new CustomDialog(Parent, Title, message, DialogButtons.YesNo))
+            {
+                return await d.Show() == DialogButtons.Yes;
+            }
+        }
+
+        public Task<bool> ConfirmAsync(string message)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<string> PromtAsync(string header, string message, string value)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using Belrelio.Drawing;
+using Belrelio.Drawing.BasicElements;
+
+namespace Belrelio.Diagrams
+{
+}

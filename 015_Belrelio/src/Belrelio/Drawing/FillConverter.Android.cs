@@ -1,0 +1,99 @@
+namespace Belrelio.Drawing
+{
+using AB = Android.Graphics;
+/// <summary>
+/// Visitor that writes one fill into an existing paint. Gradients replace the shader; a solid fill
+/// sets only the colour.
+/// </summary>
+public class FillConverter : IFillPatternVisitor
+{
+  private Vector2D startPoint;
+  private Vector2D endPoint;
+  private GPaint paint;
+  double opacity;
+
+  public static void SetFill(GPaint paint, FillPattern fill, Vector2D startPoint, Vector2D endPoint, double opacity)
+  {
+    new FillConverter(paint, fill, startPoint, endPoint, opacity);
+  }
+
+  private FillConverter(GPaint paint, FillPattern fill, Vector2D startPoint, Vector2D endPoint, double opacity)
+  {
+    this.paint = paint;
+    this.startPoint = startPoint;
+    this.endPoint = endPoint;
+    this.opacity = opacity;
+    // A null fill leaves the paint exactly as it was passed in.
+    if (fill != null)
+      fill.Visit(this);
+  }
+
+  public void Visit(LinearFill fill)
+  {
+    var sp = fill.GetStartGradientPoint();
+    var ep = fill.GetEndGradientPoint();
+    // Gradient points are fractions of the box. Example: start (10,20), end (110,70), gradient
+    // point (0.5,1) gives (10+50, 20+50) = (60,70).
+    var len = endPoint - startPoint;
+    var absStart = sp.MultiplyComponents(len) + startPoint;
+    var absEnd = ep.MultiplyComponents(len) + startPoint;
+    var fillShader = new AB.LinearGradient((float)absStart.X, (float)absStart.Y,
+      (float)absEnd.X, (float)absEnd.Y,
+      fill.StartColor.AsAndroidColor(opacity),
+      fill.EndColor.AsAndroidColor(opacity), AB.Shader.TileMode.Clamp);
+    paint.SetShader(fillShader);
+  }
+
+  public void Visit(MultiStepLinearFill fill)
+  {
+    var colors = new int[fill.Stops.Count];
+    var positions = new float[fill.Stops.Count];
+    for (int i = 0; i < fill.Stops.Count; i++)
+    {
+      colors[i] = fill.Stops[i].Color.AsAndroidColor(opacity).ToArgb();
+      positions[i] = (float)fill.Stops[i].Offset;
+    }
+
+    // Unlike the two-colour case, the points here are scaled component-wise by the box corners
+    // with no offset added.
+    var fillShader = new AB.LinearGradient(
+      (float)(fill.StartPoint.X * startPoint.X),
+      (float)(fill.StartPoint.Y * startPoint.Y),
+      (float)(fill.EndPoint.X * endPoint.X),
+      (float)(fill.EndPoint.Y * endPoint.Y), colors, positions, AB.Shader.TileMode.Clamp);
+    paint.SetShader(fillShader);
+  }
+
+  public void Visit(RadialFill fill)
+  {
+    var colors = new int[fill.Stops.Count];
+    var positions = new float[fill.Stops.Count];
+    for (int i = 0; i < fill.Stops.Count; i++)
+    {
+      colors[i] = fill.Stops[i].Color.AsAndroidColor(opacity).ToArgb();
+      // Offsets are passed straight through; the native gradient expects them in 0..1 and in the
+      // same count as the colours.
+      positions[i] = (float)fill.Stops[i].Offset;
+    }
+
+    // Centre and radius are used as absolute coordinates, not scaled to the box.
+    var fillShader = new AB.RadialGradient(
+      (float)(fill.Center.X),
+      (float)(fill.Center.Y),
+      (float)(fill.Radius), colors, positions, AB.Shader.TileMode.Clamp);
+    paint.SetShader(fillShader);
+  }
+
+  public void Visit(SolidFill fill)
+  {
+    // A transparent fill still overwrites the colour, so a reused paint never keeps its previous
+    // colour.
+    if (!FillPattern.IsFillTransparent(fill))
+      paint.Color = fill.Color.AsAndroidColor(opacity);
+    else
+    {
+      paint.Color = Android.Graphics.Color.Transparent;
+    }
+  }
+}
+}

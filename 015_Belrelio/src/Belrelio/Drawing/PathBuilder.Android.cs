@@ -1,0 +1,8 @@
+using AB = global::Android.Graphics;
+
+namespace Belrelio.Drawing
+{
+  public class PathBuilder
+  {
+  }
+}

@@ -1,0 +1,11 @@
+namespace Belrelio.Drawing
+{
+    /// <summary>
+    /// Touch gesture kinds the view handles.
+    /// </summary>
+    public enum GestureType
+    {
+        Pan,
+        Zoom
+    }
+}

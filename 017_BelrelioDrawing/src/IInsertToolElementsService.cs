@@ -1,0 +1,10 @@
+namespace Belrelio.Drawing
+{
+    /// <summary>
+    /// Creates a toolbox group.
+    /// </summary>
+    public interface IInsertToolElementsService
+    {
+        ToolboxGroup CreateGroup();
+    }
+}

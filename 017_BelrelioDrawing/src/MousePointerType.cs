@@ -1,0 +1,12 @@
+namespace Belrelio.Drawing
+{
+    /// <summary>
+    /// Input device that produced the pointer events.
+    /// </summary>
+    public enum MousePointerType
+    {
+        Mouse,
+        Pen,
+        Touch
+    }
+}

@@ -1,0 +1,28 @@
+namespace Belrelio.Drawing
+{
+    /// <summary>
+    /// Specifies a type of transformation.
+    /// </summary>
+    public enum MoveAsix
+    {
+        /// <summary>
+        /// 2-boolean mode
+        /// </summary>
+        Both,
+
+        /// <summary>
+        /// Allow X-asix transformation only
+        /// </summary>
+        X,
+
+        /// <summary>
+        /// Allow Y-asix transformation only
+        /// </summary>
+        Y,
+
+        /// <summary>
+        /// Axis picked automatically.
+        /// </summary>
+        Auto
+    }
+}

@@ -1,0 +1,14 @@
+namespace Belrelio.Drawing
+{
+	/// <summary>
+	/// Where an item dropped in the outline tree is placed.
+	/// </summary>
+	public enum OutlineDropMode
+	{
+		None,
+		Before,
+		After,
+		AfterAsFirstChild,
+		Into
+	}
+}

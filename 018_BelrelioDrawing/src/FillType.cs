@@ -1,0 +1,13 @@
+namespace Belrelio.Drawing
+{
+	/// <summary>
+	/// How a shape's interior is filled.
+	/// </summary>
+	public enum FillType
+	{
+		Transparent,
+		Solid,
+		Gradient
+
+	}
+}

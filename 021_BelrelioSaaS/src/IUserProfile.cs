@@ -1,0 +1,10 @@
+namespace Belrelio.SaaS
+{
+    /// <summary>
+    /// The editable profile fields passed to SaveProfile.
+    /// </summary>
+    public interface IUserProfile
+    {
+        string DisplayName { get; }
+    }
+}

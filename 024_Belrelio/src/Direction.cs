@@ -1,0 +1,11 @@
+namespace Belrelio
+{
+    /// <summary>
+    /// Selects one coordinate axis.
+    /// </summary>
+    public enum Direction
+    {
+        X,
+        Y
+    }
+}

@@ -1,0 +1,8 @@
+namespace Belrelio.Diagrams.FloorPlans {
+	/// <summary>
+	/// Column outline shape.
+	/// </summary>
+	public enum FloorPlanColumnKind {
+		Rectangular, Circular
+	}
+}

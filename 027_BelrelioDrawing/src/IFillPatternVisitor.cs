@@ -1,0 +1,13 @@
+namespace Belrelio.Drawing
+{
+    /// <summary>
+    /// One Visit overload per concrete fill type.
+    /// </summary>
+    public interface IFillPatternVisitor
+    {
+        void Visit(LinearFill fill);
+        void Visit(MultiStepLinearFill fill);
+        void Visit(RadialFill fill);
+        void Visit(SolidFill fill);
+    }
+}

@@ -1,0 +1,11 @@
+namespace Belrelio.Drawing
+{
+    /// <summary>
+    /// Whether layout takes the element into account.
+    /// </summary>
+    public enum LayoutElementIgnoreKind
+    {
+        Use,
+        Ignore
+    }
+}

@@ -1,0 +1,11 @@
+namespace Belrelio.Drawing
+{
+    public enum PictureScaleMode
+    {
+        /// <summary>
+        /// Fill stretches the image; Uniform keeps its aspect ratio.
+        /// </summary>
+        Fill,
+        Uniform
+    }
+}

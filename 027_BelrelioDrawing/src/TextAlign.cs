@@ -1,0 +1,12 @@
+namespace Belrelio.Drawing
+{
+    public enum TextAlign
+    {
+        /// <summary>
+        /// Horizontal text alignment.
+        /// </summary>
+        Left,
+        Center,
+        Right
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using Microsoft.AspNetCore.Components;
+using Microsoft.JSInterop;
+
+namespace Belrelio.Drawing.Blazor
+{
+  public static class JsUtils
+  {
+    /// <summary>
+    /// Synchronous call; the cast needs an in-process runtime, as under WebAssembly.
+    /// </summary>
+    public static void CaptureMouse(IJSRuntime jsRuntime, ElementReference element, long pointerId)
+    {
+      (jsRuntime as JSInProcessRuntime).InvokeVoid("belrelioUtils.captureMouse", element, pointerId);
+    }
+
+    /// <summary>
+    /// Fires and does not wait; any script error is not observed here.
+    /// </summary>
+    public static void ReleaseMouse(IJSRuntime jsRuntime, ElementReference element, long pointerId)
+    {
+      (jsRuntime as JSInProcessRuntime).InvokeVoidAsync("belrelioUtils.releaseMouse", element, pointerId);
+    }
+
+    public static WindowSize GetWindowSize(IJSRuntime jsRuntime)
+    {
+      return (jsRuntime as JSInProcessRuntime).Invoke<WindowSize>("belrelioUtils.getWindowSize");
+    }
+
+    /// <summary>
+    /// Called from script on resize; raises WindowSizeChanged with a null sender.
+    /// </summary>
+    [JSInvokable]
+    public static void ReportWindowSizeChanged(WindowSize windowSize)
+    {
+      WindowSizeChanged?.Invoke(null, windowSize);
+    }
+
+
+
+    public static event EventHandler<WindowSize> WindowSizeChanged;
+  }
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Linq;
+using Belrelio.Diagrams;
+using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
+using Belrelio.Drawing.Transformers;
+
+namespace Belrelio.Diagrams.FlowCharts
+{
+	/// <summary>
+	/// Provides a move behaviour for OrgChartImageGroup.
+	/// </summary>
+	[MoveBehaviour(typeof(OrgChartImageGroup))]
+	public class OrgChartImageGroupMoveBehaviour : MoveBehaviour<OrgChartImageGroup>
+	{
+        INode GetMainElement()
+        {
+            return Element.MainElement as INode;
+        }
+
+        /// <summary>
+        /// Exists only between StartTransform and EndTransform; Move checks for null because it can
+        /// run outside that window.
+        /// </summary>
+        OrgChartConnectionTargetsManager manager;
+
+        public override void Move(Vector2D delta)
+        {
+            base.Move(delta);
+
+            if (manager != null)
+            {
+                manager.UpdateAdorner(Element.GetBoundingBox());
+            }
+        }
+
+        public override void StartTransform()
+        {
+            base.StartTransform();
+
+            manager = new OrgChartConnectionTargetsManager(Container, GetMainElement());
+        }
+
+        public override void EndTransform()
+        {
+            base.EndTransform();
+
+            // The connection is attempted before the adorner is removed and the manager cleared;
+            // EndTransform without StartTransform throws here.
+            manager.TryConnectToHitElement();
+            manager.RemoveAdorner();
+
+            manager = null;
+        }
+
+        public override IEnumerable<IDrawingElement> GetRelatedElements()
+        {
+            // The whole subtree under the main element moves with this group.
+            return OrgChartHelper.GetSubtree(GetMainElement(), null).Cast<IDrawingElement>();
+        }
+	}
+}

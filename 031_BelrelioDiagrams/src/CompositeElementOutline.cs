@@ -1,0 +1,12 @@
+using Belrelio.Drawing;
+
+namespace Belrelio.Diagrams
+{
+    /// <summary>
+    /// Uses the composite outline behaviour unchanged for CompositeElement.
+    /// </summary>
+    [ElementOutline(typeof(CompositeElement))]
+    public class CompositeElementOutline : CompositeElementOutlineBase
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using Belrelio.Drawing;
+
+namespace Belrelio.Diagrams.FaultTree
+{
+    [Serialization.StoredClass("FaultTree.OrGate")]
+    public class FaultTreeOrGate : TextBlockBase
+    {
+        protected override void DrawContent(IDrawingContext context)
+        {
+            DrawingPathGeometry geometry = new DrawingPathGeometry(Size.MultiplyComponents(0, 1), true, true);
+            geometry.AddQuadraticBezier(Size.MultiplyComponents(0, 0.5), Size.MultiplyComponents(0.5, 0));
+            geometry.AddQuadraticBezier(Size.MultiplyComponents(1, 0.5), Size.MultiplyComponents(1, 1));
+            // Concave bottom curve peaks at 0.7; the bottom port at 0.85 lies on it.
+            geometry.AddQuadraticBezier(Size.MultiplyComponents(0.5, 0.7), Size.MultiplyComponents(0, 1));
+            this.DrawGeometry(context, geometry);
+        }
+
+        protected override void RegisterPorts()
+        {
+            base.RegisterPorts();
+
+            RegisterPort(leftPortName, () => Size.MultiplyComponents(new Vector2D(0, 1)), 90);
+            RegisterPort(rightPortName, () => Size.MultiplyComponents(new Vector2D(1, 1)), 90);
+            // Port at 0.85, on the curved bottom rather than the base line.
+            RegisterPort(bottomPortName, () => Size.MultiplyComponents(new Vector2D(0.5, 0.85)), 90);
+        }
+    }
+}

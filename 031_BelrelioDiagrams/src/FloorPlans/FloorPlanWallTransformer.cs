@@ -1,0 +1,12 @@
+using Belrelio.Drawing;
+
+namespace Belrelio.Diagrams.FloorPlans
+{
+    [Transformer(typeof(FloorPlanWall))]
+    public class FloorPlanWallTransformer : LineElementTransformer<FloorPlanWall>
+    {
+
+
+    }
+
+}

@@ -1,0 +1,39 @@
+namespace Belrelio.Diagrams.FlowCharts
+{
+    /// <summary>
+    /// The builder for toolbox of cycles gallery.
+    /// </summary>
+    public class CyclesToolboxBuilder4 : CyclesToolboxBuilderBase
+    {
+        /// <summary>
+        /// Gets the programmed caption of the gallery page in the group.
+        /// </summary>
+        /// <returns>As string.</returns>
+        protected override string GetCategoryCaption()
+        {
+            // The caption key matches the category name returned below.
+            return Localize("ArrowsComplex", "Arrows complex");
+        }
+
+        /// <summary>
+        /// Gets the programmed name of the category of the gallery group to place.
+        /// </summary>
+        /// <returns>As string.</returns>
+        protected override string GetCategoryName()
+        {
+            return "ArrowsComplex";
+        }
+
+        /// <inheritdoc/>
+        public override int Priority => base.Priority + 40;
+
+        /// <summary>
+        /// Creates the elements.
+        /// </summary>
+        protected override void CreateElements()
+        {
+            // Complex arrows use the default part counts of 1 to 6.
+            CreateGroup(Localize("Cycle"), () => new ArrowCycle { Kind = ArrowCycleKind.Complex }, () => new ArrowCyclePart());
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Belrelio.Drawing;
+
+namespace Belrelio.Diagrams.FlowCharts
+{
+    [Serialization.StoredClass("FlowCharts.Data")]
+    public class FlowChartData : TextBlockBase
+    {
+        protected override void DrawContent(IDrawingContext context)
+        {
+            // Slant is a quarter of the shorter side; 100x40 gives 10.
+            double displacement = Math.Min(Size.Y / 4, Size.X / 4);
+            // The parallelogram reaches past the bounds by the slant on both sides.
+            Vector2D[] vertices = { new Vector2D(displacement, 0), new Vector2D(Size.X + displacement, 0), new Vector2D(Size.X - displacement, Size.Y), new Vector2D(-displacement, Size.Y) };
+            this.DrawPolygon(context, vertices);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.Diagrams.FlowCharts;
+
+/// <summary>
+/// Rectangle blocks for building shapes while mind mapping.
+/// </summary>
+[StoredClass("MindMap.Node")]
+public class MindMapNode : RectangleBlock
+{
+}

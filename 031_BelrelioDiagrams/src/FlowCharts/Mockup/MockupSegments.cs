@@ -1,0 +1,11 @@
+using Belrelio.Drawing;
+
+namespace Belrelio.Diagrams.FlowCharts.Mockup
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    internal class MockupSegments
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using Belrelio.Serialization;
+
+namespace Belrelio.Diagrams
+{
+	/// <summary>
+	/// Text documents
+	/// </summary>
+	[StoredClass("Diagrams.GeneralDocumentType")]
+	public class GeneralDocumentType : FlowDocumentTypeBase
+	{
+
+		/// <summary>
+		/// Public constructor
+		/// </summary>
+		public GeneralDocumentType()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.Diagrams;
+
+/// <summary>
+/// Uses the rectangle transformer behaviour unchanged.
+/// </summary>
+[Transformer(typeof(RectangleBase))]
+public class RectangleBaseTransformer : RectangleElementTransformer<RectangleBase>
+{
+}

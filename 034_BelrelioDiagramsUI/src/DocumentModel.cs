@@ -1,0 +1,1119 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Controls;
+using Belrelio;
+using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
+using Belrelio.Drawing.Connections.DesignTime;
+using Belrelio.Drawing.UI;
+
+namespace Belrelio.Diagrams.UI
+{
+    public class DocumentModel: DocumentModelBase, IViewService
+    {
+        private Dictionary<Page, ElementView> views = new Dictionary<Page, ElementView>();
+        private bool supportsMultiplePages = true;
+        private IContextToolsProvider docTypeContextRibbonProvider;
+
+        public DocumentModel(IContainer container)
+            : base(container)
+        {
+            DocumentName = "New diagram";
+            
+            LayoutService = LocalContainer.RegisterInstance<DiagramLayoutService>(typeof(ILayoutService), new DiagramLayoutService());
+            CompositionTargetService = Belrelio.IContainerExtensions.Resolve<ICompositionTargetService>(Container);
+            RegisterSpecificTool<Beziergon>(BeziergonTool);
+        }
+
+        public override void Navigate(Belrelio.ModelLink link)
+        {
+            Link sourceLink = link as Link;
+            if (Document == null)
+            {
+                Document document;
+                // A link with no document starts a new empty one. A loaded document also brings
+                // its FileSource, which Dispose closes when it is a Stream.
+                if (sourceLink.Document == null)
+                {
+                    document = new Document();
+                }
+                else
+                {
+                    document = sourceLink.Document;
+                    FileSource = sourceLink.FileSource;
+                }
+                // The rest of the model assumes there is at least one page, since Page is set from
+                // Pages[0] below.
+                if (document.Pages.Count == 0)
+                {
+                    Page page = new Page();
+                    page.Name = "Page 1";
+                    document.Pages.Add(page);
+                }
+                if (document.Theme == null)
+                {
+                    document.Theme = ThemeBuilder.BuildDefaultTheme();
+                }
+                else
+                {
+                    // An existing theme is kept but is given any styles that BuildDefaultTheme
+                    // would supply and that it lacks.
+                    ThemeBuilder.AddUnknownStyles(document.Theme);
+                }
+                if (document.DocumentType == null)
+                {
+                    document.DocumentType = new GeneralDocumentType();
+                }
+                // A blank or whitespace title falls back to the same default name used in the
+                // constructor.
+                DocumentName = String.IsNullOrWhiteSpace(sourceLink.Title) ? "New diagram" : sourceLink.Title;
+                DefaultToolboxGroupName = document.DocumentType.DefaultToolboxGroupName;
+                Document = document;
+                // Setting Page builds its view and snap settings, so Document has to be set first.
+                Page = Document.Pages[0];
+                IsReadOnly = sourceLink.IsReadOnly;
+                if (sourceLink.IsReadOnly)
+                {
+                    Tool = ViewerTool;
+                }
+                else
+                {
+                    Tool = SelectTool;
+                }
+
+                // Subscribed only once, because this whole block runs only while Document is still
+                // null. A second Navigate leaves the open document as it is.
+                Document.PropertyChanged += Document_PropertyChanged;
+                // This must run after Document is set. Activate calls
+                // docTypeContextRibbonProvider, which is assigned only here.
+                InitDocumentType();
+            }
+        }
+
+        private void InitDocumentType()
+        {
+            LocalContainer.Resolve<IContextRegister>(Document.DocumentType).Register(LocalContainer);
+            docTypeContextRibbonProvider = LocalContainer.Resolve<IContextToolsProvider>(Document.DocumentType);
+        }
+
+        private void Document_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "Theme")
+            {                
+                RaisePropertyChanged("Theme");
+            }
+        }
+
+        protected override void Activate()
+        {
+            base.Activate();
+            CompositionTargetService.Rendering += CompositionTarget_Rendering;
+            docTypeContextRibbonProvider.ShowContextTools();
+        }
+
+        protected override void Deactivate()
+        {
+            docTypeContextRibbonProvider.HideContextTools();
+            CompositionTargetService.Rendering -= CompositionTarget_Rendering;
+            base.Deactivate();
+        }
+
+        protected override void Dispose()
+        {
+            base.Dispose();
+            Stream fileSource = this.fileSource as Stream;
+            if (fileSource != null)
+            {
+                fileSource.Close();
+            }
+        }
+
+        void CompositionTarget_Rendering(object sender, EventArgs e)
+        {            
+            if (Page != null)
+            {
+                // Tracking is paused so that layout passes and view refreshes on every frame are
+                // not recorded as user changes. ResumeTracking is not in a finally block, so an
+                // exception in the update leaves tracking paused.
+                ChangeTracker.SupressTracking();
+                Page.LayoutManager.UpdateIfDirty(LayoutService.IsSuspended);
+                PageView.Update();
+                ChangeTracker.ResumeTracking();
+            }
+        }
+
+        private NewTool<LinePrimitive> lineTool;
+		public NewTool<LinePrimitive> LineTool
+		{
+            get
+            {
+                if(lineTool == null)
+                {
+                    lineTool = new NewTool<LinePrimitive>(LocalContainer, SelectTool);
+                }
+                return lineTool;
+            }
+		}
+        
+		private NewTool<RectangleBlock> rectangleTool;
+		public NewTool<RectangleBlock> RectangleTool
+		{
+            get
+            {
+                if(rectangleTool == null)
+                {
+                    rectangleTool = new NewTool<RectangleBlock>(LocalContainer, SelectTool);
+                }
+                return rectangleTool;
+            }
+		}
+        
+		private NewTool<EllipseBlock> ellipseTool;
+        public NewTool<EllipseBlock> EllipseTool
+        {
+            get
+            {
+                if (ellipseTool == null)
+                {
+                    ellipseTool = new NewTool<EllipseBlock>(LocalContainer, SelectTool);
+                }
+                return ellipseTool;
+            }
+        }
+
+        private NewTool<TextLabelBlock> textLabelTool;
+        public NewTool<TextLabelBlock> TextLabelTool
+        {
+            get
+            {
+                return textLabelTool ?? (textLabelTool = new NewTool<TextLabelBlock>(LocalContainer, SelectTool, l =>
+                {
+                    l.Text = "Text";                    
+                }));
+            }
+        }
+
+        private LinkTool<Connection> straightConnectTool;
+		public LinkTool<Connection> StraightConnectTool
+		{
+            get
+            {
+                if(straightConnectTool == null)
+                {
+                    straightConnectTool = new LinkTool<Connection>(LocalContainer, SelectTool, c =>
+                    {
+                        c.EndCap = LineCap.Arrow4;
+                        c.RouteType = ConnectionRouteType.Direct;
+                    });
+                }
+                return straightConnectTool;
+            }
+		}
+        
+		private LinkTool<Connection> steppedConnectTool;
+		public LinkTool<Connection> SteppedConnectTool
+		{
+            get
+            {
+                if(steppedConnectTool == null)
+                {
+                    steppedConnectTool = new LinkTool<Connection>(LocalContainer, SelectTool, c =>
+                    {
+                        c.EndCap = LineCap.Arrow4;
+                        c.RouteType = ConnectionRouteType.Elbow;
+                    });
+                }
+                return steppedConnectTool;
+            }
+		}
+
+        private LinkTool<Connection> roundedSteppedConnectTool;
+        public LinkTool<Connection> RoundedSteppedConnectTool
+        {
+            get
+            {
+                if (roundedSteppedConnectTool == null)
+                {
+                    roundedSteppedConnectTool = new LinkTool<Connection>(LocalContainer, SelectTool, c =>
+                    {
+                        c.EndCap = LineCap.Arrow4;
+                        c.RouteType = ConnectionRouteType.RoundedElbow;
+                    });
+                }
+                return roundedSteppedConnectTool;
+            }
+        }
+        
+        private LinkTool<Connection> curvedConnectTool;
+        public LinkTool<Connection> CurvedConnectTool
+        {
+            get
+            {
+                if (curvedConnectTool == null)
+                {
+                    curvedConnectTool = new LinkTool<Connection>(LocalContainer, SelectTool, c =>
+                    {
+                        c.EndCap = LineCap.Arrow4;
+                        c.RouteType = ConnectionRouteType.Curved;
+                    });
+                }
+                return curvedConnectTool;
+            }
+        }
+        
+        private LinkTool<Arrow> arrowTool;
+        public LinkTool<Arrow> ArrowTool
+        {
+            get {
+                if (arrowTool == null)
+                {
+                    arrowTool = new LinkTool<Arrow>(LocalContainer, SelectTool);
+                }
+                return arrowTool;
+            }
+        }
+        
+        private LinkTool<Arrow> arrowTool2;
+        public LinkTool<Arrow> ArrowTool2
+        {
+            get {
+                if (arrowTool2 == null)
+                {
+                    arrowTool2 = new LinkTool<Arrow>(LocalContainer, SelectTool, arrow => arrow.DoubleSided = true);
+                }
+                return arrowTool2;
+            }
+        }
+
+        private FreeHandTool freeHandTool;
+        public FreeHandTool FreeHandTool
+        {
+            get
+            {
+                return freeHandTool ?? (freeHandTool = new FreeHandTool(LocalContainer, SelectTool));
+            }
+        }
+
+        private BeziergonTool beziergonTool;
+		public BeziergonTool BeziergonTool
+	    {
+            get
+            {
+                return beziergonTool ?? (beziergonTool = new BeziergonTool(LocalContainer, SelectTool));
+            }
+	    }
+
+        private BeziergonFreeHandTool beziergonFreeHandTool;
+        public BeziergonFreeHandTool BeziergonFreeHandTool
+        {
+            get
+            {
+                return beziergonFreeHandTool ?? (beziergonFreeHandTool = new BeziergonFreeHandTool(LocalContainer, SelectTool));
+            }
+        }        
+
+        private object fileSource;
+        public DiagramLayoutService LayoutService
+        {
+            get;
+            private set;
+        }
+        
+        public Belrelio.Drawing.ICompositionTargetService CompositionTargetService
+        {
+            get;
+            private set;
+        }
+
+        public object FileSource
+        {
+            get { return fileSource; }
+            set 
+            {
+                if (fileSource != value)
+                {
+                    fileSource = value;
+                    RaisePropertyChanged("FileSource");                    
+                }
+            }
+        }
+        
+        private Document document;
+        public Document Document
+        {
+            get
+            {
+                return document;
+            }
+
+            private set
+            {
+                if (document != value)
+                {
+                    document = value;
+                    // The handler is attached to each document this is set to and is never
+                    // detached. It sends document notifications into ChangeTracker.
+                    document.ReceiveNotification += document_ReceiveNotification;
+                    RaisePropertyChanged("Document");
+                }
+            }
+        }
+
+        private void document_ReceiveNotification(object sender, Belrelio.AutomatedNotification e)
+        {
+            e.Receive(ChangeTracker);
+        }
+
+        private Page page;
+        public Page Page
+        {
+            get
+            {
+                return page;
+            }
+
+            set
+            {
+                if (page != value)
+                {
+                    if (page != null)
+                    {
+                        page.PropertyChanged -= page_PropertyChanged;
+                    }
+                    // The selection is cleared before the page switches, so that no element of the
+                    // old page stays selected on the new one.
+                    SelectionService.Clear();
+                    page = value;
+                    // Setting Page to null falls back to the first page whenever the document has
+                    // any pages.
+                    if (page == null && Document != null && Document.Pages.Count > 0)
+                    {
+                        page = Document.Pages[0];
+                    }
+                    RaisePropertyChanged("Page");
+                    if (page != null)
+                    {
+                        
+                        page.PropertyChanged += page_PropertyChanged;                    
+                    }
+                    // Panel values and snap settings have to follow the new page before its view
+                    // is shown.
+                    UpdatePageProperties();
+                    this.UpdateCommands();
+                    if (page != null)
+                    {
+                        // Each page keeps one cached ElementView, so switching back to a page
+                        // reuses its view.
+                        PageView = views.GetOrCreate(page, pg => new ElementView(pg, ViewSettings));
+                    }
+                }
+            }
+        }
+
+        private void UpdatePageProperties()
+        {
+            RaisePropertyChanged("PageWidth");
+            RaisePropertyChanged("PageHeight");
+            RaisePropertyChanged("GridSpacing");
+            RaisePropertyChanged("PageScale");
+            RaisePropertyChanged("PageAutoSize");
+            SelectionProperties.Update();
+            if (Page != null)
+            {                
+                SnapService.GridSpacing = Page.GridSpacing;
+                SnapService.SnapToGrid = Page.SnapToGrid;
+                SnapService.DynamicGrid = Page.DynamicGrid;
+                SnapService.DrawingMeasureUnit = Page.DrawingMeasureUnit;
+                SnapService.Scale = Page.Scale;
+            }
+        }
+
+        private void page_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            UpdatePageProperties();
+        }
+
+        public double PageWidth
+        {
+            get { 
+                if (Page == null)
+                {
+                    return 0;
+                }
+                return Page.ToPageDrawingUnits(Page.Size.X); 
+            }
+            set
+            {
+                // Zero or negative sizes are refused here. Like the width setter, this assumes
+                // Page is not null.
+                if (value <= 0)
+                {
+                    throw new ArgumentOutOfRangeException();
+                }
+                PaperSize paperSize;
+                if (Page.PageOrientation == PageOrientation.Portrait)
+                {
+                    // In portrait the page width is the second PaperSize argument, so the entered
+                    // width goes there and the current height is kept. Multiplying by Unit.Ratio
+                    // restates the kept side in the units that ToPageObjectUnits yields, so both
+                    // arguments share one unit.
+                    paperSize = new PaperSize(Page.PaperSize.Height * Page.PaperSize.Unit.Ratio, Page.ToPageObjectUnits(value), "Custom");
+                }
+                else
+                {
+                    paperSize = new PaperSize(Page.ToPageObjectUnits(value), Page.PaperSize.Width * Page.PaperSize.Unit.Ratio, "Custom");
+                }
+                Page.PaperSize = paperSize;
+            }            
+        }
+        
+        public double PageHeight
+        {
+            get 
+            {
+                if (Page == null)
+                {
+                    return 0;
+                }
+                return Page.ToPageDrawingUnits(Page.Size.Y); 
+            }
+            set
+            {
+                if (value <= 0)
+                {
+                    throw new ArgumentOutOfRangeException();
+                }
+                PaperSize paperSize;
+                // This is the mirror of PageWidth: in portrait the entered height is the first
+                // argument. In landscape the sides are swapped, so it goes second.
+                if (Page.PageOrientation != PageOrientation.Portrait)
+                {
+                    paperSize = new PaperSize(Page.PaperSize.Height* Page.PaperSize.Unit.Ratio, Page.ToPageObjectUnits(value), "Custom");
+                }
+                else
+                {
+                    paperSize = new PaperSize(Page.ToPageObjectUnits(value), Page.PaperSize.Width * Page.PaperSize.Unit.Ratio, "Custom");
+                }
+                Page.PaperSize = paperSize;
+            }
+        }
+
+        public double GridSpacing
+        {
+            get
+            {
+                if (Page == null)
+                {
+                    return 0;
+                }
+                return Page.ToDrawingUnits(Page.GridSpacing);
+            }
+            set
+            {
+                Page.GridSpacing = Page.ToObjectUnits(value);
+            }
+        }
+
+        public double PageScale
+        {
+            get
+            {
+                if (Page == null)
+                {
+                    return 0;
+                }
+                return Page.Scale;
+            }
+            set
+            {
+                if (Page != null)
+                {
+                    // Zero or negative scale values reset the scale to 1 instead of throwing an
+                    // error.
+                    if (value > 0)
+                    {
+                        Page.Scale = value;
+                    }
+                    else
+                    {
+                        Page.Scale = 1;
+                    }
+                }
+            }
+        }
+
+        public bool PageAutoSize
+        {
+            get
+            {
+                if (Page == null)
+                {
+                    return false;
+                }
+                return Page.SizeMode == PageSizeMode.Auto;
+            }
+            set
+            {
+                if (Page != null)
+                {
+                    Page.SizeMode = value ? PageSizeMode.Auto : PageSizeMode.Fixed;
+                }
+            }
+        }
+
+        private ObservableCollection<PaperSize> paperSizes;
+        public IList<PaperSize> PaperSizes
+        {
+            get 
+            {
+                // Built once from the standard sizes. Items added later go only into this list.
+                return paperSizes ?? (paperSizes = new ObservableCollection<PaperSize>(PaperSize.StandardSizes));
+            }
+        }
+
+        private ElementView pageView;
+        public override ElementView PageView
+        {
+            get { return pageView; }
+            protected set 
+            {
+                if (pageView != value)
+                {
+                    pageView = value;
+                    RaisePropertyChanged("PageView");
+                }
+            }
+        }
+
+        public override bool SupportsMultiplePages
+        {
+            get
+            {
+                return supportsMultiplePages;
+            }
+            set
+            {
+                if (supportsMultiplePages != value)
+                {
+                    supportsMultiplePages = value;
+                    RaisePropertyChanged("SupportsMultiplePages");
+                }
+            }
+        }
+
+        public override IStyleProvider Theme
+        {
+            get { return Document.Theme; }
+        }
+
+        public SelectionProperty<double> XProperty
+        {
+            get
+            {
+                return SelectionProperties.GetCalculatedProperty<double, IRectangleElement>(
+                    "XM",
+                    o => Page.ToDrawingUnits(o.Location.X),
+                    (o, value) => o.Location = new Vector2D(Page.ToObjectUnits(value), o.Location.Y),
+                    "Location"
+                );
+            }
+        }
+
+        public SelectionProperty<double> YProperty
+        {
+            get
+            {
+                return SelectionProperties.GetCalculatedProperty<double, IRectangleElement>(
+                    "YM", 
+                    o => Page.ToDrawingUnits(o.Location.Y), 
+                    (o, value) => o.Location = new Vector2D(o.Location.X, Page.ToObjectUnits(value)),
+                    "Location"
+                );
+            }
+        }
+
+        public SelectionProperty<double> WidthProperty
+        {
+            get
+            {
+                return SelectionProperties.GetCalculatedProperty<double, IRectangleElement>(
+                    "WidthM", 
+                    o => Page.ToDrawingUnits(o.Size.X), 
+                    (o, value) => o.Size = new Vector2D(Page.ToObjectUnits(value), o.Size.Y), 
+                    "Size"
+                );
+            }
+        }
+
+        public SelectionProperty<double> HeightProperty
+        {
+            get
+            {
+                return SelectionProperties.GetCalculatedProperty<double, IRectangleElement>(
+                    "HeightM", 
+                    o => Page.ToDrawingUnits(o.Size.Y), 
+                    (o, value) => o.Size = new Vector2D(o.Size.X, Page.ToObjectUnits(value)), 
+                    "Size"
+                );
+            }
+        }
+
+        public SelectionProperty<double> RotationProperty
+        {
+            get
+            {
+                return this.SelectionProperties.GetCalculatedProperty<double, ISupportRotation>("RotationC", s => s.Rotation,
+                    (s, value) =>
+                    {
+                        var rectangular = s as IRectangleElement;
+                        if(rectangular != null)
+                        {
+                            // Shifts the location so the shape turns about its centre rather than
+                            // its top-left corner: the old half-size offset at the old angle is
+                            // swapped for the same offset at the new angle. For a 100x50 shape
+                            // turned from 0 to 90 degrees, the location moves by the difference
+                            // between (50,25) and (50,25) rotated by 90 degrees.
+                            rectangular.Location -= (rectangular.Size / 2).Rotate(GeometryUtilities.ConvertToRadians(value)) - (rectangular.Size / 2).Rotate(GeometryUtilities.ConvertToRadians(s.Rotation));
+                        }
+                        // The location must be shifted while s.Rotation still holds the old angle,
+                        // because the offset above reads it.
+                        s.Rotation = value;
+                    }, "Rotation"
+                );
+            }
+        }
+
+        public SelectionProperty<double> CornerRadiusProperty
+        {
+            get
+            {
+                return SelectionProperties.GetCalculatedProperty<double, ISupportCornerRounding>(
+                        "CornerRadiusM", 
+                        o => Page.ToDrawingUnits(o.CornerRadius), 
+                        (o, value) => o.CornerRadius = Page.ToObjectUnits(value), "CornerRadius"
+                    );
+            }
+        }
+
+        public SelectionProperty<double> ThicknessProperty
+        {
+            get
+            {
+                return this.SelectionProperties.GetCalculatedProperty<double, ISupportThickness>("Thickness",
+                    o =>
+                    {
+                        return Page.ToDrawingUnits(o.Thickness);
+                    },
+                    (o, value) =>
+                    {
+                        o.Thickness = Page.ToObjectUnits(value);
+                    }, "Thickness"
+                );
+            }
+        }
+        
+        public SelectionProperty<ConnectionRouteType> RouteTypeProperty
+        {
+            get
+            {
+                return this.SelectionProperties.GetCalculatedProperty<ConnectionRouteType, Connection>("RouteType", 
+                    c => c.RouteType, 
+                    (c, value) =>
+                    {
+                        ConnectionRouteType currentRouteType = c.RouteType;
+                        // The custom route is kept only when moving between the two elbow types,
+                        // which share a route shape. Any change to or from direct or curved
+                        // routing drops the stored route points.
+                        if ((currentRouteType != ConnectionRouteType.Elbow && currentRouteType != ConnectionRouteType.RoundedElbow) || (value != ConnectionRouteType.Elbow && value != ConnectionRouteType.RoundedElbow))
+                        {
+                            c.CustomRoute = new CustomRoute();
+                        }                        
+                        c.RouteType = value;
+                    }, "RouteType"
+                );
+            }
+        }
+
+        public SelectionProperty<bool> PlaceTextInsideProperty
+        {
+            get
+            {
+                return SelectionProperties.GetCalculatedProperty<bool, ISupportTextPlacement>(
+                    "PlaceTextInside", 
+                    o => o.TextPlacement == TextPlacement.Inside, 
+                    (o, value) => o.TextPlacement = value ? TextPlacement.Inside : TextPlacement.Above,
+                    "TextPlacement"
+                );
+            }
+        }
+
+        public SelectionProperty<string> NameProperty
+        {
+            get { return DirectSelectionProperties.GetProperty<string, Element>(e => e.Name); }
+        }
+
+        public SelectionProperty<string> TagProperty
+        {
+            get { return DirectSelectionProperties.GetProperty<string, Element>(e => e.Tag); }
+        }
+
+        public SelectionProperty<bool> IsVisibleProperty
+        {
+            get { return DirectSelectionProperties.GetProperty<bool, Element>(e => e.IsVisible); }
+        }
+
+        public SelectionProperty<bool> IsLockedProperty
+        {
+            get { return DirectSelectionProperties.GetProperty<bool, Element>(e => e.IsLocked); }
+        }
+
+        public SelectionProperty<bool> IsLayoutObstacleProperty
+        {
+            get { return SelectionProperties.GetProperty<bool, ILayoutObstacle>(e => e.IsLayoutObstacle); }
+        }
+                
+        [Command]
+        public void ApplyTheme(DocumentTheme theme)
+        {
+            // A clone is assigned so that edits to the document's theme do not change the theme
+            // object that was passed in.
+            Document.Theme = SerializationService.CreateClone(theme);
+        }                
+
+        [Command]
+        public void ResetConnections()
+        {
+            // All the reconnections are committed together, so they form one change in
+            // ChangeTracker.
+            ChangeTracker.BeginTransaction();
+            foreach (var item in SelectionService.Selection)
+            {
+                IConnection connection = item as IConnection;
+                if (connection != null)
+                {
+                    ResetConnector(connection.StartPort);
+                    ResetConnector(connection.EndPort);
+                }
+            }
+            ChangeTracker.CommitTransaction();
+        }
+
+        private void ResetConnector(ConnectionPort port)
+        {
+            Connector connector = ConnectionHelper.GetConnector(port);
+            // A connector already on the "figure" port is left alone. Others are moved to the
+            // master's "figure" port, but only if the master has one.
+            if (connector != null && connector.MasterPort.Id != "figure")
+            {
+                ConnectionPort newPort = connector.Master.GetPort("figure");
+                if (newPort != null)
+                {
+                    ConnectionHelper.Disconnect(connector);
+                    ConnectionHelper.Connect(newPort, connector.SlavePort);
+                }
+            }
+        }
+
+        protected override Belrelio.Drawing.ICompositeDrawingElement CreateEmptyGroup()
+        {
+            return new Group();
+        }
+
+        protected override bool IsGroupingSupported()
+        {
+            return true;
+        }
+
+        [Command]
+        public void InsertPicture()
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "Images|*.jpg;*.jpeg;*.png";
+            if (dialog.ShowDialog().Value)
+            {
+                using (Stream stream = dialog.File.OpenRead())
+                {
+                    // Reads the whole file into memory. The length is cast to int, and a single
+                    // Read call is relied on to fill the buffer.
+                    byte[] data = new byte[stream.Length];
+                    stream.Read(data, 0, (int)stream.Length);
+                    PictureBlock picture = new PictureBlock() { ImageStream = data, Size = new Vector2D(200, 200), StyleName = "Normal" };
+                    // A 200x200 picture is centred in the visible area: the model point at the
+                    // middle of the view, less half the size, which is (100,100).
+                    picture.Location = PageView.ToModel((Vector2D)PageView.UIElement.RenderSize / 2) - new Vector2D(100, 100);
+                    Page.Elements.Add(picture);
+                }
+            }
+        }
+
+        [Command]
+        public void InsertSvg()
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "Svg files|*.svg";
+            if (dialog.ShowDialog().Value)
+            {
+                try
+                {
+                    using (Stream stream = dialog.File.OpenRead())
+                    {
+                        using (StreamReader reader = new StreamReader(stream))
+                        {
+                            string stringContent = reader.ReadToEnd();
+                            SvgPresenter presenter = new SvgPresenter();
+                            BeziergonDrawingContext context = new BeziergonDrawingContext();
+                            presenter.Draw(context, stringContent);
+                            // An SVG with no elements, or one that throws while being read, shows
+                            // the same message. Several elements are wrapped in one Group, so they
+                            // are inserted as a single unit.
+                            if (context.ResultElements.Count == 0)
+                            {
+                                UI.ShowMessage("Can't read the file");
+                            }
+                            else if (context.ResultElements.Count == 1)
+                            {
+                                Page.Elements.Add(context.ResultElements[0]);
+                            }
+                            else
+                            {
+                                Group group = new Group();
+                                foreach (var element in context.ResultElements)
+                                {
+                                    group.Elements.Add(element);
+                                }
+                                Page.Elements.Add(group);
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+                    UI.ShowMessage("Can't read the file");
+                }
+            }
+        }
+
+        [Command]
+        public void AddNewPage()
+        {
+            Page page = new Page();
+            page.Name = "New page";
+            // The new page copies the current page's paper, units, grid and scale settings, but
+            // none of its elements.
+            page.PaperSize = Page.PaperSize;
+            page.DrawingMeasureUnit = Page.DrawingMeasureUnit;
+            page.ShowGrid = Page.ShowGrid;
+            page.SnapToGrid = Page.SnapToGrid;
+            page.DynamicGrid = Page.DynamicGrid;
+            page.Scale = Page.Scale;
+            page.GridSpacing = Page.GridSpacing;
+            int currentPageIndex = Document.Pages.IndexOf(Page);
+            // Both new and copied pages go directly after the current page.
+            int index = currentPageIndex + 1;
+            Document.Pages.Insert(index, page);
+            Page = page;
+            this.UpdateCommands();
+        }
+
+        [Command]
+        public void DeletePage()
+        {
+            // The last page cannot be deleted. DeletePageIsEnabled uses the same count test to
+            // disable the command.
+            if (Document.Pages.Count <= 1)
+            {
+                throw new Exception();
+            }
+            int currentPageIndex = Document.Pages.IndexOf(Page);
+            int previousPageIndex = currentPageIndex - 1;
+            // When the first page is deleted, the next page is shown, at index 1, and it becomes
+            // index 0 once the removal is done. Otherwise the page before it is shown.
+            if (previousPageIndex == -1)
+            {
+                previousPageIndex = 1;
+            }
+            Page pageToDelete = Page;
+            // The page is switched before the removal, so that Page never points at a page that is
+            // no longer in the document.
+            Page = Document.Pages[previousPageIndex];
+            Document.Pages.Remove(pageToDelete);
+            this.UpdateCommands();
+        }
+
+        public bool DeletePageIsEnabled()
+        {
+            return Document.Pages.Count > 1;
+        }
+
+        [Command]
+        public void MovePageUp()
+        {
+            Page page = Page;
+            int currentPageIndex = Document.Pages.IndexOf(Page);
+            if (currentPageIndex == 0)
+            {
+                return;
+            }            
+            // The page is removed and then inserted again one slot earlier. Setting Page
+            // afterwards has no effect if it is the same page, but the commands are still
+            // refreshed.
+            Document.Pages.Remove(page);
+            Document.Pages.Insert(currentPageIndex - 1, page);
+            Page = page;
+            this.UpdateCommands();
+        }
+
+        public bool MovePageUpIsEnabled()
+        {
+            return Document.Pages.Count > 1 && Document.Pages.IndexOf(Page) > 0;
+        }
+
+        [Command]
+        public void MovePageDown()
+        {
+            Page page = Page;
+            int currentPageIndex = Document.Pages.IndexOf(Page);
+            // The last page cannot move down, which matches MovePageDownIsEnabled.
+            if (currentPageIndex == Document.Pages.Count - 1)
+            {
+                return;
+            }
+            Document.Pages.Remove(page);
+            Document.Pages.Insert(currentPageIndex + 1, page);
+            Page = page;
+            this.UpdateCommands();
+        }
+
+        public bool MovePageDownIsEnabled()
+        {
+            return Document.Pages.Count > 1 && Document.Pages.IndexOf(Page) < Document.Pages.Count - 1;
+        }
+
+        [Command]
+        public void DuplicatePage()
+        {
+            // The copy is made by writing the page out and reading it back, which gives new
+            // element instances. The cast fails to null if reading returns something other than a
+            // Page.
+            Page page = SerializationService.ReadFromString(SerializationService.WriteToString(Page)) as Page;
+            page.Name += " Copy";
+            int currentPageIndex = Document.Pages.IndexOf(Page);
+            int index = currentPageIndex + 1;
+            Document.Pages.Insert(index, page);
+            Page = page;
+            this.UpdateCommands();
+        }
+
+        [Command]
+        public void SetPageToPortrait()
+        {
+            Page.PageOrientation = PageOrientation.Portrait;
+        }
+
+        [Command]
+        public void SetPageToLandscape()
+        {
+            Page.PageOrientation = PageOrientation.Landscape;
+        }
+
+        [Command]
+        public void SetPageUnit(MeasureUnit unit)
+        {
+            Page.DrawingMeasureUnit = unit;
+        }
+
+        [Command]
+        public void SetPageSize(PaperSize size)
+        {
+            Page.PaperSize = size;
+        }
+
+        [Command]
+        public void SelectAll()
+        {
+            SelectAll(element => true);
+        }
+
+        [Command]
+        public void SelectConnections()
+        {
+            SelectAll(element => element is IConnection, true);
+        }
+
+        [Command]
+        public void SelectNodes()
+        {
+            SelectAll(element => element is INode, true);
+        }
+
+        private void SelectAll(Func<Element, bool> filter, bool selectInGroups = false)
+        {
+            List<Element> toSelect = new List<Element>();
+            FindSelection(filter, toSelect, this.Page, selectInGroups);
+            // The found elements are added to the current selection, which is not cleared first.
+            SelectionService.SelectMany(toSelect, Belrelio.Drawing.SelectionMode.Add);
+        }
+
+        private void FindSelection(Func<Element, bool> filter, List<Element> toSelect, ICompositeDrawingElement composite, bool selectInGroups)
+        {
+            foreach (IDrawingElement child in composite.Elements)
+            {
+                Element element = (Element)child;
+                // Hidden or locked elements are skipped, together with anything inside them.
+                if (element.IsVisible && !element.IsLocked)
+                {
+                    if (filter(element) == true)
+                    {
+                        toSelect.Add(element);
+                    }
+                    else
+                    {
+                        // Only groups that fail the filter are searched further, so a matching
+                        // group is selected as a whole and its children are not added on their
+                        // own.
+                        if (selectInGroups)
+                        {
+                            IGroup group = element as IGroup;
+                            if (group != null)
+                            {
+                                FindSelection(filter, toSelect, group, selectInGroups);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        [Command]
+        public void ShowHyperlinkDialog()
+        {
+            UI.ShowModal(new EditHyperlinkModel.Link() { Hyperlink = HyperlinkProperty.Value }).Do(model =>
+            {
+                if (!model.Canceled)
+                {
+                    HyperlinkProperty.Value = model.Result;
+                }
+            });
+        }
+
+        public bool ShowHyperlinkDialogIsEnabled()
+        {
+            return HyperlinkProperty.IsEnabled;
+        }
+
+        /// <summary>
+        /// Navigation parameters for opening a document. A null Document creates a new diagram.
+        /// </summary>
+        public class Link: ModelLink<DocumentModel>
+        {
+            public Document Document { get; set; }
+            public string Title { get; set; }
+            public object FileSource { get; set; }
+            public bool IsReadOnly { get; set; }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using System.Windows;
+using Belrelio.Drawing;
+
+namespace Belrelio.Diagrams
+{
+}

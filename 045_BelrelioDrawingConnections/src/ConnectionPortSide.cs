@@ -1,0 +1,13 @@
+namespace Belrelio.Drawing.Connections
+{
+    /// <summary>
+    /// Side of a shape's box where a port sits.
+    /// </summary>
+    public enum ConnectionPortSide
+    {
+        Left,
+        Top,
+        Right,
+        Bottom
+    }
+}

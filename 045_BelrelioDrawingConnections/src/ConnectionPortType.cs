@@ -1,0 +1,12 @@
+namespace Belrelio.Drawing.Connections
+{
+    /// <summary>
+    /// Role a port may take in a link; see CanConnect.
+    /// </summary>
+    public enum ConnectionPortType
+    {
+        Master,
+        Slave,
+        Dual
+    }
+}

@@ -1,0 +1,13 @@
+namespace Belrelio.Drawing.Connections
+{
+    /// <summary>
+    /// Shape of the path drawn between two linked ports.
+    /// </summary>
+    public enum ConnectionRouteType
+    {
+        Straight,
+        Stepped,
+        RoundedStepped,
+        Curved
+    }
+}

@@ -1,0 +1,12 @@
+namespace Belrelio.Drawing.Connections
+{
+    /// <summary>
+    /// Axis a custom route point is tied to, if any.
+    /// </summary>
+    public enum CustomRoutePointOrientation
+    {
+        Undefined,
+        Horizontal,
+        Vertical
+    }
+}

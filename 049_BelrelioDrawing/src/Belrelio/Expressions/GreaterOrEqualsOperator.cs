@@ -1,0 +1,20 @@
+namespace Belrelio.Expressions
+{
+    /// <summary>
+    /// Greater-or-equal node. Both operands are compared as doubles.
+    /// </summary>
+    public class GreaterOrEqualsOperator : Operator
+    {
+        public GreaterOrEqualsOperator(AtomExpression arg1,
+            AtomExpression arg2)
+            : base(arg1, arg2)
+        {
+        }
+
+        public override T Evaluate<T>(IExpressionSite site, ICalculator<T> calculator)
+        {
+            return calculator.Calculate(this, site);
+        }
+    }
+
+}

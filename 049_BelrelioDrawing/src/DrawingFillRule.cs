@@ -1,0 +1,10 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Rule deciding which areas of a self-crossing shape are filled.
+/// </summary>
+public enum DrawingFillRule
+{
+    EvenOdd,
+    Nonzero
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Writes clipboard image content into the given stream.
+/// </summary>
+public interface IClipboardImageSource
+{
+    Task RenderToStream(Stream stream);
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// A fill that has gradient stops.
+/// </summary>
+public interface IGradientFillStopFill
+{
+    GradientFillStopCollection Stops { get; }
+}

@@ -1,0 +1,10 @@
+namespace Belrelio.Drawing
+{
+	/// <summary>
+	/// Follows an element's hyperlink.
+	/// </summary>
+	public interface IHyperlinkExecutor
+	{
+		void Navigate(ElementHyperlink hyperlink);
+	}
+}

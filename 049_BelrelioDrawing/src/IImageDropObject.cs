@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Dropped content that carries image bytes.
+/// </summary>
+public interface IImageDropObject
+{
+    IEnumerable<byte[]> GetImages();
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Element holding encoded image bytes.
+/// </summary>
+public interface IPictureElement
+{
+    byte[] ImageStream { get; set; }
+}

@@ -1,0 +1,11 @@
+using Belrelio;
+
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Runs the rich text editor and returns its result.
+/// </summary>
+public interface IRichTextEditorExecutor
+{
+    Task<RichTextEditorResult> EditText(IContainer container, RichTextEditorParameters parameters);
+}

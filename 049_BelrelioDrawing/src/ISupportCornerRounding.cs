@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Element with rounded corners.
+/// </summary>
+public interface ISupportCornerRounding
+{
+    double CornerRadius { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Element with a fill.
+/// </summary>
+public interface ISupportFill
+{
+    FillPattern Fill { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Element with its own opacity.
+/// </summary>
+public interface ISupportOpacity
+{
+    double Opacity { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Element with a thickness value.
+/// </summary>
+public interface ISupportThickness
+{
+    double Thickness { get; set; }
+}

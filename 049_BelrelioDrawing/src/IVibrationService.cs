@@ -1,0 +1,9 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Gives short haptic feedback.
+/// </summary>
+public interface IVibrationService
+{
+    void Vibrate();
+}

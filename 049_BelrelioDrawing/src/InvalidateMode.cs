@@ -1,0 +1,13 @@
+namespace Belrelio.Drawing;
+
+/// <summary>
+/// Flags that can be combined. All marks both visuals and bounds as outdated.
+/// </summary>
+[Flags]
+public enum InvalidateMode
+{
+    None = 0,
+    Visuals = 0x1,
+    BoundingBox = 0x2,
+    All = BoundingBox | Visuals
+}

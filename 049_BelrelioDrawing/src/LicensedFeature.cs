@@ -1,0 +1,10 @@
+namespace Belrelio.Drawing
+{
+    public class LicensedFeature
+    {
+        /// <summary>
+        /// Protected constructor: only subclasses can be created.
+        /// </summary>
+        protected LicensedFeature() { }
+    }
+}

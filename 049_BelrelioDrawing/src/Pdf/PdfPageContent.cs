@@ -1,0 +1,39 @@
+namespace Belrelio.Drawing.Pdf
+{
+    /// <summary>
+    /// Content stream of a page. Drawing output goes into the inherited Content writer.
+    /// </summary>
+    public class PdfPageContent : PdfObject
+    {
+        public PdfPageContent(PdfPage page) : base(page.PdfFile)
+        {
+            Page = page;
+        }
+
+        public PdfPage Page { get; }
+
+        protected override void WriteBody(StreamWriter writer)
+        {
+        }
+
+        /// <summary>
+        /// Fonts are shared across the file by name. Each call records the text, so the font can
+        /// map the characters it uses.
+        /// </summary>
+        public PdfFont GetFontForText(Font font, string text)
+        {
+            var fontName = PdfFont.GetFontName(font);
+            if (!PdfFile.Fonts.ContainsKey(fontName))
+            {
+                var fo = new PdfFont(PdfFile, font);
+                PdfFile.Fonts.Add(fontName, fo);
+                // A font is added to the page that first requests it; later pages reusing the same
+                // name are not added here.
+                Page.Fonts.Add(fo);
+            }
+            var resFont = PdfFile.Fonts[fontName];
+            resFont.AddText(text);
+            return resFont;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Belrelio.Drawing
+{
+	/// <summary>
+	/// Visual kind of a point adorner.
+	/// </summary>
+	public enum PointAdornerStyle
+	{
+		MainPoint = 0,
+		SubPoint = 1,
+		OffsetSubPoint = 2,
+		MoveX = 3,
+		MoveY = 4
+	}
+}

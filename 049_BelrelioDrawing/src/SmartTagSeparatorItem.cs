@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using Belrelio;
+
+namespace Belrelio.Drawing
+{
+	public sealed class SmartTagSeparatorItem : SmartTagItem
+	{
+		/// <summary>
+		/// Double dispatch lets visitors treat separators apart from other smart tag items.
+		/// </summary>
+		public override void Visit(ISmartTagVisitor visitor)
+		{
+			visitor.Visit(this);
+		}
+	}
+}

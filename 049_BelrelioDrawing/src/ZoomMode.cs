@@ -1,0 +1,12 @@
+namespace Belrelio.Drawing
+{
+	/// <summary>
+	/// How zoom level is chosen.
+	/// </summary>
+	public enum ZoomMode
+	{
+		Scale = 0,
+		WholePage = 1,
+		PageWidth = 2
+	}
+}

@@ -1,0 +1,48 @@
+using Belrelio.Diagrams.UI;
+using Belrelio.Drawing;
+using Belrelio.Drawing.UI;
+using Avalonia.Controls;
+using System;
+
+namespace Belrelio.Diagrams;
+
+public partial class StylesPane : UserControl
+{
+    public StylesPane()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// Throws unless the DataContext is a DesignerModel.
+    /// </summary>
+    public DesignerModel Model => DataContext as DesignerModel ?? throw new Exception();
+
+    private void StylesListBox_SelectionChanged(object? sender, SelectionChangedEventArgs e)
+    {
+        if(sender is ListBox list)
+        {
+            // The style name is written only while the property is enabled, so selection changes
+            // then leave it untouched.
+            if(Model.DocumentModel.StyleNameProperty.IsEnabled)
+            {
+                Model.DocumentModel.StyleNameProperty.Value = list.SelectedValue as string ?? "";
+            }
+        }
+    }
+
+    private void ThemesListBox_SelectionChanged(object? sender, SelectionChangedEventArgs e)
+    {
+        if(sender is ListBox list)
+        {
+            if(list.SelectedItem is DocumentTheme theme)
+            {
+                Model.DocumentModel.ApplyTheme(theme);
+                // Clearing the selection lets the same theme be picked again, since a second click
+                // on a still-selected item raises no SelectionChanged; the resulting event has no
+                // DocumentTheme item and does nothing.
+                list.SelectedItem = null;
+            }
+        }
+    }
+}
