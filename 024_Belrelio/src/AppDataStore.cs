@@ -1,3 +1,4 @@
+using System;
 namespace Belrelio;
 
 public abstract class AppDataStore

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Windows.Browser;
-using System.Windows.Resources;
 
 namespace Belrelio
 {

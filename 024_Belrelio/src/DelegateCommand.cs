@@ -52,4 +52,36 @@ namespace Belrelio
 
         #endregion
     }
+
+    /// <summary>
+    /// A DelegateCommand whose delegates take the command parameter as a T.
+    /// </summary>
+    public sealed class DelegateCommand<T> : DelegateCommandBase, ICommand
+    {
+        private Action<T> execute;
+        private Func<T, bool> canExecute;
+
+        public DelegateCommand(Action<T> execute, Func<T, bool> canExecute = null)
+        {
+            this.execute = execute;
+            this.canExecute = canExecute;
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return canExecute == null || canExecute(Cast(parameter));
+        }
+
+        public void Execute(object parameter)
+        {
+            if (execute != null)
+                execute(Cast(parameter));
+        }
+
+        // A null parameter stands for the default value of a value type T.
+        private static T Cast(object parameter)
+        {
+            return parameter == null ? default(T) : (T)parameter;
+        }
+    }
 }

@@ -189,6 +189,34 @@ namespace Belrelio
                 return (b * point.X + c * point.Y + D) / Math.Sqrt(b * b + c * c);
             }
 
+            /// <summary>
+            /// True when point lies within tolerance of the segment start-end.
+            /// </summary>
+            public static bool IsPointOnLine(Vector2D start, Vector2D end, Vector2D point, double tolerance)
+            {
+                var t = GetParamOfPointOnLine(start, end, point);
+                if (t <= 0)
+                    return (point - start).Length <= tolerance;
+                if (t >= 1)
+                    return (point - end).Length <= tolerance;
+                return GetDistanceToLine(point, start, end) <= tolerance;
+            }
+
+            /// <summary>
+            /// Even-odd test of point against the closed polygon through points.
+            /// </summary>
+            public static bool IsPointInPolygon(Vector2D point, IList<Vector2D> points)
+            {
+                bool inside = false;
+                for (int i = 0, j = points.Count - 1; i < points.Count; j = i++)
+                {
+                    if ((points[i].Y > point.Y) != (points[j].Y > point.Y) &&
+                        point.X < (points[j].X - points[i].X) * (point.Y - points[i].Y) / (points[j].Y - points[i].Y) + points[i].X)
+                        inside = !inside;
+                }
+                return inside;
+            }
+
             // зеркалирование точки на прямой через прямую
             public static Vector2D Mirror(Vector2D a1, Vector2D a2, Vector2D b1)
             {
@@ -709,6 +737,7 @@ namespace Belrelio
                         Y = M10 * vector.X + M11 * vector.Y + M12
                     };
             }
+#if WPF
             /// <summary>
             /// Автоматическое преобразование в Trasform, требуется для нормального использования в Silverlight
             /// </summary>
@@ -722,6 +751,7 @@ namespace Belrelio
                                  affineTransform.M02, affineTransform.M12)
                          };
             }
+#endif
             /// <summary>
             /// вычисление детерминанта
             /// </summary>

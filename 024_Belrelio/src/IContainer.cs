@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace Belrelio
@@ -21,7 +22,10 @@ namespace Belrelio
 
     object Resolve(Type type, object key);
 
-    IEnumerable<object> ResolveMany(Type type);
+    /// <summary>
+    /// Returns a non-generic sequence, so callers cast each item themselves.
+    /// </summary>
+    IEnumerable ResolveMany(Type type);
   }
 
   public static class IContainerExtensions

@@ -1,8 +1,5 @@
 using System;
-using System.ServiceModel;
 using System.Windows;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 
 namespace Belrelio
 {

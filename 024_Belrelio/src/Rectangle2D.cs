@@ -134,6 +134,7 @@ namespace Belrelio
 			return "{" + Location.ToString() + "; " + Size.ToString() + "}";
 		}
 		
+#if WPF
 		public static implicit operator Rectangle2D(Rect rect)
 		{
 			return new Rectangle2D(rect.X, rect.Y, rect.Width, rect.Height);
@@ -143,6 +144,7 @@ namespace Belrelio
 		{
 			return new Rect(rect.X, rect.Y, rect.Width, rect.Height);
 		}
+#endif
 		
 		public Rectangle2D GetPositiveRectangle()
 		{

@@ -222,6 +222,7 @@ namespace Belrelio
       return(v1.x != v2.x || v1.y != v2.y);
     }
 
+#if WPF
     public static implicit operator Vector2D(Point point)
     {
       return new Vector2D(point.X, point.Y);
@@ -241,6 +242,7 @@ namespace Belrelio
     {
       return new Size(vector.X, vector.Y);
     }
+#endif
 
     public static double DotProduct(Vector2D v1, Vector2D v2)
     {

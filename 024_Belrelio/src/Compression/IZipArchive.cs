@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 
 namespace Belrelio.Compression;

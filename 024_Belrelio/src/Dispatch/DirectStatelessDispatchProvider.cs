@@ -1,7 +1,6 @@
 namespace Belrelio.Dispatch
 {
 	using System;
-	using Belrelio.Bridge;
 
 	[ExcludeDocumentation]
 	internal class DirectStatelessDispatchProvider<TKey, TInterface> : StatelessDispatchProviderBase<TKey, TInterface, TInterface>

@@ -1,4 +1,3 @@
-using Belrelio.Reflection;
 
 namespace Belrelio.Dispatch
 {

@@ -1,0 +1,17 @@
+namespace Belrelio.Serialization
+{
+	/// <summary>
+	/// How a stored property whose value can't be written as an attribute is saved.
+	/// </summary>
+	public enum PropertyStoreMode
+	{
+		/// <summary>Written as a child element.</summary>
+		Inline,
+		/// <summary>Written only when its value fits in an attribute.</summary>
+		Content,
+		/// <summary>Written as the id of an object that is stored elsewhere in the document.</summary>
+		Reference,
+		/// <summary>A link back to the owner, restored by the owner itself and not written.</summary>
+		BackLink
+	}
+}
