@@ -1,6 +1,7 @@
 using System;
+using Belrelio.SaaS;
 
-namespace Belrelio.SaaS.Client
+namespace ServiceReference
 {
     /// <summary>
     /// Filled by Newtonsoft.Json from the session response, so property names are matched against

@@ -1,4 +1,4 @@
-namespace Belrelio.SaaS.Client
+namespace ServiceReference
 {
     /// <summary>
     /// Account details for registration; its property names would become JSON field names.

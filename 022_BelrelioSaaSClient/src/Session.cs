@@ -1,6 +1,6 @@
 using System;
 
-namespace Belrelio.SaaS.Client
+namespace ServiceReference
 {
     public class Session
     {

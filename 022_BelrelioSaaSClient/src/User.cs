@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
+using Belrelio.SaaS;
 
-namespace Belrelio.SaaS.Client
+namespace ServiceReference
 {
-    public class User: IUser
+    public class User: IUser, IUserInfo
     {
         public int Id { get; set; }
         public string EMail { get; set; }

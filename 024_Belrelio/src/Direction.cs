@@ -6,6 +6,8 @@ namespace Belrelio
     public enum Direction
     {
         X,
-        Y
+        Y,
+        Horizontal = X,
+        Vertical = Y
     }
 }

@@ -13,13 +13,13 @@ namespace Belrelio
         {
 
             #region углы
-            public static double ConvertToDegrees(double angle)
+            public static double ConvertToDegrees(this double angle)
             {
                 // Example: Math.PI gives 180, and Math.PI / 2 gives 90.
                 return (angle / Math.PI) * 180;
             }
 
-            public static double ConvertToRadians(double angle)
+            public static double ConvertToRadians(this double angle)
             {
                 return (angle * Math.PI) / 180;
             }
@@ -138,7 +138,7 @@ namespace Belrelio
             /// <summary>
             /// Параметр точки на линии start-end
             /// </summary>
-            public static double GetParamOfPointOnLine(Vector2D start, Vector2D end, Vector2D point)
+            public static double GetParamOfPointOnLine(this Vector2D start, Vector2D end, Vector2D point)
             {
                 double c, distToStart;
                 c = (end - start).Length;

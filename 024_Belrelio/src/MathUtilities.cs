@@ -8,7 +8,7 @@ namespace Belrelio
     /// </summary>
     public static class MathUtilities
     {
-        public static double Clamp(double value, double min, double max)
+        public static double Clamp(this double value, double min, double max)
         {
             return Math.Max(min, Math.Min(max, value));
         }

@@ -128,6 +128,27 @@ namespace Belrelio
 		/// </summary>
 		public bool IsEmpty { get { return width == 0 && height == 0; } }
 		public double Square { get { return width * height; } }
+
+		/// <summary>
+		/// Grows each side by value, so the size grows by twice value; a negative value shrinks it.
+		/// </summary>
+		public Rectangle2D Inflate(double value)
+		{
+			return new Rectangle2D(x - value, y - value, width + value * 2, height + value * 2);
+		}
+
+		public Rectangle2D Union(Rectangle2D rectangle)
+		{
+			return this | rectangle;
+		}
+
+		/// <summary>
+		/// The span of the rectangle along one axis.
+		/// </summary>
+		public Interval Interval(Direction direction)
+		{
+			return new Interval(Location[direction], Location[direction] + Size[direction]);
+		}
 		
 		public override string ToString()
 		{

@@ -28,6 +28,13 @@ namespace Belrelio
     }
 
     /// <summary>
+    /// Both coordinates take the same value, e.g. a square size.
+    /// </summary>
+    public Vector2D(double value) : this(value, value)
+    {
+    }
+
+    /// <summary>
     /// Lets direction-agnostic layout code build a vector, e.g. (Direction.Y, 5, 2) gives X = 2, Y
     /// = 5.
     /// </summary>

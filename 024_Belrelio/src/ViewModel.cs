@@ -20,6 +20,14 @@ namespace Belrelio
 
 		public CommandManager Commands { get; private set; }
 
+		/// <summary>
+		/// The global localization service, for the strings that a model shows.
+		/// </summary>
+		public LocalizationService LS
+		{
+			get { return LocalizationService.Current; }
+		}
+
 		protected IUIService UI
 		{
 			get { return Container.Resolve<IUIService>(); }

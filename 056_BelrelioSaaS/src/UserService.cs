@@ -1,5 +1,3 @@
-using Avalonia.Interactivity;
-
 using System;
 using System.Collections.Generic;
 using System.IO;
