@@ -59,7 +59,7 @@ namespace Belrelio.SaaS.Tests
 
     class ApplicationConstants : IApplicationConstants
     {
-        public object this[string name] => name == "Licenses" ? new[] { "Grapholite Universal", "Grapholite.Windows8" } : null;
+        public object this[string name] => name == "Licenses" ? new[] { "Designer", "Designer.Store" } : null;
     }
 
     public class UserServiceTests : IClassFixture<StandIn>
@@ -77,7 +77,7 @@ namespace Belrelio.SaaS.Tests
         static UserModel StartProgram(out MessageDialog dialog)
         {
             Container c = new Container();
-            c.RegisterInstance<UserService>(typeof(IUserService), new UserService("Grapholite Universal", "Grapholite Universal"));
+            c.RegisterInstance<UserService>(typeof(IUserService), new UserService("Designer", "Designer"));
             dialog = c.RegisterInstance<MessageDialog>(typeof(IMessageDialog), new MessageDialog());
             c.RegisterInstance<ApplicationConstants>(typeof(IApplicationConstants), new ApplicationConstants());
             return c.RegisterInstance<UserModel>(typeof(UserModel), new UserModel(c));
@@ -112,7 +112,7 @@ namespace Belrelio.SaaS.Tests
             UserModel first = StartProgram(out _);
             string email = NewEMail();
             await first.Register(new RegistrationInfo { EMail = email, Password = "secret", DisplayName = "Bob" });
-            Assert.True(File.Exists(Path.Combine(standIn.DataFolder, "Grapholite", "session.bin")));
+            Assert.Single(Directory.GetFiles(standIn.DataFolder, "session.bin", SearchOption.AllDirectories));
 
             // A new start: a new client without the server's cookie, and the user read from the file.
             UserModel second = StartProgram(out MessageDialog dialog);
@@ -149,8 +149,8 @@ namespace Belrelio.SaaS.Tests
 
             Assert.False(await model.ActivateCoupon("FULL-VERSION"));
             Assert.Contains("The coupon is not valid.", dialog.Messages);
-            await Assert.ThrowsAnyAsync<Exception>(() => model.UserService.IncluleUserToSubscription("Grapholite Universal", "someone@example.org"));
-            Assert.Empty(await model.UserService.GetSubscriptionUsers("Grapholite Universal"));
+            await Assert.ThrowsAnyAsync<Exception>(() => model.UserService.IncluleUserToSubscription("Designer", "someone@example.org"));
+            Assert.Empty(await model.UserService.GetSubscriptionUsers("Designer"));
             Assert.True(model.IsTrial);
         }
     }
