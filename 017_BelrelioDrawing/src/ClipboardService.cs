@@ -6,43 +6,6 @@ using System.Threading.Tasks;
 namespace Belrelio.Drawing
 {
     /// <summary>
-    /// Class for storing data in clipboard.
-    /// </summary>
-    [StoredClass("ClipboardData")]
-    public class ClipboardData
-    {
-        /// <summary>
-        /// Gets or sets the content of internal clipboard as a string.
-        /// </summary>
-        public static string InternalClipboard
-        {
-            // Static, so one copy of this string is shared by every clipboard service in the
-            // process.
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// Gets root elements stored in this class.
-        /// </summary>
-        [StoredProperty]
-        public List<IDrawingElement> Elements
-        {
-            // Read-only list reference. Callers fill the existing list instead of replacing it,
-            // and it is the member marked for serialization.
-            get
-            {
-                return elements;
-            }
-        }
-
-        /// <summary>
-        /// List of stored elements.
-        /// </summary>
-        private List<IDrawingElement> elements = new List<IDrawingElement>();
-    }
-
-    /// <summary>
     /// Service for working with clipboard.
     /// </summary>
     public abstract class ClipboardService

@@ -63,7 +63,7 @@ namespace Belrelio.Drawing
 				return current.DragOver(dropObject, position);
 			}
 			// Reports None when no service accepted the object on enter.
-			return DragDropState.None;
+			return DragDropState.NotAllowed;
 		}
 
 		public void Drop(object dropObject, Vector2D position)

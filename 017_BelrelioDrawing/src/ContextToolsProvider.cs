@@ -36,18 +36,4 @@ namespace Belrelio.Drawing
             HideContextTools((T)element);
         }
     }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class ContextToolsProviderAttribute : TypeDispatchAttribute
-    {
-        public ContextToolsProviderAttribute(Type dispatchType)
-            : base(dispatchType)
-        {
-        }
-
-        public override Type InterfaceType
-        {
-            get { return typeof(IContextToolsProvider); }
-        }
-    }
 }

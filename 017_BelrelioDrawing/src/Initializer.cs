@@ -46,18 +46,4 @@ namespace Belrelio.Drawing
             Drop((T)element, point);
         }
     }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class InitializerAttribute : TypeDispatchAttribute
-    {
-        public InitializerAttribute(Type dispatchType)
-            : base(dispatchType)
-        {
-        }
-
-        public override Type InterfaceType
-        {
-            get { return typeof(IInitializer); }
-        }
-    }
 }

@@ -1,76 +1,6 @@
 namespace Belrelio.Drawing
 {
     /// <summary>
-    /// Data about key pressed.
-    /// </summary>
-    public class KeyboardData
-    {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="KeyboardData"/> class.
-        /// </summary>
-        /// <param name="key">Pressed key.</param>
-        /// <param name="shift">Shift key status.</param>
-        /// <param name="alt">Alt key status.</param>
-        /// <param name="ctrl">Ctrl key status.</param>
-        public KeyboardData(Key key, bool shift, bool alt, bool ctrl)
-        {
-            // Modifier states are fixed when the record is built. Only Handled can change
-            // afterwards.
-            this.Key = key;
-            this.ShiftPressed = shift;
-            this.AltPressed = alt;
-            this.CtrlPressed = ctrl;
-        }
-
-        /// <summary>
-        /// Gets pressed key.
-        /// </summary>
-        public Key Key
-        {
-            get;
-            private set;
-        }
-
-        /// <summary>
-        /// Gets if shift modifier pressed.
-        /// </summary>
-        public bool ShiftPressed
-        {
-            get;
-            private set;
-        }
-
-        /// <summary>
-        /// Gets if alt modifier pressed.
-        /// </summary>
-        public bool AltPressed
-        {
-            get;
-            private set;
-        }
-
-        /// <summary>
-        /// Gets if ctrl modifier pressed.
-        /// </summary>
-        public bool CtrlPressed
-        {
-            get;
-            private set;
-        }
-
-        /// <summary>
-        /// Gets or sets if key has been handled.
-        /// </summary>
-        public bool Handled
-        {
-            // Settable by handlers, which mark the key as consumed so that later handlers can skip
-            // it.
-            get;
-            set;
-        }
-    }
-
-    /// <summary>
     /// Data of mouse input.
     /// </summary>
     public class MouseData
@@ -99,6 +29,16 @@ namespace Belrelio.Drawing
             this.WheelDeltaX = wheelDeltaX;
             this.IsEraser = isEraser;
             this.PointerType = pointerType;
+        }
+
+        /// <summary>
+        /// Mouse input at a position with no modifier keys, eraser or wheel; hosts send it when the
+        /// pointer is lost.
+        /// </summary>
+        /// <param name="position">Position of mouse.</param>
+        public MouseData(Vector2D position)
+            : this(position, false, false, false, MousePointerType.Mouse, false, 0)
+        {
         }
 
         /// <summary>

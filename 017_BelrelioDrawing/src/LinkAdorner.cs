@@ -64,7 +64,7 @@ namespace Belrelio.Drawing
 				
 				Rectangle2D bounds = GetBounds();
 				context.DrawRectangle(bounds.Location, bounds.Size, 5.0, FillPattern.White, Pen.Blue);
-				context.DrawText(text, new Rectangle2D(bounds.Location + new Vector2D(5 * ViewModel.DrawingView.AdornerScale, 2 * ViewModel.DrawingView.AdornerScale), bounds.Size - new Vector2D(10 * ViewModel.DrawingView.AdornerScale, 4 * ViewModel.DrawingView.AdornerScale)), VAlign.Center, TextAlign.Start, new Font("Arial", 12 * ViewModel.DrawingView.AdornerScale, false, false, false, false), FillPattern.Blue);
+				context.DrawText(text, new Rectangle2D(bounds.Location + new Vector2D(5 * ViewModel.DrawingView.AdornerScale, 2 * ViewModel.DrawingView.AdornerScale), bounds.Size - new Vector2D(10 * ViewModel.DrawingView.AdornerScale, 4 * ViewModel.DrawingView.AdornerScale)), VAlign.Center, TextAlign.Left, new Font("Arial", 12 * ViewModel.DrawingView.AdornerScale, false, false, false, false), FillPattern.Blue);
 				if (IsPointerOver)
 				{
 					context.DrawLine(bounds.BottomLeft + new Vector2D(5 * ViewModel.DrawingView.AdornerScale, -4 * ViewModel.DrawingView.AdornerScale), bounds.BottomRight + new Vector2D(-5 * ViewModel.DrawingView.AdornerScale, -4 * ViewModel.DrawingView.AdornerScale), Pen.Blue);

@@ -1,5 +1,3 @@
-using Belrelio.Services;
-
 namespace Belrelio.Drawing
 {
 	/// <summary>

@@ -23,6 +23,8 @@ namespace Belrelio.Drawing
         /// <summary>
         /// Axis picked automatically.
         /// </summary>
-        Auto
+        Auto,
+
+        All = Both
     }
 }

@@ -1,4 +1,3 @@
-using Belrelio.Services;
 using System.Collections.Generic;
 
 namespace Belrelio.Drawing

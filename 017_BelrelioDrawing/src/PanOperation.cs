@@ -16,7 +16,7 @@ namespace Belrelio.Drawing
 
         protected override void OnStartOperation(MouseData data)
         {
-            this.ViewModel.StartViewManipulation();
+            this.ViewModel.StartViewManipulation(false);
             this.panPos = this.StartPoint;
         }
 

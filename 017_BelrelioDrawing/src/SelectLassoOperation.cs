@@ -92,7 +92,7 @@ namespace Belrelio.Drawing
             if (holding)
             {
                 var d = 60 * ViewModel.DrawingView.AdornerScale;
-                context.DrawEllipse(CurrentPoint-new Vector2D(d), new Vector2D(d*2), new SolidFill(Color.FromArgb(90, 200, 200, 200)));
+                context.DrawEllipse(CurrentPoint-new Vector2D(d), new Vector2D(d*2), new SolidFill(Color.FromArgb(90, 200, 200, 200)), null);
                 
             }
             if (IsMoved)

@@ -29,7 +29,7 @@ namespace Belrelio.Drawing
         {
             // The last value passed depends on the pointer type: 1 for a mouse, 2 for anything
             // else.
-            AdornerPainter.DrawMenuIcon(context, center, r / 2, PointerType == DevicePointerType.Mouse ? 1 : 2, Pen.White);
+            AdornerPainter.DrawMenuIcon(context, center, r / 2, PointerType == MousePointerType.Mouse ? 1 : 2, Pen.White);
         }
 
         protected override void OnClick(MouseData data)

@@ -27,7 +27,7 @@ namespace Belrelio.Drawing
 
 		public DragDropState DragOver (object dropObject, Vector2D position)
 		{
-			return DragDropState.Accepted;
+			return DragDropState.Copy;
 		}
 
 		public void DrawOverlay (IDrawingContext context)

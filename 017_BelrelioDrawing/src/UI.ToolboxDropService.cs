@@ -74,7 +74,7 @@ namespace Belrelio.Drawing
 				// distance of 10 view units converted to model size.
 				transaction = new MoveTransaction (newShape, Container, view.GetRootElement ().Elements.GetLeafsInTree (), view.SizeToModel (10), MoveAsix.Both);
 				transaction.Start (modelPosition);
-				view.StartContentManipulation (newShape);
+				view.StartContentManipulation (new[] { newShape });
 				// The transaction and operation must be open before InsertElement so that the
 				// insertion is recorded and can be rolled back.
 				changeTracker.BeginTransaction ();
@@ -105,7 +105,7 @@ namespace Belrelio.Drawing
 				// moved directly.
 				transaction.Move (modelPosition);
 			}
-			return DragDropState.ExecuteContinue;
+			return DragDropState.Hidden;
 		}
 
 		public void Drop (object dropObject, Vector2D position)

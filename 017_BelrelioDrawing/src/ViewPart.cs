@@ -18,6 +18,12 @@ namespace Belrelio.Drawing
         /// <summary>
         /// It means everything in the container, which is supposed to be drawn into in-edit state.
         /// </summary>
-        StaticPart
+        StaticPart,
+
+        Background,
+
+        Content,
+
+        Adorners
     }
 }

@@ -38,6 +38,22 @@ namespace Belrelio
 		public static Color Yellow { get { return FromUInt(0xFFFFFF00); } }
 		public static Color Orange { get { return FromUInt(0xFFFFA500); } }
 
+		/// <summary>
+		/// True when alpha is 0.
+		/// </summary>
+		public bool IsTransparent
+		{
+			get { return A == 0; }
+		}
+
+		/// <summary>
+		/// "#RRGGBB", without alpha, as SVG colors are written.
+		/// </summary>
+		public string ToHexColor()
+		{
+			return "#" + R.ToString("X2") + G.ToString("X2") + B.ToString("X2");
+		}
+
 		public bool Equals(Color other)
 		{
 			return A == other.A && R == other.R && G == other.G && B == other.B;

@@ -289,6 +289,29 @@ namespace Belrelio
             }
 
             /// <summary>
+            /// Hit test of the ellipse inscribed in the rectangle (location, size); tolerance
+            /// widens both semi-axes.
+            /// </summary>
+            public static bool EllipseContains(Vector2D location, Vector2D size, Vector2D point, double tolerance)
+            {
+                var radius = new Vector2D(Math.Abs(size.X), Math.Abs(size.Y)) / 2;
+                var center = location + size / 2;
+                return EllipseContains(center, radius + new Vector2D(tolerance, tolerance), 0, point);
+            }
+
+            /// <summary>
+            /// True when the point lies within tolerance of the outline of the ellipse inscribed in
+            /// the rectangle (location, size).
+            /// </summary>
+            public static bool PointOnEllipse(Vector2D location, Vector2D size, Vector2D point, double tolerance)
+            {
+                var radius = new Vector2D(Math.Abs(size.X), Math.Abs(size.Y)) / 2;
+                var center = location + size / 2;
+                var delta = new Vector2D(tolerance, tolerance);
+                return EllipseContains(center, radius + delta, 0, point) && !EllipseContains(center, radius - delta, 0, point);
+            }
+
+            /// <summary>
             /// Вычисление точки на квадратичной кривой Безье
             /// </summary>
             public static Vector2D GetQuadraticBezierPoint(Vector2D start, Vector2D control, Vector2D end, double t)
@@ -578,6 +601,15 @@ namespace Belrelio
             }
 
             /// <summary>
+            /// Skew by angles in degrees, as SVG skewX and skewY: x gains tan(angleX) * y and y
+            /// gains tan(angleY) * x.
+            /// </summary>
+            public static AffineTransform CreateSkewTransform(double angleX, double angleY)
+            {
+                return new AffineTransform(1, Math.Tan(angleX * Math.PI / 180), 0, Math.Tan(angleY * Math.PI / 180), 1, 0);
+            }
+
+            /// <summary>
             /// Solves for the transform that maps p1, p2, p3 onto q1, q2, q3 by Cramer's rule. An
             /// exact answer needs p points that are not collinear.
             /// </summary>
@@ -702,6 +734,11 @@ namespace Belrelio
             public AffineTransform Inverse()
             {
                 return CreateInverse(this);
+            }
+
+            public bool IsIdentity()
+            {
+                return M00 == 1 && M01 == 0 && M02 == 0 && M10 == 0 && M11 == 1 && M12 == 0;
             }
 
             /// <summary>

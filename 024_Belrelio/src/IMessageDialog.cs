@@ -8,5 +8,10 @@ namespace Belrelio
 	public interface IMessageDialog
 	{
 		Task ShowMessageAsync(string message);
+
+		/// <summary>
+		/// Asks the user for a text, seeded with value; null when the user cancels.
+		/// </summary>
+		Task<string> PromtAsync(string header, string message, string value);
 	}
 }

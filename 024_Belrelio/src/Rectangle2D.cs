@@ -191,6 +191,29 @@ namespace Belrelio
 			return Contains(rectangle.TopLeft) && Contains(rectangle.BottomRight);
 		}
 
+		/// <summary>
+		/// Unlike IsCross, edges count: rectangles that only touch intersect, and so does a
+		/// rectangle of zero width or height lying on the other.
+		/// </summary>
+		public bool IntersectsWith(Rectangle2D rectangle)
+		{
+			var a = GetPositiveRectangle();
+			var b = rectangle.GetPositiveRectangle();
+			return b.Left <= a.Right && b.Right >= a.Left && b.Top <= a.Bottom && b.Bottom >= a.Top;
+		}
+
+		/// <summary>
+		/// True when the point lies within tolerance of one of the four sides.
+		/// </summary>
+		public bool IsPointOnBorder(Vector2D point, double tolerance)
+		{
+			var r = GetPositiveRectangle();
+			if (!r.Inflate(tolerance).IntersectsWith(new Rectangle2D(point, new Vector2D(0, 0))))
+				return false;
+			return Math.Abs(point.X - r.Left) <= tolerance || Math.Abs(point.X - r.Right) <= tolerance ||
+			       Math.Abs(point.Y - r.Top) <= tolerance || Math.Abs(point.Y - r.Bottom) <= tolerance;
+		}
+
 		public Vector2D Clamp(Vector2D point)
 		{
 			// Expects a non-negative size, so that Left is not greater than Right.

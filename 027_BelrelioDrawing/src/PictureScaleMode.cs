@@ -6,6 +6,11 @@ namespace Belrelio.Drawing
         /// Fill stretches the image; Uniform keeps its aspect ratio.
         /// </summary>
         Fill,
-        Uniform
+        Uniform,
+        Stretch = Fill,
+        FillBounds = Fill,
+        PreserveAspectRatio = Uniform,
+        None,
+        Zoom
     }
 }

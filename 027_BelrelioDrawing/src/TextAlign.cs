@@ -7,6 +7,7 @@ namespace Belrelio.Drawing
         /// </summary>
         Left,
         Center,
-        Right
+        Right,
+        Middle = Center
     }
 }

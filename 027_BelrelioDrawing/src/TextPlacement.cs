@@ -6,6 +6,19 @@ namespace Belrelio.Drawing
     public enum TextPlacement
     {
         Inside,
-        Below
+        Below,
+        Normal,
+        Default,
+        Middle,
+        Center,
+        Bottom,
+        BelowCenter,
+        RightTop,
+        Anchored,
+        Arbitrarily,
+        InBounds,
+        InsideBounds,
+        Overlay,
+        Separate
     }
 }

@@ -7,6 +7,7 @@ namespace Belrelio.Drawing
         /// </summary>
         Top,
         Middle,
-        Bottom
+        Bottom,
+        Center = Middle
     }
 }

@@ -8,6 +8,7 @@ namespace Belrelio.Drawing.Connections
     public interface IPortConnectionStrategy
     {
         void RequestProcessing(System.Collections.Generic.List<PortConnectionStrategyRequest> requests,
-                               System.Collections.Generic.List<IDrawingElement> elements);
+                               System.Collections.Generic.List<IDrawingElement> elements,
+                               int border);
     }
 }

@@ -12,11 +12,13 @@ namespace Belrelio.Drawing.Connections
         /// <summary>
         /// Replaces the route points and the loop points together in one call.
         /// </summary>
-        void SetPoints(IList<Vector2D> points, IList<Vector2D> loopPoints);
+        void SetPoints(IList<Vector2D> points, IList<Vector2D> loopPoints = null);
         IList<Vector2D> Points { get; }
         IList<Vector2D> LoopPoints { get; }
         ConnectionRouteType RouteType { get; }
         int CustomRoutePointsCount { get; }
         IEnumerable<ICustomRoutePoint> GetCustomRoute();
+        bool ShowLoops { get; }
+        void ResetCustomRoute();
     }
 }

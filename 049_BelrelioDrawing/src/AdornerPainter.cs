@@ -171,7 +171,7 @@ namespace Belrelio.Drawing
             // The rounded background pads the text by 10 on every side.
             var ds = size + new Vector2D(20, 20);
             var sp = center - ds / 2;
-            context.DrawRectangle(sp, ds, 5, textBackFill);
+            context.DrawRectangle(sp, ds, 5, textBackFill, null);
 
             context.DrawText(text, pos, TextAlign.Center, font, textFill);
         }

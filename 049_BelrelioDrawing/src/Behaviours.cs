@@ -63,6 +63,19 @@ namespace Belrelio.Drawing
 			return !IsBaseDefined || Base.CanChildBeCopied(element);
 		}
 
+		public virtual bool CanBeChildOf(T element, object parentElement)
+		{
+			// Defaults to false, so an element accepts no parent unless some implementation allows
+			// it.
+			return IsBaseDefined && Base.CanBeChildOf(element, parentElement);
+		}
+
+		public virtual void ShowEditor(T element, string startText)
+		{
+			if (IsBaseDefined)
+				Base.ShowEditor(element, startText);
+		}
+
 		#region Explicit interface implementation
 
 		/// <summary>
@@ -116,6 +129,16 @@ namespace Belrelio.Drawing
 		bool IDesignTimeBehaviourImplementation.CanChildBeCopied(object element)
 		{
 			return CanChildBeCopied((T)element);
+		}
+
+		bool IDesignTimeBehaviourImplementation.CanBeChildOf(object element, object parentElement)
+		{
+			return CanBeChildOf((T)element, parentElement);
+		}
+
+		void IDesignTimeBehaviourImplementation.ShowEditor(object element, string startText)
+		{
+			ShowEditor((T)element, startText);
 		}
 
 		#endregion
@@ -214,6 +237,18 @@ namespace Belrelio.Drawing
 			}
 		}
 
+		public virtual Rectangle2D? GetSnapBoundingBox()
+		{
+			if (IsBaseDefined)
+			{
+				return Base.GetSnapBoundingBox();
+			}
+			else
+			{
+				throw new NotImplementedException();
+			}
+		}
+
 		///<summary>
 		///Определяет элементы, перемещения которых после изменения 
 		///перемещений текущего элемента необходимо согласовать.
@@ -227,6 +262,21 @@ namespace Belrelio.Drawing
 			else
 			{
 				throw new NotImplementedException();
+			}
+		}
+
+		/// <summary>
+		/// Flip does nothing and does not call the base implementation.
+		/// </summary>
+		public virtual void Flip(Direction direction)
+		{
+		}
+
+		public virtual void DrawOverlay(IDrawingContext context)
+		{
+			if (IsBaseDefined)
+			{
+				Base.DrawOverlay(context);
 			}
 		}
 	}
@@ -271,6 +321,11 @@ namespace Belrelio.Drawing
 		public override void EndTransform()
 		{
 			//Здесь для внутриэлементного перемещения ничего не делаем.
+		}
+
+		public override Rectangle2D? GetSnapBoundingBox()
+		{
+			return GetLogicalBounds().GetBoundingBox();
 		}
 
 		/// <summary>

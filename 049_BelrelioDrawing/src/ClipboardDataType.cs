@@ -9,5 +9,6 @@ public enum ClipboardDataType
     Picture,
     Text,
     None,
-    Unknown
+    Unknown,
+    Drawing = Objects
 }

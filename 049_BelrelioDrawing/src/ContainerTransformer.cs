@@ -188,5 +188,12 @@ namespace Belrelio.Drawing
                 return sr.Rotation;
             return lastLogicalBounds.Rotation;
         }
+
+        /// <inheritdoc/>
+        public override void Flip(Direction direction)
+        {
+            // Flip works on the children directly and does not update lastLogicalBounds.
+            FlipUtilities.FlipCollection(GetChildren(), Container, direction);
+        }
     }
 }

@@ -34,10 +34,10 @@ namespace Belrelio.Drawing
         public string GetHyperlinkTarget(IDrawingElement element)
         {
             var e = element as ISupportHyperlink;
-            // Any target other than CurrentWindow opens a new window.
+            // Any target other than Current opens a new window.
             if (e != null)
             {
-                if (e.Hyperlink.Target == HyperlinkTarget.CurrentWindow)
+                if (e.Hyperlink.Target == HyperlinkTarget.Current)
                 {
                     return "_self";
                 }

@@ -78,5 +78,15 @@ namespace Belrelio.Drawing
         {
             return this.Implementation.CanChildBeCopied(this.Key);
         }
+
+        public bool CanBeChildOf(object parentElement)
+        {
+            return this.Implementation.CanBeChildOf(this.Key, parentElement);
+        }
+
+        public void ShowEditor(string startText)
+        {
+            this.Implementation.ShowEditor(this.Key, startText);
+        }
     }
 }

@@ -129,6 +129,11 @@ namespace Belrelio.Drawing
             return this.TextMeasure.MeasureText(text, font, size, textFormat);
         }
 
+        public Vector2D MeasureTextLine(string text, Font font, TextFormat textFormat = null)
+        {
+            return this.TextMeasure.MeasureTextLine(text, font, textFormat);
+        }
+
         public ImageSize MeasureImage(ImageData image)
         {
             return this.TextMeasure.MeasureImage(image);

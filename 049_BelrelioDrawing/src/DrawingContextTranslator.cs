@@ -54,7 +54,7 @@ namespace Belrelio.Drawing
 
         public virtual void DrawText(IDrawingContext innerDrawingContext, string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground)
         {
-            innerDrawingContext.DrawText(text, position, textPivot, textAlign, font, textFill, textBackground);
+            innerDrawingContext.DrawText(text, position, textAlign, textPivot, font, textFill, textBackground);
         }
     }
 }

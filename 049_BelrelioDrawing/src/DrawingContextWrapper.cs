@@ -56,6 +56,10 @@ public abstract class DrawingContextWrapper : IDrawingContext, ITextMeasure {
         return InnerContext.MeasureText(text, font, textFormat);
     }
 
+    public virtual Vector2D MeasureTextLine(string text, Font font, TextFormat textFormat = null) {
+        return InnerContext.MeasureTextLine(text, font, textFormat);
+    }
+
     /// <summary>
     /// The size argument is not passed on; the inner measurement is the one taken without a size.
     /// </summary>

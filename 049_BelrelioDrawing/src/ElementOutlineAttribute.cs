@@ -1,4 +1,5 @@
 using Belrelio.Dispatch;
+using System;
 
 namespace Belrelio.Drawing;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Media;
 
 namespace Belrelio.Drawing
 {
@@ -14,9 +13,9 @@ namespace Belrelio.Drawing
             // Starts on the first colour; any index other than 1 is treated as colour 2.
             selectedColorIndex = 1;
             List<BindItem<FillType>> fillTypes = new List<BindItem<FillType>>();
-            fillTypes.Add(new BindItem<FillType>(FillType.Transparent, Localize.T("Trasparent")));
-            fillTypes.Add(new BindItem<FillType>(FillType.Solid, Localize.T("Solid")));
-            fillTypes.Add(new BindItem<FillType>(FillType.Gradient, Localize.T("Gradient")));
+            fillTypes.Add(new BindItem<FillType>(FillType.Transparent, LocalizationService.Current["Trasparent"]));
+            fillTypes.Add(new BindItem<FillType>(FillType.Solid, LocalizationService.Current["Solid"]));
+            fillTypes.Add(new BindItem<FillType>(FillType.Gradient, LocalizationService.Current["Gradient"]));
             this.fillTypes = fillTypes;
         }
 

@@ -1,4 +1,3 @@
-using Belrelio.Forms;
 using System;
 
 namespace Belrelio.Drawing

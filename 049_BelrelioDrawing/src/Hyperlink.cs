@@ -1,3 +1,4 @@
+using System;
 using Belrelio.Serialization;
 
 namespace Belrelio.Drawing;

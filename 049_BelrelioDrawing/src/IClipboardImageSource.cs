@@ -1,3 +1,6 @@
+using System.IO;
+using System.Threading.Tasks;
+
 namespace Belrelio.Drawing;
 
 /// <summary>

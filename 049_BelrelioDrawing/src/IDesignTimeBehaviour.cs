@@ -30,6 +30,8 @@ namespace Belrelio.Drawing
 		/// </summary>
 		bool CanChildBeDeleted();
 		bool CanChildBeCopied();
+		bool CanBeChildOf(object parentElement);
+		void ShowEditor(string startText);
 	}
 
 	[ExcludeDocumentation]
@@ -45,5 +47,7 @@ namespace Belrelio.Drawing
 		bool CanBeCopied(object element);
 		bool CanChildBeDeleted(object element);
 		bool CanChildBeCopied(object element);
+		bool CanBeChildOf(object element, object parentElement);
+		void ShowEditor(object element, string startText);
 	}
 }

@@ -5,6 +5,6 @@ namespace Belrelio.Drawing
 	/// </summary>
 	public interface IHyperlinkExecutor
 	{
-		void Navigate(ElementHyperlink hyperlink);
+		void Navigate(Hyperlink hyperlink);
 	}
 }

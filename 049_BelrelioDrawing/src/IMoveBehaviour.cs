@@ -11,9 +11,11 @@ namespace Belrelio.Drawing
 	{
 		void StartTransform();
 		void EndTransform();
+		Rectangle2D? GetSnapBoundingBox();
 		/// <summary>
 		/// Elements that move together with this one.
 		/// </summary>
 		IEnumerable<IDrawingElement> GetRelatedElements();
+		void DrawOverlay(IDrawingContext context);
 	}
 }

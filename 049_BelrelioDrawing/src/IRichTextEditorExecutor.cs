@@ -1,4 +1,5 @@
 using Belrelio;
+using System.Threading.Tasks;
 
 namespace Belrelio.Drawing;
 

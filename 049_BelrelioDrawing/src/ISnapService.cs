@@ -8,6 +8,7 @@ namespace Belrelio.Drawing
 	public interface ISnapService
 	{
 		Vector2D SnapPoint(Vector2D point);
+		Vector2D SnapSize(Vector2D size);
 	
 		/// <summary>
 		/// Starts a session for the elements being moved.
@@ -21,5 +22,8 @@ namespace Belrelio.Drawing
 	
 		MeasureUnit DrawingMeasureUnit { get; }
 		double Scale { get; }
+
+		double SnapAngle { get; }
+		bool DynamicGrid { get; }
 	}
 }

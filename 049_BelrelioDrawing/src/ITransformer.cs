@@ -16,5 +16,6 @@ namespace Belrelio.Drawing
 		/// Sets location, size and rotation together.
 		/// </summary>
 		void SetLogicalBounds(LogicalBounds newLogicalBounds);
+		void Flip(Direction direction);
 	}
 }

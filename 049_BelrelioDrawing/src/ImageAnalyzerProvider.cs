@@ -1,3 +1,7 @@
+using System.Linq;
+using System.Collections.Generic;
+using System;
+
 namespace Belrelio.Drawing;
 
 public class ImageAnalyzerProvider : IImageAnalyzerProvider {

@@ -1,3 +1,6 @@
+using System;
+using System.Threading.Tasks;
+
 namespace Belrelio.Drawing
 {
     /// <summary>
@@ -6,14 +9,48 @@ namespace Belrelio.Drawing
     /// </summary>
     public class InternalClipboardProvider : IClipboardProvider
     {
-        public string GetClipboardString()
+        private readonly WeakEventInternal<EventArgs> clipboardChanged = new WeakEventInternal<EventArgs>();
+
+        public WeakEvent<EventArgs> ClipboardChanged
         {
-            return ClipboardData.InternalClipboard;
+            get { return clipboardChanged; }
+        }
+
+        /// <summary>
+        /// Only serialized objects are ever held, so the clipboard has objects or nothing.
+        /// </summary>
+        public ClipboardDataType GetDataType()
+        {
+            return string.IsNullOrEmpty(ClipboardData.InternalClipboard) ? ClipboardDataType.None : ClipboardDataType.Objects;
+        }
+
+        public Task<string> GetClipboardString()
+        {
+            return Task.FromResult(ClipboardData.InternalClipboard);
+        }
+
+        public Task<string> GetText()
+        {
+            return Task.FromResult<string>(null);
+        }
+
+        public Task<byte[]> GetPicture()
+        {
+            return Task.FromResult<byte[]>(null);
         }
 
         public void SetClipboardString(string value)
         {
             ClipboardData.InternalClipboard = value;
+            clipboardChanged.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The image is not kept; the internal clipboard holds only the serialized string.
+        /// </summary>
+        public void SetClipboardString(string value, IClipboardImageSource image)
+        {
+            SetClipboardString(value);
         }
     }
 }

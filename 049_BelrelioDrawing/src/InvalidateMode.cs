@@ -1,3 +1,5 @@
+using System;
+
 namespace Belrelio.Drawing;
 
 /// <summary>
@@ -9,5 +11,7 @@ public enum InvalidateMode
     None = 0,
     Visuals = 0x1,
     BoundingBox = 0x2,
-    All = BoundingBox | Visuals
+    All = BoundingBox | Visuals,
+    Visual = Visuals,
+    Bounds = BoundingBox
 }

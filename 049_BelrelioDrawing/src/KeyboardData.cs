@@ -1,5 +1,3 @@
-using System.Windows.Input;
-
 namespace Belrelio.Drawing
 {
 	/// <summary>

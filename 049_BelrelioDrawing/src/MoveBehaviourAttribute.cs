@@ -1,8 +1,6 @@
 using Belrelio;
 using Belrelio.Dispatch;
 using System;
-using System.Windows;
-using System.Windows.Controls;
 
 namespace Belrelio.Drawing
 {

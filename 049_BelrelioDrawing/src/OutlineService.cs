@@ -2,6 +2,8 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
+using System;
+using System.Collections.Generic;
 
 namespace Belrelio.Drawing;
 /// <summary>

@@ -62,7 +62,7 @@ namespace Belrelio.Drawing
         /// </summary>
         private void ElementView_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if(e.PropertyName == nameof(this.Element.Size))
+            if(e.PropertyName == "Size")
             {
                 this.SetView();
                 this.RaisePropertyChanged(nameof(this.FullSize));

@@ -1,10 +1,16 @@
 using System.Collections.Generic;
 using Belrelio;
+using Belrelio.Serialization;
 
 namespace Belrelio.Drawing
 {
+	[StoredClass("Drawing.PrototypeToolboxItem")]
 	public class PrototypeToolboxItem : ToolboxItem
 	{
+		public PrototypeToolboxItem()
+		{
+		}
+
 		/// <summary>
 		/// The caption doubles as the name, so two items with the same caption share a name.
 		/// </summary>
@@ -14,6 +20,7 @@ namespace Belrelio.Drawing
 			this.Prototype = prototype;
 		}
 
+		[StoredProperty]
 		public object Prototype { get; set; }
 
 		private object lastProptotype;

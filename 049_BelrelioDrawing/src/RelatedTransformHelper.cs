@@ -101,5 +101,14 @@ namespace Belrelio.Drawing
 				}
 			}
 		}
+
+		/// <summary>
+		/// An element is skipped when it is in the ignore list or lies inside an ignored element,
+		/// since the ignored element's own transformer already moves its whole subtree.
+		/// </summary>
+		private static bool IsIgnore(IDrawingElement element, List<IDrawingElement> ignoreList)
+		{
+			return ignoreList.Any(ignored => ignored == element || element.IsAncestorOf(ignored));
+		}
 	}
 }

@@ -60,10 +60,10 @@ public class SelectPathLassoOperation(IContainer container, bool selectMany, boo
             // All four corners must be inside the fill; an element only partly covered by the
             // lasso is not selected.
             if (
-                drawingProcessor.HitTestFill(geometry, elementBounds.BottomLeft) &&
-                drawingProcessor.HitTestFill(geometry, elementBounds.BottomRight) &&
-                drawingProcessor.HitTestFill(geometry, elementBounds.TopLeft) &&
-                drawingProcessor.HitTestFill(geometry, elementBounds.TopRight))
+                drawingProcessor.HitTestFill(geometry, elementBounds.BottomLeft, 0) &&
+                drawingProcessor.HitTestFill(geometry, elementBounds.BottomRight, 0) &&
+                drawingProcessor.HitTestFill(geometry, elementBounds.TopLeft, 0) &&
+                drawingProcessor.HitTestFill(geometry, elementBounds.TopRight, 0))
             {
                 selection.Add(element);
             }

@@ -1,5 +1,3 @@
-using System.Windows.Controls;
-
 namespace Belrelio.Drawing
 {
 	/// <summary>

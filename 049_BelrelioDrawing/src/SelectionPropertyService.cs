@@ -49,7 +49,7 @@ namespace Belrelio.Drawing
 			string propertyName = LambdaHelper.GetPropertyName(propertySelector);
 			return properties.GetOrCreate(new Tuple<Type, string>(typeof(TOwnerType), propertyName),
 			                              key => {
-			                              	var property = new SelectionPropertyImp<TPropertyType, TOwnerType>(this, LambdaHelper.CreateGetter(propertySelector), LambdaHelper.CreateSetter(propertySelector), propertyName);
+			                              	ISelectionProperty property = new SelectionPropertyImp<TPropertyType, TOwnerType>(this, LambdaHelper.CreateGetter(propertySelector), LambdaHelper.CreateSetter(propertySelector), new[] { propertyName });
 			                              	// Updated at creation so a new property reflects the
 			                              	// current selection before it is first read.
 			                              	property.Update();
@@ -65,7 +65,7 @@ namespace Belrelio.Drawing
 		{
 			return properties.GetOrCreate(new Tuple<Type, string>(typeof(TOwnerType), propertyName),
 			                              key => {
-			                              	var property = new SelectionPropertyImp<TPropertyType, TOwnerType>(this, getProperty, setProperty, changeOn);
+			                              	ISelectionProperty property = new SelectionPropertyImp<TPropertyType, TOwnerType>(this, getProperty, setProperty, changeOn);
 			                              	property.Update();
 			                              	return property;
 			                              }) as SelectionProperty<TPropertyType>;

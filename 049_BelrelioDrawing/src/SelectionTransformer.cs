@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Belrelio.Drawing.Core;
 
 namespace Belrelio.Drawing
 {

@@ -41,20 +41,20 @@ namespace Belrelio.Drawing
         #endregion
 
         #region API
-        public string WriteToString(object value)
+        public string WriteToString(object value, ObjectIdMap sharedObjectIdMap = null)
         {
             StringBuilder s = new StringBuilder();
             Serializer serializer = new Serializer(Metadata);
             // XmlWriter buffers; the string is read without an explicit Flush.
-            serializer.Serialize(value, XmlWriter.Create(s), null);
+            serializer.Serialize(value, XmlWriter.Create(s), null, sharedObjectIdMap);
             return s.ToString();
         }
 
-        public object ReadFromString(string data)
+        public object ReadFromString(string data, ObjectIdMap sharedObjectIdMap = null)
         {
             Serializer serializer = new Serializer(Metadata);
             object result;
-            result = serializer.Deserialize(XmlReader.Create(new StringReader(data)), null);
+            result = serializer.Deserialize(XmlReader.Create(new StringReader(data)), null, sharedObjectIdMap);
             return result;
         }
 

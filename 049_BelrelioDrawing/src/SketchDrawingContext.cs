@@ -427,7 +427,7 @@ namespace Belrelio.Drawing
 
         public override void DrawLine(Vector2D startPoint, Vector2D endPoint, Pen pen)
         {
-            DrawingGeometry path = DrawingPathUtilities.ConvertLineToPath(startPoint, endPoint);
+            var path = DrawingPathUtilities.ConvertLineToPath(startPoint, endPoint);
             // Lines are drawn with a transparent fill so only the pen is visible.
             DrawMapPathGeometry(path, FillPattern.Transparent, pen);
         }

@@ -205,7 +205,7 @@ namespace Belrelio.Drawing
 
 		public override void DrawText(IDrawingContext innerDrawingContext, string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground)
 		{
-			innerDrawingContext.DrawText(text, position, textPivot, textAlign, MapFont(font), textFill, textBackground);
+			innerDrawingContext.DrawText(text, position, textAlign, textPivot, MapFont(font), textFill, textBackground);
 		}
 
 		private class  DrawingSegmentMapper: DrawingSegmentBuilder

@@ -7,6 +7,7 @@ namespace Belrelio.Drawing
 	{
 		Edge = 0,
 		Center = 1,
-		Custom = 2
+		Custom = 2,
+		Control = 3
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using Belrelio.Dispatch;
 
 namespace Belrelio.Drawing
 {

@@ -26,6 +26,8 @@ namespace Belrelio.Drawing
 		///<summary>Динамическая сетка</summary>
 		public bool DynamicGrid { get; set; }
 
+		public double SnapAngle { get; set; }
+
 		///<summary>Еденица измерения документа</summary>
 		public MeasureUnit DrawingMeasureUnit { get; set; }
 
@@ -51,6 +53,11 @@ namespace Belrelio.Drawing
 			{
 				return point;
 			}
+		}
+
+		public Vector2D SnapSize(Vector2D size)
+		{
+			return SnapToGrid && (GridSpacing > 0.0) ? new Vector2D(SnapDouble(size.X), SnapDouble(size.Y)) : size;
 		}
 
         Dictionary<SnapLine, SnapSegment[]> additionalSegments = new Dictionary<SnapLine, SnapSegment[]>();

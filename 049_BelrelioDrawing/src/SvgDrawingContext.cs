@@ -109,7 +109,7 @@ namespace Belrelio.Drawing
 			// A composite element is not drawn itself; only its children are.
 			if (!(root is ICompositeDrawingElement))
 			{
-				root.Draw(this);
+				root.GetVisual(this).Draw(this);
 			}
 
 			// Runs even when nothing was drawn, which keeps fillNumber and currentFillNumber in
@@ -505,7 +505,7 @@ namespace Belrelio.Drawing
 			}
 		}
 
-		protected override void OwnDrawText(string text, Rectangle bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground)
+		protected override void OwnDrawText(string text, Rectangle bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground, TextFormat textFormat)
 		{
 			// Empty text writes nothing, not even the background.
 			if (text == "")
@@ -552,7 +552,7 @@ namespace Belrelio.Drawing
 			InnerDrawText(text, textLocation, textSize, textAlign, font, textFill, textBackground);
 		}
 
-		protected override void OwnDrawText(string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground)
+		protected override void OwnDrawText(string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground, TextFormat textFormat)
 		{
 			if (text == "")
 			{
@@ -602,6 +602,66 @@ namespace Belrelio.Drawing
 		protected override void OwnPop()
 		{
 			this.xmlWriter.WriteEndElement();
+		}
+
+		/// <summary>
+		/// Size of the text with its '\r'-separated lines, unwrapped; the bounds size does not
+		/// limit it.
+		/// </summary>
+		private Vector2D GetMultilineBlockSize(Vector2D boundsSize, string lines, Font font)
+		{
+			return GetMultilineBlockSize(lines, font);
+		}
+
+		private Vector2D GetMultilineBlockSize(string lines, Font font)
+		{
+			return TextMeasure.MeasureText(lines.Replace('\r', '\n'), font);
+		}
+
+		/// <summary>
+		/// Wraps each '\r'-separated line to textWidth. Empty lines produce no output.
+		/// </summary>
+		private string[] SplitTextWithTransfers(double textWidth, string lines, Font font)
+		{
+			var result = new List<string>();
+			foreach (var line in lines.Split('\r'))
+			{
+				var rest = line;
+				while (rest.Length > 0)
+				{
+					if (GetMultilineBlockSize(rest, font).X - 0.1 < textWidth)
+					{
+						result.Add(rest);
+						break;
+					}
+					// Binary search for the longest fitting prefix; at least one character is
+					// always taken, so the loop advances.
+					var i0 = 1;
+					var i1 = rest.Length;
+					while (i0 < i1)
+					{
+						var i2 = (i0 + i1 + 1) / 2;
+						if (GetMultilineBlockSize(rest.Substring(0, i2), font).X - 0.1 < textWidth)
+						{
+							i0 = i2;
+						}
+						else
+						{
+							i1 = i2 - 1;
+						}
+					}
+					// The break moves back to the last space inside the prefix, unless the cut
+					// already falls on a space.
+					var k = rest.Substring(0, i0).LastIndexOf(' ');
+					if (k > 0 && k != i0 - 1 && rest[i0] != ' ')
+					{
+						i0 = k;
+					}
+					result.Add(rest.Substring(0, i0));
+					rest = rest.Substring(i0).TrimStart(' ');
+				}
+			}
+			return result.ToArray();
 		}
 	}
 }

@@ -42,5 +42,20 @@ namespace Belrelio.Drawing
 		{
 			result = string.Format("rgb({0},{1},{2})", fill.Color.R, fill.Color.G, fill.Color.B);
 		}
+
+		/// <summary>
+		/// Bitmap and hatch fills have no gradient here; they are painted with their replace color.
+		/// </summary>
+		public void Visit(BitmapFill fill)
+		{
+			var color = fill.GetReplaceColor();
+			result = string.Format("rgb({0},{1},{2})", color.R, color.G, color.B);
+		}
+
+		public void Visit(HatchFill fill)
+		{
+			var color = fill.GetReplaceColor();
+			result = string.Format("rgb({0},{1},{2})", color.R, color.G, color.B);
+		}
 	}
 }

@@ -97,7 +97,7 @@ namespace Belrelio.Drawing
 		public void Visit(RadialFill fill)
 		{
 			var center = fill.Center * 100;
-			var focal = fill.Focal * 100;
+			var focal = fill.Center * 100;
 			var radius = fill.Radius;
 
 			this.xmlWriter.WriteStartElement("radialGradient");
@@ -128,6 +128,17 @@ namespace Belrelio.Drawing
 		public void Visit(SolidFill fill)
 		{
 			// nothing
+		}
+
+		/// <summary>
+		/// Written as a color by SvgFillPatternConverter, so there is no definition to write.
+		/// </summary>
+		public void Visit(BitmapFill fill)
+		{
+		}
+
+		public void Visit(HatchFill fill)
+		{
 		}
 	}
 }

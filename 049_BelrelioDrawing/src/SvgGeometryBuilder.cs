@@ -163,7 +163,7 @@ namespace Belrelio.Drawing
 		{
 			switch (drawingFillRule)
 			{
-				case DrawingFillRule.OddEven:
+				case DrawingFillRule.EvenOdd:
 					return "evenodd";
 
 				default:

@@ -1,5 +1,4 @@
 using System.Diagnostics.Contracts;
-using System.Windows;
 
 namespace Belrelio.Drawing
 {
@@ -63,6 +62,34 @@ namespace Belrelio.Drawing
 				{
 					isItalic = value;
 					RaisePropertyChanged("IsItalic");
+				}
+			}
+		}
+
+		bool isUnderline;
+		public bool IsUnderline
+		{
+			get { return isUnderline; }
+			set
+			{
+				if (isUnderline != value)
+				{
+					isUnderline = value;
+					RaisePropertyChanged("IsUnderline");
+				}
+			}
+		}
+
+		bool isStrikeThrough;
+		public bool IsStrikeThrough
+		{
+			get { return isStrikeThrough; }
+			set
+			{
+				if (isStrikeThrough != value)
+				{
+					isStrikeThrough = value;
+					RaisePropertyChanged("IsStrikeThrough");
 				}
 			}
 		}

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using Belrelio.Serialization;
 
 namespace Belrelio.Drawing
 {
@@ -10,6 +11,11 @@ namespace Belrelio.Drawing
 	public abstract class ToolboxCompositeObject<T> : ToolboxObject where T : ToolboxObject
 	{
 		private ObservableCollection<T> items = new ObservableCollection<T>();
+
+		public ToolboxCompositeObject()
+		{
+			items.CollectionChanged += new NotifyCollectionChangedEventHandler(items_CollectionChanged);
+		}
 
 		public ToolboxCompositeObject(string name, string caption) : base(name, caption)
 		{
@@ -28,6 +34,7 @@ namespace Belrelio.Drawing
 			}
 		}
 
+		[StoredProperty]
 		public ObservableCollection<T> Items
 		{
 			get

@@ -1,11 +1,16 @@
+using Belrelio.Serialization;
+
 namespace Belrelio.Drawing
 {
     /// <summary>
     /// A group holds categories. IsVisible notifies only when its value actually changes.
     /// </summary>
+    [StoredClass("Drawing.ToolboxGroup")]
     public class ToolboxGroup : ToolboxCompositeObject<ToolboxCategory>
     {
         private bool isVisible;
+
+        public ToolboxGroup() { }
 
         public ToolboxGroup(string name, string caption)
             : base(name, caption)
@@ -22,6 +27,17 @@ namespace Belrelio.Drawing
                     isVisible = value;
                     RaisePropertyChanged("IsVisible");
                 }
+            }
+        }
+
+        /// <summary>
+        /// Initialises every category in the group, which in turn initialises every item.
+        /// </summary>
+        public void EnsureInit(IContainer container)
+        {
+            foreach (var item in Items)
+            {
+                item.EnsureInit(container);
             }
         }
     }

@@ -1,11 +1,16 @@
 using System.Collections.Generic;
 using Belrelio;
+using Belrelio.Serialization;
 
 namespace Belrelio.Drawing
 {
 	///<summary>Объект панели</summary>
 	public abstract class ToolboxObject : Observable
 	{
+		public ToolboxObject()
+		{
+		}
+
 		///<summary>Создает объект</summary>
 		///<param name="name">Имя</param>
 		///<param name="caption">Подпись</param>
@@ -16,11 +21,37 @@ namespace Belrelio.Drawing
 			this.Caption = caption;
 		}
 
+		private string caption;
 		///<summary>Атрибут подписи</summary>
-		public string Caption { get; private set; }
+		[StoredProperty]
+		public string Caption
+		{
+			get { return caption; }
+			set
+			{
+				if (caption != value)
+				{
+					caption = value;
+					RaisePropertyChanged("Caption");
+				}
+			}
+		}
 
+		private string name;
 		///<summary>Атрибут имени</summary>
-		public string Name { get; private set; }
+		[StoredProperty]
+		public string Name
+		{
+			get { return name; }
+			set
+			{
+				if (name != value)
+				{
+					name = value;
+					RaisePropertyChanged("Name");
+				}
+			}
+		}
 
 		private IStyleProvider theme;
 		///<summary>Оформление</summary>
@@ -53,6 +84,10 @@ namespace Belrelio.Drawing
 	/// </summary>
 	public abstract class ToolboxItem : ToolboxObject
 	{
+		public ToolboxItem()
+		{
+		}
+
 		///<summary>Создает панель</summary>
 		///<param name="name">Имя</param>
 		///<param name="caption">Подпись</param>
@@ -60,6 +95,13 @@ namespace Belrelio.Drawing
 
 		///<summary>Создает экземпляры содержимого</summary>
 		public abstract IList<object> Create(IContainer container);
+
+		/// <summary>
+		/// Called before the user first uses this item.
+		/// </summary>
+		public virtual void EnsureInit(IContainer container)
+		{
+		}
 
 	}
 

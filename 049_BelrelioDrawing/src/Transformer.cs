@@ -65,6 +65,13 @@ namespace Belrelio.Drawing
             // Rotation around pivot is expressed as one affine matrix.
             ApplyAffineTransform(AffineTransform.CreateRotateTransform(pivot, angle));
         }
+
+        /// <summary>
+        /// Flip does nothing here.
+        /// </summary>
+        public virtual void Flip(Direction direction)
+        {
+        }
     }
 
 

@@ -185,6 +185,11 @@ namespace Belrelio.Drawing
             return this.TextMeasure.MeasureText(text, font, size, textFormat);
         }
 
+        public Vector2D MeasureTextLine(string text, Font font, TextFormat textFormat = null)
+        {
+            return this.TextMeasure.MeasureTextLine(text, font, textFormat);
+        }
+
         public void StartOpacityLayer(double opacity, Shadow shadow, DrawingGeometry clipGeometry)
         {
             // A layer that changes nothing is recorded as a plain group, so no opacity visual is

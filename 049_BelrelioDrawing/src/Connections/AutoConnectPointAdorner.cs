@@ -78,7 +78,7 @@ namespace Belrelio.Drawing.Connections
             // The new connection's start is tied to this port before manipulation begins.
             ConnectionHelper.Connect(new ConnectionPoint(Port, null), new ConnectionPoint(connection.StartPort, null));
 
-            ViewModel.StartContentManipulation(connection);
+            ViewModel.StartContentManipulation(new object[] { connection });
 
             ChangeTracker.BeginOperation();
         }

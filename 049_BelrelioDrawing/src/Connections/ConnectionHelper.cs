@@ -1,8 +1,11 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Belrelio.Drawing.Connections;
 
 public static class ConnectionHelper
 {
-    public static Connector Connect(ConnectionPort master, ConnectionPort slave)
+    public static Connector Connect(this ConnectionPort master, ConnectionPort slave)
     {
         return Connect(new ConnectionPoint(master), new ConnectionPoint(slave));
     }
@@ -28,7 +31,7 @@ public static class ConnectionHelper
         return connector;
     }
 
-    public static void Disconnect(Connector connector)
+    public static void Disconnect(this Connector connector)
     {
         connector.Master.Connectors.Remove(connector);
         connector.Slave.Connectors.Remove(connector);
@@ -53,7 +56,7 @@ public static class ConnectionHelper
         return null;
     }
 
-    public static Connector GetConnector(ConnectionPort connectionPort)
+    public static Connector GetConnector(this ConnectionPort connectionPort)
     {
         IEnumerable<Connector> connectors = connectionPort.Owner.Connectors;
 
@@ -68,7 +71,7 @@ public static class ConnectionHelper
         return null;
     }
 
-    public static List<Connector> GetConnectorList(ConnectionPort connectionPort)
+    public static List<Connector> GetConnectorList(this ConnectionPort connectionPort)
     {
         List<Connector> list = new List<Connector>();
         IEnumerable<Connector> connectors = connectionPort.Owner.Connectors;

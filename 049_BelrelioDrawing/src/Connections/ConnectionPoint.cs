@@ -6,7 +6,7 @@ namespace Belrelio.Drawing.Connections
     /// </summary>
     public sealed class ConnectionPoint
     {
-        public ConnectionPoint(ConnectionPort port, ConnectionParameter parameter)
+        public ConnectionPoint(ConnectionPort port, ConnectionParameter parameter = null)
         {
             Port = port;
             Parameter = parameter;

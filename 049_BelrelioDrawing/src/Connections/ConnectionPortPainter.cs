@@ -1,5 +1,3 @@
-using Belrelio.Controls;
-
 namespace Belrelio.Drawing.Connections;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using System;
+
 namespace Belrelio.Drawing.Connections;
 
 public static class NodeExtensions

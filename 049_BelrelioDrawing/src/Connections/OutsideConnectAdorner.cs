@@ -72,7 +72,7 @@ namespace Belrelio.Drawing.Connections
                  ConnectionHelper.Connect(new ConnectionPoint(Port, PortParameter), new ConnectionPoint(connection.StartPort, null));
             }
 
-            ViewModel.StartContentManipulation(connection);
+            ViewModel.StartContentManipulation(new object[] { connection });
 
             ChangeTracker.BeginOperation();
         }
@@ -126,7 +126,7 @@ namespace Belrelio.Drawing.Connections
             SerializationService service = Container.Resolve<SerializationService>();
 
             // The false argument is passed as given.
-            IDrawingElement neighbor = service.CreateClone<IDrawingElement>(Element, false);
+            IDrawingElement neighbor = service.CreateClone<IDrawingElement>(Element);
             ITransformer t = Container.Resolve<ITransformer>(neighbor);
             LogicalBounds bounds = t.GetLogicalBounds();
 

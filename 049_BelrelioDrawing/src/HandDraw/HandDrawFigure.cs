@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Belrelio.Drawing.HandDraw
 {
     /// <summary>

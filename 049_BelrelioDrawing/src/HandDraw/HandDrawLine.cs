@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Collections.Generic;
+
 namespace Belrelio.Drawing.HandDraw
 {
     public sealed class HandDrawLine : HandDrawFigure

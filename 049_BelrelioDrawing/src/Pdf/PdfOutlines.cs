@@ -1,3 +1,5 @@
+using System.IO;
+
 namespace Belrelio.Drawing.Pdf
 {
     /// <summary>

@@ -674,7 +674,7 @@ public class SVGConverter
                         var angle = ParseAngle(pars[par + 2].ToString());
                         bool largeArcFlag = (int)pars[par + 3] == 1;
                         // Sweep flag 1 maps to CCW and any other value maps to CW.
-                        var sweepFlag = pars[par + 4] == 1 ? DrawingSweepDirection.CCW : DrawingSweepDirection.CW;
+                        var sweepFlag = pars[par + 4] == 1 ? DrawingSweepDirection.Counterclockwise : DrawingSweepDirection.Clockwise;
                         if (op == "a")
                         {
                             p2 += lastPoint;

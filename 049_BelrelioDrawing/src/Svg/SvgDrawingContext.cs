@@ -699,6 +699,11 @@ namespace Belrelio.Drawing.Svg
             return textMeasure.MeasureText(text, font, size, textFormat);
         }
 
+        public override Vector2D MeasureTextLine(string text, Font font, TextFormat? textFormat = null)
+        {
+            return textMeasure.MeasureTextLine(text, font, textFormat);
+        }
+
         public override ImageSize MeasureImage(ImageData image)
         {
             return textMeasure.MeasureImage(image);

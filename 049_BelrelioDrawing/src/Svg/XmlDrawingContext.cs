@@ -105,6 +105,8 @@ namespace Belrelio.Drawing.Svg
 
         public abstract Vector2D MeasureText(string text, Font font, Vector2D size, TextFormat textFormat = null);
 
+        public abstract Vector2D MeasureTextLine(string text, Font font, TextFormat textFormat = null);
+
         public abstract ImageSize MeasureImage(ImageData image);
 
         public XmlDrawingContext(string xmlns, TextDrawingMode textMode)
