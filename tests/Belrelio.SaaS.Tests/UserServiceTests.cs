@@ -50,6 +50,17 @@ namespace Belrelio.SaaS.Tests
             Messages.Add(message);
             return Task.CompletedTask;
         }
+
+        public Task<string> PromtAsync(string header, string message, string value)
+        {
+            return Task.FromResult(value);
+        }
+
+        public Task<string> PromtAsync(string header, string message, string value)
+        {
+            Messages.Add(message);
+            return Task.FromResult<string>(null);
+        }
     }
 
     class Profile : IUserProfile
