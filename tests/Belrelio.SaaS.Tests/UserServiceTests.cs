@@ -53,11 +53,6 @@ namespace Belrelio.SaaS.Tests
 
         public Task<string> PromtAsync(string header, string message, string value)
         {
-            return Task.FromResult(value);
-        }
-
-        public Task<string> PromtAsync(string header, string message, string value)
-        {
             Messages.Add(message);
             return Task.FromResult<string>(null);
         }
