@@ -144,7 +144,7 @@ namespace Belrelio.Drawing.Skia
             {
                 case StrokeCap.Round:
                     return SKStrokeCap.Round;
-                case StrokeCap.Flat:
+                case StrokeCap.Butt:
                     return SKStrokeCap.Butt;
                 case StrokeCap.Square:
                     return SKStrokeCap.Square;
@@ -223,27 +223,27 @@ namespace Belrelio.Drawing.Skia
             return new SKRect((float)rect.Left, (float)rect.Top, (float)rect.Right, (float)rect.Bottom);
         }
 
-        static SKTypefaceStyle AsSKTypefaceStyle(this Font font)
+        static SKFontStyle AsSKTypefaceStyle(this Font font)
         {
             if (!font.IsBold && !font.IsItalic)
             {
-                return SKTypefaceStyle.Normal;
+                return SKFontStyle.Normal;
             }
             else
             {
                 if (!font.IsBold)
                 {
-                    return SKTypefaceStyle.Italic;
+                    return SKFontStyle.Italic;
                 }
                 else
                 {
                     if (!font.IsItalic)
                     {
-                        return SKTypefaceStyle.Bold;
+                        return SKFontStyle.Bold;
                     }
                     else
                     {
-                        return SKTypefaceStyle.BoldItalic;
+                        return SKFontStyle.BoldItalic;
                     }
                 }
             }

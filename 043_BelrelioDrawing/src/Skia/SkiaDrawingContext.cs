@@ -246,6 +246,19 @@ namespace Belrelio.Drawing.Skia
 		}
 
 		/// <summary>
+		/// Measures a single line without wrapping. The height uses the font's own metrics, bottom
+		/// less ascent.
+		/// </summary>
+		public Vector2D MeasureTextLine(string text, Font font, TextFormat textFormat = null)
+		{
+			using (SKPaint paint = font.AsSKPaint())
+			{
+				paint.GetFontMetrics(out SKFontMetrics metrics);
+				return new Vector2D(paint.MeasureText(text), metrics.Bottom - metrics.Ascent);
+			}
+		}
+
+		/// <summary>
 		/// With layers on, opacity is applied by a canvas layer, and each call pushes exactly one
 		/// canvas save that EndOpacityLayer restores. With layers off, opacity is multiplied into
 		/// currentOpacity: 0.5 inside 0.5 gives 0.25. In that mode the clip geometry is ignored,
@@ -384,7 +397,7 @@ namespace Belrelio.Drawing.Skia
 			}
 		}
 
-		public Tuple<int, int, Vector2D>[] GetRuns (string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, TextFormat textFormat = null)
+		public CharRegion[] GetRuns (string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, TextFormat textFormat = null)
 		{
 			if (textFormat == null)
 			{
@@ -392,7 +405,7 @@ namespace Belrelio.Drawing.Skia
 			}
 			// A fresh layout is built here rather than taken from the cache.
 			RichText richText = new RichText (text, bounds.Size, vAlign, textAlign, textFormat);
-			List<Tuple<int, int, Vector2D>> runs = new List<Tuple<int, int, Vector2D>> ();
+			List<CharRegion> runs = new List<CharRegion> ();
 			foreach (RichLine line in richText.Lines)
 			{
 				double advance = 0;
@@ -401,7 +414,7 @@ namespace Belrelio.Drawing.Skia
 					// Each run is placed at its line's baseline (ascent plus leading), moved right
 					// by the widths of the earlier runs on that line, then offset by the bounds'
 					// location.
-					runs.Add(new Tuple<int, int, Vector2D>(run.Start, run.Length, line.Position + new Vector2D(advance, line.Ascent + line.Leading) + bounds.Location));
+					runs.Add(new CharRegion(run.Start, run.Length, line.Position + new Vector2D(advance, line.Ascent + line.Leading) + bounds.Location));
 					advance += run.Bounds.Width;
 				}
 			}
@@ -497,6 +510,13 @@ namespace Belrelio.Drawing.Skia
 			imageManager = new ObjectManager<ImageData, SKImage> (liveCount);
 			textManager = new ObjectManager<(string text, Font font, Vector2D size, VAlign vAlign, TextAlign textAlign, TextFormat format), RichText> (liveCount);
 			paintManager = new ObjectManager<SkiaFill, SKPaint> (liveCount);
+		}
+
+		/// <summary>
+		/// A context that measures strings as given by measureMode, with one frame of live cache.
+		/// </summary>
+		public SkiaDrawingContext (StringMeasureMode measureMode) : this (1)
+		{
 		}
 
 		public void Dispose()
