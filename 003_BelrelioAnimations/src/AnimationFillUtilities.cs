@@ -74,7 +74,7 @@ namespace Belrelio.Animations
         {
             // Only stop colours are blended on a copy, so the gradient's geometry and stop offsets
             // are kept and the source fill is left unchanged.
-            GradientFillBase result = startFill.Clone<GradientFillBase>();
+            GradientFillBase result = (GradientFillBase)startFill.Clone();
             for (int i = 0; i < result.Stops.Count; i++)
             {
                 result.Stops[i].Color = TransitionalColor(result.Stops[i].Color, endFill.Color, portion);

@@ -56,7 +56,7 @@ namespace Belrelio.Animations
             return -1;
         }
 
-        public static ElementTimeline GetElementTimeline(SceneTimeline rootTimeline, object element, bool createIfNotExists = false)
+        public static ElementTimeline GetElementTimeline(this SceneTimeline rootTimeline, object element, bool createIfNotExists = false)
         {
             foreach (var timeline in rootTimeline.Timelines)
             {
@@ -76,7 +76,7 @@ namespace Belrelio.Animations
             return null;
         }
 
-        public static PropertyTimeline GetPropertyTimeline(ElementTimeline rootTimeline, string propertyName, bool createIfNotExists = false)
+        public static PropertyTimeline GetPropertyTimeline(this ElementTimeline rootTimeline, string propertyName, bool createIfNotExists = false)
         {
             foreach (var timeline in rootTimeline.Timelines)
             {
@@ -110,7 +110,7 @@ namespace Belrelio.Animations
             return null;
         }
 
-        public static SequenceTimeline GetSequenceTimeline(ElementTimeline rootTimeline, string propertyName, bool createIfNotExists = false)
+        public static SequenceTimeline GetSequenceTimeline(this ElementTimeline rootTimeline, string propertyName, bool createIfNotExists = false)
         {
             foreach (var timeline in rootTimeline.Timelines)
             {
@@ -142,7 +142,7 @@ namespace Belrelio.Animations
             return null;
         }
 
-        public static StrokeDrawTimeline GetStrokeDrawTimeline(ElementTimeline rootTimeline, bool createIfNotExists = false)
+        public static StrokeDrawTimeline GetStrokeDrawTimeline(this ElementTimeline rootTimeline, bool createIfNotExists = false)
         {
             var result = rootTimeline.Timelines.OfType<StrokeDrawTimeline>().FirstOrDefault();
             if(result == null && createIfNotExists)
@@ -156,7 +156,7 @@ namespace Belrelio.Animations
             return result;
         }
 
-        public static MotionPathTimeline GetMotionPathTimeline(ElementTimeline rootTimeline, bool createIfNotExists = false)
+        public static MotionPathTimeline GetMotionPathTimeline(this ElementTimeline rootTimeline, bool createIfNotExists = false)
         {
             var result = rootTimeline.Timelines.OfType<MotionPathTimeline>().FirstOrDefault();
             if (result == null && createIfNotExists)
@@ -171,7 +171,7 @@ namespace Belrelio.Animations
             return result;
         }
 
-        public static PropertyTimeline GetPropertyTimeline(SceneTimeline rootTimeline, object element, string propertyName, bool createIfNotExists = false)
+        public static PropertyTimeline GetPropertyTimeline(this SceneTimeline rootTimeline, object element, string propertyName, bool createIfNotExists = false)
         {
             var elemTimeline = GetElementTimeline(rootTimeline, element, createIfNotExists);
             if(elemTimeline != null)
@@ -321,7 +321,7 @@ namespace Belrelio.Animations
             }
         }
 
-        public static bool HasAnimation(SceneTimeline timeline, object element, string propertyName)
+        public static bool HasAnimation(this SceneTimeline timeline, object element, string propertyName = null)
         {
             var visitor = new HasAnimationVisitor(element, propertyName);
             timeline.Accept(visitor);
@@ -395,7 +395,7 @@ namespace Belrelio.Animations
             return null;
         }
 
-        public static bool HasProperty(object element, string propertyName)
+        public static bool HasProperty(this object element, string propertyName)
         {
             return element.GetType().GetRuntimeProperty(propertyName) != null;
         }
@@ -482,7 +482,7 @@ namespace Belrelio.Animations
                                 // width, so one dash covers the path and the offset slides it to
                                 // reveal a fraction of the stroke. Example: length 200 and width 2
                                 // give a pattern of 100 and 100.
-                                ssEx.StrokePattern = new LinePattern(new double[] { len / ssEx.StrokeWidth, len / ssEx.StrokeWidth });
+                                ssEx.StrokePattern = LinePattern.Create(new double[] { len / ssEx.StrokeWidth, len / ssEx.StrokeWidth });
                                 ssEx.StrokePatternOffset = len * v;
                             }
                         }

@@ -5,7 +5,6 @@ using System.ComponentModel;
 namespace Belrelio.Animations
 {
     using Drawing;
-    using Drawing.Resources;
     using Serialization;
 
     /// <summary>
@@ -32,6 +31,8 @@ namespace Belrelio.Animations
         private double fontSize = 10;
         private bool isBold = false;
         private bool isItalic = false;
+        private bool isUnderline = false;
+        private bool isStrikeThrough = false;
         private TextAlign textAlignment = TextAlign.Left;
         private VAlign verticalAlignment = VAlign.Top;
         /// <summary>
@@ -142,6 +143,30 @@ namespace Belrelio.Animations
             }
         }
 
+        [StoredProperty]
+        [DefaultValue(false)]
+        public bool IsUnderline
+        {
+            get { return isUnderline; }
+            set 
+            { 
+                if (SetProperty(ref isUnderline, value))
+                    font = null;
+            }
+        }
+
+        [StoredProperty]
+        [DefaultValue(false)]
+        public bool IsStrikeThrough
+        {
+            get { return isStrikeThrough; }
+            set 
+            { 
+                if (SetProperty(ref isStrikeThrough, value))
+                    font = null;
+            }
+        }
+
         #endregion
 
         #region Alignment
@@ -179,7 +204,7 @@ namespace Belrelio.Animations
         {
             // The font is rebuilt lazily only after a font property changes.
             if (font == null)
-                font = new Font(FontFamily, FontSize, IsBold, IsItalic);
+                font = new Font(FontFamily, FontSize, IsBold, IsItalic, IsUnderline, IsStrikeThrough);
 
             return font;
         }

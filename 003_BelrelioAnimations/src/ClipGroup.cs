@@ -20,7 +20,7 @@ namespace Belrelio.Animations
 				{
 					if (target is IPathGeometry)
 					{
-						this.Invalidate(InvalidateMode.Reset);
+						this.Invalidate(InvalidateMode.All);
 					}
 				}
 			}

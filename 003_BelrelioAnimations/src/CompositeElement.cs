@@ -99,7 +99,7 @@ namespace Belrelio.Animations
 			base.OnGraphChanged(args);
 			// Adding, removing or reordering children changes bounds and drawing, so the whole
 			// element is reset.
-			this.Invalidate(InvalidateMode.Reset);
+			this.Invalidate(InvalidateMode.All);
 		}
 
 		public override void Update(ElementUpdateArgs args)

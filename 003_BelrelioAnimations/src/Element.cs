@@ -78,7 +78,7 @@ namespace Belrelio.Animations
 			{
 				// Opacity changes only the appearance, so it uses Appearance invalidation rather
 				// than Reset.
-				this.SetProperty(ref this.opacity, value, InvalidateMode.Appearance, nameof(Opacity));
+				this.SetProperty(ref this.opacity, value, InvalidateMode.Visuals, nameof(Opacity));
 			}
 		}
 
@@ -119,7 +119,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.offsetX, value, InvalidateMode.Reset, nameof(OffsetX));
+				this.SetProperty(ref this.offsetX, value, InvalidateMode.All, nameof(OffsetX));
 			}
 		}
 
@@ -132,7 +132,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.offsetY, value, InvalidateMode.Reset, nameof(OffsetY));
+				this.SetProperty(ref this.offsetY, value, InvalidateMode.All, nameof(OffsetY));
 			}
 		}
 
@@ -145,7 +145,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.scaleX, value, InvalidateMode.Reset, nameof(ScaleX));
+				this.SetProperty(ref this.scaleX, value, InvalidateMode.All, nameof(ScaleX));
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.scaleY, value, InvalidateMode.Reset, nameof(ScaleY));
+				this.SetProperty(ref this.scaleY, value, InvalidateMode.All, nameof(ScaleY));
 			}
 		}
 
@@ -171,7 +171,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.skewX, value, InvalidateMode.Reset, nameof(SkewX));
+				this.SetProperty(ref this.skewX, value, InvalidateMode.All, nameof(SkewX));
 			}
 		}
 
@@ -184,7 +184,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.skewY, value, InvalidateMode.Reset, nameof(SkewY));
+				this.SetProperty(ref this.skewY, value, InvalidateMode.All, nameof(SkewY));
 			}
 		}
 
@@ -197,7 +197,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.rotation, value, InvalidateMode.Reset, nameof(Rotation));
+				this.SetProperty(ref this.rotation, value, InvalidateMode.All, nameof(Rotation));
 			}
 		}
 
@@ -213,7 +213,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.pivotX, value, InvalidateMode.Reset, nameof(PivotX));
+				this.SetProperty(ref this.pivotX, value, InvalidateMode.All, nameof(PivotX));
 			}
 		}
 
@@ -226,7 +226,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.pivotY, value, InvalidateMode.Reset, nameof(PivotY));
+				this.SetProperty(ref this.pivotY, value, InvalidateMode.All, nameof(PivotY));
 			}
 		}
 

@@ -84,6 +84,11 @@ namespace Belrelio.Animations
 			return this.VisitElement(spriteGroup, arg);
 		}
 
+		public virtual R Visit(GridRepeater gridRepeater, A arg)
+		{
+			return this.VisitComposite(gridRepeater, arg);
+		}
+
 		public virtual R Visit(SmartShapeBase smartShapeBase, A arg)
 		{
 			return this.VisitElement(smartShapeBase, arg);

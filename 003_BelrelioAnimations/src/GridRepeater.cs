@@ -10,28 +10,28 @@ namespace Belrelio.Animations
         public int ColumnCount
         {
             get { return columnCount; }
-            set { SetProperty(ref columnCount, value, InvalidateMode.RenderAndHittest); }
+            set { SetProperty(ref columnCount, value, InvalidateMode.All); }
         }
 
         [StoredProperty]
         public int RowCount
         {
             get { return rowCount; }
-            set { SetProperty(ref rowCount, value, InvalidateMode.RenderAndHittest); }
+            set { SetProperty(ref rowCount, value, InvalidateMode.All); }
         }
 
         [StoredProperty]
         public double ColumnStep
         {
             get { return columnStep; }
-            set { SetProperty(ref columnStep, value, InvalidateMode.RenderAndHittest); }
+            set { SetProperty(ref columnStep, value, InvalidateMode.All); }
         }
 
         [StoredProperty]
         public double RowStep
         {
             get { return rowStep; }
-            set { SetProperty(ref rowStep, value, InvalidateMode.RenderAndHittest); }
+            set { SetProperty(ref rowStep, value, InvalidateMode.All); }
         }
 
         /// <summary>
@@ -47,5 +47,10 @@ namespace Belrelio.Animations
         /// this negative, and then no clones are added.
         /// </summary>
         protected override int RepeatCount => ColumnCount * RowCount;
+
+        public override R Accept<R, A>(IElementVisitor<R, A> visitor, A arg)
+        {
+            return visitor.Visit(this, arg);
+        }
     }
 }

@@ -31,5 +31,7 @@ namespace Belrelio.Animations
         R Visit(SymbolInstance symbolInstance, A arg);
 
         R Visit(SpriteGroup spriteGroup, A arg);
+
+        R Visit(GridRepeater gridRepeater, A arg);
     }
 }

@@ -26,7 +26,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.startX, value, InvalidateMode.Reset, nameof(StartX));
+				this.SetProperty(ref this.startX, value, InvalidateMode.All, nameof(StartX));
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.endX, value, InvalidateMode.Reset, nameof(EndX));
+				this.SetProperty(ref this.endX, value, InvalidateMode.All, nameof(EndX));
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.startY, value, InvalidateMode.Reset, nameof(StartY));
+				this.SetProperty(ref this.startY, value, InvalidateMode.All, nameof(StartY));
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.endY, value, InvalidateMode.Reset, nameof(EndY));
+				this.SetProperty(ref this.endY, value, InvalidateMode.All, nameof(EndY));
 			}
 		}
 

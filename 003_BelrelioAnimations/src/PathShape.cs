@@ -72,6 +72,26 @@ namespace Belrelio.Animations
         }
 
         /// <summary>
+        /// The geometry in external coordinates, with the shape's Transform applied; the figures
+        /// need no update arguments to build it.
+        /// </summary>
+        public DrawingGeometry CreateGeometry()
+        {
+            var geometry = CreateGeometryCore(null);
+            if (geometry != null && !Transform.IsIdentity())
+            {
+                geometry = TransformGeometryBuider.Transform(Transform, geometry);
+            }
+
+            return geometry;
+        }
+
+        public void ResetTransform()
+        {
+            Transform = AffineTransform.CreateIdentity();
+        }
+
+        /// <summary>
         /// An open path is drawn with its outline only, even when a fill is set.
         /// </summary>
         protected internal override bool IgnoreFill => !IsClosed;
@@ -108,7 +128,7 @@ namespace Belrelio.Animations
             if (args.ChangeType == GraphChange.Added || args.ChangeType == GraphChange.Removed || args.Target is PathShapePoint)
             {
                 InvalidateGeometry();
-                Invalidate(InvalidateMode.RenderAndHittest);
+                Invalidate(InvalidateMode.All);
             }
 
             base.OnGraphChanged(args);

@@ -27,7 +27,7 @@ namespace Belrelio.Animations
         /// </summary>
         protected bool SetGeometryProperty<T>(ref T storage, T value, [CallerMemberName ] string propertyName = null)
         {
-            if (SetProperty(ref storage, value, InvalidateMode.RenderAndHittest, propertyName: propertyName))
+            if (SetProperty(ref storage, value, InvalidateMode.All, propertyName: propertyName))
             {
                 InvalidateGeometry();
                 return true;

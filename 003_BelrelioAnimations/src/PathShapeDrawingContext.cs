@@ -76,7 +76,7 @@ namespace Belrelio.Animations
 
         }
 
-        public void DrawText(string text, Vector2D position, Font font, FillPattern textFill, TextFormat textFormat = null)
+        public void DrawText(string text, Vector2D position, TextAlign textAlign, Font font, FillPattern textFill, TextFormat textFormat = null)
         {
         }
 

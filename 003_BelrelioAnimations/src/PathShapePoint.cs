@@ -19,21 +19,21 @@ namespace Belrelio.Animations
         public Vector2D Position
         {
             get { return position; }
-            set { SetProperty(ref this.position, value, InvalidateMode.RenderAndHittest); }
+            set { SetProperty(ref this.position, value, InvalidateMode.All); }
         }
 
         [StoredProperty]
         public Vector2D PreviousControlOffset
         {
             get { return previousControlOffset; }
-            set { SetProperty(ref this.previousControlOffset, value, InvalidateMode.RenderAndHittest); }
+            set { SetProperty(ref this.previousControlOffset, value, InvalidateMode.All); }
         }
 
         [StoredProperty]
         public Vector2D NextControlOffset
         {
             get { return nextControlOffset; }
-            set { SetProperty(ref this.nextControlOffset, value, InvalidateMode.RenderAndHittest); }
+            set { SetProperty(ref this.nextControlOffset, value, InvalidateMode.All); }
         }
 
         public PathShapeFigure Figure => Owner as PathShapeFigure;

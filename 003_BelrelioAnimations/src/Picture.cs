@@ -26,7 +26,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.x, value, InvalidateMode.Reset, nameof(X));
+				this.SetProperty(ref this.x, value, InvalidateMode.All, nameof(X));
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.y, value, InvalidateMode.Reset, nameof(Y));
+				this.SetProperty(ref this.y, value, InvalidateMode.All, nameof(Y));
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.width, value, InvalidateMode.Reset, nameof(Width));
+				this.SetProperty(ref this.width, value, InvalidateMode.All, nameof(Width));
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				this.SetProperty(ref this.height, value, InvalidateMode.Reset, nameof(Height));
+				this.SetProperty(ref this.height, value, InvalidateMode.All, nameof(Height));
 			}
 		}
 
@@ -106,7 +106,7 @@ namespace Belrelio.Animations
 			{
 				// The image is decoded only when the bytes actually change. A null array clears
 				// the decoded data.
-				if (this.SetProperty(ref this.image, value, InvalidateMode.Reset, nameof(Image)))
+				if (this.SetProperty(ref this.image, value, InvalidateMode.All, nameof(Image)))
 				{
 					if (this.image == null)
 					{

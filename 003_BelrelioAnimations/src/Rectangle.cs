@@ -4,7 +4,6 @@ using System.ComponentModel;
 namespace Belrelio.Animations
 {
     using Drawing;
-    using Drawing.Resources;
     using Serialization;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System;
 namespace Belrelio.Animations
 {
     using Drawing;
-    using Drawing.Resources;
     using Serialization;
 
     /// <summary>

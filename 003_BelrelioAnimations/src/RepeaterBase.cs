@@ -70,7 +70,7 @@ namespace Belrelio.Animations
 
         private Element CreateElement(ElementUpdateArgs args, Element source)
         {
-            return args.SerializationService.CreateClone(source, false);
+            return args.SerializationService.CreateClone(source);
         }
 
         /// <summary>

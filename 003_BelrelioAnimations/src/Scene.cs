@@ -41,14 +41,14 @@ namespace Belrelio.Animations
         public double Width
         {
             get => width;
-            set => SetProperty(ref width, value, InvalidateMode.Invalidate, nameof(Width));
+            set => SetProperty(ref width, value, InvalidateMode.All, nameof(Width));
         }
 
         [StoredProperty()]
         public double Height
         {
             get => height;
-            set => SetProperty(ref height, value, InvalidateMode.Invalidate, nameof(Height));
+            set => SetProperty(ref height, value, InvalidateMode.All, nameof(Height));
 
         }
 
@@ -59,14 +59,14 @@ namespace Belrelio.Animations
         public double GridSpacing
         {
             get => gridSpacing;
-            set => SetProperty(ref gridSpacing, value, InvalidateMode.Invalidate, nameof(GridSpacing));
+            set => SetProperty(ref gridSpacing, value, InvalidateMode.All, nameof(GridSpacing));
         }
 
         [StoredProperty()]
         public bool ShowGrid
         {
             get => showGrid;
-            set => SetProperty(ref showGrid, value, InvalidateMode.Invalidate, nameof(ShowGrid));
+            set => SetProperty(ref showGrid, value, InvalidateMode.All, nameof(ShowGrid));
         }
 
         [StoredProperty()]
@@ -182,7 +182,7 @@ namespace Belrelio.Animations
         }
 
 
-        public override IReadOnlyList<string> SupportedEvents => Events.SceneEvents;
+        public override IReadOnlyList<string> SupportedEvents => Belrelio.Animations.Events.SceneEvents;
 
         public double ToDrawingUnits(double lenght)
         {

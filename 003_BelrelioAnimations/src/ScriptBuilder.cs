@@ -1,7 +1,6 @@
 using System.IO;
 using System.Reflection;
 using Belrelio.Drawing;
-using Belrelio.Globalization;
 using Belrelio.Animations.Render;
 using System.Text;
 
@@ -114,7 +113,7 @@ namespace Belrelio.Animations
             return this;
         }
 
-        public ScriptBuilder EndTag(bool close)
+        public ScriptBuilder EndTag(bool close = false)
         {
             if (close)
             {

@@ -1,7 +1,6 @@
 namespace Belrelio.Animations
 {
     using Drawing;
-    using Drawing.Resources;
     using Serialization;
 
     /// <summary>
@@ -21,7 +20,7 @@ namespace Belrelio.Animations
             get { return fill; }
             // A sealable setter with Content mode, so a fill change invalidates how the element is
             // drawn.
-            set { SetSealableProperty(ref fill, value, InvalidateMode.Content); }
+            set { SetSealableProperty(ref fill, value, InvalidateMode.All); }
         }
 
         /// <summary>

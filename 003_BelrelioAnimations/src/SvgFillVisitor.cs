@@ -1,5 +1,4 @@
 using Belrelio.Drawing;
-using Belrelio.Globalization;
 using Belrelio.Animations.Render;
 
 namespace Belrelio.Animations
@@ -38,6 +37,46 @@ namespace Belrelio.Animations
             defs.DecreaseIndent();
             defs.CloseTag("linearGradient");
             Result = "url(#" + id + ")";
+        }
+
+        public void Visit(LinearFill fill)
+        {
+            Visit(fill.ConvertToMultiStepLinear());
+        }
+
+        /// <summary>
+        /// Center and radius are fractions of the shape's bounding box, like the linear points.
+        /// </summary>
+        public void Visit(RadialFill fill)
+        {
+            string id = context.IDGenerator.GetId(owner, "", postfix);
+
+            defs.StartTag("radialGradient");
+            defs.WriteStringAttribute("id", id);
+            defs.WriteDoubleAttribute("cx", fill.Center.X);
+            defs.WriteDoubleAttribute("cy", fill.Center.Y);
+            defs.WriteDoubleAttribute("r", fill.Radius);
+            defs.WriteStringAttribute("gradientUnits", "objectBoundingBox");
+            defs.EndTag(false);
+            defs.IncreaseIndent();
+            AddStops(fill);
+            defs.DecreaseIndent();
+            defs.CloseTag("radialGradient");
+            Result = "url(#" + id + ")";
+        }
+
+        /// <summary>
+        /// Hatches and bitmaps have no definition here; they are written as their replacement
+        /// color.
+        /// </summary>
+        public void Visit(HatchFill fill)
+        {
+            Result = fill.GetReplaceColor().ToHexColor();
+        }
+
+        public void Visit(BitmapFill fill)
+        {
+            Result = fill.GetReplaceColor().ToHexColor();
         }
 
         public void Visit(SolidFill fill)

@@ -1,4 +1,3 @@
-using Belrelio.Core.Logic;
 using Belrelio.Drawing;
 using Belrelio.Serialization;
 
@@ -36,7 +35,7 @@ namespace Belrelio.Animations
 					}
 					// Reset invalidation runs here, between detaching from the old scene and
 					// attaching to the new one.
-					this.SetProperty(ref this.scene, value, InvalidateMode.Reset, nameof(Scene));
+					this.SetProperty(ref this.scene, value, InvalidateMode.All, nameof(Scene));
 					if (this.scene != null)
 					{
 						this.scene.Invalidated += this.Scene_Invalidated;
@@ -80,7 +79,7 @@ namespace Belrelio.Animations
 			// the next Update to rebuild it.
 			this.isCloneDirty = true;
 			this.sceneClone = null;
-			this.Invalidate(InvalidateMode.Reset);
+			this.Invalidate(InvalidateMode.All);
 		}
 
 		private void Scene_Invalidated(object sender, InvalidateNotification e)
@@ -122,14 +121,14 @@ namespace Belrelio.Animations
 
 		private void SceneClone_Invalidated(object sender, InvalidateNotification e)
 		{
-			this.Invalidate(InvalidateMode.Reset);
+			this.Invalidate(InvalidateMode.All);
 		}
 
 		private void RecreateClone(ElementUpdateArgs args)
 		{
 			if (Scene != null)
 			{
-				this.sceneClone = args.SerializationService.CreateClone(Scene, false);
+				this.sceneClone = args.SerializationService.CreateClone(Scene);
 			}
 			else
 			{

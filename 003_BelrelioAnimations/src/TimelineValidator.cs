@@ -8,7 +8,7 @@ namespace Belrelio.Animations
     /// </summary>
     public static class TimelineValidator
     {
-        public static void EnsureTimelineIsCorrect(SceneTimeline timeline)
+        public static void EnsureTimelineIsCorrect(this SceneTimeline timeline)
         {
             // Keyframes are fixed first; pruning runs on the result.
             EnsureKeyFramesAreCorrect(timeline);

@@ -1,5 +1,4 @@
 using Belrelio.Drawing;
-using Belrelio.Drawing.Resources;
 using System;
 
 namespace Belrelio.Animations
@@ -69,7 +68,7 @@ namespace Belrelio.Animations
         /// <returns>
         /// Converted element.
         /// </returns>
-        public static AffineTransform ToAncestorSystem(IDrawingElement element, IDrawingElement ancestor)
+        public static AffineTransform ToAncestorSystem(this IDrawingElement element, IDrawingElement ancestor)
         {
 
             AffineTransform result = AffineTransform.CreateIdentity();
@@ -91,12 +90,12 @@ namespace Belrelio.Animations
             return result;            
         }
 
-        public static Vector2D PointToWorld(IDrawingElement element, Vector2D point)
+        public static Vector2D PointToWorld(this IDrawingElement element, Vector2D point)
         {
             return element.ToWorldSystem().Apply(point);
         }
 
-        public static Vector2D PointToElement(IDrawingElement element, Vector2D point)
+        public static Vector2D PointToElement(this IDrawingElement element, Vector2D point)
         {
             return element.ToElementSystem().Apply(point);
         }

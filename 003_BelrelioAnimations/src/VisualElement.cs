@@ -3,7 +3,6 @@ using System.ComponentModel;
 namespace Belrelio.Animations
 {
     using Drawing;
-    using Drawing.Resources;
     using Serialization;
 
     /// <summary>
@@ -41,7 +40,7 @@ namespace Belrelio.Animations
             {
                 // Each stroke setter clears the cached pen only on a real change, so GetPen
                 // rebuilds it with the new values.
-                if (SetSealableProperty(ref stroke, value, InvalidateMode.Content))
+                if (SetSealableProperty(ref stroke, value, InvalidateMode.All))
                     cachedPen = null;
             }
         }
@@ -58,7 +57,7 @@ namespace Belrelio.Animations
             }
             set
             {
-                if (SetProperty(ref strokePattern, value, InvalidateMode.Content))
+                if (SetProperty(ref strokePattern, value, InvalidateMode.All))
                     cachedPen = null;
             }
         }
@@ -86,7 +85,7 @@ namespace Belrelio.Animations
         {
             get { return strokePatternOffset; }
             set {
-                if (SetProperty(ref strokePatternOffset, value, InvalidateMode.Content))
+                if (SetProperty(ref strokePatternOffset, value, InvalidateMode.All))
                     cachedPen = null;
             }
         }
@@ -102,7 +101,7 @@ namespace Belrelio.Animations
             get { return strokeWidth; }
             set
             {
-                if (SetProperty(ref strokeWidth, value, InvalidateMode.Content))
+                if (SetProperty(ref strokeWidth, value, InvalidateMode.All))
                     cachedPen = null;
             }
         }
@@ -111,7 +110,7 @@ namespace Belrelio.Animations
         /// Gets/sets value that indicates style of start/end end of a line.
         /// </summary>
         [StoredProperty]
-        [DefaultValue(StrokeCap.Flat)]
+        [DefaultValue(StrokeCap.Butt)]
         public StrokeCap StrokeCap
         {
             get
@@ -120,7 +119,7 @@ namespace Belrelio.Animations
             }
             set 
             {
-                if (SetProperty(ref strokeCap, value, InvalidateMode.Content))
+                if (SetProperty(ref strokeCap, value, InvalidateMode.All))
                     cachedPen = null;
             }
         }
@@ -138,7 +137,7 @@ namespace Belrelio.Animations
             }
             set 
             {
-                if (SetProperty(ref strokeJoin, value, InvalidateMode.Content))
+                if (SetProperty(ref strokeJoin, value, InvalidateMode.All))
                     cachedPen = null;
             }
         }

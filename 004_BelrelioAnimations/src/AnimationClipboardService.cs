@@ -187,11 +187,11 @@ namespace Belrelio.Animations
 		{
 			switch (ClipboardProvider.GetDataType())
 			{
-				case ClipboardDataType.Text:
+				case ClipboardDataType.Objects:
 					string s = await ClipboardProvider.GetClipboardString();
 					PasteFromString(s, position, Vector2D.Empty);
 					break;
-				case ClipboardDataType.PlainText:
+				case ClipboardDataType.Text:
 					string text = await ClipboardProvider.GetText();
 					PasteText(text);
 					break;
@@ -298,7 +298,7 @@ namespace Belrelio.Animations
 								var visitor = new InsertKeyFramesVisitor(this.AnimationService.Timeline, 0);
 								insertedData.Timeline.Accept(visitor);
 								this.AnimationService.Timeline.EnsureTimelineIsCorrect();
-								SelectionService.SelectMany(insertedData.Elements);
+								SelectionService.SelectMany(insertedData.Elements, SelectionMode.Replace);
 							}
 							else if (insertedData.Timeline != null)
 							{
@@ -453,7 +453,7 @@ namespace Belrelio.Animations
 				var visitor = new InsertKeyFramesVisitor(this.AnimationService.Timeline, this.AnimationService.Time);
 				clipboard.Timeline.Accept(visitor);
 				this.AnimationService.Timeline.EnsureTimelineIsCorrect();
-				SelectionService.SelectMany(visitor.InsertedKeyFrames);
+				SelectionService.SelectMany(visitor.InsertedKeyFrames, SelectionMode.Replace);
 			}
 		}
 

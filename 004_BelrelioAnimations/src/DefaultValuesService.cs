@@ -24,6 +24,8 @@ namespace Belrelio.Animations
             private double fontSize = 13.333333333333334;
             private bool isBold;
             private bool isItalic;
+            private bool isUnderline;
+            private bool isStrikeThrough;
             private StrokeCap strokeCap;
             private StrokeJoin strokeJoin;
 
@@ -37,7 +39,7 @@ namespace Belrelio.Animations
                 set
                 {
                     // Stroke and Fill go through the sealable setter, unlike the other properties.
-                    SetSealableProperty(ref stroke, value, InvalidateMode.ViewModel);
+                    SetSealableProperty(ref stroke, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -50,7 +52,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref strokePattern, value, InvalidateMode.ViewModel);
+                    SetProperty(ref strokePattern, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -63,7 +65,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref strokePatternOffset, value, InvalidateMode.ViewModel);
+                    SetProperty(ref strokePatternOffset, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -76,7 +78,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref strokeWidth, value, InvalidateMode.ViewModel);
+                    SetProperty(ref strokeWidth, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -89,7 +91,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetSealableProperty(ref fill, value, InvalidateMode.ViewModel);
+                    SetSealableProperty(ref fill, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -102,7 +104,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref fontFamily, value, InvalidateMode.ViewModel);
+                    SetProperty(ref fontFamily, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -115,7 +117,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref fontSize, value, InvalidateMode.ViewModel);
+                    SetProperty(ref fontSize, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -128,7 +130,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref isBold, value, InvalidateMode.ViewModel);
+                    SetProperty(ref isBold, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -141,7 +143,33 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref isItalic, value, InvalidateMode.ViewModel);
+                    SetProperty(ref isItalic, value, InvalidateMode.Visuals);
+                }
+            }
+
+            public bool IsUnderline
+            {
+                get
+                {
+                    return isUnderline;
+                }
+
+                set
+                {
+                    SetProperty(ref isUnderline, value, InvalidateMode.Visuals);
+                }
+            }
+
+            public bool IsStrikeThrough
+            {
+                get
+                {
+                    return isStrikeThrough;
+                }
+
+                set
+                {
+                    SetProperty(ref isStrikeThrough, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -154,7 +182,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref strokeCap, value, InvalidateMode.ViewModel);
+                    SetProperty(ref strokeCap, value, InvalidateMode.Visuals);
                 }
             }
 
@@ -167,7 +195,7 @@ namespace Belrelio.Animations
 
                 set
                 {
-                    SetProperty(ref strokeJoin, value, InvalidateMode.ViewModel);
+                    SetProperty(ref strokeJoin, value, InvalidateMode.Visuals);
                 }
             }
         }
@@ -183,12 +211,12 @@ namespace Belrelio.Animations
         public void SetDefaultValuesTo(object target)
         {
             // Only the standard, font and stroke style groups are copied, in both directions.
-            DrawingStyleUtilities.CopyStyle(Values, target, StyleCopyFilter.StandardStyle | StyleCopyFilter.FontStyle | StyleCopyFilter.StrokeStyle);
+            DrawingStyleUtilities.CopyStyle(Values, target, StyleCopyFilter.Fill | StyleCopyFilter.Opacity | StyleCopyFilter.TextStyle | StyleCopyFilter.Stroke);
         }
 
         public void SetDefaultValuesFrom(object target)
         {
-            DrawingStyleUtilities.CopyStyle(target, values, StyleCopyFilter.StandardStyle | StyleCopyFilter.FontStyle | StyleCopyFilter.StrokeStyle);
+            DrawingStyleUtilities.CopyStyle(target, values, StyleCopyFilter.Fill | StyleCopyFilter.Opacity | StyleCopyFilter.TextStyle | StyleCopyFilter.Stroke);
         }
 
         public void Reset()
@@ -200,7 +228,7 @@ namespace Belrelio.Animations
             values.FontSize = 13.333333333333334;
             values.IsBold = false;
             values.IsItalic = false;
-            values.StrokeCap = StrokeCap.Flat;
+            values.StrokeCap = StrokeCap.Butt;
             // Reset leaves StrokePattern and StrokePatternOffset at their current values.
             values.StrokeJoin = StrokeJoin.Miter;            
         }

@@ -12,10 +12,10 @@ namespace Belrelio.Animations
         private IList<EventModel> events;
         private List<RelativeScene> releativeSceneTypes = new List<RelativeScene>()
         {
-            RelativeScene.Main,
+            RelativeScene.First,
             RelativeScene.Previous,
             RelativeScene.Next,
-            RelativeScene.Self
+            RelativeScene.Specific
         };
 
         public EventService(IContainer container) : base(container)
@@ -101,7 +101,7 @@ namespace Belrelio.Animations
                 }
                 // The chosen action type is a template; a clone is added so the shared entry in
                 // ActionTypes stays unchanged.
-                ElementAction action = EventService.Container.Resolve<SerializationService>().CreateClone(actionType, false);
+                ElementAction action = EventService.Container.Resolve<SerializationService>().CreateClone(actionType);
                 Event.Actions.Add(action);
 
                 EventService.ChangeTracker.CommitTransaction();

@@ -11,9 +11,9 @@ namespace Belrelio.Animations
             base.GetAdorners(element, adorners);
             // Handle for the start point, converted between world and element space; while dragged
             // it draws the line's dimensions.
-            adorners.Add(new DelegatePointAdorner(this.Container, element, () => TransformTreeUtilities.PointToWorld(element, element.StartPoint), p => element.StartPoint = TransformTreeUtilities.PointToElement(element, p), drawauxFunction: c => DrawLineDims(c, element)));
+            adorners.Add(new DelegatePointAdorner(this.Container, element, () => TransformTreeUtilities.PointToWorld(element, element.StartPoint), p => element.StartPoint = TransformTreeUtilities.PointToElement(element, p), customOverlay: c => DrawLineDims(c, element)));
             // Same as the start handle, for the end point.
-            adorners.Add(new DelegatePointAdorner(this.Container, element, () => TransformTreeUtilities.PointToWorld(element, element.EndPoint), p => element.EndPoint = TransformTreeUtilities.PointToElement(element, p), drawauxFunction: c => DrawLineDims(c, element)));
+            adorners.Add(new DelegatePointAdorner(this.Container, element, () => TransformTreeUtilities.PointToWorld(element, element.EndPoint), p => element.EndPoint = TransformTreeUtilities.PointToElement(element, p), customOverlay: c => DrawLineDims(c, element)));
         }
 
         /// <summary>

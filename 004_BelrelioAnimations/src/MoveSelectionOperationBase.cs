@@ -24,7 +24,7 @@ namespace Belrelio.Animations
 
         #region Constructors
 
-        public MoveSelectionOperationBase(IContainer container, bool createCopy = false, SelectAction toSelectAction = SelectAction.None, IDrawingElement toSelect = null) : base(container)
+        public MoveSelectionOperationBase(IContainer container, bool createCopy = false, SelectAction toSelectAction = SelectAction.AlreadySelected, IDrawingElement toSelect = null) : base(container)
         {
             this.toSelectAction = toSelectAction;
             this.toSelect = toSelect;
@@ -62,11 +62,11 @@ namespace Belrelio.Animations
                     // Clicking a child of a selected group keeps the group selection instead of
                     // replacing it.
                     if (!this.IsParentSelected(toSelect))
-                        base.SelectionService.Select(toSelect, SelectionMode.Reset);
+                        base.SelectionService.Select(toSelect, SelectionMode.Replace);
                 }
 
-                else if (toSelectAction == SelectAction.ToggleSelection)
-                                    base.SelectionService.Select(toSelect, SelectionMode.Toggle);
+                else if (toSelectAction == SelectAction.SelectByXor)
+                                    base.SelectionService.Select(toSelect, SelectionMode.Xor);
             }
 
             // With the dynamic grid off the session gets no elements to snap to.

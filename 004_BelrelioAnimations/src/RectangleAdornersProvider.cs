@@ -20,7 +20,7 @@ namespace Belrelio.Animations
                 () => GetCornerRadiusPoint(element),
                 p => SetCornerRadiusPoint(element, p),
                 true,
-                PointAdornerStyle.Dot));
+                PointAdornerStyle.SubPoint));
         }
 
         private Vector2D GetCornerRadiusPoint(Rectangle element)

@@ -19,7 +19,7 @@ namespace Belrelio.Animations
                 () => GetSizePoint(element),
                 p => SetSizePoint(element, p),
                 true,
-                PointAdornerStyle.Square));
+                PointAdornerStyle.MainPoint));
         }
 
         private Vector2D GetSizePoint(RectangleSmartShape element)

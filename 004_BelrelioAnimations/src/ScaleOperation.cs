@@ -46,8 +46,8 @@ namespace Belrelio.Animations
                 SnapService.NewSnapSession(null);
             }
 
-            SnapLine hor = new SnapLine(absoluteResizePoint, Direction.Horizontal);
-            SnapLine vert = new SnapLine(absoluteResizePoint, Direction.Vertical);
+            SnapLine hor = new SnapLine(absoluteResizePoint, Direction.Horizontal, SnapLineKind.Control);
+            SnapLine vert = new SnapLine(absoluteResizePoint, Direction.Vertical, SnapLineKind.Control);
 
             // Only snap lines along axes that can change are used: with X ignored only the
             // vertical line is kept, with Y ignored only the horizontal one.

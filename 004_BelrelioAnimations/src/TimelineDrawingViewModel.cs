@@ -19,7 +19,7 @@ namespace Belrelio.Animations
 
 		private Vector2D origin;
 		private Vector2D clientSize;
-		private Zoom zoom = new Zoom(ZoomMode.Proportional, 1);
+		private Zoom zoom = new Zoom(ZoomMode.Scale, 1);
 		private TimelineViewScrollBarModel horizontalScrollBar;
 		private TimelineViewScrollBarModel verticalScrollBar;
 		private readonly FillPattern gridFill = new SolidFill(Color.FromArgb(0xff, 0xf0, 0xf0, 0xf0));
@@ -103,7 +103,7 @@ namespace Belrelio.Animations
 			set
 			{
 				if (origin != value)
-					SetView(new Zoom(ZoomMode.Proportional, zoom.Scale), value);
+					SetView(new Zoom(ZoomMode.Scale, zoom.Scale), value);
 			}
 		}
 
@@ -255,7 +255,7 @@ namespace Belrelio.Animations
 
 		public override Zoom GetEffectiveZoom(Zoom newZoom)
 		{
-			return new Zoom(ZoomMode.Proportional, Math.Max(MinZoom, Math.Min(MaxZoom, newZoom.Scale)));
+			return new Zoom(ZoomMode.Scale, Math.Max(MinZoom, Math.Min(MaxZoom, newZoom.Scale)));
 		}
 
 		public override void PanView(Vector2D pan)
@@ -480,6 +480,40 @@ namespace Belrelio.Animations
 			return result.Distinct();
 		}
 
+		// The timeline is drawn and hit in view coordinates and holds no drawing elements, so the
+		// model coordinates are the view coordinates.
+		public override IDrawingElement HitTest(Vector2D point, double tolerance) => null;
+
+		public override IEnumerable<IDrawingElement> GetElementsOnSurface(bool internalObjects) => Enumerable.Empty<IDrawingElement>();
+
+		public override IEnumerable<IDrawingElement> HitTestAll(Vector2D point, double tolerance = 6) => Enumerable.Empty<IDrawingElement>();
+
+		public override Rectangle2D ToModel(Rectangle2D rect) => rect;
+
+		public override Vector2D ToView(Vector2D point) => point;
+
+		public override Rectangle2D ToView(Rectangle2D rect) => rect;
+
+		public override Vector2D ToModel(Vector2D point) => point;
+
+		public override Vector2D SizeToModel(Vector2D size) => size;
+
+		public override Vector2D SizeToView(Vector2D size) => size;
+
+		public override double SizeToModel(double size) => size;
+
+		public override double SizeToView(double size) => size;
+
+		public override IRootDrawingElement GetRootElement() => null;
+
+		public override void EnsureVisible(Rectangle2D rect)
+		{
+		}
+
+		public override void ZoomToRegion(Rectangle2D region)
+		{
+		}
+
 		public override void PageDown()
 		{
 		}
@@ -635,7 +669,7 @@ namespace Belrelio.Animations
 				var rectSize = textSize + new Vector2D(4, 4);
 				var rectLocation = center + new Vector2D(8, rectSize.Y / 2);
 				context.DrawRectangle(rectLocation, rectSize, 0, FillPattern.White, Pen.DarkGray);
-				context.DrawText(valueText, textLocation, keyFrameValueFont, FillPattern.Black, null);
+				context.DrawText(valueText, textLocation, TextAlign.Left, keyFrameValueFont, FillPattern.Black, null);
 			}
 		}
 	}

@@ -63,15 +63,15 @@ namespace Belrelio.Animations
             // OnEndOperation clears the selection in that case anyway.
             if (data.ShiftPressed || SelectMany)
             {
-                toSelectAction = SelectAction.Select;
+                toSelectAction = SelectAction.SelectByXor;
             }
             else if (!ContainsInSelectionAll(toSelect))
             {
-                toSelectAction = SelectAction.Override;
+                toSelectAction = SelectAction.Select;
             }
             else
             {
-                toSelectAction = SelectAction.Unselect;
+                toSelectAction = SelectAction.AlreadySelected;
             }
             // Space-panning takes priority over every selection mode. It is checked only after
             // toSelect is set, so the release after a pan still sees this click's hit list.
@@ -97,7 +97,7 @@ namespace Belrelio.Animations
                     // A right-click on keyframes that are already selected keeps the whole
                     // selection. Only a right-click on keyframes that are all unselected replaces
                     // it.
-                    SelectionService.SelectMany(keyFrames, SelectionMode.New);
+                    SelectionService.SelectMany(keyFrames, SelectionMode.Replace);
                 }
             }
             else
@@ -131,13 +131,13 @@ namespace Belrelio.Animations
                 {
                     switch (toSelectAction)
                     {
-                        case SelectAction.Override:
-                            SelectionService.SelectMany(toSelect, SelectionMode.New);
-                            break;
                         case SelectAction.Select:
-                            SelectionService.SelectMany(toSelect, SelectionMode.Append);
+                            SelectionService.SelectMany(toSelect, SelectionMode.Replace);
                             break;
-                        case SelectAction.Unselect:
+                        case SelectAction.SelectByXor:
+                            SelectionService.SelectMany(toSelect, SelectionMode.Add);
+                            break;
+                        case SelectAction.AlreadySelected:
                             DefaultAction(data);
                             break;
                     }

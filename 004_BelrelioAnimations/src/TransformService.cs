@@ -41,8 +41,10 @@ namespace Belrelio.Animations
             {
                 // Switching mode rebuilds the target, because a composition target and a multiple
                 // target treat the same selection differently.
-                if (SetProperty(ref compositionMode,value))
+                if (compositionMode != value)
                 {
+                    compositionMode = value;
+                    RaisePropertyChanged(nameof(CompositionMode));
                     Invalidate();
                     UpdateSelection();
                 }

@@ -49,7 +49,7 @@ namespace Belrelio.Animations.UI
         {
             using (var bitmap = new MemoryStream())
             {
-                await RenderCurrentFrame(bitmap, animatedScene, BitmapFormat.MemoryBitmap);
+                await RenderCurrentFrame(bitmap, animatedScene, BitmapFormat.Raw);
                 // Rewind the stream after rendering, or Bitmap.FromStream would start reading at
                 // its end.
                 bitmap.Position = 0;

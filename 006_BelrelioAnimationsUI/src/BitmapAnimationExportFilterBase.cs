@@ -124,7 +124,7 @@ namespace Belrelio.Animations.UI
             var renderTask = Container.Resolve<IImageRenderer>().RenderImage(context =>
             {
                 DrawCurrentFrame(context, animatedScene);
-            }, stream, bitmapFormat, 96.0, (float)BitmapSizeParameters.Width, (float)BitmapSizeParameters.Height, GetIsTransparentBackgound());
+            }, stream, bitmapFormat, 96.0, BitmapSizeParameters.Width, BitmapSizeParameters.Height, GetIsTransparentBackgound());
             await renderTask;
             
          

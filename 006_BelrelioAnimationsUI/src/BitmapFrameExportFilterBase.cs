@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Belrelio.Drawing;
-using Belrelio.Diagnostics;
 using Belrelio;
 using Belrelio.Animations.Render;
 

@@ -6,7 +6,7 @@ namespace Belrelio.Drawing
     /// </summary>
     public class DeleteAdorner : OutsideAdorner
     {
-        public DeleteAdorner(IContainer container, IDrawingElement element, bool atBoundingBox, IMoveBehaviour moveBehaviour = null) : base(container, element, new Vector2D(-1, -1), atBoundingBox, moveBehaviour)
+        public DeleteAdorner(IContainer container, IDrawingElement element, bool atBoundingBox = true, IMoveBehaviour moveBehaviour = null) : base(container, element, new Vector2D(-1, -1), atBoundingBox, moveBehaviour)
         {
         }
 

@@ -5,7 +5,7 @@ namespace Belrelio.Drawing
 	/// </summary>
 	public class MoveAdorner : OutsideAdorner
 	{
-		public MoveAdorner(IContainer container, IDrawingElement element, bool atBoundingBox, IMoveBehaviour moveBehaviour = null) : base(container, element, new Vector2D(-1, 1), atBoundingBox, moveBehaviour)
+		public MoveAdorner(IContainer container, IDrawingElement element, bool atBoundingBox = true, IMoveBehaviour moveBehaviour = null) : base(container, element, new Vector2D(-1, 1), atBoundingBox, moveBehaviour)
 		{
 			
 		}

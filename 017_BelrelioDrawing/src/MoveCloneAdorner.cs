@@ -6,7 +6,7 @@ namespace Belrelio.Drawing
 	/// </summary>
 	public class MoveCloneAdorner : OutsideAdorner
 	{
-		public MoveCloneAdorner(IContainer container, IDrawingElement element, bool atBoundingBox, IMoveBehaviour moveBehaviour = null) : base(container, element, new Vector2D(1, 1), atBoundingBox, moveBehaviour)
+		public MoveCloneAdorner(IContainer container, IDrawingElement element, bool atBoundingBox = true, IMoveBehaviour moveBehaviour = null) : base(container, element, new Vector2D(1, 1), atBoundingBox, moveBehaviour)
 		{
 			
 		}

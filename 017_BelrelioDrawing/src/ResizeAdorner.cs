@@ -7,7 +7,7 @@ namespace Belrelio.Drawing
 	/// </summary>
 	public class ResizeAdorner : PointAdornerBase
 	{
-		public ResizeAdorner(IContainer container, IDrawingElement element, ResizePoint point, bool is2D, IMoveBehaviour moveBehaviour = null) : base(container, element)
+		public ResizeAdorner(IContainer container, IDrawingElement element, ResizePoint point, bool is2D = false, IMoveBehaviour moveBehaviour = null) : base(container, element)
 		{
 			this.ResizePoint = point;
 			this.Is2D = is2D;

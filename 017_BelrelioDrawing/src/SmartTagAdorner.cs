@@ -8,7 +8,7 @@ namespace Belrelio.Drawing
     /// </summary>
     public class SmartTagAdorner : OutsideAdorner
     {
-        public SmartTagAdorner(IContainer container, IDrawingElement element, bool atBoundingBox, IMoveBehaviour moveBehaviour = null)
+        public SmartTagAdorner(IContainer container, IDrawingElement element, bool atBoundingBox = true, IMoveBehaviour moveBehaviour = null)
             : base(container, element, new Vector2D(1, -1), atBoundingBox, moveBehaviour)
         {
         }

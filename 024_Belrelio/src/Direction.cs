@@ -8,6 +8,10 @@ namespace Belrelio
         X,
         Y,
         Horizontal = X,
-        Vertical = Y
+        Vertical = Y,
+        Left = X,
+        Right = X,
+        Up = Y,
+        Down = Y
     }
 }

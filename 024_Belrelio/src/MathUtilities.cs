@@ -13,6 +13,11 @@ namespace Belrelio
             return Math.Max(min, Math.Min(max, value));
         }
 
+        public static int Clamp(this int value, int min, int max)
+        {
+            return Math.Max(min, Math.Min(max, value));
+        }
+
         public static double Min(params double[] values)
         {
             return values.Min();

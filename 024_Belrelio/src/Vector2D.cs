@@ -368,6 +368,11 @@ namespace Belrelio
       return new Vector2D(Math.Abs(x), Math.Abs(y));
     }
 
+    public Vector2D Abs()
+    {
+      return AbsComponents();
+    }
+
     public Vector2D GetComponent(Direction direction)
     {
       return (direction == Direction.X) ? new Vector2D(X, 0) : new Vector2D(0, Y);

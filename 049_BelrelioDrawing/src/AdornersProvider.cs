@@ -28,6 +28,24 @@ namespace Belrelio.Drawing
         }
 
         /// <summary>
+        /// Shortcuts to <see cref="AdornersProviderExtensions"/> for derived providers.
+        /// </summary>
+        protected void AddAdornerPoint(IList<Adorner> adorners, T element, System.Func<T, Vector2D> getMethod, System.Action<T, Vector2D> setMethod, string pointTriggers)
+        {
+            AdornersProviderExtensions.AddAdornerPoint(this, adorners, element, getMethod, setMethod, pointTriggers);
+        }
+
+        protected void AddAdornerPoint(IList<Adorner> adorners, T element, System.Func<T, Vector2D> getMethod, System.Action<T, Vector2D> setMethod, string pointTriggers, PointAdornerStyle pointAdornerStyle)
+        {
+            AdornersProviderExtensions.AddAdornerPoint(this, adorners, element, getMethod, setMethod, pointTriggers, pointAdornerStyle);
+        }
+
+        protected void AddAdornerPoint(IList<Adorner> adorners, T element, System.Func<T, Vector2D> getMethod, System.Action<T, Vector2D> setMethod, string pointTriggers, System.Func<bool> getIsVisible, string isVisibleTriggers)
+        {
+            AdornersProviderExtensions.AddAdornerPoint(this, adorners, element, getMethod, setMethod, pointTriggers, getIsVisible, isVisibleTriggers);
+        }
+
+        /// <summary>
         /// The untyped interface members cast to T, so a wrong element type throws
         /// InvalidCastException.
         /// </summary>

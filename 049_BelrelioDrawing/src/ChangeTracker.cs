@@ -59,6 +59,41 @@ namespace Belrelio.Drawing
             }
         }
 
+        /// <summary>Notifies the change tracker that a plain property was changed.</summary>
+        /// <param name="target">Target object.</param>
+        /// <param name="propertyName">Property name.</param>
+        /// <param name="newValue">New value.</param>
+        /// <param name="oldValue">Old value.</param>
+        public virtual void NotifyPropertyChanged(object target, string propertyName, object newValue, object oldValue)
+        {
+            if (this.IsTrackingActive)
+            {
+                if (this.operationCount == 0)
+                {
+                    this.UndoService.Add(new PropertySetUndoUnit(target, propertyName, newValue, oldValue));
+                    this.RaiseStateChanged();
+                }
+                else
+                {
+                    // Merged like the automated properties: the first change keeps StartValue.
+                    PropertyOperation op = null;
+                    if (!this.ops.TryGetValue(Tuple.Create<object, string>(target, propertyName), out op))
+                    {
+                        op = new PropertyOperation { Target = target, PropertyName = propertyName, StartValue = oldValue, EndValue = newValue };
+                        this.ops.Add(Tuple.Create<object, string>(target, propertyName), op);
+                    }
+
+                    op.EndValue = newValue;
+                }
+            }
+        }
+
+        /// <summary>Gets a value indicating whether changes are recorded now.</summary>
+        public bool IsTrackingActive
+        {
+            get { return this.supressCount == 0; }
+        }
+
         /// <summary>Notifies the change tracker that element was added to collection.</summary>
         /// <param name="collection">Collection.</param>
         /// <param name="element">Element.</param>

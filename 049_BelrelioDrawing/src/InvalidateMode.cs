@@ -13,5 +13,6 @@ public enum InvalidateMode
     BoundingBox = 0x2,
     All = BoundingBox | Visuals,
     Visual = Visuals,
-    Bounds = BoundingBox
+    Bounds = BoundingBox,
+    OnlySelf = Visuals
 }

@@ -9,6 +9,7 @@ namespace Belrelio.Drawing
 		SubPoint = 1,
 		OffsetSubPoint = 2,
 		MoveX = 3,
-		MoveY = 4
+		MoveY = 4,
+		Triangle = 5
 	}
 }

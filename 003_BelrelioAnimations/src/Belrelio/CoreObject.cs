@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Belrelio.Animations.Toolkit;
 using System.Runtime.CompilerServices;
 using Belrelio.Drawing;
 
@@ -77,7 +76,7 @@ namespace Belrelio
 
 		void OnPropertyChanged(CoreObject target, string propertyName, object value, object oldValue)
 		{
-			OnGraphChanged(new GraphChangedEventArgs(GraphChange.Changed, target, propertyName, value, oldValue));
+			OnGraphChanged(new GraphChangedEventArgs(GraphChange.Changed, target, propertyName, value, oldValue, -1));
 		}
 
 		internal void OnElementAdded(IList collection, object element, int index)

@@ -6,7 +6,7 @@ namespace Belrelio
 {
     public static class CoreObjectUtilities
     {
-        public static bool ContainsOwnerOf(IEnumerable<object> objects, CoreObject element)
+        public static bool ContainsOwnerOf(this IEnumerable<object> objects, CoreObject element)
         {
             foreach (var obj in objects)
             {

@@ -22,10 +22,10 @@ namespace Belrelio.Animations.Render
             //For batch GSAP will use plugins, all of which work only with DOM elements, so if tween is an attribute property, we assume that it's destination is an XML element, 
             //not CSS
 
-            return tween.SourceProperty == nameof(HtmlShape.Fill) ||
-                tween.SourceProperty == nameof(HtmlShape.Stroke) ||
-                           tween.SourceProperty == nameof(HtmlShape.DrawByStroke) ||
-                                      tween.SourceProperty == nameof(HtmlShape.StrokePatternOffset)
+            return tween.SourceProperty == "Fill" ||
+                tween.SourceProperty == "Stroke" ||
+                           tween.SourceProperty == "DrawByStroke" ||
+                                      tween.SourceProperty == "StrokePatternOffset"
                  ;
         }
 

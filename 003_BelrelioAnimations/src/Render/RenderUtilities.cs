@@ -21,7 +21,7 @@ namespace Belrelio.Animations.Render
 		/// </summary>
 		public static Document CreateCopyForRender(Document document, SerializationService serializationService, IDrawingProcessor drawingProcessor)
 		{
-			var doc = serializationService.CreateClone(document, false);
+			var doc = serializationService.CreateClone(document);
 
 			foreach (var scene in doc.Scenes)
 			{

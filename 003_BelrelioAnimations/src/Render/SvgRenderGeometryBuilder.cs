@@ -47,7 +47,7 @@ namespace Belrelio.Animations.Render
 
             foreach (var segment in pathGeometry.Segments)
             {
-                Result.Append(SvgSegmentBuilder.BuildSegment(segment));
+                Result.Append(Belrelio.Drawing.Svg.SvgSegmentBuilder.BuildSegment(segment));
             }
 
             if (pathGeometry.IsClosed) Result.Append("z");

@@ -531,6 +531,24 @@ namespace Belrelio.Animations.Render
         /// A sprite wraps each frame in its own g element, and only the actual frame is visible.
         /// The rest stay in the DOM, hidden, so script can switch frames by toggling visibility.
         /// </summary>
+        /// <summary>
+        /// The copies the repeater generated are written, not its source element.
+        /// </summary>
+        public object Visit(GridRepeater gridRepeater, object arg)
+        {
+            b.StartTag("g");
+            WriteIdAttribute(gridRepeater);
+            WriteOpacityAttribute(gridRepeater);
+            WriteEvents(gridRepeater);
+            WriteTransform(gridRepeater);
+            b.EndTag();
+            b.IncreaseIndent();
+            RenderList(gridRepeater.GeneratedElements);
+            b.DecreaseIndent();
+            b.CloseTag("g");
+            return null;
+        }
+
         public object Visit(SpriteGroup spriteGroup, object arg)
         {
             //Write opening tag

@@ -9,7 +9,7 @@ namespace Belrelio.Animations.Render
 
 
         static readonly Font normalFont = new Font("Arial", 12, false, false);
-        static readonly Font smallFont = new Font("Arial", 7);
+        static readonly Font smallFont = new Font("Arial", 7, false, false);
 
         static readonly FillPattern textBackFill = new SolidFill(Color.FromArgb(192, 0, 0, 0));
         static readonly FillPattern textFill = FillPattern.Yellow;
@@ -30,8 +30,8 @@ namespace Belrelio.Animations.Render
             var backPos = new Vector2D(width, height) - backSize - padding;
 
             var borderRadius = 5;
-            context.DrawRectangle(backPos, backSize, borderRadius, textBackFill);
-            context.DrawText(Text, pos, font, textFill);
+            context.DrawRectangle(backPos, backSize, borderRadius, textBackFill, null);
+            context.DrawText(Text, pos, TextAlign.Left, font, textFill);
         }
     }
 }

@@ -1,6 +1,3 @@
-using Belrelio.Drawing.UI;
-using Belrelio.Drawing.UI.Interfaces;
-
 namespace Belrelio.Animations.UI.Designer
 {
     /// <summary>

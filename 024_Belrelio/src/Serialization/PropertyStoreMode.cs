@@ -7,8 +7,9 @@ namespace Belrelio.Serialization
 	{
 		/// <summary>Written as a child element.</summary>
 		Inline,
-		/// <summary>Written only when its value fits in an attribute.</summary>
-		Content,
+		/// <summary>The mode of a plain [StoredProperty]: the value is the element's content, an
+		/// attribute when it fits, else a child element, as Inline.</summary>
+		Content = Inline,
 		/// <summary>Written as the id of an object that is stored elsewhere in the document.</summary>
 		Reference,
 		/// <summary>A link back to the owner, restored by the owner itself and not written.</summary>
