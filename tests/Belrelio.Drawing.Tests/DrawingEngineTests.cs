@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+using Belrelio;
+using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
+using Belrelio.Drawing.Pdf;
+using Belrelio.Drawing.Skia;
+using Belrelio.Drawing.Svg;
+using Belrelio.Expressions;
+using Xunit;
+// The page writer of 049/Svg; Belrelio.Drawing also holds the older XmlWriter-based SvgDrawingContext.
+using SvgContext = Belrelio.Drawing.Svg.SvgDrawingContext;
+
+namespace Belrelio.Drawing.Tests
+{
+	class TestSite : IExpressionSite
+	{
+		public AngleUnits AngleUnits => AngleUnits.Degrees;
+		public object GetObject(string name) => name == "width" ? 10.0 : throw new CalculateException("no " + name);
+		public IFunction GetFunction(string name) => null;
+	}
+
+	/// <summary>The IDrawingElement and IConnectable part shared by the test nodes and links.</summary>
+	abstract class TestElement : IConnectable
+	{
+		public ICompositeDrawingElement Parent => null;
+		public bool IsVisible { get; set; } = true;
+		public bool IsLocked { get; set; }
+		public IList<Connector> Connectors { get; } = new List<Connector>();
+		public abstract Rectangle2D GetBoundingBox();
+		public abstract IEnumerable<ConnectionPort> GetKnownPorts();
+		public ConnectionPort GetPort(string portId) => GetKnownPorts().FirstOrDefault(p => p.Id == portId);
+		public Visual GetVisual(ITextMeasure measure) => Visual.Empty;
+		public event EventHandler<InvalidateNotification> Invalidated { add { } remove { } }
+	}
+
+	class TestNode : TestElement, INode
+	{
+		public TestNode(double x, double y)
+		{
+			Bounds = new Rectangle2D(x, y, 60, 30);
+			FigurePort = new RectangleFigurePort(this, "figure", () => new LogicalBounds(Bounds.Location, Bounds.Size, 0));
+		}
+
+		public Rectangle2D Bounds { get; set; }
+		public ConnectionPort FigurePort { get; }
+		public override Rectangle2D GetBoundingBox() => Bounds;
+		public override IEnumerable<ConnectionPort> GetKnownPorts() => new[] { FigurePort };
+	}
+
+	class TestNodeTransformer : Transformer<TestNode>
+	{
+		public override void Move(Vector2D delta) => Element.Bounds = new Rectangle2D(Element.Bounds.Location + delta, Element.Bounds.Size);
+	}
+
+	class TestLink : TestElement, ISupportConnectionLayout
+	{
+		public TestLink()
+		{
+			StartPort = new PointPort(this, "start", () => StartPoint, () => 0, c => StartPoint = c.GetMasterPoint(), ConnectionPortType.Slave);
+			EndPort = new PointPort(this, "end", () => EndPoint, () => 0, c => EndPoint = c.GetMasterPoint(), ConnectionPortType.Slave);
+		}
+
+		public ConnectionPort StartPort { get; }
+		public ConnectionPort EndPort { get; }
+		public Vector2D StartPoint { get; set; }
+		public Vector2D EndPoint { get; set; }
+		public IList<Vector2D> Points { get; private set; } = new List<Vector2D>();
+		public IList<Vector2D> LoopPoints { get; private set; }
+		public void SetPoints(IList<Vector2D> points, IList<Vector2D> loopPoints = null) { Points = points; LoopPoints = loopPoints; }
+		public ConnectionRouteType RouteType => ConnectionRouteType.Straight;
+		public int CustomRoutePointsCount => 0;
+		public IEnumerable<ICustomRoutePoint> GetCustomRoute() => Enumerable.Empty<ICustomRoutePoint>();
+		public bool ShowLoops => false;
+		public void ResetCustomRoute() { }
+		public override Rectangle2D GetBoundingBox() => Rectangle2D.BuildByPoints(StartPoint, EndPoint);
+		public override IEnumerable<ConnectionPort> GetKnownPorts() => new[] { StartPort, EndPort };
+	}
+
+	public class Box : Automated
+	{
+		public static readonly AutomatedPropertyKey XPropertyKey = new AutomatedPropertyKey(0.0);
+		public static readonly AutomatedPropertyKey WidthPropertyKey = new AutomatedPropertyKey(10.0);
+
+		[AutomatedProperty]
+		public double X { get { return (double)GetValue(XPropertyKey); } set { SetValue(XPropertyKey, value); } }
+
+		[AutomatedProperty]
+		public double Width { get { return (double)GetValue(WidthPropertyKey); } set { SetValue(WidthPropertyKey, value); } }
+	}
+
+	public class TestDocument : Automated
+	{
+		public static readonly AutomatedPropertyKey BoxPropertyKey = new AutomatedPropertyKey();
+
+		[AutomatedProperty(IsOwned = true)]
+		public Box Box { get { return (Box)GetValue(BoxPropertyKey); } set { SetValue(BoxPropertyKey, value); } }
+	}
+
+	public class DrawingEngineTests
+	{
+		static readonly SkiaDrawingContext Processor = new SkiaDrawingContext(StringMeasureMode.SkiaText);
+		static readonly Font TextFont = new Font("DejaVu Sans", 12, false, false);
+
+		static string ExportPdf(Visual drawing)
+		{
+			var pdf = new PdfFile(Processor, new SkiaImageRenderer(), "Test");
+			var page = pdf.NewPage(new Vector2D(200, 100));
+			drawing?.Draw(page);
+			var stream = new MemoryStream();
+			pdf.WriteToStream(stream);
+			return Encoding.Latin1.GetString(stream.ToArray());
+		}
+
+		static XDocument ExportSvg(Visual drawing)
+		{
+			var svg = new SvgContext(Processor);
+			svg.BeginDocument(new Vector2D(200, 100));
+			drawing?.Draw(svg);
+			svg.EndDocument();
+			var stream = new MemoryStream();
+			svg.Write(stream);
+			return XDocument.Parse(Encoding.UTF8.GetString(stream.ToArray()).TrimStart('\uFEFF'));
+		}
+
+		/// <summary>The document model's way: the root's notifications go into the tracker.</summary>
+		static (TestDocument, ChangeTracker) NewTrackedDocument()
+		{
+			var document = new TestDocument { Box = new Box() };
+			var tracker = new ChangeTracker();
+			document.ReceiveNotification += (sender, e) => e.Receive(tracker);
+			return (document, tracker);
+		}
+
+		[Fact]
+		public void CalculatorEvaluatesArithmeticAndNamesFromTheSite()
+		{
+			Assert.Equal(14, new Expression("2*(3+4)").Evaluate<double>());
+			Assert.True(new Expression("2*(3+4)").IsValid);
+			// width comes from the site; the site's degrees make sin(90) one.
+			Assert.Equal(21, new Expression("width * 2 + sin(90)").Evaluate<double>(new TestSite()), 9);
+			Assert.Throws<CalculateException>(() => new Expression("width + 1").Evaluate<double>());
+		}
+
+		[Fact]
+		public void HardHierarchyLayoutPutsChildrenOnOneLayerWithoutOverlap()
+		{
+			// All three nodes start on one spot; A links to B and to C.
+			TestNode a = new TestNode(0, 0), b = new TestNode(0, 0), c = new TestNode(5, 5);
+			TestLink ab = new TestLink(), ac = new TestLink();
+			ConnectionHelper.Connect(a.FigurePort, ab.StartPort);
+			ConnectionHelper.Connect(b.FigurePort, ab.EndPort);
+			ConnectionHelper.Connect(a.FigurePort, ac.StartPort);
+			ConnectionHelper.Connect(c.FigurePort, ac.EndPort);
+			var container = new Container();
+			container.Register(typeof(ITransformer));
+			container.RegisterImplementation(typeof(TestNode), typeof(ITransformer), typeof(TestNodeTransformer));
+
+			GraphLayoutEngine.HardHierarchyLayout(new IDrawingElement[] { a, b, c, ab, ac }, container);
+
+			Assert.Equal(b.Bounds.CenterY, c.Bounds.CenterY, 6);
+			Assert.NotEqual(a.Bounds.CenterY, b.Bounds.CenterY, 6);
+			Assert.False(a.Bounds.IntersectsWith(b.Bounds) || a.Bounds.IntersectsWith(c.Bounds) || b.Bounds.IntersectsWith(c.Bounds),
+				$"A {a.Bounds}, B {b.Bounds}, C {c.Bounds}");
+		}
+
+		[Fact]
+		public void DrawingExportsToPdfAndSvgWithItsShapes()
+		{
+			Visual drawing = new GroupVisual(new Visual[]
+			{
+				new RectangleVisual(new Vector2D(10, 10), new Vector2D(80, 40), 0, FillPattern.Red, null),
+				new EllipseVisual(new Vector2D(100, 10), new Vector2D(60, 40), FillPattern.Blue, new Pen(FillPattern.Black, 2)),
+				new TextVisual("Hello", new Vector2D(10, 60), TextAlign.Left, TextFont, FillPattern.Black, Rectangle2D.Empty, null),
+			});
+
+			string pdf = ExportPdf(drawing);
+			Assert.StartsWith("%PDF-1.4", pdf);
+			Assert.Contains("10 10 80 40 re", pdf);
+			Assert.Contains("1 0 0 rg", pdf);
+			Assert.Contains("0 0 1 rg", pdf);
+			Assert.Contains(" c\n", pdf);
+			Assert.Contains("Tj", pdf);
+			Assert.Contains("/MediaBox [0 0 150 75]", pdf);
+
+			XDocument svg = ExportSvg(drawing);
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			XElement rect = svg.Descendants(ns + "rect").Single();
+			Assert.Equal("80", rect.Attribute("width").Value);
+			Assert.Contains("#FF0000", rect.Attribute("style").Value, StringComparison.OrdinalIgnoreCase);
+			XElement ellipse = svg.Descendants(ns + "ellipse").Single();
+			Assert.Equal("130", ellipse.Attribute("cx").Value);
+			Assert.Contains("#0000FF", ellipse.Attribute("style").Value, StringComparison.OrdinalIgnoreCase);
+		}
+
+		[Fact]
+		public void ChangeUndoesAndRedoes()
+		{
+			var (document, tracker) = NewTrackedDocument();
+			Assert.False(tracker.CanUndo);
+
+			document.Box.X = 50;
+			Assert.True(tracker.CanUndo);
+			Assert.True(tracker.IsModified);
+
+			tracker.Undo();
+			Assert.Equal(0, document.Box.X);
+			Assert.True(tracker.CanRedo);
+			Assert.False(tracker.CanUndo);
+
+			tracker.Redo();
+			Assert.Equal(50, document.Box.X);
+			Assert.False(tracker.CanRedo);
+		}
+
+		[Fact]
+		public void BadExpressionIsInvalidAndThrows()
+		{
+			var expression = new Expression("2*(3+");
+			Assert.False(expression.IsValid);
+			Assert.Throws<CalculateException>(() => expression.Evaluate<double>());
+			Assert.Throws<CalculateException>(() => new Expression("nosuchfunction(1)").Evaluate<double>());
+		}
+
+		[Fact]
+		public void EmptyDrawingExportsValidDocumentsWithoutShapes()
+		{
+			string pdf = ExportPdf(null);
+			Assert.StartsWith("%PDF-1.4", pdf);
+			Assert.EndsWith("%%EOF\n", pdf);
+			Assert.Contains("/MediaBox [0 0 150 75]", pdf);
+			Assert.DoesNotContain(" re\n", pdf);
+			Assert.DoesNotContain(" rg\n", pdf);
+
+			XDocument svg = ExportSvg(null);
+			Assert.Equal("svg", svg.Root.Name.LocalName);
+			Assert.Equal("0 0 200 100", svg.Root.Attribute("viewBox").Value);
+			Assert.Empty(svg.Root.Elements());
+		}
+
+		[Fact]
+		public void ChangesInsideOneOperationUndoTogetherToTheirStart()
+		{
+			var (document, tracker) = NewTrackedDocument();
+			// A drag: many moves and a resize inside one operation.
+			using (tracker.BeginOperation())
+			{
+				for (int x = 1; x <= 5; x++)
+					document.Box.X = x * 10;
+				document.Box.Width = 30;
+				Assert.False(tracker.CanUndo);
+			}
+
+			tracker.Undo();
+			Assert.Equal(0, document.Box.X);
+			Assert.Equal(10, document.Box.Width);
+			Assert.False(tracker.CanUndo);
+
+			tracker.Redo();
+			Assert.Equal(50, document.Box.X);
+			Assert.Equal(30, document.Box.Width);
+		}
+	}
+}
