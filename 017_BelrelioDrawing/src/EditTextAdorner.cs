@@ -6,7 +6,7 @@ namespace Belrelio.Drawing
     /// </summary>
     public class EditTextAdorner : OutsideAdorner
     {
-        public EditTextAdorner(IContainer container, IDrawingElement element, bool atBoundingBox, IMoveBehaviour moveBehaviour = null) : base(container, element, new Vector2D(0, -1), atBoundingBox, moveBehaviour)
+        public EditTextAdorner(IContainer container, IDrawingElement element, bool atBoundingBox = false, IMoveBehaviour moveBehaviour = null) : base(container, element, new Vector2D(0, -1), atBoundingBox, moveBehaviour)
         {
         }
 

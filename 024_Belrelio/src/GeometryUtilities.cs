@@ -11,6 +11,10 @@ namespace Belrelio
         /// </summary>
         public static class GeometryUtilities
         {
+            /// <summary>
+            /// The absolute tolerance of the zero and equality tests.
+            /// </summary>
+            public const double Epsilon = 1e-9;
 
             #region углы
             public static double ConvertToDegrees(this double angle)

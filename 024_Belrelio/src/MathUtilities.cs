@@ -18,6 +18,11 @@ namespace Belrelio
             return Math.Max(min, Math.Min(max, value));
         }
 
+        public static bool IsBetween(this double value, double min, double max)
+        {
+            return value >= min && value <= max;
+        }
+
         public static double Min(params double[] values)
         {
             return values.Min();

@@ -54,6 +54,18 @@ namespace Belrelio
 			if (PropertyChanged != null)
 				PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
+
+		/// <summary>
+		/// Stores a changed value in its field and raises PropertyChanged; an equal value changes nothing.
+		/// </summary>
+		protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+		{
+			if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
+				return false;
+			field = value;
+			RaisePropertyChanged(propertyName);
+			return true;
+		}
 	}
 
 	/// <summary>

@@ -7,6 +7,12 @@ namespace Belrelio.Drawing.Connections
     {
         Master,
         Slave,
-        Dual
+        Dual,
+        Inner = Slave,
+        Point = Slave,
+        HalfMagnetic = Dual,
+        Undefined = Master,
+        Normal = Master,
+        Input = Master
     }
 }

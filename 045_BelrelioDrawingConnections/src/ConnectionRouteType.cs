@@ -8,6 +8,13 @@ namespace Belrelio.Drawing.Connections
         Straight,
         Stepped,
         RoundedStepped,
-        Curved
+        Curved,
+        Points = Straight,
+        Rectangular = Stepped,
+        Curve = Curved,
+        Polyline = Straight,
+        OrthogonalPolyline = Stepped,
+        CurveLine = Curved,
+        Line = Straight
     }
 }

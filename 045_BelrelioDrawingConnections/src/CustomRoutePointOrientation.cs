@@ -7,6 +7,9 @@ namespace Belrelio.Drawing.Connections
     {
         Undefined,
         Horizontal,
-        Vertical
+        Vertical,
+        None = Undefined,
+        X = Horizontal,
+        Y = Vertical
     }
 }

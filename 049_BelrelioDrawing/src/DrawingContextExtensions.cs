@@ -63,7 +63,7 @@ namespace Belrelio.Drawing
             Vector2D textPivot,
             Font font,
             FillPattern textFill,
-            FillPattern textBackground,
+            FillPattern textBackground = null,
             TextFormat format = null)
         {
             Vector2D size = context.MeasureText(text, font, format);

@@ -6,5 +6,6 @@ namespace Belrelio.Drawing;
 public enum DrawingFillRule
 {
     EvenOdd,
-    Nonzero
+    Nonzero,
+    NonZeroWinding = Nonzero
 }

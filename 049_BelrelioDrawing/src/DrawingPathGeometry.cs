@@ -39,6 +39,13 @@ namespace Belrelio.Drawing
 		}
 
 		/// <summary>
+		/// The path is filled, as with the constructors above.
+		/// </summary>
+		public DrawingPathGeometry(Vector2D startPoint, bool isClosed) : this(startPoint, isClosed, true)
+		{
+		}
+
+		/// <summary>
 		/// Unlike the other constructors, IsClosed and IsFilled default to nothing here; the caller
 		/// must supply both.
 		/// </summary>

@@ -6,5 +6,6 @@ namespace Belrelio.Drawing;
 public enum DrawingSweepDirection
 {
     Counterclockwise,
-    Clockwise
+    Clockwise,
+    CounterClockwise = Counterclockwise
 }

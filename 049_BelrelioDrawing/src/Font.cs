@@ -8,7 +8,7 @@ public class Font
     /// Underline and strike-through are optional and default to off; the family name is stored
     /// without any check.
     /// </summary>
-    public Font(string fontFamily, double fontSize, bool isBold, bool isItalic, bool isUnderline = false, bool isStrikeThrough = false)
+    public Font(string fontFamily, double fontSize, bool isBold = false, bool isItalic = false, bool isUnderline = false, bool isStrikeThrough = false)
     {
         FontFamily = fontFamily;
         FontSize = fontSize;

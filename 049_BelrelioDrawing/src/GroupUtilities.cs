@@ -30,7 +30,7 @@ public static class GroupUtilities {
         parent.Elements.Insert(index, newShape);
     }
 
-    public static void UnGroup(ICompositeDrawingElement group) {
+    public static void UnGroup(this ICompositeDrawingElement group) {
         // Copied first because elements are removed from the group while iterating.
         var shapesCopy = group.Elements.ToList();
         var parent = group.Parent;

@@ -7,7 +7,12 @@ namespace Belrelio.Drawing
 	{
 		Composite,
 		Whole,
-		Single
+		Single,
+		Group = Composite,
+		Vertical = Composite,
+		VisualElement = Whole,
+		Connectable = Single,
+		Node = Single
 	}
 
 	/// <summary>
@@ -16,7 +21,10 @@ namespace Belrelio.Drawing
 	public enum LayoutElementIgnoreKind
 	{
 		Use,
-		Ignore
+		Ignore,
+		FromOther = Use,
+		FromSelf = Ignore,
+		NewPath = Ignore
 	}
 
 	public interface ILayoutElement

@@ -14,5 +14,15 @@ public enum InvalidateMode
     All = BoundingBox | Visuals,
     Visual = Visuals,
     Bounds = BoundingBox,
-    OnlySelf = Visuals
+    OnlySelf = Visuals,
+    Content = Visuals,
+    Draw = Visuals,
+    ResetCache = Visuals,
+    Measure = BoundingBox,
+    Parent = BoundingBox,
+    RequestParent = BoundingBox,
+    Full = All,
+    Children = All,
+    VisualsAndBounds = All,
+    RebuildAdorners = All
 }

@@ -260,5 +260,10 @@ namespace Belrelio.Drawing
         /// <returns>Converted value.</returns>
         public static double ConvertTo(MeasureUnit fromUnit, MeasureUnit toUnit, double fromValue) =>
             fromValue * fromUnit.Ratio / toUnit.Ratio;
+
+        /// <summary>
+        /// Size of one fromUnit in toUnit.
+        /// </summary>
+        public static double ConvertTo(MeasureUnit fromUnit, MeasureUnit toUnit) => ConvertTo(fromUnit, toUnit, 1);
     }
 }

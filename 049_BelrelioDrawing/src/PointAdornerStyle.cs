@@ -10,6 +10,13 @@ namespace Belrelio.Drawing
 		OffsetSubPoint = 2,
 		MoveX = 3,
 		MoveY = 4,
-		Triangle = 5
+		Triangle = 5,
+		Square = SubPoint,
+		Circle = SubPoint,
+		Special = SubPoint,
+		RoundedRectangle = SubPoint,
+		VerticalSplitter = MoveY,
+		Text = SubPoint,
+		Cross = SubPoint
 	}
 }

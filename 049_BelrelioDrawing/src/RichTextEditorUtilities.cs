@@ -36,7 +36,7 @@ namespace Belrelio.Drawing
 
     public static class RichTextEditorUtilities
     {
-        public static async Task EditText(IContainer container, IEditableTextWithFormat element, RichTextEditorParameters parameters, string startText)
+        public static async Task EditText(this IContainer container, IEditableTextWithFormat element, RichTextEditorParameters parameters, string startText)
         {
             // Editor starts with the element's current text fully selected.
             parameters.Text = element.Text;

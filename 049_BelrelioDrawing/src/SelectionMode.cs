@@ -8,6 +8,8 @@ namespace Belrelio.Drawing
 		Add = 0,
 		Remove = 1,
 		Replace = 2,
-		Xor = 3
+		Xor = 3,
+		New = Replace,
+		Normal = Replace
 	}
 }

@@ -19,6 +19,11 @@ namespace Belrelio.Drawing
             this.Rotation = rotation;
         }
 
+        public LogicalBounds(Vector2D location, Vector2D size)
+            : this(location, size, 0)
+        {
+        }
+
         public Vector2D Location { get; set; }
         public Vector2D Size { get; set; }
         /// <summary>
@@ -56,6 +61,15 @@ namespace Belrelio.Drawing
         }
 
         /// <summary>
+        /// The point at relativePos moved by offset; offset is in absolute units along the rotated
+        /// sides, so (0, 0) with (20, 20) is 20 units in from Location on both sides.
+        /// </summary>
+        public Vector2D GetPoint(Vector2D relativePos, Vector2D offset)
+        {
+            return ToExternalCoords(Size.MultiplyComponents(relativePos) + offset);
+        }
+
+        /// <summary>
         /// Inverse of GetPoint. A zero size component maps to 0 instead of dividing by zero, so a
         /// flat shape loses that coordinate.
         /// </summary>
@@ -65,6 +79,19 @@ namespace Belrelio.Drawing
             return new Vector2D(
                 Size.X == 0 ? 0 : relative.X / Size.X,
                 Size.Y == 0 ? 0 : relative.Y / Size.Y);
+        }
+
+        /// <summary>
+        /// Local coordinates (from Location, unrotated) to the outer ones.
+        /// </summary>
+        public Vector2D ToExternalCoords(Vector2D point)
+        {
+            return Location + point.Rotate(GeometryUtilities.ConvertToRadians(Rotation));
+        }
+
+        public Vector2D ToInternalCoords(Vector2D point)
+        {
+            return (point - Location).Rotate(-GeometryUtilities.ConvertToRadians(Rotation));
         }
         public Vector2D GetTopLeft()
         {

@@ -189,7 +189,7 @@ namespace Belrelio.Drawing.Connections
         /// Pre-order list of all descendants, without the root. The shared visited set stops cycles
         /// and lists a node reached by two paths only once.
         /// </summary>
-        public static List<INode> GetSubtree(INode element, HashSet<INode> visited = null)
+        public static List<INode> GetSubtree(this INode element, HashSet<INode> visited = null)
         {
             if (visited == null)
                 visited = new HashSet<INode>();

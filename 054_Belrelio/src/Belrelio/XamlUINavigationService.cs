@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Controls;
 using Belrelio.Core.Mvvm;
@@ -9,7 +12,7 @@ namespace Belrelio
     public class XamlUINavigationService :IUINavigationService
     {
         private readonly Dictionary<Type,Type> _routes = new ( );
-        private readonly Stack<TaskDialog>     _modalStack = new ( );
+        private readonly Stack<FATaskDialog>     _modalStack = new ( );
 
         /// <summary>
         /// Marker result for model buttons; the Closing handler cancels any close carrying it, so
@@ -41,7 +44,7 @@ namespace Belrelio
             // Throws KeyNotFoundException when no route was added for the model's exact runtime
             // type.
             var control = Activator.CreateInstance (_routes[model.GetType ()]) as Control;
-            var dialog  = new TaskDialog ()
+            var dialog  = new FATaskDialog ()
                           {
                               XamlRoot = TopLevel,
                               Header = (model as IViewModelWithTitle)?.Title ?? "",
@@ -52,11 +55,11 @@ namespace Belrelio
 
             if (model is IViewModelWithButtons buttons)
             {
-                var buttonList = new List<TaskDialogButton> ();
+                var buttonList = new List<FATaskDialogButton> ();
 
                 foreach (var descriptor in buttons.GetButtons ())
                 {
-                    buttonList.Add (new TaskDialogButton
+                    buttonList.Add (new FATaskDialogButton
                                     {
                                         Text = descriptor.Caption,
                                         Command = descriptor.Command,

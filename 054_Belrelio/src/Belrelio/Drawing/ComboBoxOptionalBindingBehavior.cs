@@ -4,6 +4,7 @@ using Avalonia.Data;
 using Avalonia.Xaml.Interactivity;
 using FluentAvalonia.Core;
 using System;
+using System.Linq;
 
 namespace Belrelio.Drawing
 {
@@ -20,7 +21,7 @@ namespace Belrelio.Drawing
         {
             // One class-level subscription serves every instance; the sender says which behavior
             // changed.
-            ValueProperty.Changed.Subscribe(e => ((ComboBoxOptionalBindingBehavior)e.Sender).OnValueChanged());
+            ValueProperty.Changed.AddClassHandler<ComboBoxOptionalBindingBehavior>((b, e) => b.OnValueChanged());
         }
 
         public object Value
@@ -59,7 +60,7 @@ namespace Belrelio.Drawing
             {
                 // A Value missing from the items clears the selection instead of setting an item
                 // the list lacks.
-                if (this.AssociatedObject.ItemsSource.Contains(this.Value))
+                if (this.AssociatedObject.ItemsSource.Cast<object>().Contains(this.Value))
                 {
                     this.AssociatedObject.SelectedItem = this.Value;
                 }

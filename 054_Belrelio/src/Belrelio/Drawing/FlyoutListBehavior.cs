@@ -4,6 +4,7 @@ using Avalonia.LogicalTree;
 using Avalonia.Xaml.Interactivity;
 using FluentAvalonia.Core;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 
 namespace Belrelio.Drawing
 {
@@ -71,7 +72,7 @@ namespace Belrelio.Drawing
             {
                 this.changing = true;
 
-                if(this.AssociatedObject.ItemsSource.Contains(this.Value))
+                if(this.AssociatedObject.ItemsSource.Cast<object>().Contains(this.Value))
                 {
                     this.AssociatedObject.SelectedItem = this.Value;
                 }

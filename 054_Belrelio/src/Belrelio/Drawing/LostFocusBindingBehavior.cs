@@ -25,7 +25,7 @@ namespace Belrelio.Drawing
         {
             // Source changes always overwrite the box, including text the user has typed but not
             // committed.
-            TextProperty.Changed.Subscribe(e => ((LostFocusBindingBehavior)e.Sender).OnBindingValueChanged());
+            TextProperty.Changed.AddClassHandler<LostFocusBindingBehavior>((b, e) => b.OnBindingValueChanged());
         }
 
         public string Text
@@ -66,7 +66,7 @@ namespace Belrelio.Drawing
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
             // Enter commits only; the key is not marked handled, so the box still receives it.
-            if (e.Key == Key.Enter && ApplyOnEnter)
+            if (e.Key == Avalonia.Input.Key.Enter && ApplyOnEnter)
             {
                 if (this.AssociatedObject != null)
                 {

@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Threading.Tasks;
 
 
 namespace Belrelio.Drawing

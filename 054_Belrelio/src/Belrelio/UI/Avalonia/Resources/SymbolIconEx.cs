@@ -15,9 +15,9 @@ namespace Belrelio.UI.Avalonia.Resources;
 /// <summary>
 /// The style key reports FontIcon, so FontIcon's theme and styles apply to this type unchanged.
 /// </summary>
-public class SynchronizableFontIcon : FontIcon, IStyleable
+public class SynchronizableFontIcon : FAFontIcon
 {
-    Type IStyleable.StyleKey => typeof(FontIcon);
+    protected override Type StyleKeyOverride => typeof(FAFontIcon);
 
     /// <summary>
     /// The default is 2 seconds per turn. As a direct property, the value lives in this field, and
@@ -44,14 +44,14 @@ public class SynchronizableFontIcon : FontIcon, IStyleable
 /// <summary>
 /// This also reuses FontIcon's style key, so Symbol needs no theme of its own.
 /// </summary>
-public class SymbolIconEx : FontIcon, IStyleable
+public class SymbolIconEx : FAFontIcon
 {
-    Type IStyleable.StyleKey => typeof(FontIcon);
+    protected override Type StyleKeyOverride => typeof(FAFontIcon);
 
-    public static readonly StyledProperty<Symbol> SymbolProperty =
-        AvaloniaProperty.Register<SymbolIconEx, Symbol>(nameof(Symbol));
+    public static readonly StyledProperty<FASymbol> SymbolProperty =
+        AvaloniaProperty.Register<SymbolIconEx, FASymbol>(nameof(Symbol));
 
-    public Symbol Symbol
+    public FASymbol Symbol
     {
         get => GetValue(SymbolProperty);
         set => SetValue(SymbolProperty, value);
