@@ -13,8 +13,15 @@ namespace Belrelio
         /// <value></value>
         public ICommand this[string commandName]
         {
-            // An unknown name throws KeyNotFoundException.
-            get { return commands[commandName] as ICommand; }
+            // An unknown name throws KeyNotFoundException. Bindings name a command with the
+            // "Command" suffix (Commands.SaveCommand), which finds the command Save.
+            get
+            {
+                DelegateCommandBase command;
+                if (!commands.TryGetValue(commandName, out command))
+                    command = commandName.EndsWith("Command") ? commands[commandName.Substring(0, commandName.Length - "Command".Length)] : commands[commandName];
+                return command as ICommand;
+            }
         }
 
         internal void Resolve(ViewModel viewModel)

@@ -9,6 +9,13 @@ namespace Belrelio
 	{
 		Task ShowMessageAsync(string message);
 
+		Task ShowMessageAsync(string title, string message);
+
+		/// <summary>
+		/// True when the user agrees (OK), false when the user cancels.
+		/// </summary>
+		Task<bool> ConfirmAsync(string message);
+
 		/// <summary>
 		/// Asks the user for a text, seeded with value; null when the user cancels.
 		/// </summary>

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace Belrelio
 {
@@ -17,6 +19,18 @@ namespace Belrelio
         {
             if (PropertyChanged != null)
                 PropertyChanged(this, args);
+        }
+
+        /// <summary>
+        /// Stores a changed value in its field and raises PropertyChanged; an equal value changes nothing.
+        /// </summary>
+        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+                return false;
+            field = value;
+            RaisePropertyChanged(propertyName);
+            return true;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

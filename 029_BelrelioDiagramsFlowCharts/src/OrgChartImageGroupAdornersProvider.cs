@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Belrelio.Diagrams;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Drawing.Transformers;
 
 namespace Belrelio.Diagrams.FlowCharts
 {
@@ -30,7 +29,7 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             // The port comes from the main element, which therefore must be an INode here or this
             // throws.
-            adorners.Add(new OrgChartBottomConnectAdorner(Container, GetMainElement(element), GetMainElement(element).FigurePort));
+            adorners.Add(new OrgChartConnectAdorner(Container, GetMainElement(element), GetMainElement(element).FigurePort));
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using Belrelio.Diagrams;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Drawing.Transformers;
 
 namespace Belrelio.Diagrams.FlowCharts
 {
@@ -30,7 +29,7 @@ namespace Belrelio.Diagrams.FlowCharts
 
             if (manager != null)
             {
-                manager.UpdateAdorner(Element.GetBoundingBox());
+                manager.Update(Element.GetBoundingBox());
             }
         }
 
@@ -45,12 +44,19 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             base.EndTransform();
 
-            // The connection is attempted before the adorner is removed and the manager cleared;
+            // The connection is attempted before the manager is cleared;
             // EndTransform without StartTransform throws here.
             manager.TryConnectToHitElement();
-            manager.RemoveAdorner();
 
             manager = null;
+        }
+
+        public override void DrawOverlay(IDrawingContext context)
+        {
+            if (manager != null)
+            {
+                manager.DrawOverlay(context);
+            }
         }
 
         public override IEnumerable<IDrawingElement> GetRelatedElements()

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.Specialized;
 using System.ComponentModel;
-using System.Windows.Media;
 
 namespace Belrelio.Diagrams
 {
@@ -95,11 +94,10 @@ namespace Belrelio.Diagrams
 			{
 				correction *= AffineTransform.CreateScaleTransform(new Vector2D(1, 1 / scale.Y));
 			}
-			context.PushTranslator(new ScaleDrawingContextTranslator(scale));
-			context.PushTransform(correction * Transform);
-			context.DrawGeometry(this.cachePath, Fill, this.GetPen());
-			context.Pop();
-			context.Pop();
+			var scaled = new ScaleDrawingContext(context, scale, Vector2D.Empty);
+			scaled.StartTransform(correction * Transform);
+			scaled.DrawGeometry(this.cachePath, Fill, this.GetPen());
+			scaled.EndTransform();
 		}
 
 		private void ReCachePath()

@@ -10,12 +10,16 @@ namespace Belrelio.Diagrams
     /// </summary>
     public class BeziergonDrawingContext : ConverterDrawingContext
     {
+        public BeziergonDrawingContext(ITextMeasure textMeasure) : base(textMeasure)
+        {
+        }
+
         /// <summary>
         /// Returns a new list of elements, in the order the drawing calls produced them.
         /// </summary>
-        public static List<Element> ConvertToBeziergons(IEnumerable<IDrawingElement> drawingElements)
+        public static List<Element> ConvertToBeziergons(IEnumerable<IDrawingElement> drawingElements, ITextMeasure textMeasure)
         {
-            return Convert(new BeziergonDrawingContext(), drawingElements);
+            return Convert(new BeziergonDrawingContext(textMeasure), drawingElements);
         }
 
         protected override void OwnDrawGeometry(DrawingGeometry geometry, FillPattern fill, Pen pen)
@@ -56,7 +60,7 @@ namespace Belrelio.Diagrams
             elements.Add(pictureBlock);
         }
 
-        protected override void OwnDrawText(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground)
+        protected override void OwnDrawText(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground, TextFormat textFormat)
         {
             // Null or empty text produces no element at all.
             if (string.IsNullOrEmpty(text))

@@ -19,7 +19,7 @@ namespace Belrelio.Diagrams
             this.beziergons = beziergons;
         }
 
-        public override void BuildGeomtryGroup(DrawingGeometryGroup geometryGroup)
+        public override void BuildGeometryGroup(DrawingGeometryGroup geometryGroup)
         {
             foreach (var subGeometry in geometryGroup.SubGeometrys)
 			{

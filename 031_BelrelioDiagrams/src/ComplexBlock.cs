@@ -1,6 +1,5 @@
 using Belrelio.Serialization;
 using Belrelio.Drawing;
-using System.Windows;
 
 namespace Belrelio.Diagrams
 {

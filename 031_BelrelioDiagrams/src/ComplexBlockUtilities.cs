@@ -97,7 +97,7 @@ namespace Belrelio.Diagrams
 
         private static IEnumerable<IDrawingElement> TakeToPieces(IContainer container, ComplexBlock block)
         {
-            var lst = block.Elements.ToList();
+            var lst = block.Elements.ToList<Element>();
             var parent = block.Parent;
             int startIndex = parent.Elements.IndexOf(block);
             // Connections to the block are removed before it is dissolved.

@@ -26,7 +26,7 @@ namespace Belrelio.Diagrams
 				// Copied per iteration so each lambda captures its own index, not the final loop
 				// value.
 				var index = i;
-				list.Add(new PointAdorner(this.Container, this.CompositeBlock.Elements[index], () => this.GetResizeAdorner(this.CompositeBlock, index), (value) => this.SetResizeAdorner(this.CompositeBlock, index, value), "Portion,Size", false, PointAdornerStyle.VerticalSplitter, InvalidateMode.RebuildAdorners));
+				list.Add(new DelegatePointAdorner(this.Container, this.CompositeBlock.Elements[index], () => this.GetResizeAdorner(this.CompositeBlock, index), (value) => this.SetResizeAdorner(this.CompositeBlock, index, value), false, PointAdornerStyle.VerticalSplitter));
 			}
 			return list;
 		}

@@ -5,7 +5,6 @@ using System.Linq;
 using Belrelio.Core;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Framework;
 using Belrelio.Serialization;
 
 namespace Belrelio.Diagrams
@@ -18,6 +17,7 @@ namespace Belrelio.Diagrams
         public static readonly AutomatedPropertyKey RouteTypePropertyKey = new AutomatedPropertyKey();
         public static readonly AutomatedPropertyKey CustomRoutePropertyKey = new AutomatedPropertyKey(new CustomRoute());
         public static readonly AutomatedPropertyKey CornerRadiusPropertyKey = new AutomatedPropertyKey();
+        public static readonly AutomatedPropertyKey ShowLoopsPropertyKey = new AutomatedPropertyKey();
 
         const double MinimumCustomRouteClearance = 5d;
 
@@ -139,7 +139,6 @@ namespace Belrelio.Diagrams
             switch(RouteType)
             {
                 default:
-                case ConnectionRouteType.Direct:
                 case ConnectionRouteType.Polyline:
                     // Direct and any unknown route type share the plain polyline path; every
                     // segment goes through BuildLoopPath so crossings get arcs.
@@ -288,7 +287,7 @@ namespace Belrelio.Diagrams
                 // depends on direction so the jump bulges the same way whichever way the line
                 // runs.
                 pathBuilder.Add(new DrawingLineSegment(point - vector));
-                pathBuilder.Add(new DrawingArcSegment { EndPoint = point + vector, IsLargeArc = true, Size = new System.Windows.Size(MinimumCustomRouteClearance, MinimumCustomRouteClearance), SweepDirection = start.X < end.X ? DrawingSweepDirection.Clockwise : DrawingSweepDirection.CounterClockwise  });
+                pathBuilder.Add(new DrawingArcSegment { EndPoint = point + vector, IsLargeArc = true, Size = new Vector2D(MinimumCustomRouteClearance, MinimumCustomRouteClearance), SweepDirection = start.X < end.X ? DrawingSweepDirection.Clockwise : DrawingSweepDirection.CounterClockwise  });
 
                 previousPoint = point + vector;
             }
@@ -413,6 +412,26 @@ namespace Belrelio.Diagrams
                 }
                 l += (points[i + 1] - points[i]).Length;
             }
+        }
+
+        /// <summary>
+        /// Crossings with other connections are drawn as small arcs (loops).
+        /// </summary>
+        [AutomatedProperty(DefaultValue = true, IsNotNull = true)]
+        [UpdatesVisuals]
+        [UpdateConnections]
+        public bool ShowLoops
+        {
+            get { return (bool)GetValue(ShowLoopsPropertyKey); }
+            set { SetValue(ShowLoopsPropertyKey, value); }
+        }
+
+        /// <summary>
+        /// Drops the user-adjusted route, so the layout routes the connection again.
+        /// </summary>
+        public void ResetCustomRoute()
+        {
+            CustomRoute = new CustomRoute();
         }
 
         int ISupportConnectionLayout.CustomRoutePointsCount { get { return CustomRoute.Points.Count; } }

@@ -1,6 +1,5 @@
 using Belrelio.Drawing.Connections;
 using Belrelio.Drawing;
-using Belrelio.Drawing.Elements;
 
 namespace Belrelio.Diagrams
 {

@@ -1,3 +1,4 @@
+using System;
 using Belrelio.Drawing;
 
 namespace Belrelio.Diagrams;
@@ -22,9 +23,9 @@ public class ConnectionRouteAdorner : DecoratorAdorner
             // Diagonal routes use the curved adorner, and both stepped kinds share one adorner.
             return connection.RouteType switch
             {
-                Drawing.Connections.ConnectionRouteType.Diagonal => curvedRouteAdorner,
+                Drawing.Connections.ConnectionRouteType.Curved => curvedRouteAdorner,
                 Drawing.Connections.ConnectionRouteType.Straight => straightRouteAdorner,
-                Drawing.Connections.ConnectionRouteType.SteppedHorizontal or Drawing.Connections.ConnectionRouteType.SteppedVertical => steppedRouteAdorner,
+                Drawing.Connections.ConnectionRouteType.Stepped or Drawing.Connections.ConnectionRouteType.RoundedStepped => steppedRouteAdorner,
                 _ => throw new InvalidOperationException(),
             };
         }

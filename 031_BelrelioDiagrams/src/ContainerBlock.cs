@@ -9,12 +9,12 @@ namespace Belrelio.Diagrams
     public class ContainerBlock : ContainerBlockBase, ISupportCornerRounding
     {
         [StyledAttribute(typeof(ISupportCornerRounding))]
-        [DefaultValue(0d)]
+        [AutomatedProperty(DefaultValue = 0d)]
         [IsNotNegative]
         [UpdatesVisuals]
         public double CornerRadius
         {
-            get => GetValue(CornerRadiusPropertyKey);
+            get => (double)GetValue(CornerRadiusPropertyKey);
             set => SetValue(CornerRadiusPropertyKey, value);
         }
 

@@ -10,6 +10,10 @@ namespace Belrelio.Diagrams
 	/// </summary>
 	public abstract class ConverterDrawingContext : DrawingContextBase
 	{
+		protected ConverterDrawingContext(ITextMeasure textMeasure) : base(textMeasure)
+		{
+		}
+
 		public ReadOnlyCollection<Element> ResultElements
 		{
 			get
@@ -30,7 +34,7 @@ namespace Belrelio.Diagrams
 		{
 			foreach (var element in drawingElements)
 			{
-				element.Draw(context);
+				element.GetVisual(context).Draw(context);
 			}
 			return context.elements;
 		}
@@ -61,17 +65,17 @@ namespace Belrelio.Diagrams
 			OwnDrawGeometry(DrawingContextTranslatorUtils.ConvertPolylineToPath(points), FillPattern.White, pen);
 		}
 
-		protected override void OwnDrawText(string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground)
+		protected override void OwnDrawText(string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground, TextFormat textFormat)
 		{
 			if (String.IsNullOrEmpty(text))
 			{
 				return;
 			}
-			var ftxtSize = new FontAnalyzerProvider().GetMultilineBlockSize(text, font);
+			var ftxtSize = MeasureText(text, font, textFormat);
 			// Pivot is a fraction of the text size, e.g. pivot (0.5, 1) with size (40, 10) puts
 			// the block's top-left 20 left of and 10 above the position.
 			var ftxt = position - ftxtSize.MultiplyComponents(textPivot);
-			OwnDrawText(text, new Rectangle2D(ftxt, ftxtSize), VAlign.Top, textAlign, font, textFill, textBackground);
+			OwnDrawText(text, new Rectangle2D(ftxt, ftxtSize), VAlign.Top, textAlign, font, textFill, textBackground, textFormat);
 		}
 
 		protected override object OwnDrawDirect(Func<object> objectToInsert)

@@ -3,7 +3,6 @@ using Belrelio.Serialization;
 using Belrelio.Diagrams;
 using Belrelio.Drawing.Connections;
 using System.ComponentModel;
-using Belrelio.Drawing.Elements; 
 
 namespace Belrelio.Diagrams
 {

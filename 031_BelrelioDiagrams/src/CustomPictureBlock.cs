@@ -1,6 +1,5 @@
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Framework;
 using Belrelio.Serialization;
 using System;
 using System.Collections.Generic;
@@ -82,6 +81,11 @@ namespace Belrelio.Diagrams
 		private double GetDirection(Vector2D position)
 		{
 			return Rotation + Math.Round(GeometryUtilities.ConvertToDegrees((position - new Vector2D(0.5, 0.5)).Angle) / 90) * 90;
+		}
+
+		public static CustomPictureBlock CreateWithStandardPorts()
+		{
+			return CustomConnectionPoint.CreateStandardPorts(new CustomPictureBlock());
 		}
 	}
 }

@@ -105,14 +105,14 @@ namespace Belrelio.Diagrams
                 // they are skipped here.
                 if (p is PointPort pp && !pp.IsCustomPort)
                 {
-                    var pos = viewModel.ToView(pp.GetPoint());
+                    var pos = viewModel.ToView(pp.Point);
                     AdornerPainter.DrawCrossIcon(context, pos, size, Pen.DarkGray);
                 }
             }
 
             foreach (var p in element.CustomConnectionPoints)
             {
-                var pos = viewModel.ToView(p.GetPort().GetPoint());
+                var pos = viewModel.ToView(p.GetPoint());
                 // The selected custom point is drawn red and the others blue.
                 AdornerPainter.DrawCrossIcon(context, pos, size, p == selectedPoint ? Pen.Red : Pen.Blue);
             }
@@ -132,7 +132,7 @@ namespace Belrelio.Diagrams
                 {
                     // Points are compared in view space, so the hit radius stays the same on
                     // screen whatever the zoom.
-                    if ((ViewModel.ToView(p.GetPort().GetPoint()) - point).Length < 10 * ViewModel.DrawingView.AdornerScale)
+                    if ((ViewModel.ToView(p.GetPoint()) - point).Length < 10 * ViewModel.DrawingView.AdornerScale)
                     {
                         // The first point in list order wins when points overlap.
                         return p;

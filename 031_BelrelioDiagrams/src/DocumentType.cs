@@ -23,5 +23,13 @@ namespace Belrelio.Diagrams
         {
             get { return "Common"; }
         }
+
+        /// <summary>
+        /// Smallest border kept round shapes when the connections are routed.
+        /// </summary>
+        public virtual int LayoutMinBorder
+        {
+            get { return 10; }
+        }
     }
 }

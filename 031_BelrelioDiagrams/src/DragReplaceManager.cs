@@ -1,3 +1,4 @@
+using System.Linq;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
 

@@ -63,7 +63,7 @@ namespace Belrelio.Diagrams
                 {
                     // Unlike the adorner, this radius is a fixed 10 view units, not scaled by
                     // AdornerScale.
-                    if ((ViewModel.ToView(p.GetPort().GetPoint()) - point).Length < 10)
+                    if ((ViewModel.ToView(p.GetPoint()) - point).Length < 10)
                     {
                         return p;
                     }

@@ -1,4 +1,5 @@
 using Belrelio.Drawing;
+using System.Collections.Generic;
 
 namespace Belrelio.Diagrams;
 

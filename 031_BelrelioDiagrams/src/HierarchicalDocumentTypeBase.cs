@@ -1,6 +1,5 @@
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Framework;
 
 namespace Belrelio.Diagrams
 {

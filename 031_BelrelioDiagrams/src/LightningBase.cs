@@ -11,11 +11,11 @@ namespace Belrelio.Diagrams
         /// <summary>
         /// Fraction of the start-to-end axis where the bend is centred; 0.5 is the midpoint.
         /// </summary>
-        [DefaultValue(0.5)]
+        [AutomatedProperty(DefaultValue = 0.5)]
         [UpdatesVisuals]
         public double MiddlePointPosition
         {
-            get => GetValue(MiddlePointPositionPropertyKey);
+            get => (double)GetValue(MiddlePointPositionPropertyKey);
             set => SetValue(MiddlePointPositionPropertyKey, value);
         }
 
@@ -25,10 +25,11 @@ namespace Belrelio.Diagrams
         /// Bend offset in units of axis length, in the axis-aligned frame, so it scales and turns
         /// with the connector.
         /// </summary>
+        [AutomatedProperty]
         [UpdatesVisuals]
         public Vector2D ControlPoint
         {
-            get => GetValue(ControlPointPropertyKey);
+            get => (Vector2D)GetValue(ControlPointPropertyKey);
             set => SetValue(ControlPointPropertyKey, value);
         }
 

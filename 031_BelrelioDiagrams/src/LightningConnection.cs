@@ -7,20 +7,22 @@ namespace Belrelio.Diagrams
     public class LightningConnection : LightningBase, ISupportCaps
     {
         [StyledAttribute(typeof(ISupportCaps))]
+        [AutomatedProperty]
         [UpdatesVisuals]
         public LineCap StartCap
         {
-            get => GetValue(StartCapPropertyKey);
+            get => (LineCap)GetValue(StartCapPropertyKey);
             set => SetValue(StartCapPropertyKey, value);
         }
 
         public static readonly AutomatedPropertyKey StartCapPropertyKey = new(LineCap.Empty);
 
         [StyledAttribute(typeof(ISupportCaps))]
+        [AutomatedProperty]
         [UpdatesVisuals]
         public LineCap EndCap
         {
-            get => GetValue(EndCapPropertyKey);
+            get => (LineCap)GetValue(EndCapPropertyKey);
             set => SetValue(EndCapPropertyKey, value);
         }
 

@@ -1,3 +1,8 @@
+using System;
+using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
+using System.Collections.Generic;
+
 namespace Belrelio.Diagrams;
 
 [AdornersProvider(typeof(NGonBase))]

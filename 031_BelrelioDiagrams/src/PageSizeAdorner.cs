@@ -1,3 +1,4 @@
+using System;
 using Belrelio.Drawing;
 
 namespace Belrelio.Diagrams;

@@ -1,6 +1,7 @@
 using Belrelio.Drawing;
 using Belrelio.Serialization;
 using System.Collections.Specialized;
+using System.Collections.Generic;
 
 namespace Belrelio.Diagrams;
 
@@ -44,11 +45,11 @@ public abstract class PathShape : VisualElement, ISupportFill, IPathShape
     [AutomatedProperty]
     [UpdatesVisuals]
     [Styled(typeof(ISupportFill))]
-    public FillPattern Fill { get => GetValue(FillPropertyKey); set => SetValue(FillPropertyKey, value); }
+    public FillPattern Fill { get => (FillPattern)GetValue(FillPropertyKey); set => SetValue(FillPropertyKey, value); }
 
     [AutomatedProperty(DefaultValue = false, IsNotNull = true)]
     [UpdatesVisuals(true)]
-    public bool IsClosed { get => GetValue(IsClosedPropertyKey); set => SetValue(IsClosedPropertyKey, value); }
+    public bool IsClosed { get => (bool)GetValue(IsClosedPropertyKey); set => SetValue(IsClosedPropertyKey, value); }
 
     private static void IsClosedChanged(object sender, string? propertyName, object? oldValue)
     {
@@ -58,7 +59,7 @@ public abstract class PathShape : VisualElement, ISupportFill, IPathShape
     [AutomatedProperty(IsNotNull = true)]
     [UpdatesVisuals(true)]
     [UpdatesLayout]
-    public AffineTransform Transform { get => GetValue(TransformPropertyKey); set => SetValue(TransformPropertyKey, value); }
+    public AffineTransform Transform { get => (AffineTransform)GetValue(TransformPropertyKey); set => SetValue(TransformPropertyKey, value); }
 
     public IPathShapeFigure CreateFigure() => new PathShapeFigure();
 

@@ -501,7 +501,7 @@ namespace Belrelio.Diagrams
 
 		public override void Draw(IDrawingContext context)
 		{
-			context.StartOpacityLayer(Opacity, GetShadow());
+			context.StartOpacityLayer(Opacity, this.GetShadow());
 			if (IsSketch)
 			{
 				DrawContent(new SketchDrawingContext(context));
@@ -526,7 +526,7 @@ namespace Belrelio.Diagrams
 					var path = CreateGeometryCore();
 					// Text on the path ignores alignment, margins and displacement and always
 					// starts at the path's beginning.
-					context.DrawTextOnPath(Text, path, TextAlign.Left, GetFont(), TextFill, TextBackground, TextFormat);
+					context.DrawTextOnPath(Text, path, TextAlign.Left, this.GetFont(), TextFill, TextBackground, TextFormat);
 				}
 				else
 				{
@@ -544,7 +544,7 @@ namespace Belrelio.Diagrams
 						// Margins larger than the shape leave no room, so the text is skipped.
 						if (bounds.Width > 0 && bounds.Height > 0)
 						{
-							context.DrawText(Text, bounds, VerticalAlignment, TextAlignment, GetFont(), TextFill, TextBackground, TextFormat);
+							context.DrawText(Text, bounds, VerticalAlignment, TextAlignment, this.GetFont(), TextFill, TextBackground, TextFormat);
 						}
 					}
 					else
@@ -552,7 +552,7 @@ namespace Belrelio.Diagrams
 						// Example: size (100, 40), relative position (0.5, 1) and zero
 						// displacement give (50, 40), the middle of the bottom edge.
 						var position = logicalBounds.Size.MultiplyComponents(TextRelativePosition) + TextDisplacement;
-						context.DrawText(Text, position, TextAlignment, TextPivotPosition, GetFont(), TextFill, TextBackground, TextFormat);
+						context.DrawText(Text, position, TextAlignment, TextPivotPosition, this.GetFont(), TextFill, TextBackground, TextFormat);
 					}
 					context.EndTransform();
 				}

@@ -1,5 +1,6 @@
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
+using System.Collections.Generic;
 
 namespace Belrelio.Diagrams;
 

@@ -115,5 +115,10 @@ namespace Belrelio.Diagrams
 		{
 			return measure.MeasureText(text, font, size, textFormat);
 		}
+
+		public Vector2D MeasureTextLine(string text, Font font, TextFormat? textFormat = null)
+		{
+			return measure.MeasureTextLine(text, font, textFormat);
+		}
 	}
 }

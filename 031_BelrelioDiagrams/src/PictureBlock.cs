@@ -36,6 +36,21 @@ namespace Belrelio.Diagrams
 			}
 		}
 
+		/// <summary>
+		/// The image decoded from ImageStream, null without one.
+		/// </summary>
+		public ImageData Image
+		{
+			get
+			{
+				if (image == null && ImageStream != null)
+				{
+					image = new ImageData(ImageStream);
+				}
+				return image;
+			}
+		}
+
 		public static readonly AutomatedPropertyKey ImageStreamPropertyKey = new AutomatedPropertyKey(ImageStreamChanged);
 
 		private static void ImageStreamChanged(object sender, string propertyName, object oldValue)

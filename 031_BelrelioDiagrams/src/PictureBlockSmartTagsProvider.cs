@@ -1,3 +1,7 @@
+using System;
+using Belrelio.Drawing;
+using System.Collections.Generic;
+
 namespace Belrelio.Diagrams;
 
 [SmartTagsProvider(typeof(PictureBlock))]

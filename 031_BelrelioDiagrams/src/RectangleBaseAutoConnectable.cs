@@ -1,3 +1,6 @@
+using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
+
 namespace Belrelio.Diagrams;
 
 [AutoConnectable(typeof(RectangleBase))]

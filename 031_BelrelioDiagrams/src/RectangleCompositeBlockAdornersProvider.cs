@@ -1,3 +1,7 @@
+using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
+using System.Collections.Generic;
+
 namespace Belrelio.Diagrams;
 
 [AdornersProvider(typeof(RectangleCompositeBlock))]

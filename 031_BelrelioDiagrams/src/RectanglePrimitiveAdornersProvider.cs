@@ -1,3 +1,6 @@
+using Belrelio.Drawing;
+using System.Collections.Generic;
+
 namespace Belrelio.Diagrams;
 
 [AdornersProvider(typeof(RectanglePrimitive))]

@@ -73,7 +73,7 @@ namespace Belrelio.Diagrams
         {
             var res = new Beziergon();
             foreach (var p in points)
-                res.Points.Add(new BeziergonPoint { Position = p, Mode = PathPointMode.Corner });
+                res.Points.Add(new BeziergonPoint { Position = p, Mode = BeziergonPointMode.Corner });
             CloseShape(res);
             return res;
         }

@@ -1,3 +1,5 @@
+using Belrelio.Drawing;
+
 namespace Belrelio.Diagrams;
 
 [DesignTimeBehaviour(typeof(SquareTextBlockBase))]

@@ -1,3 +1,6 @@
+using System;
+using Belrelio.Drawing;
+
 namespace Belrelio.Diagrams;
 
 public class TextBlockTextPositionAdorner : PointAdorner

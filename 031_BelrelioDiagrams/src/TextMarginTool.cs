@@ -1,4 +1,6 @@
+using System.Linq;
 using Belrelio.Drawing;
+using System;
 
 namespace Belrelio.Diagrams;
 

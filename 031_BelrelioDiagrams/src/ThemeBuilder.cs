@@ -2,7 +2,6 @@ using System.Text;
 
 using Belrelio;
 using Belrelio.Drawing;
-using System.Windows.Media;
 
 namespace Belrelio.Diagrams
 {

@@ -1,3 +1,4 @@
+using Belrelio.Drawing;
 using System;
 using System.Linq;
 using Belrelio.Drawing.Connections;

@@ -15,6 +15,10 @@ namespace Belrelio.Drawing.Connections
         Polyline = Straight,
         OrthogonalPolyline = Stepped,
         CurveLine = Curved,
-        Line = Straight
+        Line = Straight,
+        Staight = Straight,
+        Bezier = Curved,
+        Orthogonal = Stepped,
+        OrthogonalRounded = RoundedStepped
     }
 }

@@ -3,6 +3,18 @@ namespace Belrelio.Drawing
     public static class FillUtilities
     {
         /// <summary>
+        /// Undoes an element's rotation and location on a fill in absolute coordinates, so that the fill
+        /// stays in place when drawn in the element's local space; other fills (and no fill) are returned as they are.
+        /// </summary>
+        public static FillPattern UnTransformFill(this FillPattern fill, Vector2D location, double rotation)
+        {
+            if (fill == null || !fill.IsInAbsoluteCoordinates)
+                return fill;
+            var transform = AffineTransform.CreateRotateTransform(GeometryUtilities.ConvertToRadians(rotation)) * AffineTransform.CreateTranslateTransform(location);
+            return fill.ApplyTransform(transform.Inverse());
+        }
+
+        /// <summary>
         /// Inserts a stop where the point projects onto the start-end segment and returns its
         /// index; assumes Stops is non-empty and ordered by offset.
         /// </summary>

@@ -8,5 +8,6 @@ namespace Belrelio.Drawing
 	{
 		EmbeddedImages,
 		ExternalImages,
+		EmbededBase64 = EmbeddedImages,
 	}
 }

@@ -13,7 +13,7 @@ namespace Belrelio.Drawing;
 [Serializer(typeof(LinePatternSerializer))]
 public class LinePattern
 {
-    internal LinePattern(double[] dashArray)
+    public LinePattern(params double[] dashArray)
     {
         // The array is kept as passed, without a copy, so Create hands over a new array made with
         // ToArray.

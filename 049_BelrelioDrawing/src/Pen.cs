@@ -18,6 +18,11 @@ namespace Belrelio.Drawing
             FillPattern.Black, 1, LinePattern.Solid, 0, Drawing.StrokeCap.Round, Drawing.StrokeJoin.Round);
 
         /// <summary>
+        /// Black, one unit wide and solid: the pen used where a shape names none.
+        /// </summary>
+        public static readonly Pen DefaultBlackPen = Black;
+
+        /// <summary>
         /// White.
         /// </summary>
         public static readonly Pen White = new Pen(

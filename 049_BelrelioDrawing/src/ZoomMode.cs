@@ -7,6 +7,9 @@ namespace Belrelio.Drawing
 	{
 		Scale = 0,
 		WholePage = 1,
-		PageWidth = 2
+		PageWidth = 2,
+		// the names the document models use
+		FitPage = WholePage,
+		FitHorizontal = PageWidth
 	}
 }

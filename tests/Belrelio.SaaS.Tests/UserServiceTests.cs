@@ -56,6 +56,18 @@ namespace Belrelio.SaaS.Tests
             Messages.Add(message);
             return Task.FromResult<string>(null);
         }
+
+        public Task ShowMessageAsync(string title, string message)
+        {
+            Messages.Add(message);
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> ConfirmAsync(string message)
+        {
+            Messages.Add(message);
+            return Task.FromResult(false);
+        }
     }
 
     class Profile : IUserProfile

@@ -1,8 +1,4 @@
-using Belrelio.Framework;
-using Belrelio.Drawing.Anchors;
-using Belrelio.Drawing.Laying;
 using Belrelio.Drawing;
-using Belrelio.Connections;
 using Belrelio.Serialization;
 
 namespace Belrelio.Diagrams.AdvancedShapes

@@ -39,7 +39,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
         {
             // Only the default callout kind keeps the handle on the top edge. Any other kind
             // places it diagonally, at the same fraction on both axes.
-            if (element.CalloutKind != default(ArrowCalloutKind))
+            if (element.CalloutKind != default(ArrowShapeCalloutKind))
                 return element.ToExternalCoords(element.Size.MultiplyComponents(element.RelativeRectangleSize,
                     element.RelativeRectangleSize));
 

@@ -26,7 +26,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
 		/// </summary>
 		/// <value>The kind.</value>
 		[UpdatesVisuals]
-		[AutomatedProperty(DefaultValue = false, IsNotNull = true)]
+		[AutomatedProperty(DefaultValue = ArrowShapeCurvedKind.TopLeft, IsNotNull = true)]
 		public ArrowShapeCurvedKind CurvedKind
 		{
 			get

@@ -66,7 +66,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
             geometry.AddPolyLine(new[]{acs,centerRight,downRightS,downRight});
             // Closes the body with a curve to the bottom left corner.
             geometry.AddQuadraticBezier(downRight1, Size.MultiplyComponents(0,1));
-            DrawGeometry(context, geometry);
+            this.DrawGeometry(context, geometry);
         }
 
         protected override void RegisterPorts()

@@ -1,5 +1,4 @@
 using Belrelio.Drawing;
-using Belrelio.Drawing.Effects;
 using Belrelio.Serialization;
 using Belrelio.Drawing.Connections;
 

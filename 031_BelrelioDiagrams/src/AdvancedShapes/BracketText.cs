@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using Belrelio.Drawing;
-using Belrelio.Drawing.Effects;
 using Belrelio.Drawing.Connections;
 using Belrelio.Serialization;
 

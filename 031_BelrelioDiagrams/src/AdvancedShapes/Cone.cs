@@ -1,7 +1,6 @@
 using System;
 
 using Belrelio.Drawing;
-using Belrelio.Drawing.Effects;
 using Belrelio.Serialization;
 using Belrelio.Drawing.Connections;
 

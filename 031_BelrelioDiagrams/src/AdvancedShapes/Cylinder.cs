@@ -22,7 +22,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
 
 		public static readonly AutomatedPropertyKey RadiusYPropertyKey = new AutomatedPropertyKey();
 
-		[AutomatedProperty(DefaultValue = 5, IsNotNull = true)]
+		[AutomatedProperty(DefaultValue = 5d, IsNotNull = true)]
 		[UpdatesVisuals]
 		[UpdateConnections]
 		public double RadiusY

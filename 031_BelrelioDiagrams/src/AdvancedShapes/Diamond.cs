@@ -1,8 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Windows;
-using System.Windows.Media;
 
-using Belrelio.Drawing.Effects;
 
 namespace Belrelio.Diagrams.AdvancedShapes
 {

@@ -19,6 +19,42 @@ namespace Belrelio.Diagrams.AdvancedShapes
             }
         }
 
+        public static readonly AutomatedPropertyKey CornerXPropertyKey = new AutomatedPropertyKey(0.2);
+
+        /// <summary>
+        /// The fold's width as a fraction of the shorter side, 0 to 1.
+        /// </summary>
+        [UpdatesVisuals]
+        [AutomatedProperty(IsNotNull = true)]
+        public double CornerX
+        {
+            get { return (double)GetValue(CornerXPropertyKey); }
+            set { SetValue(CornerXPropertyKey, value); }
+        }
+
+        public static readonly AutomatedPropertyKey CornerYPropertyKey = new AutomatedPropertyKey(0.2);
+
+        /// <summary>
+        /// The fold's height as a fraction of the shorter side, 0 to 1.
+        /// </summary>
+        [UpdatesVisuals]
+        [AutomatedProperty(IsNotNull = true)]
+        public double CornerY
+        {
+            get { return (double)GetValue(CornerYPropertyKey); }
+            set { SetValue(CornerYPropertyKey, value); }
+        }
+
+        public double AbsoluteDisplacementX
+        {
+            get { return Math.Min(Size.X, Size.Y) * CornerX; }
+        }
+
+        public double AbsoluteDisplacementY
+        {
+            get { return Math.Min(Size.X, Size.Y) * CornerY; }
+        }
+
         /// <summary>
         /// The outline has its top-right corner cut off by the fold.
         /// </summary>
@@ -26,8 +62,8 @@ namespace Belrelio.Diagrams.AdvancedShapes
         {
             List<Vector2D> points = new List<Vector2D>();
             points.Add(new Vector2D(0, 0));
-            points.Add(new Vector2D(Size.X - AbsoluteDisplacement, 0));
-            points.Add(new Vector2D(Size.X, AbsoluteDisplacement));
+            points.Add(new Vector2D(Size.X - AbsoluteDisplacementX, 0));
+            points.Add(new Vector2D(Size.X, AbsoluteDisplacementY));
             points.Add(new Vector2D(Size.X, Size.Y));
             points.Add(new Vector2D(0, Size.Y));
             return points;
@@ -39,9 +75,9 @@ namespace Belrelio.Diagrams.AdvancedShapes
         private List<Vector2D> GetPointsCorner()
         {
             List<Vector2D> points = new List<Vector2D>();
-            points.Add(new Vector2D(Size.X - AbsoluteDisplacement, 0));
-            points.Add(new Vector2D(Size.X, AbsoluteDisplacement));
-            points.Add(new Vector2D(Size.X - AbsoluteDisplacement, AbsoluteDisplacement));
+            points.Add(new Vector2D(Size.X - AbsoluteDisplacementX, 0));
+            points.Add(new Vector2D(Size.X, AbsoluteDisplacementY));
+            points.Add(new Vector2D(Size.X - AbsoluteDisplacementX, AbsoluteDisplacementY));
             return points;
         }
 

@@ -16,9 +16,9 @@ public class EllipseCalloutAdornersProvider : AdornersProvider<EllipseCallout> {
 		this.AddAdornerPoint(adorners, element, GetRoundControlPoint, SetRoundControlPoint,
 			$"{nameof(EllipseCallout.Location)},{nameof(EllipseCallout.Size)},{nameof(EllipseCallout.Rotation)},{nameof(EllipseCallout.RoundRadius)}");
 		this.AddAdornerPoint(adorners, element, GetLeftControlPoint, SetLeftControlPoint,
-			$"{nameof(EllipseCallout.Location)},{nameof(EllipseCallout.Size)},{nameof(EllipseCallout.Rotation)},{nameof(Callout.ControlPoint)}");
+			$"{nameof(EllipseCallout.Location)},{nameof(EllipseCallout.Size)},{nameof(EllipseCallout.Rotation)},{nameof(CalloutBase.ControlPoint)}");
 		this.AddAdornerPoint(adorners, element, GetRightControlPoint, SetRightControlPoint,
-			$"{nameof(EllipseCallout.Location)},{nameof(EllipseCallout.Size)},{nameof(EllipseCallout.Rotation)},{nameof(Callout.ControlPoint)}");
+			$"{nameof(EllipseCallout.Location)},{nameof(EllipseCallout.Size)},{nameof(EllipseCallout.Rotation)},{nameof(CalloutBase.ControlPoint)}");
 	}
 
 	/// <summary>

@@ -41,7 +41,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
             var pg = new DrawingPathGeometry{StartPoint=ctrlPoints[0]};
             pg.AddCubicBezier(ctrlPoints[1], ctrlPoints[2], ctrlPoints[3]);
             pg.AddCubicBezier(ctrlPoints[4], ctrlPoints[5], ctrlPoints[0]);
-            DrawGeometry(context, pg);
+            this.DrawGeometry(context, pg);
         }
 
         protected override void RegisterPorts()

@@ -37,7 +37,7 @@ public class MultiArrowAdornersProvider : AdornersProvider<MultiArrow>
         Vector2D point = limit.Clamp(element.ToInternalCoords(value));
         // The head vector is measured back from the point (rays corner X, 0). A drag to that point
         // gives a zero vector.
-        element.AbsoluteHeadVector = new((element.Size.X - element.AbsoluteRaysVector.X) / 2, 0) - point;
+        element.AbsoluteHeadVector = new Vector2D((element.Size.X - element.AbsoluteRaysVector.X) / 2, 0) - point;
     }
     /// <summary>
     /// Gets the rays control points

@@ -1,7 +1,5 @@
 using Belrelio.Serialization;
-using Belrelio.Diagrams.Connections;
 using Belrelio.Drawing;
-using Belrelio.Drawing.Effects;
 
 namespace Belrelio.Diagrams.AdvancedShapes
 {

@@ -13,7 +13,7 @@ public class RectangleCalloutAdornersProvider : AdornersProvider<RectangleCallou
 		this.AddAdornerPoint(adorners, element, GetLeftControlPoint, SetLeftControlPoint,
 			$"{nameof(EllipseCallout.Location)},{nameof(EllipseCallout.Size)},{nameof(EllipseCallout.Rotation)},{nameof(RectangleCallout.ControlPoint)}");
 		this.AddAdornerPoint(adorners, element, GetRightControlPoint, SetRightControlPoint,
-			$"{nameof(EllipseCallout.Location)},{nameof(EllipseCallout.Size)},{nameof(EllipseCallout.Rotation)},{nameof(Callout.ControlPoint)}");
+			$"{nameof(EllipseCallout.Location)},{nameof(EllipseCallout.Size)},{nameof(EllipseCallout.Rotation)},{nameof(CalloutBase.ControlPoint)}");
 	}
 
 	public Vector2D GetLeftControlPoint(RectangleCallout element) {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 
 using Belrelio.Drawing;
-using Belrelio.Drawing.Effects;
 using Belrelio.Serialization;
 
 namespace Belrelio.Diagrams.AdvancedShapes

@@ -1,4 +1,5 @@
 using Belrelio.Drawing;
+using Belrelio.Serialization;
 
 namespace Belrelio.Diagrams.FloorPlans;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Drawing.Core;
 
 namespace Belrelio.Diagrams.FloorPlans
 {

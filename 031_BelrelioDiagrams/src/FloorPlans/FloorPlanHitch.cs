@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
+
 namespace Belrelio.Diagrams.FloorPlans;
 
 /// <summary>

@@ -1,4 +1,6 @@
 using System.Reflection;
+using System.Collections.Generic;
+using System.IO;
 
 namespace Belrelio.Diagrams.FloorPlans;
 

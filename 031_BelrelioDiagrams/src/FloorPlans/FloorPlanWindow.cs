@@ -1,3 +1,7 @@
+using System;
+using Belrelio.Drawing;
+using Belrelio.Serialization;
+
 namespace Belrelio.Diagrams.FloorPlans;
 
 [StoredClass("FloorPlans.Window")]

@@ -77,8 +77,8 @@ namespace Belrelio.Diagrams.FlowCharts
             var clearance = new Vector2D(0, Clearance);
             // Two extra top arcs shifted down by one and two clearances draw the rim lines; with a
             // zero clearance they fall onto the top oval.
-            this.DrawArc(context, a[0] + clearance, a[3] + clearance, 0, 1, center.X, center.Y, 0, this.GetPen());
-            this.DrawArc(context, a[0] + 2 * clearance, a[3] + 2 * clearance, 0, 1, center.X, center.Y, 0, this.GetPen());
+            this.DrawArc(context, a[0] + clearance, a[3] + clearance, 0, true, center.X, center.Y, 0, this.GetPen());
+            this.DrawArc(context, a[0] + 2 * clearance, a[3] + 2 * clearance, 0, true, center.X, center.Y, 0, this.GetPen());
         }
     }
 }

@@ -1,11 +1,10 @@
 using Belrelio.Core;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Drawing.Edit;
-using Belrelio.Drawing.Edit.Dragging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.ComponentModel;
 
 namespace Belrelio.Diagrams.FlowCharts
 {
@@ -30,7 +29,7 @@ namespace Belrelio.Diagrams.FlowCharts
         /// </summary>
         protected double S => Math.Max(20, Math.Min(Size.X / 4, Size.Y / 2));
         
-        [Automated(DefaultValue = false, IsNotNull = true), UpdatesVisuals]
+        [AutomatedProperty(DefaultValue = false, IsNotNull = true), UpdatesVisuals]
         public bool ShowEvent
         {
             get => (bool)GetValue(ShowEventPropertyKey); set => SetValue(ShowEventPropertyKey, value);

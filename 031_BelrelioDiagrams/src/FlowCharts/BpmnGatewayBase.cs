@@ -110,7 +110,7 @@ namespace Belrelio.Diagrams.FlowCharts
             var size2 = new Vector2D(radius2, radius2);
             this.DrawEllipse(context, center - size, size * 2);
             this.DrawEllipse(context, center - size2, size2 * 2);
-            DrawPolygon(context, GetPointArray(5));
+            this.DrawPolygon(context, GetPointArray(5));
         }
 
         private Vector2D[] GetParallelGeometry()
@@ -142,7 +142,7 @@ namespace Belrelio.Diagrams.FlowCharts
 
         protected void DrawParallel(IDrawingContext context)
         {
-            DrawPolygon(context, GetParallelGeometry(), Stroke);
+            this.DrawPolygon(context, GetParallelGeometry(), Stroke);
         }
 
         protected void DrawInclusive(IDrawingContext context)
@@ -151,8 +151,8 @@ namespace Belrelio.Diagrams.FlowCharts
             var size = new Vector2D(R, R);
             var radius2 = R - Clearance;
             var size2 = new Vector2D(radius2, radius2);
-            DrawEllipse(context, center - size, size * 2, Stroke);
-            DrawEllipse(context, center - size2, size2 * 2);
+            this.DrawEllipse(context, center - size, size * 2, Stroke);
+            this.DrawEllipse(context, center - size2, size2 * 2);
         }
 
         protected void DrawComplex(IDrawingContext context)
@@ -168,12 +168,12 @@ namespace Belrelio.Diagrams.FlowCharts
             var center = Size / 2;
             var size = new Vector2D(R, R);
             this.DrawEllipse(context, center - size, size * 2);
-            DrawPolygon(context, GetPointArray(5));
+            this.DrawPolygon(context, GetPointArray(5));
         }
 
         protected void DrawParallelEventBased2(IDrawingContext context)
         {
-            DrawPolygon(context, GetParallelGeometry());
+            this.DrawPolygon(context, GetParallelGeometry());
         }
     }
 }

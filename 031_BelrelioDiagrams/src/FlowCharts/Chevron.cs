@@ -25,7 +25,7 @@ namespace Belrelio.Diagrams.FlowCharts
         /// <summary>
         /// The axis across the chevron; arrow depth is measured relative to its size.
         /// </summary>
-        public Direction ChevronDirectionPer => ChevronDirection.PerpendicularDirection();
+        public Direction ChevronDirectionPer => Vector2D.PerpendicularDirection(ChevronDirection);
         #endregion
         #region Side properties
         public static readonly AutomatedPropertyKey LeftSideKindPropertyKey = new AutomatedPropertyKey(ChevronSideKind.RightArrow);
@@ -269,7 +269,7 @@ namespace Belrelio.Diagrams.FlowCharts
             for (var i = 0; i < points.Length; ++i)
             {
                 var relPos = source[i];
-                if (swap) relPos = relPos.Swap();
+                if (swap) relPos = relPos.SwapComponents();
                 points[i] = location + size.MultiplyComponents(relPos);
             }
             return points;

@@ -4,5 +4,6 @@ namespace Belrelio.Diagrams.FlowCharts;
 /// Ellipse cycle direction: forward, backward or both; Forward is the default.
 /// </summary>
 public enum EllipseCycleKind {
-	Forward, Backward, DoubleSide
+	Forward, Backward, DoubleSide,
+	Common = Forward
 }

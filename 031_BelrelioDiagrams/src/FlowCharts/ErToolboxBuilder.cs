@@ -1,3 +1,4 @@
+using Belrelio.Diagrams.ER;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
 

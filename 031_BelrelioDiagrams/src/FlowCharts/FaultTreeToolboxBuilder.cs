@@ -1,3 +1,4 @@
+using Belrelio.Diagrams.FaultTree;
 using Belrelio.Drawing;
 
 namespace Belrelio.Diagrams.FlowCharts

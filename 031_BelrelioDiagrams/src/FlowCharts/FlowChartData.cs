@@ -1,4 +1,5 @@
 using Belrelio.Drawing;
+using System;
 
 namespace Belrelio.Diagrams.FlowCharts
 {

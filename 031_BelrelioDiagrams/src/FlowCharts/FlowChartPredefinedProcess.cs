@@ -1,3 +1,6 @@
+using Belrelio.Drawing;
+using Belrelio.Serialization;
+
 namespace Belrelio.Diagrams.FlowCharts;
 
 /// <summary>

@@ -1,3 +1,7 @@
+using Belrelio.Drawing;
+using Belrelio.Serialization;
+using System;
+
 namespace Belrelio.Diagrams.FlowCharts;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Belrelio.Diagrams.Document;
 using Belrelio.Drawing.Connections;
 using Belrelio.Serialization;
 

@@ -1,3 +1,6 @@
+using Belrelio.Drawing.Connections;
+using Belrelio.Serialization;
+
 namespace Belrelio.Diagrams.FlowCharts;
 
 /// <summary>

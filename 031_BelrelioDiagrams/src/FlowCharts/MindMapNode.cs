@@ -1,3 +1,5 @@
+using Belrelio.Serialization;
+
 namespace Belrelio.Diagrams.FlowCharts;
 
 /// <summary>

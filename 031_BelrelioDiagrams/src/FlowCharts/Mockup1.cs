@@ -59,9 +59,9 @@ namespace Belrelio.Diagrams.FlowCharts
             {
                 Color c = (Fill as SolidFill).Color;
                 return new SolidFill(Color.FromArgb(c.A,
-                                                    (byte)Belrelio.Math.MathUtilities.Clamp(c.R * factor, 0, 255),
-                                                    (byte)Belrelio.Math.MathUtilities.Clamp(c.G * factor, 0, 255),
-                                                    (byte)Belrelio.Math.MathUtilities.Clamp(c.B * factor, 0, 255)));
+                                                    (byte)MathUtilities.Clamp(c.R * factor, 0, 255),
+                                                    (byte)MathUtilities.Clamp(c.G * factor, 0, 255),
+                                                    (byte)MathUtilities.Clamp(c.B * factor, 0, 255)));
             }
             return ForeFill;
         }

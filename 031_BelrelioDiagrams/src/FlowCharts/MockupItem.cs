@@ -1,7 +1,5 @@
 using Belrelio.Drawing;
-using Belrelio.Drawing.PathGeometry;
 using Belrelio.Serialization;
-using Belrelio.UserInterface;
 
 namespace Belrelio.Diagrams.FlowCharts
 {

@@ -55,7 +55,7 @@ namespace Belrelio.Diagrams.FlowCharts {
             return result;
         }
         protected override void DrawAllElements(IDrawingContext context, List<string> labels) {
-            var font = GetFont();
+            var font = this.GetFont();
             // Column count is taken from the row with the most '|' separators, and the other rows
             // are padded with empty cells. realColumCount keeps the full count so that an arrow
             // can be shown when columns are cut off.

@@ -48,6 +48,48 @@ namespace Belrelio.Diagrams.FlowCharts
         }
 
         /// <summary>
+        /// Groups the element with the picture on its left and a label on its right that takes the
+        /// element's text; the group takes the element's place in its parent.
+        /// </summary>
+        public static OrgChartImageGroup Composite(Element element, PictureBlock picture)
+        {
+            var location = element.GetBoundingBox();
+            var parent = element.Parent;
+            // The picture takes the left part, from 5% across and 10% down, 35% wide and 80% high;
+            // the label takes the right 60% at full height.
+            picture.Location = location.Location + location.Size.MultiplyComponents(0.05, 0.1);
+            picture.Size = location.Size.MultiplyComponents(0.35, 0.8);
+            picture.ScaleMode = PictureScaleMode.Stretch;
+            var textBlock = new TextLabelBlock();
+            textBlock.Location = location.Location + location.Size.MultiplyComponents(0.4, 0.0);
+            textBlock.Size = location.Size.MultiplyComponents(0.6, 1.0);
+            textBlock.Text = GetText(element);
+            textBlock.Fill = FillPattern.Transparent;
+            textBlock.Stroke = FillPattern.Transparent;
+            if (element is TextBlockBase textBlockBase)
+            {
+                textBlock.FontFamily = textBlockBase.FontFamily;
+                textBlock.FontSize = textBlockBase.FontSize;
+                textBlock.IsBold = textBlockBase.IsBold;
+                textBlock.IsItalic = textBlockBase.IsItalic;
+                textBlock.TextFill = textBlockBase.TextFill;
+                textBlock.TextBackground = textBlockBase.TextBackground;
+            }
+            // The text moves from the element to the label, so it does not show twice.
+            SetText(element, "");
+
+            var group = new OrgChartImageGroup();
+            int index = parent.Elements.IndexOf(element);
+            parent.Elements.Remove(element);
+            parent.Elements.Insert(index, group);
+            // The order sets the fixed element order that the accessors read.
+            group.Elements.Add(element);
+            group.Elements.Add(picture);
+            group.Elements.Add(textBlock);
+            return group;
+        }
+
+        /// <summary>
         /// Copies the label text to the main element, ungroups, then removes the picture and label.
         /// The parent is read first because ungrouping detaches the group.
         /// </summary>

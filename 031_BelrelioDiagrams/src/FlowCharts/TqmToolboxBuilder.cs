@@ -1,6 +1,6 @@
 using ToolboxBuilderBase=Belrelio.Drawing.ToolboxBuilderBase;
 using IDrawingElement=Belrelio.Drawing.IDrawingElement;
-using Vector2D=Belrelio.Drawing.Vector2D;
+using Vector2D=Belrelio.Vector2D;
 namespace Belrelio.Diagrams.FlowCharts
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using InitializerAttribute=Belrelio.Drawing.InitializerAttribute;
-using Vector2D=Belrelio.Drawing.Vector2D;
+using Vector2D=Belrelio.Vector2D;
 
 namespace Belrelio.Diagrams.FlowCharts
 {

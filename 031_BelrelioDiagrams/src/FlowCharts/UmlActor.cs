@@ -2,6 +2,7 @@ using Belrelio.Diagrams.AdvancedShapes;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
 using Belrelio.Serialization;
+using System;
 
 namespace Belrelio.Diagrams.FlowCharts
 {

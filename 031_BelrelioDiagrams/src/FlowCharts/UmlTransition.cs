@@ -102,7 +102,7 @@ namespace Belrelio.Diagrams.FlowCharts
             if (ConnectionCapKind == UmlTransitionCapKind.BothCap ||
                 ConnectionCapKind == UmlTransitionCapKind.EndCap)
                 DrawingExtensions.DrawLineCap(this, context, EndCap, EndPoint, GetEndAngle());
-            DrawingExtensions.DrawText(this, context);
+            this.DrawText(context);
         }
 
         protected override void OnPropertyChanged(string propertyName)

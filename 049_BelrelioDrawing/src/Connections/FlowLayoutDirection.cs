@@ -8,5 +8,10 @@ public enum FlowLayoutDirection
     LeftToRight,
     TopToBottom,
     RightToLeft,
-    BottomToTop
+    BottomToTop,
+    // the names the flow chart model uses
+    LeftRight = LeftToRight,
+    TopBottom = TopToBottom,
+    RightLeft = RightToLeft,
+    BottomTop = BottomToTop
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Belrelio.Drawing;
-using Belrelio.Diagrams.Elements;
 using Belrelio.Drawing.Connections;
 
 namespace Belrelio.Diagrams.FlowCharts.Circuits

@@ -13,7 +13,7 @@ namespace Belrelio.Diagrams.FlowCharts.Circuits
 		/// <inheritdoc/>
 		public override IConnection CreateConnection(CircuitElementBase element)
 		{
-			var connection = new Belrelio.Diagrams.FlowCharts.Circuits.Connection()
+			var connection = new Belrelio.Diagrams.Connection()
 			{ Name = LocalizationService.Current.GetString("Design", "Connection", "Connection"), StyleName = "Connection 2", ShowLoops = false };
 			// The service is optional; without it the connection keeps the name, style and
 			// ShowLoops set above.

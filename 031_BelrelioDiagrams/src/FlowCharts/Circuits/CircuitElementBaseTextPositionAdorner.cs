@@ -7,7 +7,7 @@ namespace Belrelio.Diagrams.FlowCharts.Circuits
 	{
 		private CircuitElementBase element;
 
-		public CircuitElementBaseTextPositionAdorner(Drawing.IContainer container, CircuitElementBase element)
+		public CircuitElementBaseTextPositionAdorner(IContainer container, CircuitElementBase element)
 			: base(container, element, false, PointAdornerStyle.Text)
 		{
 			this.element = element;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Belrelio.Drawing;
 using Belrelio.Diagrams.FlowCharts.Circuits;
-using Belrelio.Diagrams.Elements;
 using Belrelio.Drawing.Connections;
 
 namespace Belrelio.Diagrams.FlowCharts.Circuits

@@ -1,5 +1,6 @@
 using Belrelio.Drawing;
 using Belrelio.Serialization;
+using System;
 
 namespace Belrelio.Diagrams.FlowCharts.Circuits;
 

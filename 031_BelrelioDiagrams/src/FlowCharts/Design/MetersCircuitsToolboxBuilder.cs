@@ -1,6 +1,5 @@
 using Belrelio.Drawing;
 using Belrelio.Diagrams.FlowCharts.Circuits;
-using Belrelio.Diagrams.Elements;
 
 namespace Belrelio.Diagrams.FlowCharts.Design
 {

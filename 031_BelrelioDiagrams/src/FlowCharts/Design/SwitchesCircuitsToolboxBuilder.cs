@@ -1,6 +1,5 @@
 using Belrelio.Drawing;
 using Belrelio.Diagrams.FlowCharts.Circuits;
-using System.Diagnostics;
 
 namespace Belrelio.Diagrams.FlowCharts.Design
 {
