@@ -83,7 +83,7 @@ namespace Belrelio.Diagrams
         /// </summary>
         private string GetTitle(string ident)
         {
-            return LocalizationService.Current.GetString("GalleryItem",ident);
+            return LocalizationService.Current.GetString("GalleryItem",ident, ident);
         }
 
         #region Document  creation

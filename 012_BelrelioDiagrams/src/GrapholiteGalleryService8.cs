@@ -390,7 +390,7 @@ namespace Belrelio.Diagrams
         {
 
             return LocalizationService.Current.GetString("GalleryItem",
-                        ident);
+                        ident, ident);
         }
 
 

@@ -249,7 +249,7 @@ namespace Belrelio.Diagrams
             var rootElements = new List<INode>();
             foreach (var item in ParentModel.Page.Elements)
             {
-                if (item is INode && (item as INode).GetParents().Count == 0)
+                if (item is INode && OrgChartHelper.GetParents(item as INode).Count == 0)
                 {
                     rootElements.Add(item as INode);
                 }
@@ -294,14 +294,14 @@ namespace Belrelio.Diagrams
             parent = "Empty";
             // Only the first parent is recorded; it is "Empty" when that parent has not been
             // numbered yet.
-            var p = element.GetParents().FirstOrDefault();
+            var p = OrgChartHelper.GetParents(element).FirstOrDefault();
             if (p != null && hash.ContainsKey(p)) parent = "ID" + hash[p];
 
             text = ElementToString(element);
 
             table.Add(new List<string> { self, text, parent });
 
-            foreach (var item in element.GetChildren())
+            foreach (var item in OrgChartHelper.GetChildren(element))
             {
                 StructureTableAdd(table, hash, item);
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Belrelio.Drawing;
-using Belrelio.Framework;
 using Belrelio.Drawing.Connections;
 
 namespace Belrelio.Drawing.UI

@@ -1,17 +1,40 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Text;
 using Belrelio.Drawing;
-using System.Windows.Media;
 using Belrelio.Drawing.UI;
 
 namespace Belrelio.Diagrams.UI
 {
-    public class DesignerModel : DesignerModelBase, IRootModel
+    public class DesignerModel : DesignerModelBase<DocumentModel>, IRootModel
     {
         public DesignerModel(IContainer container) : base(container)
         {
+            FileModel = new DesignerFileModel(container, this);
+            AppViewStateModel = new AppViewStateModel(container, this);
+        }
+
+        /// <summary>
+        /// The file commands (New, Open, Save, Print, Export) and the saved application state.
+        /// </summary>
+        public DesignerFileModel FileModel { get; private set; }
+
+        /// <summary>
+        /// The application commands; the desktop designer's key bindings reach New, Open, Save and
+        /// Print through it.
+        /// </summary>
+        public DesignerFileModel AppModel
+        {
+            get { return FileModel; }
+        }
+
+        public AppViewStateModel AppViewStateModel { get; private set; }
+
+        public bool HasModifiedDocuments()
+        {
+            return DocumentModels.Any(d => d.IsDocumentModified);
         }
 
         /// <summary>
@@ -83,7 +106,7 @@ namespace Belrelio.Diagrams.UI
             }
         }
 
-        public IList<LinePattern> LinePatterns
+        public IReadOnlyList<LinePattern> LinePatterns
         {
             get
             {
@@ -229,10 +252,10 @@ namespace Belrelio.Diagrams.UI
             {
                 return new List<Drawing.Connections.ConnectionRouteType>()
                 {
-                    Drawing.Connections.ConnectionRouteType.Manual,
                     Drawing.Connections.ConnectionRouteType.Straight,
-                    Drawing.Connections.ConnectionRouteType.Ortho,
-                    Drawing.Connections.ConnectionRouteType.Oblique
+                    Drawing.Connections.ConnectionRouteType.Stepped,
+                    Drawing.Connections.ConnectionRouteType.RoundedStepped,
+                    Drawing.Connections.ConnectionRouteType.Curved
                 };
             }
         }
@@ -329,7 +352,7 @@ namespace Belrelio.Diagrams.UI
             {
                 ThemeName = Localize("Pastels" + (isSketch ? " sketch" : "")),
                 MainColor = Colors.DarkGray,
-                FillColor = System.Windows.Media.Color.FromArgb(255, 242, 242, 242),
+                FillColor = Color.FromArgb(255, 242, 242, 242),
                 FontFamily = isSketch ? "Comic Sans MS" : "Trebuchet MS",
                 TextColor = Colors.Black,
                 StrokeColor = Colors.DarkGray,
@@ -453,11 +476,11 @@ namespace Belrelio.Diagrams.UI
         #region IRootModel Members
 
         /// <summary>
-        /// Explicit implementation that passes the call to the base class method.
+        /// Explicit implementation that passes the call to the public method.
         /// </summary>
         bool IRootModel.HasModifiedDocuments()
         {
-            return base.HasModifiedDocuments();
+            return HasModifiedDocuments();
         }
 
         #endregion

@@ -4,94 +4,71 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Windows.Controls;
 using Belrelio;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Drawing.Connections.DesignTime;
 using Belrelio.Drawing.UI;
 
 namespace Belrelio.Diagrams.UI
 {
-    public class DocumentModel: DocumentModelBase, IViewService
+    public class DocumentModel: DocumentModelBase, IViewService, IDocumentModel<Document>, IProvideBeziergonTool
     {
-        private Dictionary<Page, ElementView> views = new Dictionary<Page, ElementView>();
+        private Dictionary<Page, PageViewModel> views = new Dictionary<Page, PageViewModel>();
         private bool supportsMultiplePages = true;
         private IContextToolsProvider docTypeContextRibbonProvider;
 
-        public DocumentModel(IContainer container)
+        /// <summary>
+        /// Opens the document in a new model; a blank or whitespace name falls back to "New diagram".
+        /// </summary>
+        public DocumentModel(IContainer container, Document document, string name)
             : base(container)
         {
             DocumentName = "New diagram";
             
             LayoutService = LocalContainer.RegisterInstance<DiagramLayoutService>(typeof(ILayoutService), new DiagramLayoutService());
-            CompositionTargetService = Belrelio.IContainerExtensions.Resolve<ICompositionTargetService>(Container);
-            RegisterSpecificTool<Beziergon>(BeziergonTool);
-        }
+            LocalContainer.RegisterInstance<DocumentModel>(typeof(IProvideBeziergonTool), this);
+            LocalContainer.RegisterInstance<DefaultValuesService>(typeof(IDefaultValuesService), new DefaultValuesService());
+            LocalContainer.RegisterInstance<DiagramProjector>(typeof(IProjector), DiagramProjector.Instance);
+            LocalContainer.RegisterInstance<DocumentSmartTagService>(typeof(ISmartTagService), new DocumentSmartTagService(this));
+            FillEditorService = new FillEditorService(LocalContainer);
+            LineCapsEditorService = new LineCapsEditorService(LocalContainer);
 
-        public override void Navigate(Belrelio.ModelLink link)
-        {
-            Link sourceLink = link as Link;
-            if (Document == null)
+            // The rest of the model assumes there is at least one page, since Page is set from
+            // Pages[0] below.
+            if (document.Pages.Count == 0)
             {
-                Document document;
-                // A link with no document starts a new empty one. A loaded document also brings
-                // its FileSource, which Dispose closes when it is a Stream.
-                if (sourceLink.Document == null)
-                {
-                    document = new Document();
-                }
-                else
-                {
-                    document = sourceLink.Document;
-                    FileSource = sourceLink.FileSource;
-                }
-                // The rest of the model assumes there is at least one page, since Page is set from
-                // Pages[0] below.
-                if (document.Pages.Count == 0)
-                {
-                    Page page = new Page();
-                    page.Name = "Page 1";
-                    document.Pages.Add(page);
-                }
-                if (document.Theme == null)
-                {
-                    document.Theme = ThemeBuilder.BuildDefaultTheme();
-                }
-                else
-                {
-                    // An existing theme is kept but is given any styles that BuildDefaultTheme
-                    // would supply and that it lacks.
-                    ThemeBuilder.AddUnknownStyles(document.Theme);
-                }
-                if (document.DocumentType == null)
-                {
-                    document.DocumentType = new GeneralDocumentType();
-                }
-                // A blank or whitespace title falls back to the same default name used in the
-                // constructor.
-                DocumentName = String.IsNullOrWhiteSpace(sourceLink.Title) ? "New diagram" : sourceLink.Title;
-                DefaultToolboxGroupName = document.DocumentType.DefaultToolboxGroupName;
-                Document = document;
-                // Setting Page builds its view and snap settings, so Document has to be set first.
-                Page = Document.Pages[0];
-                IsReadOnly = sourceLink.IsReadOnly;
-                if (sourceLink.IsReadOnly)
-                {
-                    Tool = ViewerTool;
-                }
-                else
-                {
-                    Tool = SelectTool;
-                }
-
-                // Subscribed only once, because this whole block runs only while Document is still
-                // null. A second Navigate leaves the open document as it is.
-                Document.PropertyChanged += Document_PropertyChanged;
-                // This must run after Document is set. Activate calls
-                // docTypeContextRibbonProvider, which is assigned only here.
-                InitDocumentType();
+                Page page = new Page();
+                page.Name = "Page 1";
+                document.Pages.Add(page);
             }
+            if (document.Theme == null)
+            {
+                document.Theme = ThemeBuilder.BuildDefaultTheme();
+            }
+            else
+            {
+                // An existing theme is kept but is given any styles that BuildDefaultTheme
+                // would supply and that it lacks.
+                ThemeBuilder.AddUnknownStyles(document.Theme);
+            }
+            if (document.DocumentType == null)
+            {
+                document.DocumentType = new GeneralDocumentType();
+            }
+            if (!String.IsNullOrWhiteSpace(name))
+            {
+                DocumentName = name;
+            }
+            DefaultToolboxGroupName = document.DocumentType.DefaultToolboxGroupName;
+            Document = document;
+            // Setting Page builds its view and snap settings, so Document has to be set first.
+            Page = Document.Pages[0];
+            Tool = SelectTool;
+
+            Document.PropertyChanged += Document_PropertyChanged;
+            InitDocumentType();
+            // Opening a document is not a change of it.
+            IsDocumentModified = false;
         }
 
         private void InitDocumentType()
@@ -108,42 +85,43 @@ namespace Belrelio.Diagrams.UI
             }
         }
 
-        protected override void Activate()
+        protected override IEnumerable<ICompositeDrawingElement> GetAllPages()
         {
-            base.Activate();
-            CompositionTargetService.Rendering += CompositionTarget_Rendering;
-            docTypeContextRibbonProvider.ShowContextTools();
+            return Document.Pages;
         }
 
-        protected override void Deactivate()
-        {
-            docTypeContextRibbonProvider.HideContextTools();
-            CompositionTargetService.Rendering -= CompositionTarget_Rendering;
-            base.Deactivate();
-        }
-
-        protected override void Dispose()
-        {
-            base.Dispose();
-            Stream fileSource = this.fileSource as Stream;
-            if (fileSource != null)
-            {
-                fileSource.Close();
-            }
-        }
-
-        void CompositionTarget_Rendering(object sender, EventArgs e)
+        /// <summary>
+        /// Called by the view on every frame.
+        /// </summary>
+        public override void Update()
         {            
             if (Page != null)
             {
-                // Tracking is paused so that layout passes and view refreshes on every frame are
-                // not recorded as user changes. ResumeTracking is not in a finally block, so an
-                // exception in the update leaves tracking paused.
+                // Tracking is paused so that layout passes on every frame are not recorded as
+                // user changes. ResumeTracking is not in a finally block, so an exception in the
+                // update leaves tracking paused.
                 ChangeTracker.SupressTracking();
                 Page.LayoutManager.UpdateIfDirty(LayoutService.IsSuspended);
-                PageView.Update();
                 ChangeTracker.ResumeTracking();
             }
+        }
+
+        public FillEditorService FillEditorService { get; private set; }
+
+        public LineCapsEditorService LineCapsEditorService { get; private set; }
+
+        private SelectTool selectTool;
+        public SelectTool SelectTool
+        {
+            get { return selectTool ?? (selectTool = new SelectTool(LocalContainer)); }
+        }
+
+        /// <summary>
+        /// The tool that the designer returns to after an insertion.
+        /// </summary>
+        public Tool DefaultTool
+        {
+            get { return SelectTool; }
         }
 
         private NewTool<LinePrimitive> lineTool;
@@ -185,6 +163,15 @@ namespace Belrelio.Diagrams.UI
             }
         }
 
+        private NewTool<AdvancedShapes.Diamond> diamondTool;
+        public NewTool<AdvancedShapes.Diamond> DiamondTool
+        {
+            get
+            {
+                return diamondTool ?? (diamondTool = new NewTool<AdvancedShapes.Diamond>(LocalContainer, SelectTool));
+            }
+        }
+
         private NewTool<TextLabelBlock> textLabelTool;
         public NewTool<TextLabelBlock> TextLabelTool
         {
@@ -197,95 +184,12 @@ namespace Belrelio.Diagrams.UI
             }
         }
 
-        private LinkTool<Connection> straightConnectTool;
-		public LinkTool<Connection> StraightConnectTool
-		{
-            get
-            {
-                if(straightConnectTool == null)
-                {
-                    straightConnectTool = new LinkTool<Connection>(LocalContainer, SelectTool, c =>
-                    {
-                        c.EndCap = LineCap.Arrow4;
-                        c.RouteType = ConnectionRouteType.Direct;
-                    });
-                }
-                return straightConnectTool;
-            }
-		}
-        
-		private LinkTool<Connection> steppedConnectTool;
-		public LinkTool<Connection> SteppedConnectTool
-		{
-            get
-            {
-                if(steppedConnectTool == null)
-                {
-                    steppedConnectTool = new LinkTool<Connection>(LocalContainer, SelectTool, c =>
-                    {
-                        c.EndCap = LineCap.Arrow4;
-                        c.RouteType = ConnectionRouteType.Elbow;
-                    });
-                }
-                return steppedConnectTool;
-            }
-		}
-
-        private LinkTool<Connection> roundedSteppedConnectTool;
-        public LinkTool<Connection> RoundedSteppedConnectTool
+        private ConnectionTool connectTool;
+        public ConnectionTool ConnectTool
         {
             get
             {
-                if (roundedSteppedConnectTool == null)
-                {
-                    roundedSteppedConnectTool = new LinkTool<Connection>(LocalContainer, SelectTool, c =>
-                    {
-                        c.EndCap = LineCap.Arrow4;
-                        c.RouteType = ConnectionRouteType.RoundedElbow;
-                    });
-                }
-                return roundedSteppedConnectTool;
-            }
-        }
-        
-        private LinkTool<Connection> curvedConnectTool;
-        public LinkTool<Connection> CurvedConnectTool
-        {
-            get
-            {
-                if (curvedConnectTool == null)
-                {
-                    curvedConnectTool = new LinkTool<Connection>(LocalContainer, SelectTool, c =>
-                    {
-                        c.EndCap = LineCap.Arrow4;
-                        c.RouteType = ConnectionRouteType.Curved;
-                    });
-                }
-                return curvedConnectTool;
-            }
-        }
-        
-        private LinkTool<Arrow> arrowTool;
-        public LinkTool<Arrow> ArrowTool
-        {
-            get {
-                if (arrowTool == null)
-                {
-                    arrowTool = new LinkTool<Arrow>(LocalContainer, SelectTool);
-                }
-                return arrowTool;
-            }
-        }
-        
-        private LinkTool<Arrow> arrowTool2;
-        public LinkTool<Arrow> ArrowTool2
-        {
-            get {
-                if (arrowTool2 == null)
-                {
-                    arrowTool2 = new LinkTool<Arrow>(LocalContainer, SelectTool, arrow => arrow.DoubleSided = true);
-                }
-                return arrowTool2;
+                return connectTool ?? (connectTool = new ConnectionTool(LocalContainer));
             }
         }
 
@@ -294,42 +198,54 @@ namespace Belrelio.Diagrams.UI
         {
             get
             {
-                return freeHandTool ?? (freeHandTool = new FreeHandTool(LocalContainer, SelectTool));
+                return freeHandTool ?? (freeHandTool = new FreeHandTool(LocalContainer));
             }
         }
 
-        private BeziergonTool beziergonTool;
-		public BeziergonTool BeziergonTool
-	    {
-            get
-            {
-                return beziergonTool ?? (beziergonTool = new BeziergonTool(LocalContainer, SelectTool));
-            }
-	    }
-
-        private BeziergonFreeHandTool beziergonFreeHandTool;
-        public BeziergonFreeHandTool BeziergonFreeHandTool
+        private PathShapeTool shapeTool;
+        /// <summary>
+        /// Draws and edits path shapes (polylines, polygons and curves).
+        /// </summary>
+        public PathShapeTool ShapeTool
         {
             get
             {
-                return beziergonFreeHandTool ?? (beziergonFreeHandTool = new BeziergonFreeHandTool(LocalContainer, SelectTool));
+                return shapeTool ?? (shapeTool = new PathShapeTool(LocalContainer));
             }
-        }        
+        }
 
-        private object fileSource;
+        private CropImageTool cropImageTool;
+        public CropImageTool CropImageTool
+        {
+            get
+            {
+                return cropImageTool ?? (cropImageTool = new CropImageTool(LocalContainer));
+            }
+        }
+
+        public void CropPicture()
+        {
+            Tool = CropImageTool;
+        }
+
+        // The names that the desktop designer's key bindings use for the tools above.
+        public Tool SelectionTool => SelectTool;
+        public Tool TextTool => TextLabelTool;
+        public Tool ConnectorTool => ConnectTool;
+        public Tool FreehandTool => FreeHandTool;
+        public Tool HandTool => PanTool;
+        public Tool PolylineTool => ShapeTool;
+        public Tool PolygonTool => ShapeTool;
+        public Tool CurveTool => ShapeTool;
+
         public DiagramLayoutService LayoutService
         {
             get;
             private set;
         }
         
-        public Belrelio.Drawing.ICompositionTargetService CompositionTargetService
-        {
-            get;
-            private set;
-        }
-
-        public object FileSource
+        private IFile fileSource;
+        public IFile FileSource
         {
             get { return fileSource; }
             set 
@@ -341,6 +257,8 @@ namespace Belrelio.Diagrams.UI
                 }
             }
         }
+
+        public string Guid { get; set; }
         
         private Document document;
         public Document Document
@@ -406,13 +324,18 @@ namespace Belrelio.Diagrams.UI
                     this.UpdateCommands();
                     if (page != null)
                     {
-                        // Each page keeps one cached ElementView, so switching back to a page
-                        // reuses its view.
-                        PageView = views.GetOrCreate(page, pg => new ElementView(pg, ViewSettings));
+                        // Each page keeps one cached view model, so switching back to a page
+                        // reuses its zoom and scroll position.
+                        ViewModel = views.GetOrCreate(page, pg => new PageViewModel(pg, DiagramProjector.Instance, LocalContainer));
                     }
                 }
             }
         }
+
+        /// <summary>
+        /// Raised after the page or one of its properties changed.
+        /// </summary>
+        public event EventHandler PagePropertiesUpdated;
 
         private void UpdatePageProperties()
         {
@@ -421,6 +344,7 @@ namespace Belrelio.Diagrams.UI
             RaisePropertyChanged("GridSpacing");
             RaisePropertyChanged("PageScale");
             RaisePropertyChanged("PageAutoSize");
+            PagePropertiesUpdated?.Invoke(this, EventArgs.Empty);
             SelectionProperties.Update();
             if (Page != null)
             {                
@@ -461,11 +385,11 @@ namespace Belrelio.Diagrams.UI
                     // width goes there and the current height is kept. Multiplying by Unit.Ratio
                     // restates the kept side in the units that ToPageObjectUnits yields, so both
                     // arguments share one unit.
-                    paperSize = new PaperSize(Page.PaperSize.Height * Page.PaperSize.Unit.Ratio, Page.ToPageObjectUnits(value), "Custom");
+                    paperSize = new PaperSize(Page.PaperSize.Height * Page.PaperSize.Unit.Ratio, Page.ToPageObjectUnits(value), "Custom", MeasureUnit.DefaultUnit);
                 }
                 else
                 {
-                    paperSize = new PaperSize(Page.ToPageObjectUnits(value), Page.PaperSize.Width * Page.PaperSize.Unit.Ratio, "Custom");
+                    paperSize = new PaperSize(Page.ToPageObjectUnits(value), Page.PaperSize.Width * Page.PaperSize.Unit.Ratio, "Custom", MeasureUnit.DefaultUnit);
                 }
                 Page.PaperSize = paperSize;
             }            
@@ -492,11 +416,11 @@ namespace Belrelio.Diagrams.UI
                 // argument. In landscape the sides are swapped, so it goes second.
                 if (Page.PageOrientation != PageOrientation.Portrait)
                 {
-                    paperSize = new PaperSize(Page.PaperSize.Height* Page.PaperSize.Unit.Ratio, Page.ToPageObjectUnits(value), "Custom");
+                    paperSize = new PaperSize(Page.PaperSize.Height* Page.PaperSize.Unit.Ratio, Page.ToPageObjectUnits(value), "Custom", MeasureUnit.DefaultUnit);
                 }
                 else
                 {
-                    paperSize = new PaperSize(Page.ToPageObjectUnits(value), Page.PaperSize.Width * Page.PaperSize.Unit.Ratio, "Custom");
+                    paperSize = new PaperSize(Page.ToPageObjectUnits(value), Page.PaperSize.Width * Page.PaperSize.Unit.Ratio, "Custom", MeasureUnit.DefaultUnit);
                 }
                 Page.PaperSize = paperSize;
             }
@@ -554,13 +478,13 @@ namespace Belrelio.Diagrams.UI
                 {
                     return false;
                 }
-                return Page.SizeMode == PageSizeMode.Auto;
+                return Page.CanGrow;
             }
             set
             {
                 if (Page != null)
                 {
-                    Page.SizeMode = value ? PageSizeMode.Auto : PageSizeMode.Fixed;
+                    Page.CanGrow = value;
                 }
             }
         }
@@ -575,16 +499,16 @@ namespace Belrelio.Diagrams.UI
             }
         }
 
-        private ElementView pageView;
-        public override ElementView PageView
+        private DrawingViewModel viewModel;
+        public override DrawingViewModel ViewModel
         {
-            get { return pageView; }
+            get { return viewModel; }
             protected set 
             {
-                if (pageView != value)
+                if (viewModel != value)
                 {
-                    pageView = value;
-                    RaisePropertyChanged("PageView");
+                    viewModel = value;
+                    RaisePropertyChanged("ViewModel");
                 }
             }
         }
@@ -728,7 +652,7 @@ namespace Belrelio.Diagrams.UI
                         // The custom route is kept only when moving between the two elbow types,
                         // which share a route shape. Any change to or from direct or curved
                         // routing drops the stored route points.
-                        if ((currentRouteType != ConnectionRouteType.Elbow && currentRouteType != ConnectionRouteType.RoundedElbow) || (value != ConnectionRouteType.Elbow && value != ConnectionRouteType.RoundedElbow))
+                        if ((currentRouteType != ConnectionRouteType.Stepped && currentRouteType != ConnectionRouteType.RoundedStepped) || (value != ConnectionRouteType.Stepped && value != ConnectionRouteType.RoundedStepped))
                         {
                             c.CustomRoute = new CustomRoute();
                         }                        
@@ -745,7 +669,7 @@ namespace Belrelio.Diagrams.UI
                 return SelectionProperties.GetCalculatedProperty<bool, ISupportTextPlacement>(
                     "PlaceTextInside", 
                     o => o.TextPlacement == TextPlacement.Inside, 
-                    (o, value) => o.TextPlacement = value ? TextPlacement.Inside : TextPlacement.Above,
+                    (o, value) => o.TextPlacement = value ? TextPlacement.Inside : TextPlacement.Normal,
                     "TextPlacement"
                 );
             }
@@ -754,11 +678,6 @@ namespace Belrelio.Diagrams.UI
         public SelectionProperty<string> NameProperty
         {
             get { return DirectSelectionProperties.GetProperty<string, Element>(e => e.Name); }
-        }
-
-        public SelectionProperty<string> TagProperty
-        {
-            get { return DirectSelectionProperties.GetProperty<string, Element>(e => e.Tag); }
         }
 
         public SelectionProperty<bool> IsVisibleProperty
@@ -818,7 +737,7 @@ namespace Belrelio.Diagrams.UI
             }
         }
 
-        protected override Belrelio.Drawing.ICompositeDrawingElement CreateEmptyGroup()
+        public override Belrelio.Drawing.ICompositeDrawingElement CreateEmptyGroup()
         {
             return new Group();
         }
@@ -828,71 +747,45 @@ namespace Belrelio.Diagrams.UI
             return true;
         }
 
-        [Command]
-        public void InsertPicture()
+        /// <summary>
+        /// Inserts the picture at 200x200, centred in the visible area: the model point at the
+        /// middle of the view, less half the size, which is (100,100).
+        /// </summary>
+        public void InsertPicture(byte[] data)
         {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "Images|*.jpg;*.jpeg;*.png";
-            if (dialog.ShowDialog().Value)
-            {
-                using (Stream stream = dialog.File.OpenRead())
-                {
-                    // Reads the whole file into memory. The length is cast to int, and a single
-                    // Read call is relied on to fill the buffer.
-                    byte[] data = new byte[stream.Length];
-                    stream.Read(data, 0, (int)stream.Length);
-                    PictureBlock picture = new PictureBlock() { ImageStream = data, Size = new Vector2D(200, 200), StyleName = "Normal" };
-                    // A 200x200 picture is centred in the visible area: the model point at the
-                    // middle of the view, less half the size, which is (100,100).
-                    picture.Location = PageView.ToModel((Vector2D)PageView.UIElement.RenderSize / 2) - new Vector2D(100, 100);
-                    Page.Elements.Add(picture);
-                }
-            }
+            PictureBlock picture = new PictureBlock() { ImageStream = data, Size = new Vector2D(200, 200), StyleName = "Normal" };
+            picture.Location = ViewModel.ToModel(ViewModel.ClientSize / 2) - new Vector2D(100, 100);
+            Page.Elements.Add(picture);
         }
 
-        [Command]
-        public void InsertSvg()
+        /// <summary>
+        /// Reads an SVG drawing into shapes; several elements are wrapped in one Group, so they are
+        /// inserted as a single unit. A drawing with no elements throws.
+        /// </summary>
+        public void InsertSvg(Stream stream, IHitTestContext hitTestContext)
         {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "Svg files|*.svg";
-            if (dialog.ShowDialog().Value)
+            using (StreamReader reader = new StreamReader(stream))
             {
-                try
+                string stringContent = reader.ReadToEnd();
+                SvgPresenter presenter = new SvgPresenter();
+                BeziergonDrawingContext context = new BeziergonDrawingContext(hitTestContext);
+                presenter.Draw(context, stringContent);
+                if (context.ResultElements.Count == 0)
                 {
-                    using (Stream stream = dialog.File.OpenRead())
-                    {
-                        using (StreamReader reader = new StreamReader(stream))
-                        {
-                            string stringContent = reader.ReadToEnd();
-                            SvgPresenter presenter = new SvgPresenter();
-                            BeziergonDrawingContext context = new BeziergonDrawingContext();
-                            presenter.Draw(context, stringContent);
-                            // An SVG with no elements, or one that throws while being read, shows
-                            // the same message. Several elements are wrapped in one Group, so they
-                            // are inserted as a single unit.
-                            if (context.ResultElements.Count == 0)
-                            {
-                                UI.ShowMessage("Can't read the file");
-                            }
-                            else if (context.ResultElements.Count == 1)
-                            {
-                                Page.Elements.Add(context.ResultElements[0]);
-                            }
-                            else
-                            {
-                                Group group = new Group();
-                                foreach (var element in context.ResultElements)
-                                {
-                                    group.Elements.Add(element);
-                                }
-                                Page.Elements.Add(group);
-                            }
-                        }
-                    }
+                    throw new Exception("Can't read the file");
                 }
-                catch
+                else if (context.ResultElements.Count == 1)
                 {
-                    UI.ShowMessage("Can't read the file");
+                    Page.Elements.Add(context.ResultElements[0]);
+                }
+                else
+                {
+                    Group group = new Group();
+                    foreach (var element in context.ResultElements)
+                    {
+                        group.Elements.Add(element);
+                    }
+                    Page.Elements.Add(group);
                 }
             }
         }
@@ -1088,32 +981,58 @@ namespace Belrelio.Diagrams.UI
             }
         }
 
+        #region commands under the names of the desktop designer's key bindings
+
+        [Command(Name = "SelectTool")]
+        public void SelectToolByKey(Tool tool)
+        {
+            SetTool(tool);
+        }
+
         [Command]
-        public void ShowHyperlinkDialog()
+        public void BringForward()
         {
-            UI.ShowModal(new EditHyperlinkModel.Link() { Hyperlink = HyperlinkProperty.Value }).Do(model =>
-            {
-                if (!model.Canceled)
-                {
-                    HyperlinkProperty.Value = model.Result;
-                }
-            });
+            MoveForwards();
         }
 
-        public bool ShowHyperlinkDialogIsEnabled()
+        public bool BringForwardIsEnabled()
         {
-            return HyperlinkProperty.IsEnabled;
+            return MoveForwardsIsEnabled();
         }
 
-        /// <summary>
-        /// Navigation parameters for opening a document. A null Document creates a new diagram.
-        /// </summary>
-        public class Link: ModelLink<DocumentModel>
+        [Command]
+        public void SendBackward()
         {
-            public Document Document { get; set; }
-            public string Title { get; set; }
-            public object FileSource { get; set; }
-            public bool IsReadOnly { get; set; }
+            MoveBackwards();
         }
+
+        public bool SendBackwardIsEnabled()
+        {
+            return MoveBackwardsIsEnabled();
+        }
+
+        [Command]
+        public void BringToFront()
+        {
+            MoveToFront();
+        }
+
+        public bool BringToFrontIsEnabled()
+        {
+            return MoveToFrontIsEnabled();
+        }
+
+        [Command]
+        public void SendToBack()
+        {
+            PutToBack();
+        }
+
+        public bool SendToBackIsEnabled()
+        {
+            return PutToBackIsEnabled();
+        }
+
+        #endregion
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Drawing.Design;
 namespace Belrelio.Diagrams.UI
 {
 	public class DocumentPaginator

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Belrelio.Drawing;
+using Belrelio.Drawing.UI;
 using A = Belrelio;
 
 namespace Belrelio.Diagrams.UI

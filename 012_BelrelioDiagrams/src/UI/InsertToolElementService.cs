@@ -2,10 +2,8 @@ namespace Belrelio.Diagrams.UI
 {
 	using Belrelio;
 	using Belrelio.Drawing;
-	using Belrelio.Drawing.Design;
-	using Belrelio.Diagrams;
-	using Belrelio.Diagrams.Design;
-	using Belrelio.Diagrams.AdvancedShapes;
+		using Belrelio.Diagrams;
+		using Belrelio.Diagrams.AdvancedShapes;
 	using Belrelio.Diagrams.FlowCharts;
 	using Belrelio.Diagrams.FloorPlans;
 	

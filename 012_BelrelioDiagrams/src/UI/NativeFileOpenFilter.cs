@@ -8,7 +8,7 @@ namespace Belrelio.Diagrams.UI
     /// Opens the editor's own "grl" files by deserializing them through the injected
     /// SerializationService.
     /// </summary>
-    public class NativeFileOpenFilter:IFileOpenFilter,IFileOpenFilter<Document>
+    public class NativeFileOpenFilter:IFileOpenFilter<Document>
     {
         public NativeFileOpenFilter(SerializationService service)
         {

@@ -1,9 +1,7 @@
 using System.Linq;
 using Belrelio.Diagrams.AdvancedShapes;
-using Belrelio.Diagrams.Design;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Drawing.Connections.Design;
 using Belrelio.Drawing.HandDraw;
 
 namespace Belrelio.Diagrams.UI

@@ -28,7 +28,7 @@ namespace Belrelio.Diagrams.UI
             createTextMeasure();
             // Text is converted to curves, so the SVG does not depend on fonts on the viewer's
             // machine.
-            SvgDrawingContext.RenderSvgWithTextAsCurves(page, stream, Processor, new DiagramProjector());
+            Drawing.Svg.SvgDrawingContext.RenderSvgWithTextAsCurves(page, stream, Processor, new DiagramProjector());
             // The work is synchronous, so an already completed task is returned.
             return Task.FromResult(0);
         }

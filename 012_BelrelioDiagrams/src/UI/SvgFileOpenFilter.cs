@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Belrelio.Diagrams.AdvancedShapes;
 using Belrelio.Diagrams.FlowCharts;
-using Belrelio.Diagrams.Svg;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Svg;
 using Belrelio.Drawing.UI;
@@ -13,7 +12,7 @@ namespace Belrelio.Diagrams.UI
     /// Imports an SVG image as a one-page, one-layer general document in pixel units, with the grid
     /// and snapping turned off.
     /// </summary>
-    public class SvgFileOpenFilter:IFileOpenFilter,IFileOpenFilter<Document>
+    public class SvgFileOpenFilter:IFileOpenFilter<Document>
     {
         private Func<ITextMeasure> createTextMeasure;
 

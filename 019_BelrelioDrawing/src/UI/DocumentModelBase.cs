@@ -1,4 +1,3 @@
-using Belrelio.Drawing.Design;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,7 +39,7 @@ namespace Belrelio.Drawing.UI
 
             // The change tracker is created first because the selection property services and
             // later commands depend on it.
-            ChangeTracker = LocalContainer.RegisterInstance<StandardChangeTracker>(typeof(ChangeTracker), new StandardChangeTracker());
+            ChangeTracker = LocalContainer.RegisterInstance<ChangeTracker>(typeof(ChangeTracker), new ChangeTracker());
             ChangeTracker.StateChanged += ChangeTracker_StateChanged;
 
             SelectionService = LocalContainer.RegisterInstance<SelectionService>(typeof(SelectionService), new SelectionService());

@@ -793,7 +793,7 @@ namespace Belrelio.Drawing.UI
 				var tk = FileSystem.AddMRUFile(file);
 
 				var mrudata = await ReadRecentFiles();
-				mrudata.AddFile(tk, file.Path, file.DisplayName, RecentFilesType.File);
+				mrudata.AddFile(tk, file.Path, file.DisplayName);
 				// A null folder puts the recent files list in the root of local storage, outside
 				// the state folder, so RestoreState never reads it as a document package.
 				var mru = await FileSystem.CreateLocalFile(MRUFILE, null);
