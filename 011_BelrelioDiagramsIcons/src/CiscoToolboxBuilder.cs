@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Belrelio.Drawing;
-using Belrelio.Drawing.Design;
 using Belrelio.Diagrams.FlowCharts;
 
 namespace Belrelio.Diagrams.Icons

@@ -128,7 +128,7 @@ namespace Belrelio.Diagrams.Visio {
 		private void DrawTree(IDrawingElement shape) {
 			var compositeRoot = shape as ICompositeDrawingElement;
 			if (compositeRoot == null) {
-				shape.Draw(this);
+				shape.GetVisual(this).Draw(this);
 				return;
 			}
 			foreach (IDrawingElement element in compositeRoot.Elements) {
@@ -326,7 +326,7 @@ namespace Belrelio.Diagrams.Visio {
 			}
 		}
 
-		protected override void OwnDrawText(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground) {
+		protected override void OwnDrawText(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground, TextFormat textFormat) {
 			if (string.IsNullOrEmpty(text)) return;
 
 			VdxSegmentWriter segmentWriter = writer.CreateSegmentWriter(currentBoundingBox, GetCurrentState().Transform, this);
@@ -401,14 +401,14 @@ namespace Belrelio.Diagrams.Visio {
 			}
 		}
 
-		protected override void OwnDrawText(string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground) {
+		protected override void OwnDrawText(string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground, TextFormat textFormat) {
 			if (string.IsNullOrEmpty(text)) return;
 
 			// Measured size is enlarged by 15% so the text fits its box. With a pivot of (0.5,
 			// 0.5) and a 100×20 measure, the box is 115×23 centered on position.
 			var size = vdxTextMeasure.GetMultilineBlockSize(text, font) * 1.15;
 			var topLeft = position - size.MultiplyComponents(textPivot);
-			OwnDrawText(text, new Rectangle2D(topLeft, size), VAlign.Center, textAlign, font, textFill, textBackground);
+			OwnDrawText(text, new Rectangle2D(topLeft, size), VAlign.Center, textAlign, font, textFill, textBackground, textFormat);
 		}
 
 		private void WriteXForm(Rectangle2D xForm) {

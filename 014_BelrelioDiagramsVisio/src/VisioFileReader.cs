@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
@@ -46,11 +47,11 @@ namespace Belrelio.Diagrams.Visio
 		/// Splits a folder into its index part (rootName) and the content parts that get merged
 		/// into the index entries.
 		/// </summary>
-		private static VisioElement ReadList(List<IZipArchiveEntry> dir, string rootName, IReadOnlyCollection<IZipArchiveEntry> entries)
+		private static VisioElement ReadList(List<ZipArchiveEntry> dir, string rootName, IReadOnlyCollection<ZipArchiveEntry> entries)
 		{
 			return ReadList(dir.FirstOrDefault(e => e.Name == rootName), dir.Where(e => e.Name != rootName).ToList(), entries);
 		}
-		private static VisioElement ReadList(IZipArchiveEntry rootEntry, List<IZipArchiveEntry> contentEntries, IReadOnlyCollection<IZipArchiveEntry> entries)
+		private static VisioElement ReadList(ZipArchiveEntry rootEntry, List<ZipArchiveEntry> contentEntries, IReadOnlyCollection<ZipArchiveEntry> entries)
 		{
 			var rootElement = Read(rootEntry, entries);
 			foreach (var contentEntry in contentEntries)
@@ -74,7 +75,7 @@ namespace Belrelio.Diagrams.Visio
 		/// A missing entry gives an empty element instead of null, so callers can always use
 		/// Children.
 		/// </summary>
-		private static VisioElement Read(IZipArchiveEntry entry, IReadOnlyCollection<IZipArchiveEntry> entries)
+		private static VisioElement Read(ZipArchiveEntry entry, IReadOnlyCollection<ZipArchiveEntry> entries)
 		{
 			if (entry == null)
 			{
@@ -89,7 +90,7 @@ namespace Belrelio.Diagrams.Visio
 				}
 			}
 		}
-		private static VisioRelationships ReadRels(IZipArchiveEntry entry, IReadOnlyCollection<IZipArchiveEntry> entries)
+		private static VisioRelationships ReadRels(ZipArchiveEntry entry, IReadOnlyCollection<ZipArchiveEntry> entries)
 		{
 			// The relationship part is found by file name alone ("page1.xml" gives
 			// "page1.xml.rels"), whatever folder it is in; the first name match wins.
@@ -107,7 +108,7 @@ namespace Belrelio.Diagrams.Visio
 			}
 			return rel;
 		}
-		private static VisioMedia ReadMedia(List<IZipArchiveEntry> mediaDir)
+		private static VisioMedia ReadMedia(List<ZipArchiveEntry> mediaDir)
 		{
 			var media = new VisioMedia();
 			foreach (var entry in mediaDir)

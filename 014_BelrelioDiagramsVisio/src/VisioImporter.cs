@@ -93,7 +93,7 @@ namespace Belrelio.Diagrams.Visio
                     list.Add(AddShape(page, subShape, offset, shape));
                 }
             }
-            GroupOperations.Group(list, group);
+            GroupUtilities.Group(page, list, group);
             SaveShape(shape, group);
             return group;
         }
@@ -143,7 +143,7 @@ namespace Belrelio.Diagrams.Visio
         private void ConvertShapeToSvg(SvgDrawingContext context, VisioShape shape, VisioDocument document, IVisioConverter converter, VisioMedia media)
         {
             FillPattern fill = converter.GetFill(shape) ?? FillPattern.White;
-            if (FillPattern.IsTransparent(fill))
+            if (FillPattern.IsFillTransparent(fill))
             {
                 fill = null;
             }
@@ -185,7 +185,7 @@ namespace Belrelio.Diagrams.Visio
                     imageData = media.Resolve(foreignData.Rel.Target);
                     if (imageData == null)
                     {
-                        context.DrawText("Image not found: " + foreignData.Rel.Target, Vector2D.Empty, Vector2D.Empty, Drawing.TextAlign.Left, new Font("Arial", 12, false, false), FillPattern.Black, FillPattern.Transparent);
+                        context.DrawText("Image not found: " + foreignData.Rel.Target, Vector2D.Empty, Drawing.TextAlign.Left, Vector2D.Empty, new Font("Arial", 12, false, false), FillPattern.Black, FillPattern.Transparent);
                     }
                 }
                 else if (foreignData.Value != null && foreignData.Value.Length > 20)

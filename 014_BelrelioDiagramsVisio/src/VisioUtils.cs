@@ -280,7 +280,7 @@ namespace Belrelio.Diagrams.Visio
         /// <param name="element">An element.</param>
         /// <param name="shape">A Visio shape.</param>
         /// <param name="document">A Visio document.</param>
-        public static void ApplyPorts(RectangleBase element, VisioShape shape, VisioDocument document)
+        public static void ApplyPorts(TextBlockBase element, VisioShape shape, VisioDocument document)
         {
             // Existing custom points are cleared first so repeated application does not duplicate
             // ports.
@@ -295,7 +295,7 @@ namespace Belrelio.Diagrams.Visio
             }
         }
 
-        private static void AddPort(RectangleBase element, VisioConnectionPort port, VisioShape shape)
+        private static void AddPort(TextBlockBase element, VisioConnectionPort port, VisioShape shape)
         {
             // A port without an index gets a random id, which differs on every conversion.
             var customConnectionPoint = new CustomConnectionPoint
@@ -514,7 +514,6 @@ namespace Belrelio.Diagrams.Visio
                 var fill = new RadialFill
                 {
                     Center = center,
-                    Focal = center,
                     Radius = radius
                 };
 

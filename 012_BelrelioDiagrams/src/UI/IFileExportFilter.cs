@@ -12,7 +12,9 @@ namespace Belrelio.Diagrams.UI
         Png,
         Jpeg,
         Svg,
-        Pdf
+        Pdf,
+        Visio,
+        Vdx = Visio
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ namespace Belrelio.Diagrams.UI
     /// Imports Visio "vdx" drawings in XML form; each read uses a new text measure from the
     /// factory.
     /// </summary>
-    public class VdxFileOpenFilter:IFileOpenFilter,IFileOpenFilter<Document>
+    public class VdxFileOpenFilter:IFileOpenFilter<Document>
     {
         private Func<ITextMeasure> createTextMeasure;
         

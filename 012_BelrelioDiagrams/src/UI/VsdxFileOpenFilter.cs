@@ -9,7 +9,7 @@ namespace Belrelio.Diagrams.UI
     /// <summary>
     /// Imports Visio "vsdx" drawings; a new text measure is created for every read.
     /// </summary>
-    public class VsdxFileOpenFilter:IFileOpenFilter,IFileOpenFilter<Document>
+    public class VsdxFileOpenFilter:IFileOpenFilter<Document>
     {
         private Func<ITextMeasure> createTextMeasure;
 
