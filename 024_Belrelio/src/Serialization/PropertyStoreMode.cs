@@ -12,7 +12,7 @@ namespace Belrelio.Serialization
 		Content = Inline,
 		/// <summary>Written as the id of an object that is stored elsewhere in the document.</summary>
 		Reference,
-		/// <summary>A link back to the owner, restored by the owner itself and not written.</summary>
-		BackLink
+		/// <summary>A link back to an owner (a connector's master and slave): written and read as a Reference.</summary>
+		BackLink = Reference
 	}
 }

@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Xml;
+using Belrelio;
+using Belrelio.Diagrams.AdvancedShapes;
+using Belrelio.Diagrams.FloorPlans;
+using Belrelio.Diagrams.FlowCharts;
+using Belrelio.Diagrams.FlowCharts.Circuits;
+using Belrelio.Diagrams.Icons;
+using Belrelio.Diagrams.Visio;
+using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
+using Belrelio.Drawing.Skia;
+using Xunit;
+
+namespace Belrelio.Diagrams.Tests
+{
+	/// <summary>The in-place editor stand-in: it records what the shape asked for and answers with a text.</summary>
+	class TestTextEditor : IRichTextEditorExecutor
+	{
+		public string Answer { get; set; }
+		public BoundedRichTextEditorParameters Asked { get; private set; }
+
+		public Task<RichTextEditorResult> EditText(IContainer container, RichTextEditorParameters parameters)
+		{
+			Asked = (BoundedRichTextEditorParameters)parameters;
+			return Task.FromResult(new RichTextEditorResult { Text = Answer, TextFormat = parameters.TextFormat });
+		}
+	}
+
+	public class DiagramTests
+	{
+		static readonly SkiaDrawingContext Processor = new SkiaDrawingContext(StringMeasureMode.SkiaText);
+		readonly Container container;
+		readonly SerializationService serializer;
+		readonly ToolboxService toolbox;
+		readonly ChangeTracker tracker = new ChangeTracker();
+		readonly TestTextEditor editor = new TestTextEditor();
+
+		/// <summary>The designer's way (AppWorkspace): the assemblies go into the container, the serializer and the toolbox.</summary>
+		public DiagramTests()
+		{
+			LocalizationService.Current = new LocalizationService();
+			container = new Container();
+			container.RegisterInstance<LocalizationService>(typeof(LocalizationService), LocalizationService.Current);
+			serializer = container.RegisterInstance<SerializationService>(typeof(SerializationService), new SerializationService());
+			toolbox = container.RegisterInstance<ToolboxService>(typeof(ToolboxService), new ToolboxService { DefaultTheme = ThemeBuilder.BuildDefaultTheme() });
+			container.RegisterInstance<ImageLoaderService>(typeof(IImageLoaderService), new ImageLoaderService());
+			container.RegisterInstance<ChangeTracker>(typeof(ChangeTracker), tracker);
+			container.RegisterInstance<TestTextEditor>(typeof(IRichTextEditorExecutor), editor);
+			foreach (Assembly asm in new[] { typeof(Automated).Assembly, typeof(IDrawingElement).Assembly, typeof(Element).Assembly,
+				typeof(IconsToolboxBuilderBase).Assembly, typeof(VisioBlock).Assembly })
+			{
+				container.Register(asm);
+				serializer.Register(asm);
+				toolbox.Register(asm);
+			}
+		}
+
+		/// <summary>A document as the document model opens it: the default theme, a flow chart type, one page.</summary>
+		Document NewDocument(out Page page)
+		{
+			var document = new Document { DocumentType = new FlowChartDocumentType(), Theme = ThemeBuilder.BuildDefaultTheme() };
+			document.Pages.Add(page = new Page { Name = "Page 1", PaperSize = PaperSize.A4, CanGrow = true });
+			document.ReceiveNotification += (sender, e) => e.Receive(tracker);
+			return document;
+		}
+
+		/// <summary>Start -> OK? : a process and a decision joined right port to left port.</summary>
+		static Connection AddFlow(Page page, out FlowChartProcess process, out FlowChartDecision decision)
+		{
+			page.Elements.Add(process = new FlowChartProcess { Location = new Vector2D(100, 100), Size = new Vector2D(120, 60), Text = "Start", StyleName = "Node" });
+			page.Elements.Add(decision = new FlowChartDecision { Location = new Vector2D(320, 90), Size = new Vector2D(100, 80), Text = "OK?", StyleName = "Node" });
+			var connection = new Connection { Text = "go" };
+			page.Elements.Add(connection);
+			ConnectionHelper.Connect(process.RightPort, connection.StartPort);
+			ConnectionHelper.Connect(decision.LeftPort, connection.EndPort);
+			return connection;
+		}
+
+		Document SaveAndRead(Document document)
+		{
+			return (Document)serializer.ReadFromPackage(serializer.WriteToPackage(document));
+		}
+
+		static IConnectable MasterAt(Connection connection, ConnectionPort end) =>
+			connection.Connectors.Single(c => c.SlavePort.Id == end.Id).Master;
+
+		[Fact]
+		public void FlowChartSavedToPackageReadsBackWithItsConnectorJoined()
+		{
+			var document = NewDocument(out Page page);
+			var connection = AddFlow(page, out var process, out var decision);
+			Assert.Equal(process.Location + new Vector2D(120, 30), connection.StartPoint);
+
+			var read = SaveAndRead(document);
+
+			var readPage = Assert.Single(read.Pages);
+			Assert.IsType<FlowChartDocumentType>(read.DocumentType);
+			Assert.Equal(new[] { typeof(FlowChartProcess), typeof(FlowChartDecision), typeof(Connection) }, readPage.Elements.Cast<Element>().Select(e => e.GetType()));
+			var shapes = readPage.Elements.OfType<TextBlockBase>().ToList();
+			Assert.Equal(new[] { "Start", "OK?" }, shapes.Select(s => s.Text));
+			Assert.Equal(new[] { process.Location, decision.Location }, shapes.Select(s => s.Location));
+			Assert.Equal(new[] { process.Size, decision.Size }, shapes.Select(s => s.Size));
+
+			var readConnection = readPage.Elements.OfType<Connection>().Single();
+			Assert.Equal("go", readConnection.Text);
+			Assert.Same(shapes[0], MasterAt(readConnection, readConnection.StartPort));
+			Assert.Same(shapes[1], MasterAt(readConnection, readConnection.EndPort));
+			Assert.Equal("right", readConnection.Connectors.Single(c => c.Master == shapes[0]).MasterPort.Id);
+			Assert.Equal("left", readConnection.Connectors.Single(c => c.Master == shapes[1]).MasterPort.Id);
+			Assert.Single(((Connectable)shapes[0]).Connectors);
+			// The read connector still pulls its end: moving the decision moves the connection's end point.
+			container.Resolve<ITransformer>(shapes[1]).Move(new Vector2D(0, 50));
+			readPage.Update();
+			Assert.Equal(shapes[1].Location + new Vector2D(0, 40), readConnection.EndPoint);
+			// The styles come from the theme that was saved with the document.
+			Assert.Equal(connection.EndCap, readConnection.EndCap);
+			Assert.Equal(shapes[1].GetFont().FontFamily, decision.GetFont().FontFamily);
+		}
+
+		public static IEnumerable<object[]> ToolboxGroups => new[]
+		{
+			new object[] { "FlowCharts", typeof(FlowChartDecision) },
+			new object[] { "FloorPlans", typeof(FloorPlanWall) },
+			new object[] { "Circuits", typeof(Resistor) },
+			new object[] { "Uml", typeof(UmlClass) },
+			new object[] { "Bpmn20", typeof(Bpmn2Gateway) },
+			new object[] { "Common", typeof(CubePseudo3DElement) },
+			new object[] { "Images", typeof(CustomPictureBlock) },
+		};
+
+		[Theory]
+		[MemberData(nameof(ToolboxGroups))]
+		public void ToolboxGroupItemsCreateTheirShapes(string groupName, Type expected)
+		{
+			ToolboxGroup group = toolbox.Create(container).Items.Single(g => g.Name == groupName);
+			var items = group.Items.SelectMany(category => category.Items).OfType<PrototypeToolboxItem>().ToList();
+			Assert.NotEmpty(items);
+
+			var created = new List<object>();
+			foreach (var item in items)
+			{
+				object element = Assert.Single(item.Create(container));
+				// A fresh copy of the prototype each time, so shapes put on a page never share state.
+				Assert.IsType(item.Prototype.GetType(), element);
+				Assert.NotSame(item.Prototype, element);
+				Assert.IsAssignableFrom<IDrawingElement>(element);
+				created.Add(element);
+			}
+			Assert.Contains(created, e => e.GetType() == expected);
+			if (expected == typeof(CustomPictureBlock))
+				Assert.All(created.Cast<CustomPictureBlock>(), p => Assert.NotEmpty(p.ImageStream));
+		}
+
+		[Fact]
+		public void FlowChartExportedToVdxImportsBackWithShapesTextsAndConnector()
+		{
+			NewDocument(out Page page);
+			AddFlow(page, out var process, out var decision);
+
+			var stream = new MemoryStream();
+			using (XmlWriter writer = XmlWriter.Create(stream, new XmlWriterSettings { Indent = true }))
+			{
+				// As the VDX export filter sets it up: an A4 wide page, the y axis turned over.
+				var converter = new VdxExportGeometryConverter(page.Size.Y, 21 / 2.54 / page.Size.X);
+				VdxExporter.ExportDocument(writer, new VdxDrawingContext(writer, new ImageAnalyzerProvider(), Processor, converter), page);
+			}
+			stream.Position = 0;
+			Document imported = new VisioImporter(Processor).ImportVdx(stream);
+
+			var importedPage = Assert.Single(imported.Pages);
+			// Each shape goes out as a group of its figure and its text, and comes back as one.
+			var groups = importedPage.Elements.OfType<Group>().ToList();
+			Assert.Equal(new[] { "Start", "OK?" }, groups.Select(g => g.Elements.OfType<VisioBlock>().Single(b => b.Text != "").Text));
+			for (int i = 0; i < 2; i++)
+			{
+				Rectangle2D original = (i == 0 ? (Element)process : decision).GetBoundingBox(), bounds = groups[i].GetBoundingBox();
+				Assert.Equal(original.Left, bounds.Left, 1);
+				Assert.Equal(original.Top, bounds.Top, 1);
+				Assert.Equal(original.Width, bounds.Width, 1);
+				Assert.Equal(original.Height, bounds.Height, 1);
+			}
+			// The exporter writes the connector's line and glue, not its label.
+			var connection = importedPage.Elements.OfType<Connection>().Single();
+			// The connector glues to the figure of each group.
+			Assert.Same(groups[0].Elements[0], MasterAt(connection, connection.StartPort));
+			Assert.Same(groups[1].Elements[0], MasterAt(connection, connection.EndPort));
+		}
+
+		[Fact]
+		public void EditedTextSitsInsideTheShapesMarginsAndFollowsItsSize()
+		{
+			NewDocument(out Page page);
+			// A delay keeps its text out of its round end: the right margin is a quarter of the width.
+			var delay = new FlowChartDelay { Location = new Vector2D(50, 50), Size = new Vector2D(200, 80) };
+			page.Elements.Add(delay);
+			var behaviour = container.Resolve<IDesignTimeBehaviour>(delay);
+
+			editor.Answer = "Wait 5 minutes";
+			behaviour.ShowEditor(null);
+			Assert.Equal("Wait 5 minutes", delay.Text);
+			Assert.Equal(new Rectangle2D(4, 4, 200 - 4 - 50, 80 - 8), editor.Asked.Bounds);
+			Assert.Equal(delay.Location, editor.Asked.Translate);
+
+			// Resized as the resize adorner does it: the text box follows the new width.
+			container.Resolve<ITransformer>(delay).SetLogicalBounds(new LogicalBounds(delay.Location, new Vector2D(400, 120), 0));
+			editor.Answer = "Wait 10 minutes";
+			behaviour.ShowEditor(null);
+			Assert.Equal(new Rectangle2D(4, 4, 400 - 4 - 100, 120 - 8), editor.Asked.Bounds);
+			Assert.Equal("Wait 5 minutes", editor.Asked.Text);
+			// Each edit is one undo step.
+			tracker.Undo();
+			Assert.Equal("Wait 5 minutes", delay.Text);
+			tracker.Redo();
+			Assert.Equal("Wait 10 minutes", delay.Text);
+
+			// Margins set by the user win over the figure's own.
+			delay.CustomTextMargins = new Margins(10);
+			behaviour.ShowEditor(null);
+			Assert.Equal(new Rectangle2D(10, 10, 380, 100), editor.Asked.Bounds);
+		}
+
+		[Fact]
+		public void RemovingAnEndShapeDisconnectsTheConnectorAndKeepsIt()
+		{
+			var document = NewDocument(out Page page);
+			var connection = AddFlow(page, out var process, out var decision);
+			Vector2D end = connection.EndPoint;
+
+			// The clipboard service's Delete: the shape leaves its parent, then every element left is told.
+			page.Elements.Remove(decision);
+			foreach (var element in page.Elements.Cast<Element>().ToList())
+				container.Resolve<IDesignTimeBehaviour>(element).OnElementDeleted(decision);
+
+			Assert.Contains(connection, page.Elements.Cast<Element>());
+			var left = Assert.Single(connection.Connectors);
+			Assert.Same(process, left.Master);
+			Assert.Null(connection.EndPort.GetConnector());
+			Assert.Equal(end, connection.EndPoint);
+
+			// The loose end is saved and read back loose.
+			var readConnection = SaveAndRead(document).Pages[0].Elements.OfType<Connection>().Single();
+			Assert.Single(readConnection.Connectors);
+			Assert.Equal(end, readConnection.EndPoint);
+		}
+
+		[Fact]
+		public void EmptyPageSavesAndReadsBackEmpty()
+		{
+			var document = NewDocument(out Page page);
+			page.PageOrientation = PageOrientation.Landscape;
+
+			var read = SaveAndRead(document);
+
+			var readPage = Assert.Single(read.Pages);
+			Assert.Empty(readPage.Elements);
+			Assert.Equal("Page 1", readPage.Name);
+			Assert.Equal(PageOrientation.Landscape, readPage.PageOrientation);
+			Assert.Equal(page.Size, readPage.Size);
+			// An empty growing page is just its paper.
+			Assert.Equal(new Rectangle2D(Vector2D.Empty, page.Size), readPage.Bounds);
+			Assert.NotNull(read.Theme);
+		}
+	}
+}
