@@ -190,12 +190,12 @@ namespace Belrelio
       {
         if (cmd.CanExecute(null))
         {
-          Control ctrl = FocusManager.GetFocusedElement() as Control;
+          Control ctrl = Keyboard.FocusedElement as Control;
           if (ctrl != null)
           {
             System.Windows.Data.BindingExpression binding = null;
             if (ctrl is PasswordBox)
-              binding = ctrl.GetBindingExpression(PasswordBox.PasswordProperty);
+              binding = ctrl.GetBindingExpression(TextBoxHelper.BoundPassword);
             if (ctrl is TextBox)
               binding = ctrl.GetBindingExpression(TextBox.TextProperty);
             if (binding != null)

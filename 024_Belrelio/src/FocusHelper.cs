@@ -18,7 +18,7 @@ namespace Belrelio
         public static bool HasFocusInside(FrameworkElement element)
         {       
             // The focused element itself counts as inside, since the walk starts from it.
-            DependencyObject currentFocus = FocusManager.GetFocusedElement() as DependencyObject;
+            DependencyObject currentFocus = Keyboard.FocusedElement as DependencyObject;
 
             DependencyObject ancestor = currentFocus;
 

@@ -80,7 +80,7 @@ namespace Belrelio
             {
                 xaml = streamReader.ReadToEnd();                
             }
-            return (T) XamlReader.Load(xaml);
+            return (T) XamlReader.Parse(xaml);
         }        
 
         #endregion

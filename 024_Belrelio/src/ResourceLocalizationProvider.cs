@@ -16,6 +16,10 @@ namespace Belrelio
             // resource is not a string.
             return (string)Dictionary[ "loc_" + key ];
         }
+        public string GetString( string sectionName, string stringName, string defaultValue )
+        {
+            return Dictionary.Contains( "loc_" + sectionName + "_" + stringName ) ? GetString( sectionName + "_" + stringName ) : defaultValue;
+        }
         /// <summary>
         /// The indexer lets bindings use the same lookup as GetString.
         /// </summary>

@@ -334,7 +334,7 @@ namespace Belrelio
       return newWindow;
     }
 
-    Dictionary<Observable, ChildWindow> windows = new Dictionary<Observable, ChildWindow>();
+    Dictionary<NavigationModel, ChildWindow> windows = new Dictionary<NavigationModel, ChildWindow>();
     List<WindowTab> progressWindows = new List<WindowTab>();
 
     public virtual void ShowProgress(string message)

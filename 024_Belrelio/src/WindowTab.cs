@@ -18,7 +18,7 @@ namespace Belrelio
       Model = model;
       Control = control;
       // Starts with a blank bitmap so bindings always have an image before the first capture.
-      Preview = new WriteableBitmap(previewWidth, previewHeight);
+      Preview = new WriteableBitmap(previewWidth, previewHeight, 96, 96, PixelFormats.Pbgra32, null);
       IconSource = TabPreviewService.GetIconSource(control);
     }
 
@@ -56,7 +56,7 @@ namespace Belrelio
         // Uniform scale to fit the box: a 400 by 200 view gives m = 0.25, drawn 100 by 50.
         var m = Math.Min(previewWidth / previewControl.ActualWidth, previewHeight / previewControl.ActualHeight);
 
-        WriteableBitmap bitmap = new WriteableBitmap(previewWidth, previewHeight);
+        WriteableBitmap bitmap = new WriteableBitmap(previewWidth, previewHeight, 96, 96, PixelFormats.Pbgra32, null);
         ScaleTransform scale = new ScaleTransform() { ScaleX = m, ScaleY = m };
         // Centers the scaled image; the 100 by 50 case above gets a Y offset of 25.
         TranslateTransform transform = new TranslateTransform()

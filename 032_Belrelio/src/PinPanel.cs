@@ -240,14 +240,14 @@ namespace Belrelio
 		{
 			foreach (UIElement ui in this.Children)
 			{
-				Vector2D ds = (Vector2D) ui.DesiredSize;
+				Vector2D ds = ui.DesiredSize.AsVector2D();
 				Vector2D s = new Vector2D(GetSizeX(ui), GetSizeY(ui));
 				// A SizeX of zero means the child keeps its desired width; otherwise it is a share
 				// of the panel, so 0.5 on a 400-wide panel gives 200.
 				s.X = s.X != 0 ? finalSize.Width * s.X : ds.X;
 				s.Y = s.Y != 0 ? finalSize.Height * s.Y : ds.Y;
 
-				Vector2D pp = new Vector2D(GetLocationX(ui), GetLocationY(ui)).MultiplyComponents((Vector2D)finalSize);
+				Vector2D pp = new Vector2D(GetLocationX(ui), GetLocationY(ui)).MultiplyComponents(finalSize.AsVector2D());
 				Vector2D p = new Vector2D(GetPinPointX(ui), GetPinPointY(ui)).MultiplyComponents(s);
 
 				Vector2D offset = new Vector2D(GetDisplacementX(ui), GetDisplacementY(ui));
@@ -258,7 +258,7 @@ namespace Belrelio
 				Vector2D off = pp - p + offset;
 
 
-				ui.Arrange(new Rect((Point)off, (Size)s));
+				ui.Arrange(new Rect(off.AsPoint(), s.AsSize()));
 			}
 
 			// The panel always takes the whole final size, whatever the children need.

@@ -28,7 +28,7 @@ namespace Belrelio
 		{
 			get;
 			set;
-		} = Colors.Black;
+		} = System.Windows.Media.Colors.Black;
 
 		public IconExtension(string symbol)
 		{

@@ -1,0 +1,14 @@
+namespace Belrelio
+{
+    /// <summary>
+    /// The result of an operation that returns nothing.
+    /// </summary>
+    public sealed class VoidResult
+    {
+        public static readonly VoidResult Instance = new VoidResult();
+
+        VoidResult()
+        {
+        }
+    }
+}
