@@ -6,7 +6,7 @@ using Belrelio.Serialization;
 namespace Belrelio.Animations
 {
     [StoredClass("Animations.Scene")]
-    public class Scene : CompositeElement, IRootDrawingElement
+    public partial class Scene : CompositeElement, IRootDrawingElement
     {
         double width, height;
         /// <summary>

@@ -7,7 +7,7 @@ namespace Belrelio.Animations.UI
     /// <summary>
     /// Opens native project files by handing the whole stream to the serialization service.
     /// </summary>
-    public class NativeFileOpenFilter : IFileOpenFilter, IFileOpenFilter<Document>
+    public class NativeFileOpenFilter : IFileOpenFilter<Document>
     {
         public NativeFileOpenFilter(SerializationService service)
         {

@@ -40,6 +40,14 @@ namespace Belrelio
             return instance;
         }
 
+        /// <summary>
+        /// Registers the instance under its type T.
+        /// </summary>
+        public T RegisterInstance<T>(T instance)
+        {
+            return RegisterInstance<T>(typeof(T), instance);
+        }
+
         public T RegisterManyInstances<T>(Type key, T instance)
         {
             // The lookup also searches factories and parents, so a List<object> found in a parent

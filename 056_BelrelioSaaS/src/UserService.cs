@@ -28,6 +28,13 @@ public class UserService : IUserService
         EMailSubject = eMailSubject;
     }
 
+    /// <param name="applicationFolder">Folder of the application's local files.</param>
+    public UserService(string applicationName, string eMailSubject, string applicationFolder)
+        : this(applicationName, eMailSubject)
+    {
+        ApplicationFolder = applicationFolder;
+    }
+
     private string ApplicationFolder = "Grapholite";
 
     /// <summary>
