@@ -7,6 +7,7 @@ namespace Belrelio.Drawing
     {
         Mouse,
         Pen,
-        Touch
+        Touch,
+        None
     }
 }

@@ -9,6 +9,11 @@ namespace Belrelio.Drawing
 		Before,
 		After,
 		AfterAsFirstChild,
-		Into
+		Into,
+		// the names the desktop designer's layers pane uses
+		BeforeSibling = Before,
+		AfterSibling = After,
+		Inside = Into,
+		AfterAllSiblings = AfterAsFirstChild
 	}
 }

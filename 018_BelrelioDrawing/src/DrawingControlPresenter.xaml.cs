@@ -208,7 +208,7 @@ namespace Belrelio.Drawing
 
                     if (canvasContext == null)
                     {
-                        canvasContext = new DrawingContext(1);
+                        canvasContext = new Skia.SkiaDrawingContext(1);
                     }
 
                     canvasContext.StartDraw(e.Surface.Canvas, true);
@@ -228,6 +228,6 @@ namespace Belrelio.Drawing
             catch { }
         }
 
-        DrawingContext canvasContext;
+        Skia.SkiaDrawingContext canvasContext;
     }
 }

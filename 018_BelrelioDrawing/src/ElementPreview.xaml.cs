@@ -238,7 +238,7 @@ namespace Belrelio.Drawing
                     if (canvasContext == null)
                     {
                         // One context is created and reused for every paint.
-                        canvasContext = new DrawingContext(1);
+                        canvasContext = new Skia.SkiaDrawingContext(1);
                     }
 
                     canvasContext.StartDraw(e.Surface.Canvas, true);
@@ -293,6 +293,6 @@ namespace Belrelio.Drawing
            
         }
 
-        DrawingContext canvasContext;
+        Skia.SkiaDrawingContext canvasContext;
     }
 }

@@ -1,4 +1,4 @@
-using Belrelio.SaaS.Client;
+using ServiceReference;
 using System;
 using System.IO;
 

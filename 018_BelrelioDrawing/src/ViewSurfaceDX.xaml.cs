@@ -426,7 +426,7 @@ namespace Belrelio.Drawing
 
                 // Geometry hit testing reports every visual that intersects the rectangle, not
                 // only those under a single point.
-                VisualTreeHelper.HitTest(hitTestLayer, null, resultCallback, new GeometryHitTestParameters(new RectangleGeometry(rectangle.AsRect())));
+                VisualTreeHelper.HitTest(hitTestLayer, null, resultCallback, new GeometryHitTestParameters(new System.Windows.Media.RectangleGeometry(rectangle.AsRect())));
                 return res;
             }
             catch
@@ -467,6 +467,14 @@ namespace Belrelio.Drawing
         public double AdornerScale
         {
             get { return 1; }
+        }
+
+        /// <summary>
+        /// Input comes only from WPF mouse events, which MouseHelper tags as a mouse.
+        /// </summary>
+        public MousePointerType PointerType
+        {
+            get { return MousePointerType.Mouse; }
         }
 
         HitTestContextTemp hitContext = new HitTestContextTemp();

@@ -9,11 +9,9 @@ using System.Windows.Media;
 using System.Windows.Automation.Peers;
 using Belrelio.Drawing.UI;
 using Belrelio.UI;
-using Belrelio.Forms.UI.Controls;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using SkiaSharp.Views.Desktop;
 using SkiaSharp;
-using Belrelio.Drawing.Xaml;
 
 namespace Belrelio.Drawing
 {
@@ -130,8 +128,8 @@ namespace Belrelio.Drawing
         /// Scene and overlay each draw through their own context so the two paint passes keep
         /// separate state.
         /// </summary>
-        DrawingContext context = new DrawingContext(1);
-        DrawingContext adornerContext = new DrawingContext(1);
+        Skia.SkiaDrawingContext context = new Skia.SkiaDrawingContext(1);
+        Skia.SkiaDrawingContext adornerContext = new Skia.SkiaDrawingContext(1);
         public ViewSurfaceSkia()
         {
             InitializeComponent();
@@ -570,6 +568,17 @@ namespace Belrelio.Drawing
             get
             {
                 return 1;
+            }
+        }
+
+        /// <summary>
+        /// Input comes only from WPF mouse events, which MouseHelper tags as a mouse.
+        /// </summary>
+        public MousePointerType PointerType
+        {
+            get
+            {
+                return MousePointerType.Mouse;
             }
         }
 

@@ -19,7 +19,7 @@ namespace Belrelio.Drawing
 	{
 
 		/// <summary>
-		/// ViewModel accepts any object so it can be bound freely. Only an ElementDrawingViewModel
+		/// ViewModel accepts any object so it can be bound freely. Only an PageViewModel
 		/// is actually followed.
 		/// </summary>
 		public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register("ViewModel", typeof(object),
@@ -37,11 +37,11 @@ namespace Belrelio.Drawing
 		protected virtual void OnViewModelChanged(object newValue, object oldValue)
 		{
 			// Any other value yields null, which detaches from the previous view model.
-			DrawingViewModel = newValue as ElementDrawingViewModel;
+			DrawingViewModel = newValue as PageViewModel;
 		}
 
-		ElementDrawingViewModel drawingViewModel = null;
-		public ElementDrawingViewModel DrawingViewModel
+		PageViewModel drawingViewModel = null;
+		public PageViewModel DrawingViewModel
 		{
 			get { return drawingViewModel; }
 			set

@@ -28,7 +28,7 @@ namespace Belrelio.Drawing
         public Direct2DDrawingContext(RenderTarget renderTarget)
         {
             this.renderTarget = renderTarget;
-            renderTarget.TextAntialiasMode = TextAntialiasMode.Cleartype;
+            renderTarget.TextAntialiasMode = SharpDX.Direct2D1.TextAntialiasMode.Cleartype;
             double dpiScale = 1;
             using (var screenGraphics = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
             {
@@ -138,7 +138,7 @@ namespace Belrelio.Drawing
                         break;
                 }
 
-                using (var tempTextFormat = Direct2DConverter.ConvertTextFormat(DirectX.Current.DirectWrite, font, TextAlign.Left, VAlign.Top))
+                using (var tempTextFormat = Direct2DConverter.ConvertTextFormat(Direct2DFactoryManager.Current.DwFactory, font, TextAlign.Left, VAlign.Top))
                 using (var brush = Direct2DConverter.ConvertBrush(renderTarget, textFill, bounds, currentOpacity))
                 {
                     // The 10000 by 10000 box is large enough that DirectWrite never re-wraps a
@@ -157,7 +157,7 @@ namespace Belrelio.Drawing
             }
         }
 
-        public void DrawText(string text, Vector2D position, Font font, FillPattern textFill, TextFormat textFormat)
+        public void DrawText(string text, Vector2D position, TextAlign textAlign, Font font, FillPattern textFill, TextFormat textFormat)
         {
 
             // Null or empty text draws nothing. Otherwise the bounds are sized to the measured
@@ -166,18 +166,18 @@ namespace Belrelio.Drawing
             {
                 var mSize = TextMeasureUtilities.GetMultilineBlockSize(this, text, font);
 
-                this.DrawText(text, new Rectangle2D(position, mSize), VAlign.Top, TextAlign.Left, font, textFill, textFormat);
+                this.DrawText(text, new Rectangle2D(position, mSize), VAlign.Top, textAlign, font, textFill, textFormat);
 
             }
         }
         public void DrawImage(ImageData image, Vector2D location, Vector2D size)
         {
             using (var stream = new MemoryStream())
-            using (var wicStream = new WICStream(DirectX.Current.ImageFactory, stream))
-            using (var bitmapDecoder = new BitmapDecoder(DirectX.Current.ImageFactory, wicStream, DecodeOptions.CacheOnLoad))
+            using (var wicStream = new WICStream(Direct2DFactoryManager.Current.WicFactory, stream))
+            using (var bitmapDecoder = new BitmapDecoder(Direct2DFactoryManager.Current.WicFactory, wicStream, DecodeOptions.CacheOnLoad))
             using (var bitmapFrameDecode = bitmapDecoder.GetFrame(0))
             using (var bitmapSource = new BitmapSource(bitmapFrameDecode.NativePointer))
-            using (SharpDX.WIC.FormatConverter converter = new SharpDX.WIC.FormatConverter(DirectX.Current.ImageFactory))
+            using (SharpDX.WIC.FormatConverter converter = new SharpDX.WIC.FormatConverter(Direct2DFactoryManager.Current.WicFactory))
             {
                 converter.Initialize(bitmapSource, SharpDX.WIC.PixelFormat.Format32bppPBGRA);
                 var bitmap = SharpDX.Direct2D1.Bitmap.FromWicBitmap(renderTarget, converter);
@@ -187,7 +187,7 @@ namespace Belrelio.Drawing
 
                 // The layer-stack opacity is applied here. Nearest-neighbour interpolation keeps
                 // pixels hard-edged when the image is scaled.
-                renderTarget.DrawBitmap(bitmap, rect, (float)currentOpacity, BitmapInterpolationMode.NearestNeighbor);
+                renderTarget.DrawBitmap(bitmap, rect, (float)currentOpacity, SharpDX.Direct2D1.BitmapInterpolationMode.NearestNeighbor);
             }
         }
         private AffineTransform currentTransform => transforms.Peek();
@@ -223,8 +223,8 @@ namespace Belrelio.Drawing
         /// </summary>
         public Vector2D MeasureTextLine(string text, Font font, TextFormat textFormat)
         {
-            using (var tempTextFormat = Direct2DConverter.ConvertTextFormat(DirectX.Current.DirectWrite, font, TextAlign.Left, VAlign.Top))
-            using (var textLayout = new TextLayout(DirectX.Current.DirectWrite, text, tempTextFormat, 10000, 10000))
+            using (var tempTextFormat = Direct2DConverter.ConvertTextFormat(Direct2DFactoryManager.Current.DwFactory, font, TextAlign.Left, VAlign.Top))
+            using (var textLayout = new TextLayout(Direct2DFactoryManager.Current.DwFactory, text, tempTextFormat, 10000, 10000))
                 return new Vector2D(textLayout.Metrics.Width, textLayout.Metrics.Height);
         }
         public Vector2D MeasureText(string text, Font font, TextFormat textFormat)
@@ -241,8 +241,8 @@ namespace Belrelio.Drawing
         public ImageSize MeasureImage(ImageData image)
         {
             using (var stream = new MemoryStream())
-            using (var wicStream = new WICStream(DirectX.Current.ImageFactory, stream))
-            using (var bitmapDecoder = new BitmapDecoder(DirectX.Current.ImageFactory, wicStream, DecodeOptions.CacheOnLoad))
+            using (var wicStream = new WICStream(Direct2DFactoryManager.Current.WicFactory, stream))
+            using (var bitmapDecoder = new BitmapDecoder(Direct2DFactoryManager.Current.WicFactory, wicStream, DecodeOptions.CacheOnLoad))
             using (var bitmapFrameDecode = bitmapDecoder.GetFrame(0))
             {
                 return new ImageSize(new Vector2D(bitmapFrameDecode.Size.Width, bitmapFrameDecode.Size.Height),

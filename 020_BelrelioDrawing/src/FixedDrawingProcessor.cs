@@ -12,10 +12,9 @@ namespace Belrelio.Drawing
 	{
 		XamlFontAnalyzerProvider xamlFontAnalyzerProvider = new XamlFontAnalyzerProvider();
 		/// <summary>
-		/// Created with the JPEG format, though this class only uses it for geometry, text and
-		/// alpha work.
+		/// Used only for geometry, text and alpha work.
 		/// </summary>
-		DrawingContext skiaDrawingContext = new DrawingContext(BitmapFormat.Jpeg);
+		Skia.SkiaDrawingContext skiaDrawingContext = new Skia.SkiaDrawingContext();
 		public Rectangle2D ComputeBounds(DrawingGeometry geometry)
 		{
 			return skiaDrawingContext.ComputeBounds(geometry);
@@ -52,9 +51,14 @@ namespace Belrelio.Drawing
 			throw new NotImplementedException();
 		}
 
-		public DrawingGeometry GetTextGeometry(string text, Vector2D position, Font font, TextFormat textFormat = null)
+		public DrawingGeometry GetTextGeometry(string text, Vector2D position, TextAlign textAlign, Font font, TextFormat textFormat = null)
 		{
-			return skiaDrawingContext.GetTextGeometry(text, position, font, textFormat);
+			return skiaDrawingContext.GetTextGeometry(text, position, textAlign, font, textFormat);
+		}
+
+		public CharRegion[] GetRuns(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, TextFormat textFormat = null)
+		{
+			return skiaDrawingContext.GetRuns(text, bounds, vAlign, textAlign, font, textFormat);
 		}
 
 		public DrawingGeometry GetTextGeometry(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, TextFormat format = null)

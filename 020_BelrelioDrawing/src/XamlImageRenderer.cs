@@ -30,7 +30,7 @@ namespace Belrelio.Drawing
 				
 
 				var rect = new Rectangle();
-				rect.Fill=new SolidColorBrush(Colors.White);
+				rect.Fill=new SolidColorBrush(System.Windows.Media.Colors.White);
 				rect.Width = w;
 				rect.Height = h;
 				rect.VerticalAlignment = VerticalAlignment.Top;

@@ -23,7 +23,7 @@ namespace Belrelio.Drawing
 			var point = bounds.Location + bounds.Size.MultiplyComponents(RelativePosition) + AbsolutePosition;
 			if (ResultAsPoint)
 			{
-				return (Point) point;
+				return point.AsPoint();
 			}
 			return point;
 		}

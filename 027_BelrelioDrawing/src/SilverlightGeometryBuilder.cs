@@ -10,7 +10,7 @@ namespace Belrelio.Drawing
     /// <summary>
     /// Silverlight geometry builder.
     /// </summary>
-    public class SilverlightGeometryBuilder : DrawingGeometryBuilder
+    public class XamlGeometryBuilder : DrawingGeometryBuilder
     {
         /// <summary>
         /// The built geometry.
@@ -26,7 +26,7 @@ namespace Belrelio.Drawing
         {
             // A new builder per call means nested groups, which recurse into this method, do not
             // overwrite the outer result.
-            var builder = new SilverlightGeometryBuilder();
+            var builder = new XamlGeometryBuilder();
             geometry.Build(builder);
             return builder.builtGeometry;
         }
@@ -45,7 +45,7 @@ namespace Belrelio.Drawing
             // 20 and 5.
             this.builtGeometry = new EllipseGeometry()
             {
-                Center = (Point)(ellipseGeometry.Location + (ellipseGeometry.Size / 2)),
+                Center = (ellipseGeometry.Location + (ellipseGeometry.Size / 2)).AsPoint(),
                 RadiusX = (ellipseGeometry.Size.X / 2),
                 RadiusY = (ellipseGeometry.Size.Y / 2)
             };
@@ -87,7 +87,7 @@ namespace Belrelio.Drawing
                 {
                     new PathFigure()
                     {
-                        StartPoint = (Point)pathGeometry.StartPoint,
+                        StartPoint = pathGeometry.StartPoint.AsPoint(),
                         IsClosed = pathGeometry.IsClosed,
                         IsFilled = pathGeometry.IsFilled,
                         Segments = segments
@@ -100,12 +100,12 @@ namespace Belrelio.Drawing
         /// Builds the line geomtry.
         /// </summary>
         /// <param name="lineGeometry">Line geometry.</param>
-        public override void BuildLineGeomtry(DrawingLineGeometry lineGeometry)
+        public override void BuildLineGeometry(DrawingLineGeometry lineGeometry)
         {
             this.builtGeometry = new LineGeometry()
             {
-                StartPoint = (Point)lineGeometry.StartPoint,
-                EndPoint = (Point)lineGeometry.EndPoint
+                StartPoint = lineGeometry.StartPoint.AsPoint(),
+                EndPoint = lineGeometry.EndPoint.AsPoint()
             };
         }
 
@@ -113,7 +113,7 @@ namespace Belrelio.Drawing
         /// Builds the geomtry group.
         /// </summary>
         /// <param name="geometryGroup">Geometry group.</param>
-        public override void BuildGeomtryGroup(DrawingGeometryGroup geometryGroup)
+        public override void BuildGeometryGroup(DrawingGeometryGroup geometryGroup)
         {
             var group = new GeometryGroup()
             {

@@ -7,18 +7,18 @@ namespace Belrelio.Drawing
 	/// Keeps a canvas tree in step with an element tree, rebuilding only the canvases whose element
 	/// was invalidated.
 	/// </summary>
-	public class SilverlightSceneBuilder
+	public class XamlSceneBuilder
 	{
 		private bool isInvalidationEnabled;
 		private bool autoUpdate;
-		private readonly SilverlightDrawingContext context;
+		private readonly XamlDrawingContext context;
 
-		public SilverlightSceneBuilder(IDrawingElement rootElement)
+		public XamlSceneBuilder(IDrawingElement rootElement)
 		{
 			RootCanvas = new Canvas();
 			RootCanvas.Tag = rootElement;
 			RootElement = rootElement;
-			context = new SilverlightDrawingContext();
+			context = new XamlDrawingContext();
 			// The root starts marked, so the first Update builds the whole scene.
 			updatedElements.Add(rootElement, true);
 		}
@@ -80,9 +80,18 @@ namespace Belrelio.Drawing
 
 		public IDrawingElement RootElement { get; private set; }
 
+		/// <summary>
+		/// With AsyncUpdate the update is posted to the root canvas's dispatcher instead of running
+		/// at once.
+		/// </summary>
+		public bool AsyncUpdate { get; set; }
+
 		public void Update()
 		{
-			InternalUpdate();
+			if (AsyncUpdate)
+				RootCanvas.Dispatcher.BeginInvoke(new System.Action(InternalUpdate));
+			else
+				InternalUpdate();
 		}
 
 		private void InternalUpdate()

@@ -19,34 +19,34 @@ namespace Belrelio.Drawing
 		{
 			builtSegment = new Media.ArcSegment {
 				IsLargeArc = arcSegment.IsLargeArc,
-				Point = arcSegment.EndPoint,
+				Point = arcSegment.EndPoint.AsPoint(),
 				RotationAngle = arcSegment.RotationAngle,
 				SweepDirection = TranslateSweepDirection(arcSegment.SweepDirection),
-				Size = arcSegment.Size
+				Size = arcSegment.Size.AsSize()
 			};
 		}
 
 		public override void BuildLine(DrawingLineSegment lineSegment)
 		{
 			builtSegment = new Media.LineSegment {
-				Point = lineSegment.EndPoint
+				Point = lineSegment.EndPoint.AsPoint()
 			};
 		}
 
 		public override void BuildQuadraticBezier(DrawingQuadraticBezierSegment quadraticBezierSegment)
 		{
 			builtSegment = new Media.QuadraticBezierSegment {
-				Point1 = quadraticBezierSegment.ControlPoint,
-				Point2 = quadraticBezierSegment.EndPoint
+				Point1 = quadraticBezierSegment.ControlPoint.AsPoint(),
+				Point2 = quadraticBezierSegment.EndPoint.AsPoint()
 			};
 		}
 
 		public override void BuildCubicBezier(DrawingCubicBezierSegment cubicBezierSegment)
 		{
 			builtSegment = new Media.BezierSegment {
-				Point1 = cubicBezierSegment.ControlPoint1,
-				Point2 = cubicBezierSegment.ControlPoint2,
-				Point3 = cubicBezierSegment.EndPoint
+				Point1 = cubicBezierSegment.ControlPoint1.AsPoint(),
+				Point2 = cubicBezierSegment.ControlPoint2.AsPoint(),
+				Point3 = cubicBezierSegment.EndPoint.AsPoint()
 			};
 		}
 		#endregion

@@ -9,7 +9,7 @@ namespace Belrelio.Drawing
 	{
 		public object Convert (object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			return (Point)(Vector2D)value;
+			return ((Vector2D)value).AsPoint();
 		}
 
 		public object ConvertBack (object value, Type targetType, object parameter, CultureInfo culture)

@@ -8,5 +8,6 @@ public enum BitmapFormat
     Png,
     Jpeg,
     Bmp,
-    Raw
+    Raw,
+    Wmp
 }

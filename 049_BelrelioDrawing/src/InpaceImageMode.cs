@@ -9,5 +9,6 @@ namespace Belrelio.Drawing
 		EmbeddedImages,
 		ExternalImages,
 		EmbededBase64 = EmbeddedImages,
+		External = ExternalImages,
 	}
 }

@@ -10,6 +10,7 @@ namespace Belrelio.Drawing
 		Replace = 2,
 		Xor = 3,
 		New = Replace,
-		Normal = Replace
+		Normal = Replace,
+		Set = Replace
 	}
 }

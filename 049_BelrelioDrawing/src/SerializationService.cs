@@ -19,13 +19,29 @@ namespace Belrelio.Drawing
         /// <summary>
         /// Header values written to every package.
         /// </summary>
-        const string version = "1.0";
-        const string application = "Grapholite";
+        readonly string version = "1.0";
+        readonly string application = "Grapholite";
         const string extension = "grl";
         #endregion
 
         #region Fields
         SerializationMetadata metadata;
+        #endregion
+
+        #region Constructors
+        public SerializationService()
+        {
+        }
+
+        /// <summary>
+        /// Names the application and the version that package headers are written with; the
+        /// platform version (e.g. "3.0,Desktop") is not written.
+        /// </summary>
+        public SerializationService(string application, string version, string platformVersion)
+        {
+            this.application = application;
+            this.version = version;
+        }
         #endregion
 
         #region Properties
