@@ -1,5 +1,4 @@
 using Belrelio.Diagrams;
-using Belrelio.Diagrams.Drawing;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Skia;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -2,6 +2,7 @@ using Belrelio.Diagrams;
 using Belrelio.Drawing;
 using Belrelio.Diagrams.UI;
 using Belrelio.Drawing.UI;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Reflection;
@@ -38,6 +39,11 @@ namespace Belrelio.Drawing.Blazor
             con.RegisterInstance(typeof(IClipboardProvider), new BlazorClipboardProvider());
             con.RegisterInstance(typeof(IRichTextEditorExecutor), new FakeTextEditorProvider());
             con.RegisterInstance(typeof(ISmartTagExecutor), new FakeSmartTagsProvider());
+            con.RegisterInstance(typeof(IFileSystemProvider), new BlazorFileSystemProvider());
+            con.RegisterInstance(typeof(IMessageDialog), new BlazorMessageDialog());
+            con.RegisterInstance(typeof(ILicenseProvider), new BlazorLicenseProvider());
+            con.RegisterInstance(typeof(IList<IFileOpenFilter<Document>>), new List<IFileOpenFilter<Document>> { new NativeFileOpenFilter(serializationService) });
+            con.RegisterInstance(typeof(IList<IFileExportFilter>), new List<IFileExportFilter>());
 
             // Every assembly goes to both the container and the serializer, so types can be
             // resolved and also read from packages.

@@ -1,4 +1,3 @@
-using Belrelio.Drawing.Interactions;
 using Microsoft.AspNetCore.Components;
 using System;
 

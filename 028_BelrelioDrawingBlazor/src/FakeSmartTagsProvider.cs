@@ -1,6 +1,4 @@
 using Belrelio;
-using Belrelio.Drawing.Accessibility;
-using Belrelio.Drawing.Ribbon;
 using System.Collections.Generic;
 
 namespace Belrelio.Drawing.Blazor

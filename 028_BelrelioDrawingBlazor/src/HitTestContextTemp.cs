@@ -1,5 +1,3 @@
-using Belrelio.Diagrams.Drawing;
-using Belrelio.Drawing.Interactions;
 using Microsoft.AspNetCore.Components.Rendering;
 
 namespace Belrelio.Drawing.Blazor

@@ -256,6 +256,11 @@ namespace Belrelio.Drawing.Blazor
             return result;
         }
 
+        public Vector2D MeasureTextLine(string text, Font font, TextFormat? textFormat = null)
+        {
+            return MeasureText(text, font, textFormat);
+        }
+
         public void StartElement(object element)
         {
         }

@@ -4,14 +4,16 @@ using Microsoft.JSInterop;
 
 namespace Belrelio.Drawing.Blazor
 {
+  using ElementReference = Microsoft.AspNetCore.Components.ElementReference;
+
   public static class JsUtils
   {
     /// <summary>
-    /// Synchronous call; the cast needs an in-process runtime, as under WebAssembly.
+    /// Fires and does not wait, so it runs under server rendering as under WebAssembly.
     /// </summary>
     public static void CaptureMouse(IJSRuntime jsRuntime, ElementReference element, long pointerId)
     {
-      (jsRuntime as JSInProcessRuntime).InvokeVoid("belrelioUtils.captureMouse", element, pointerId);
+      jsRuntime.InvokeVoidAsync("belrelioUtils.captureMouse", element, pointerId);
     }
 
     /// <summary>
@@ -19,7 +21,7 @@ namespace Belrelio.Drawing.Blazor
     /// </summary>
     public static void ReleaseMouse(IJSRuntime jsRuntime, ElementReference element, long pointerId)
     {
-      (jsRuntime as JSInProcessRuntime).InvokeVoidAsync("belrelioUtils.releaseMouse", element, pointerId);
+      jsRuntime.InvokeVoidAsync("belrelioUtils.releaseMouse", element, pointerId);
     }
 
     public static WindowSize GetWindowSize(IJSRuntime jsRuntime)

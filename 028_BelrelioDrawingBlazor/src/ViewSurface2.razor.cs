@@ -16,6 +16,8 @@ using System.Threading.Tasks;
 
 namespace Belrelio.Drawing.Blazor
 {
+  using ElementReference = Microsoft.AspNetCore.Components.ElementReference;
+
   /// <summary>
   /// Diagram view that paints through an HTML canvas, a Skia GL view or SVG, with an overlay layer
   /// for adorners, and routes pointer input to the current tool.
@@ -163,12 +165,13 @@ namespace Belrelio.Drawing.Blazor
 
     /// <summary>
     /// The canvas script module must load before any canvas painting; RePaint skips until it is
-    /// set.
+    /// set. It loads only under WebAssembly: under server rendering the canvas stays unpainted and
+    /// the SVG layers draw the view.
     /// </summary>
     protected override async Task OnInitializedAsync()
     {
-      var module = await JSHost.ImportAsync("HtmlCanvasInterop", "../_content/Belrelio.Drawing.Blazor/htmlcanvas.js");
-      canvasInterop = module;
+      if (OperatingSystem.IsBrowser())
+        canvasInterop = await JSHost.ImportAsync("HtmlCanvasInterop", "../_content/Belrelio.Drawing.Blazor/htmlcanvas.js");
       await base.OnInitializedAsync();
     }
 

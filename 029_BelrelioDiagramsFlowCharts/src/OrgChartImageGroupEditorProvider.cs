@@ -2,7 +2,6 @@ using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
 using Belrelio.Diagrams;
 using System.Windows;
-using Belrelio.Drawing.Transformers;
 
 namespace Belrelio.Diagrams.FlowCharts
 {

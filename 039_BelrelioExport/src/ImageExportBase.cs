@@ -96,7 +96,7 @@ namespace Belrelio.Export
             var outputHight = hight * Scale;
             var outputWidth = width * Scale;
 
-            var builder = new SilverlightSceneBuilder(page);
+            var builder = new XamlSceneBuilder(page);
             // Invalidation is off because the scene is built once and rendered off-screen.
             builder.IsInvalidationEnabled = false;
 
@@ -116,7 +116,7 @@ namespace Belrelio.Export
                 {
                     Width = page.Size.X,
                     Height = page.Size.Y,
-                    Fill = new SolidColorBrush(Colors.White)
+                    Fill = new SolidColorBrush(System.Windows.Media.Colors.White)
                 };
 
                 canvas.Children.Add(rect);
@@ -134,7 +134,7 @@ namespace Belrelio.Export
             canvas.UpdateLayout();
             // Measure and Arrange are needed even though Width and Height are set, otherwise an
             // unattached canvas has no layout and renders empty.
-            canvas.Measure((Size)page.Size);
+            canvas.Measure(page.Size.AsSize());
             canvas.Arrange(new Rect(0, 0, width, hight));
 
             //Рендеринг

@@ -52,7 +52,7 @@ namespace Belrelio.Export
 
             // Images are referenced externally rather than embedded; links go through the current
             // formatter.
-            var context = new SvgDrawingContext(writer, new ImageAnalyzerProvider(), new FontAnalyzerProvider(), new FakeExportImageProvider(), hyperlinkFormatter, InpaceImageMode.External);
+            var context = new SvgDrawingContext(writer, new ImageAnalyzerProvider(), new FixedDrawingProcessor(), new FakeExportImageProvider(), hyperlinkFormatter, InpaceImageMode.External);
             context.DrawAll(page);
 
             // Closes the svg element; it must come after DrawAll so all drawing lands inside it.

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using Belrelio.Drawing;
+using PageRange = Belrelio.Drawing.PageRange;
 
 namespace Belrelio.Diagrams
 {

@@ -1,6 +1,5 @@
 using Belrelio.Diagrams.UI;
 using Belrelio.Drawing.UI;
-using Belrelio.Drawing.Xaml;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Media;
