@@ -54,6 +54,10 @@ namespace Belrelio.Drawing
                     case SelectAction.SelectByXor:
                         this.SelectionService.Select(this.toSelect, SelectionMode.Add);
                         break;
+                    // SelectToolCore drags an element that is not selected yet with Select.
+                    case SelectAction.Select:
+                        this.SelectionService.Select(this.toSelect, SelectionMode.Replace);
+                        break;
                     default:
                         break;
                 }
