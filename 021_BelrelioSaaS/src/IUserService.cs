@@ -13,6 +13,10 @@ namespace Belrelio.SaaS
         /// UserModel calls this at construction, before reading CurrentUser.
         /// </summary>
         Task RestoreLastUser();
+        /// <summary>
+        /// Renews the session of a signed-in user on the server; a guest session is left as it is.
+        /// </summary>
+        Task RestoreLogin();
         Task Login(string email, string password);
         Task Logout();
         Task Register(IRegistrationInfo info);

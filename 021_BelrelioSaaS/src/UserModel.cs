@@ -17,6 +17,7 @@ namespace Belrelio.SaaS
             : base(container)
         {
             UserService = Container.Resolve<IUserService>();
+            Strings = new UserStrings();
             // Not awaited, so CurrentUser stays null until the last user is restored; IsLoggedIn
             // is false and IsTrial true meanwhile.
             InitAsync();
@@ -45,6 +46,8 @@ namespace Belrelio.SaaS
                     // must be re-raised here.
                     RaisePropertyChanged(nameof(IsLoggedIn));
                     RaisePropertyChanged(nameof(IsTrial));
+                    RaisePropertyChanged(nameof(NeedsSignIn));
+                    RaisePropertyChanged(nameof(TrialExpired));
                 }
             }
         }
@@ -71,6 +74,57 @@ namespace Belrelio.SaaS
                 }
                 return true;
             }
+        }
+
+        public UserStrings Strings { get; private set; }
+
+        /// <summary>
+        /// The trial banner shows while no full license is held: with no user, an anonymous one,
+        /// or a trial license.
+        /// </summary>
+        public bool NeedsSignIn
+        {
+            get { return IsTrial; }
+        }
+
+        /// <summary>
+        /// The signed-in user's trial license has run out; signing in again does not help then.
+        /// </summary>
+        public bool TrialExpired
+        {
+            get
+            {
+                if (CurrentUser != null && !CurrentUser.IsAnonimous)
+                {
+                    var license = FindLicense();
+                    return license != null && license.IsTrial && license.ExpirationDate < DateTime.Now;
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The trial banner's sign-in button: shows the log-in form.
+        /// </summary>
+        [Command]
+        public void SignIn()
+        {
+            ShowLoginForm();
+        }
+
+        /// <summary>
+        /// Renews the signed-in user's session on the server and reads the user (and its licenses)
+        /// back; the programs call it at start and on request.
+        /// </summary>
+        public async Task<bool> UpdateUserSession()
+        {
+            return await MvvmHelpers.TryWithMessage(Container, () => UpdateUserSessionInternal());
+        }
+
+        private async Task UpdateUserSessionInternal()
+        {
+            await UserService.RestoreLogin();
+            CurrentUser = UserService.CurrentUser;
         }
 
         [Command]

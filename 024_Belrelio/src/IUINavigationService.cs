@@ -8,5 +8,10 @@ namespace Belrelio
 	public interface IUINavigationService
 	{
 		Task ShowModal(ViewModel model);
+
+		/// <summary>
+		/// Closes the dialog shown last.
+		/// </summary>
+		void CloseModal();
 	}
 }

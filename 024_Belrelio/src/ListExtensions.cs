@@ -9,7 +9,7 @@ namespace Belrelio
         /// Removes element and returns its neighbour, preferring the next one and falling back to
         /// the previous when element is last.
         /// </summary>
-        public static T RemoveAndSelect<T>(IList<T> list, T element) where T : class
+        public static T RemoveAndSelect<T>(this IList<T> list, T element) where T : class
         {
             T result = null;
             // With one element or fewer there is no neighbour, so null is returned.

@@ -14,6 +14,52 @@ namespace Belrelio.Diagrams.UI
         {
             FileModel = new DesignerFileModel(container, this);
             AppViewStateModel = new AppViewStateModel(container, this);
+            Strings = new DesignerStrings();
+            Captions = new DesignerCaptions();
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(DocumentModel))
+                {
+                    RaisePropertyChanged(nameof(SelectedDocument));
+                }
+            };
+        }
+
+        /// <summary>
+        /// The document of the selected tab, under the name of the designer's tab view.
+        /// </summary>
+        public DocumentModel SelectedDocument
+        {
+            get { return DocumentModel; }
+            set { DocumentModel = value; }
+        }
+
+        /// <summary>
+        /// The captions of the panes.
+        /// </summary>
+        public DesignerStrings Strings { get; private set; }
+
+        /// <summary>
+        /// The captions and tooltips of the designer's tool bar and pane tabs.
+        /// </summary>
+        public DesignerCaptions Captions { get; private set; }
+
+        /// <summary>
+        /// Built on first use: the toolbox set loads in the background from then on.
+        /// </summary>
+        public ToolboxModel ToolboxModel
+        {
+            get { return GetChildModel<ToolboxModel>(); }
+        }
+
+        public ToolboxEditorModel ToolboxEditor
+        {
+            get { return GetChildModel<ToolboxEditorModel>(); }
+        }
+
+        public ToolModel ToolModel
+        {
+            get { return GetChildModel<ToolModel>(); }
         }
 
         /// <summary>
@@ -82,6 +128,22 @@ namespace Belrelio.Diagrams.UI
                 }
                 return fills;
             }
+        }
+
+        /// <summary>
+        /// The fill picker's plain colours: the same list as Fills.
+        /// </summary>
+        public List<FillPattern> BasicColors
+        {
+            get { return Fills; }
+        }
+
+        /// <summary>
+        /// The fill picker's gradients: the same list as GradientFills.
+        /// </summary>
+        public List<FillPattern> Gradients
+        {
+            get { return GradientFills; }
         }
 
         private List<FillPattern> gradientFills;

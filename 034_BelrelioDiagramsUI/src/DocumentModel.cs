@@ -32,6 +32,9 @@ namespace Belrelio.Diagrams.UI
             LocalContainer.RegisterInstance<DocumentSmartTagService>(typeof(ISmartTagService), new DocumentSmartTagService(this));
             FillEditorService = new FillEditorService(LocalContainer);
             LineCapsEditorService = new LineCapsEditorService(LocalContainer);
+            OutlineService = new OutlineService(LocalContainer);
+            FindModel = new FindModel(LocalContainer, this);
+            LayerCommands = new LayerCommandsModel(LocalContainer, this);
 
             // The rest of the model assumes there is at least one page, since Page is set from
             // Pages[0] below.
@@ -66,6 +69,14 @@ namespace Belrelio.Diagrams.UI
             Tool = SelectTool;
 
             Document.PropertyChanged += Document_PropertyChanged;
+            PropertyChanged += (sender, e) =>
+            {
+                // The tab shows the title, with its mark of unsaved changes.
+                if (e.PropertyName == "Title")
+                {
+                    RaisePropertyChanged("FileName");
+                }
+            };
             InitDocumentType();
             // Opening a document is not a change of it.
             IsDocumentModified = false;
@@ -107,6 +118,23 @@ namespace Belrelio.Diagrams.UI
         }
 
         public FillEditorService FillEditorService { get; private set; }
+
+        /// <summary>
+        /// The layers pane's rows: the elements of the current page as a tree.
+        /// </summary>
+        public OutlineService OutlineService { get; private set; }
+
+        public FindModel FindModel { get; private set; }
+
+        public LayerCommandsModel LayerCommands { get; private set; }
+
+        /// <summary>
+        /// The name on the document's tab.
+        /// </summary>
+        public string FileName
+        {
+            get { return Title; }
+        }
 
         public LineCapsEditorService LineCapsEditorService { get; private set; }
 
@@ -313,10 +341,12 @@ namespace Belrelio.Diagrams.UI
                         page = Document.Pages[0];
                     }
                     RaisePropertyChanged("Page");
+                    RaisePropertyChanged("CurrentPage");
                     if (page != null)
                     {
                         
                         page.PropertyChanged += page_PropertyChanged;                    
+                        OutlineService.SetRoot(page);
                     }
                     // Panel values and snap settings have to follow the new page before its view
                     // is shown.
@@ -330,6 +360,15 @@ namespace Belrelio.Diagrams.UI
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The page shown, under the name of the pages pane.
+        /// </summary>
+        public Page CurrentPage
+        {
+            get { return Page; }
+            set { Page = value; }
         }
 
         /// <summary>
@@ -790,7 +829,7 @@ namespace Belrelio.Diagrams.UI
             }
         }
 
-        [Command]
+        [Command(Name = "NewPage")]
         public void AddNewPage()
         {
             Page page = new Page();
@@ -899,6 +938,30 @@ namespace Belrelio.Diagrams.UI
             Document.Pages.Insert(index, page);
             Page = page;
             this.UpdateCommands();
+        }
+
+        /// <summary>
+        /// Asks for a new name of the current page; a cancelled prompt leaves it as it was.
+        /// </summary>
+        public async void RenamePage()
+        {
+            var name = await Container.Resolve<IMessageDialog>().PromtAsync(LS.GetString("Pages", "RenamePage", "Rename page"), LS.GetString("Pages", "Name", "Name"), Page.Name);
+            if (name != null)
+            {
+                Page.Name = name;
+            }
+        }
+
+        /// <summary>
+        /// Asks for a new name of an element of the layers pane; a cancelled prompt leaves it as it was.
+        /// </summary>
+        public async void RenameElement(Element element)
+        {
+            var name = await Container.Resolve<IMessageDialog>().PromtAsync(LS.GetString("Layers", "RenameElement", "Rename"), LS.GetString("Layers", "Name", "Name"), element.Name);
+            if (name != null)
+            {
+                element.Name = name;
+            }
         }
 
         [Command]

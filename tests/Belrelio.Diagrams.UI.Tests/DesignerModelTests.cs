@@ -227,6 +227,58 @@ namespace Belrelio.Diagrams.UI.Tests
         }
 
         [Fact]
+        public async Task ExportsThroughTheExportDialogModel()
+        {
+            DesignerModel designer = StartDesigner();
+            DocumentModel model = OpenDocument(designer, DocumentWithRectangle());
+            ExportModel export = new ExportModel(designer.Container, designer);
+            export.SelectedArea = export.Areas.Single(a => a.Value == ExportArea.Drawing);
+            Assert.Equal(100, export.Width);
+            export.DPI = 192;
+            Assert.Equal(200, export.Width);
+            Assert.Equal(100, export.Height);
+
+            var stream = new MemoryStream();
+            await designer.FileModel.ExportDocument(model.Document, model.Page, stream, export.ExportFormat.Value, export);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, stream.ToArray().Take(4).ToArray());
+        }
+
+        [Fact]
+        public void FindSelectsTheShapeWithTheText()
+        {
+            DesignerModel designer = StartDesigner();
+            Document document = DocumentWithRectangle();
+            ((RectangleBlock)document.Pages[0].Elements[0]).Text = "Order received";
+            document.Pages[0].Elements.Add(new RectangleBlock { Text = "Shipped" });
+            DocumentModel model = OpenDocument(designer, document);
+
+            model.FindModel.Text = "ORDER";
+            model.FindModel.Find();
+            Assert.Equal(1, model.FindModel.ResultCount);
+            Assert.Same(document.Pages[0].Elements[0], model.SelectionService.PrimarySelection);
+
+            model.FindModel.MatchCase = true;
+            model.FindModel.Find();
+            Assert.False(model.FindModel.HasResults);
+        }
+
+        [Fact]
+        public void AddsAndRemovesALayerShownInTheLayersPane()
+        {
+            DesignerModel designer = StartDesigner();
+            DocumentModel model = OpenDocument(designer, DocumentWithRectangle());
+            Assert.False(model.LayerCommands.Commands["RemoveLayerCommand"].CanExecute(null));
+
+            model.LayerCommands.Commands["AddLayerCommand"].Execute(null);
+            Layer layer = Assert.IsType<Layer>(model.Page.CurrentLayer);
+            Assert.Contains(model.OutlineService.Outlines, o => o.DesignedElement == layer);
+
+            model.LayerCommands.Commands["RemoveLayerCommand"].Execute(null);
+            Assert.DoesNotContain(layer, model.Page.Elements.OfType<Layer>());
+            Assert.Null(model.Page.CurrentLayer);
+        }
+
+        [Fact]
         public async Task SavingIsRefusedForATrialUserWithTheNotice()
         {
             DesignerModel designer = StartDesigner();

@@ -157,6 +157,27 @@ namespace Belrelio.SaaS.Tests
         }
 
         [Fact]
+        public async Task ChangesThePasswordThroughTheForm()
+        {
+            UserModel model = StartProgram(out MessageDialog dialog);
+            string email = NewEMail();
+            await model.Register(new RegistrationInfo { EMail = email, Password = "secret", DisplayName = "Dee" });
+
+            var form = new ChangePasswordModel(model.Container);
+            form.Data.CurrentPassword = "secret";
+            form.Data.NewPassword = "better";
+            form.Data.ConfirmPassword = "typo";
+            Assert.False(await form.Apply());
+            Assert.Contains("The passwords do not match", dialog.Messages);
+
+            form.Data.ConfirmPassword = "better";
+            Assert.True(await form.Apply());
+            await model.UserService.Logout();
+            await model.Login(email, "better");
+            Assert.True(model.IsLoggedIn);
+        }
+
+        [Fact]
         public async Task UserStaysTrialAndALicensedFeatureIsRefused()
         {
             UserModel model = StartProgram(out MessageDialog dialog);

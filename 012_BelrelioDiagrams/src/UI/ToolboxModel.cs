@@ -797,7 +797,7 @@ namespace Belrelio.Diagrams.UI
                     context.EndTransform();
                     context.EndTransform();
                 },
-                stream, BitmapFormat.Png, 96, imageWidth, imageHeight);
+                stream, BitmapFormat.Png, 96, imageWidth, imageHeight, true);
 
                 bytes = stream.ToArray();
             }
@@ -1036,7 +1036,7 @@ namespace Belrelio.Diagrams.UI
 
                     context.EndTransform();
                 },
-                stream, BitmapFormat.Png, 96, imageWidth, imageHeight);
+                stream, BitmapFormat.Png, 96, imageWidth, imageHeight, true);
 
                 bytes = stream.ToArray();
             }
