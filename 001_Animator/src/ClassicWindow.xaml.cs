@@ -388,7 +388,7 @@ namespace Animator
             // This assumes a document is open; DocumentModel is not null-checked here.
             var designer = env.MainModel.DocumentModel;
 
-            designer.InsertItem = ((sender as Button).Tag as Belrelio.Drawing.ToolboxItem);
+            designer.InsertItem = ((sender as System.Windows.Controls.Button).Tag as Belrelio.Drawing.ToolboxItem);
             designer.InsertTool.IsActive = true;
             // The popup is closed after the insert tool is armed, so the next click goes to the
             // canvas.

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using Belrelio;
 using Belrelio.Animations;
 using Belrelio.Drawing;
-using Belrelio.Drawing.Db;
 using Belrelio.Drawing.UI;
 using Belrelio.SaaS;
 using Belrelio.SaaS.Xaml;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Resources;
-using Belrelio.Drawing.Solutions;
+using Belrelio.Drawing.Skia;
 
 namespace Belrelio.Animations.UI
 {
@@ -30,7 +29,7 @@ namespace Belrelio.Animations.UI
             typeof(IDrawingElement).GetTypeInfo().Assembly,
             typeof(IDesignTimeBehaviour).GetTypeInfo().Assembly,
             typeof(Belrelio.Animations.Element).GetTypeInfo().Assembly,
-            typeof(SelectTool).GetTypeInfo().Assembly,
+            typeof(SelectToolCore).GetTypeInfo().Assembly,
             typeof(DocumentModelState).GetTypeInfo().Assembly,
             typeof(DocumentModel).GetTypeInfo().Assembly,
         };
@@ -86,13 +85,13 @@ namespace Belrelio.Animations.UI
             c.RegisterInstance<IHyperlinkExecutor>(new HyperlinkExecutor());
             c.RegisterInstance<IFileSystemProvider>(new XamlFileSystemProvider("Animator", "/Belrelio.Animations.Design.Xaml;component/Gallery/{0}.apha", "apha"));
             c.RegisterInstance<IAnalyticsService>(new AnalyticsService());
-            c.RegisterInstance<IImageRenderer>(new ImageRenderer());
+            c.RegisterInstance<IImageRenderer>(new SkiaImageRenderer());
             c.RegisterInstance<IList<IFileOpenFilter<Document>>>(new List<IFileOpenFilter<Document>>()
             {
                 new NativeFileOpenFilter(ss)
             });
 
-            var dr = new DrawingContext(1);
+            var dr = new SkiaDrawingContext(1);
             c.RegisterInstance<IDrawingProcessor>(dr);
             c.RegisterInstance<DesignerModel>(MainModel);
 

@@ -1,0 +1,9 @@
+namespace Belrelio.SaaS.Xaml
+{
+    /// <summary>
+    /// The view of ChangeEMailModel.
+    /// </summary>
+    public class ChangeEMailControl : ModelFormControl
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.SaaS.Xaml
+{
+    /// <summary>
+    /// The view of ProfileModel.
+    /// </summary>
+    public class ProfileControl : ModelFormControl
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Belrelio.SaaS.Xaml
+{
+    /// <summary>
+    /// The view of SubscriptionManagerModel.
+    /// </summary>
+    public class SubscriptionManagerControl : ModelFormControl
+    {
+    }
+}
