@@ -31,7 +31,7 @@ namespace Belrelio.Diagrams
 		}
 
 		[UpdatesVisuals]
-		[AutomatedProperty(DefaultValue = 20, IsNotNull = true)]
+		[AutomatedProperty(DefaultValue = 20.0, IsNotNull = true)]
 		public double P2
 		{
 			get { return (double)GetValue(P2PropertyKey); }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
 using Belrelio.Drawing;
-using Belrelio.Drawing.Avalonia;
 using Belrelio.Drawing.Skia;
 using Belrelio.Drawing.UI;
 using Belrelio.Diagrams.UI;
@@ -28,7 +27,7 @@ namespace Belrelio.Diagrams
                                       typeof(IconsToolboxBuilderBase).Assembly
                                   };
 
-    public AppWorkspace()
+    public AppWorkspace(Action<Container> registerServices = null)
     {
       // The global localization service is replaced before anything else, because later
       // registrations and models may read LocalizationService.Current.
@@ -95,6 +94,8 @@ namespace Belrelio.Diagrams
       c.RegisterInstance<IGalleryService>(new GrapholiteGalleryService());
       // The designer model is built from the filled container, so every registration it depends on
       // must come before this line.
+      // The front end registers its own services (files, dialogs, licence) here.
+      registerServices?.Invoke(c);
       MainModel = new DesignerModel(c); 
       // The fill picker is the designer's view state model, so it can only be registered once
       // MainModel exists.

@@ -8,6 +8,7 @@ using Avalonia.LogicalTree;
 using FluentAvalonia.Core;
 using FluentAvalonia.UI.Controls;
 using System;
+using System.Linq;
 using System.Collections.Specialized;
 
 public partial class DesignerControl : UserControl
@@ -37,17 +38,17 @@ public partial class DesignerControl : UserControl
         get { return DataContext as DesignerModel ?? throw new Exception(); }
     }
 
-    private void TabView_TabItemsChanged(TabView sender, NotifyCollectionChangedEventArgs args)
+    private void TabView_TabItemsChanged(FATabView sender, NotifyCollectionChangedEventArgs args)
     {
         // Closes the host window once the last tab is gone, whether it was closed, moved or
         // removed from the model.
-        if (sender.TabItems.Count() == 0)
+        if (sender.TabItemsSource is System.Collections.IEnumerable items && !items.Cast<object>().Any())
         {
             this.GetLogicalParent<Window>()?.Close();
         }
     }
 
-    private void AddTabButtonClick(TabView sender, EventArgs args)
+    private void AddTabButtonClick(FATabView sender, EventArgs args)
     {
         Model.FileModel.New();
     }
@@ -56,7 +57,7 @@ public partial class DesignerControl : UserControl
         get { return viewSurface ?? throw new Exception(); }
     }
 
-    private async void TabCloseRequested(TabView sender, TabViewTabCloseRequestedEventArgs args)
+    private async void TabCloseRequested(FATabView sender, FATabViewTabCloseRequestedEventArgs args)
     {
         if (args.Tab is Control control && control.Tag is DocumentModel documentModel)
         { 

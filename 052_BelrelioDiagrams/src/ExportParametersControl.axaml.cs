@@ -1,5 +1,3 @@
-using Belrelio.Drawing.Base;
-using Belrelio.Drawing.UI.ViewModel;
 using Avalonia.Controls;
 using ValueConverters = Avalonia.Data.Converters;
 using Avalonia.Data;

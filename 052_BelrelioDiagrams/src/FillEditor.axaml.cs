@@ -11,6 +11,7 @@ namespace Belrelio.Diagrams
         bool _initialization;
         public FillEditorPane()
         {
+            // Loads the XAML-defined resources and templates; must run before the control is used.
             InitializeComponent();
             fillSourceButton.Flyout.Opened += Flyout_Opened;
         }
@@ -39,7 +40,7 @@ namespace Belrelio.Diagrams
         {
             if(!_initialization)
             {
-                if(fillSourceListBox.SelectedItem is FillSource fillSource)
+                if(fillSourceListBox.SelectedItem is FillEditorService.FillSource fillSource)
                 {
                     Model.DocumentModel!.FillEditorService.Source = fillSource;
                     // Picking a source closes the popup; the current source shows selected when it

@@ -5,6 +5,7 @@ using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
+using Avalonia.Input;
 using Avalonia.Layout;
 using Avalonia.Media;
 using Avalonia.Styling;
@@ -37,14 +38,14 @@ namespace Belrelio.Diagrams
       toolbar.Orientation = Orientation.Horizontal;
       toolbar.Margin = new Thickness(8d, 0d, 8d, 0d);
 
-      toolbar.Children.Add(CreateToolButton("\uE0EB", "Commands.DecreaseCommand"));
+      toolbar.Children.Add(CreateToolButton("\uE0EB", "Commands[DecreaseCommand]"));
 
-      var valueBox = new NumberBox();
+      var valueBox = new FANumberBox();
       toolbar.Children.Add(valueBox);
       valueBox.Width = 60d;
       // Two-way, so typing a number writes Opacity back to the DataContext, and the
       // Decrease/Increase commands show up here through the same binding.
-      valueBox.Bind(NumberBox.ValueProperty, new Binding("Opacity", BindingMode.TwoWay));
+      valueBox.Bind(FANumberBox.ValueProperty, new Binding("Opacity") { Mode = BindingMode.TwoWay });
       valueBox.SimpleNumberFormat = "##0.##'";
       valueBox.VerticalAlignment = VerticalAlignment.Center;
       // When IsOpacityEditable is false, only typing is blocked; the four tool buttons keep their
@@ -58,9 +59,9 @@ namespace Belrelio.Diagrams
       unitText.VerticalAlignment = VerticalAlignment.Center;
       unitText.Margin = new Thickness(2d, 2d, 2d, 2d);
 
-      toolbar.Children.Add(CreateToolButton("\uE0E6", "Commands.IncreaseCommand"));
-      toolbar.Children.Add(CreateToolButton("\uE0F4", "Commands.AddCommand"));
-      toolbar.Children.Add(CreateToolButton("\uE006", "Commands.RemoveCommand"));
+      toolbar.Children.Add(CreateToolButton("\uE0E6", "Commands[IncreaseCommand]"));
+      toolbar.Children.Add(CreateToolButton("\uE0F4", "Commands[AddCommand]"));
+      toolbar.Children.Add(CreateToolButton("\uE006", "Commands[RemoveCommand]"));
 
       return root;
     }

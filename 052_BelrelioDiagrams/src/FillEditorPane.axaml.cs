@@ -10,6 +10,9 @@ using Avalonia.Media.Immutable;
 using Avalonia.Xaml.Interactivity;
 using FluentAvalonia.UI.Controls;
 using Belrelio.Drawing;
+using Avalonia.Controls.Primitives;
+using Visual = Avalonia.Visual;
+using SelectionMode = Avalonia.Controls.SelectionMode;
 
 namespace Belrelio.Diagrams
 {
@@ -145,7 +148,7 @@ namespace Belrelio.Diagrams
             // Attaches the change tracker to the slider so a drag can be recorded for undo; the
             // number box below edits the same Angle value without this behaviour.
             var tracker = new SliderChangeTrackerBehavior();
-            tracker.Bind(SliderChangeTrackerBehavior.ChangeTrackerProperty, new Binding(ChangeTrackerPath));
+            tracker.Bind(SliderChangeTrackerBehavior.ChangeTrackerProperty, new Binding("DataContext." + ChangeTrackerPath) { Source = angleSlider });
             Interaction.GetBehaviors(angleSlider).Add(tracker);
             panel.Children.Add(angleSlider);
 
@@ -206,8 +209,8 @@ namespace Belrelio.Diagrams
                 Child = image
             });
 
-            stack.Children.Add(CreateImageButton("Strings.LoadImage", path + ".Commands.LoadImage"));
-            stack.Children.Add(CreateImageButton("Strings.ClearImage", path + ".Commands.ClearImage"));
+            stack.Children.Add(CreateImageButton("Strings.LoadImage", path + ".Commands[LoadImage]"));
+            stack.Children.Add(CreateImageButton("Strings.ClearImage", path + ".Commands[ClearImage]"));
 
             section.Children.Add(stack);
             return section;
@@ -249,9 +252,9 @@ namespace Belrelio.Diagrams
             panel.Children.Add(CreateBoundLabel("Strings.Background", "Background", 1));
             // Background and hatch colours are edited through commands; the button only shows the
             // current colour as a swatch.
-            panel.Children.Add(CreateColorButton(path + ".Commands.EditBackground", path + ".Colors.Background", 1));
+            panel.Children.Add(CreateColorButton(path + ".Commands[EditBackground]", path + ".Colors.Background", 1));
             panel.Children.Add(CreateBoundLabel("Strings.Hatch", "Hatch", 2));
-            panel.Children.Add(CreateColorButton(path + ".Commands.EditForeground", path + ".Colors.Foreground", 2));
+            panel.Children.Add(CreateColorButton(path + ".Commands[EditForeground]", path + ".Colors.Foreground", 2));
 
             section.Children.Add(panel);
             return section;
@@ -334,15 +337,15 @@ namespace Belrelio.Diagrams
             return label;
         }
 
-        private static NumberBox CreateNumberBox(string path, int row)
+        private static FANumberBox CreateNumberBox(string path, int row)
         {
-            var numberBox = new NumberBox
+            var numberBox = new FANumberBox
             {
                 SimpleNumberFormat = NumberFormat,
                 Margin = new Thickness(2)
             };
             numberBox.Classes.Add("Editor");
-            numberBox.Bind(NumberBox.ValueProperty, new Binding(path) { Mode = BindingMode.TwoWay });
+            numberBox.Bind(FANumberBox.ValueProperty, new Binding(path) { Mode = BindingMode.TwoWay });
             Grid.SetColumn(numberBox, 1);
             Grid.SetRow(numberBox, row);
             return numberBox;

@@ -2,6 +2,7 @@ using Belrelio.Diagrams.UI;
 using Avalonia.Input;
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
+using System;
 
 namespace Belrelio.Diagrams;
 

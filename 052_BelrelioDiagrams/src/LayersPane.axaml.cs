@@ -8,6 +8,7 @@ using Avalonia.Layout;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SelectionMode = Belrelio.Drawing.SelectionMode;
 
 namespace Belrelio.Diagrams
 {
@@ -17,6 +18,9 @@ namespace Belrelio.Diagrams
         bool isDragged = false;
         Point mouseStartPoint;
         const string outlineFormatId = "Outlines";
+        static readonly DataFormat<string> outlineFormat = DataFormat.CreateStringApplicationFormat(outlineFormatId);
+        // Avalonia starts a drag from the press that began it.
+        PointerPressedEventArgs pressedArgs;
         List<IElementOutline> dragOutlines;
         public LayersPane()
         {
@@ -48,6 +52,7 @@ namespace Belrelio.Diagrams
             if (e.Pointer.IsPrimary)
             {
                 isPressed = true;
+                pressedArgs = e;
                 mouseStartPoint = e.GetPosition(this);
             }
         }
@@ -64,10 +69,10 @@ namespace Belrelio.Diagrams
                     // (12,14) starts one because Y changed by 4.
                     if (Math.Abs(curPoint.X - mouseStartPoint.X) > 3 || Math.Abs(curPoint.Y - mouseStartPoint.Y) > 3)
                     {
-                        DataObject data = new DataObject();
+                        DataTransfer data = new DataTransfer();
                         // The payload is only a marker format so DragOver can tell a row drag from
                         // foreign data; the dragged outlines travel in dragOutlines instead.
-                        data.Set(outlineFormatId, "");
+                        data.Add(DataTransferItem.Create(outlineFormat, ""));
                         SetDragOutlines(e);
                         // isDragged is set before the drag starts so that Tapped and DoubleTapped
                         // raised during the drag are ignored.
@@ -75,7 +80,7 @@ namespace Belrelio.Diagrams
                         // Awaiting DoDragDrop blocks here until the drop completes or is
                         // cancelled; everything below resets drag state only after that, so
                         // DragOver and Drop still see dragOutlines during the drag.
-                        await DragDrop.DoDragDrop(e, data, DragDropEffects.Move);
+                        await DragDrop.DoDragDropAsync(pressedArgs, data, DragDropEffects.Move);
                         primaryDragOutline = null;
                         dragOutlines = null;
                         isPressed = false;
@@ -144,7 +149,7 @@ namespace Belrelio.Diagrams
 
         private void layer_DragOver(object? sender, DragEventArgs e)
         {
-            if (e.Data.Contains(outlineFormatId))
+            if (e.DataTransfer.Contains(outlineFormat))
             {
                 var control = sender as Control;
                 if (control is not null)
@@ -212,7 +217,7 @@ namespace Belrelio.Diagrams
 
         private void layer_Drop(object? sender, DragEventArgs e)
         {
-            if (e.Data.Contains(outlineFormatId))
+            if (e.DataTransfer.Contains(outlineFormat))
             {
                 // This uses e.Source, not sender as DragOver does, so the drop target is whatever
                 // control the event started on, and its DataContext may be null or not an outline.

@@ -14,10 +14,11 @@ using Belrelio.Drawing;
 using Belrelio.Drawing.UI;
 using Avalonia.Platform.Storage;
 using Avalonia.Platform;
+using Key = Avalonia.Input.Key;
 
 namespace Belrelio.Diagrams;
 
-public partial class MainWindow : AppWindow
+public partial class MainWindow : FAAppWindow
 {
     private MainView _mainView;
     public MainWindow(Action<Container> registerServices)
@@ -50,7 +51,7 @@ public partial class MainWindow : AppWindow
     void LoadIcon()
     {
         using var avares_web = Avalonia.Platform.AssetLoader.Open(new Uri("avares://Belrelio.Diagrams.Avalonia/Assets/Icons/Grapholite.ico"));
-        Icon = new Avalonia.Controls.WindowIcon(avares_web);
+        Icon = new Avalonia.Media.Imaging.Bitmap(avares_web);
     }
 
     Belrelio.Drawing.KeyboardStateProvider keyboardStateProvider = new Belrelio.Drawing.KeyboardStateProvider();
@@ -60,11 +61,9 @@ public partial class MainWindow : AppWindow
         if (TitleBar != null)
         {
             TitleBar.ExtendsContentIntoTitleBar = true;
-            TitleBar.TitleBarHitTestType = TitleBarHitTestType.Complex;
-            // The title bar inset on the caption-button side plus 100 sets the drag area's minimum
-            // width. For example, an inset of 138 gives 238.
-            _mainView?.SetDragMinWidth((FlowDirection == Avalonia.Media.FlowDirection.LeftToRight ?
-                TitleBar.RightInset : TitleBar.LeftInset) + 100);
+            // The drag area keeps a minimum width of 100 (the title bar reports no caption-button
+            // inset any more).
+            _mainView?.SetDragMinWidth(100);
         }
     }
     public DesignerModel Model { get; private set; }

@@ -71,7 +71,7 @@ public partial class PagePropertiesPane : UserControl {
         // TextBox.Text, so the name reaches the model only through the behavior's Text property.
         var lostFocusBinding = new Belrelio.Drawing.LostFocusBindingBehavior();
         lostFocusBinding.Bind(Belrelio.Drawing.LostFocusBindingBehavior.TextProperty,
-            new Binding("Model.Name.Value") { Mode = BindingMode.TwoWay });
+            new Binding("DataContext.Model.Name.Value") { Mode = BindingMode.TwoWay, Source = nameBox });
         Interaction.GetBehaviors(nameBox).Add(lostFocusBinding);
 
         return expander;
@@ -344,10 +344,10 @@ public partial class PagePropertiesPane : UserControl {
     /// Each box binds two-way to valuePath and sits in column 1, leaving column 2 for a units
     /// label.
     /// </summary>
-    private static NumberBox CreateNumberBox(string valuePath, int row) {
-        var box = new NumberBox();
+    private static FANumberBox CreateNumberBox(string valuePath, int row) {
+        var box = new FANumberBox();
         box.Classes.Add("Editor");
-        box.Bind(NumberBox.ValueProperty, new Binding(valuePath) { Mode = BindingMode.TwoWay });
+        box.Bind(FANumberBox.ValueProperty, new Binding(valuePath) { Mode = BindingMode.TwoWay });
         Grid.SetColumn(box, 1);
         Grid.SetRow(box, row);
         return box;

@@ -1,4 +1,6 @@
 using Avalonia.Controls;
+using System;
+using System.Linq;
 
 namespace Belrelio.Diagrams;
 public partial class ThemeEditorPane : UserControl

@@ -6,7 +6,6 @@ using Avalonia.Styling;
 using Belrelio.Drawing;
 using Avalonia.VisualTree;
 using Avalonia.Platform.Storage;
-using Belrelio.Drawing.Avalonia;
 using Belrelio.Drawing.UI;
 
 namespace Belrelio.Diagrams;

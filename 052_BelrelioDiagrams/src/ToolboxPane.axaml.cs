@@ -1,10 +1,10 @@
 using System;
 using Belrelio.Drawing;
-using Belrelio.Drawing.UI.Abstractions;
 using Belrelio.Diagrams.UI;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Input;
+using Key = Avalonia.Input.Key;
 
 namespace Belrelio.Diagrams;
 
@@ -16,6 +16,8 @@ public partial class ToolboxPane : UserControl {
     /// </summary>
     private bool _isDragged;
     private Point _mouseStartPoint;
+    // Avalonia starts a drag from the press that began it.
+    private PointerPressedEventArgs _pressedArgs;
     public ToolboxPane() {
         this.InitializeComponent();
     }
@@ -28,6 +30,7 @@ public partial class ToolboxPane : UserControl {
     private void Item_PointerPressed(object? sender, PointerPressedEventArgs e) {
         if (e.Pointer.IsPrimary) {
             _isPressed = true;
+            _pressedArgs = e;
             _mouseStartPoint = e.GetPosition(this);
         }
     }
@@ -43,15 +46,15 @@ public partial class ToolboxPane : UserControl {
                     // keeps it a click.
                     if (Math.Abs(currentPoint.X - _mouseStartPoint.X) > 3 || Math.Abs(currentPoint.Y - _mouseStartPoint.Y) > 3) {
                         if (e.Pointer.IsPrimary) {
-                            var data = new DataObject();
-                            data.Set("toolBox", "");
+                            var data = new DataTransfer();
+                            data.Add(DataTransferItem.Create(DataFormat.CreateStringApplicationFormat("toolBox"), ""));
                             _isDragged = true;
                             
                             DragDropManager.DragObject = item;
                             // The data object carries only an empty "toolBox" marker, so the
                             // dragged item is handed over through DragDropManager.DragObject,
                             // which must be set before the drag starts.
-                            await DragDrop.DoDragDrop(e, data, DragDropEffects.Copy);
+                            await DragDrop.DoDragDropAsync(_pressedArgs, data, DragDropEffects.Copy);
                             
                             _isDragged = false;
                             _isPressed = false;

@@ -31,7 +31,7 @@ public class UIDesignerService : IDesignerUIService
     public async void ShowExportUI()
     {
         var m = new ExportModel(DesignerModel.Container, DesignerModel);
-        var dialog = new TaskDialog()
+        var dialog = new FATaskDialog()
         {
             XamlRoot = _topLevel,
             Header = LocalizationService.Current.GetString("Export", "ExportHeader", "Export"),
@@ -43,14 +43,14 @@ public class UIDesignerService : IDesignerUIService
             DataContext = m,
         };
 
-        dialog.Buttons.Add(new TaskDialogButton(LocalizationService.Current.GetString("Export", "ExportCommand", "Export"), TaskDialogStandardResult.OK) { IsDefault = true });
-        dialog.Buttons.Add(new TaskDialogButton(LocalizationService.Current.GetString("License", "ButtonCancel", "Cancel"), TaskDialogStandardResult.Cancel));
+        dialog.Buttons.Add(new FATaskDialogButton(LocalizationService.Current.GetString("Export", "ExportCommand", "Export"), FATaskDialogStandardResult.OK) { IsDefault = true });
+        dialog.Buttons.Add(new FATaskDialogButton(LocalizationService.Current.GetString("License", "ButtonCancel", "Cancel"), FATaskDialogStandardResult.Cancel));
         // The dialog awaits the user; the export reads the format and settings from the same model
         // the dialog edited, so changes made in the dialog apply.
         var result = await dialog.ShowAsync(true);
 
         // Cancel, or closing the dialog any other way, exports nothing.
-        if (result is TaskDialogStandardResult.OK)
+        if (result is FATaskDialogStandardResult.OK)
         {
             await DesignerModel.FileModel.ExportDocument(DesignerModel.DocumentModel.Document, DesignerModel.DocumentModel.Page, DesignerModel.DocumentModel.DocumentName, m.ExportFormat.Value, m);
         }

@@ -1,4 +1,3 @@
-using Belrelio.Diagrams.Entities;
 using Belrelio.Drawing;
 using Avalonia;
 using Avalonia.Controls;

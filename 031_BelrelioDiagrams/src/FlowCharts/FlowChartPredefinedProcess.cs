@@ -20,7 +20,7 @@ public class FlowChartPredefinedProcess : TextBlockBase
     /// Distance between sides on internal and external lines on sides.
     /// </summary>
     [UpdatesVisuals]
-    [AutomatedProperty(DefaultValue = 10, IsNotNull = true)]
+    [AutomatedProperty(DefaultValue = 10.0, IsNotNull = true)]
     public double P1 { get => (double)GetValue(P1PropertyKey); set => SetValue(P1PropertyKey, value); }
 
 

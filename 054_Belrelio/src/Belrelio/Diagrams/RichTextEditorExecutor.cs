@@ -7,6 +7,7 @@ using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Media;
+using Key = Avalonia.Input.Key;
 using System;
 using System.Threading.Tasks;
 using Vector2D = Belrelio.Vector2D;
@@ -100,7 +101,7 @@ namespace Belrelio.Diagrams
             {
                 // isActive makes commit happen once; the Clear below also removes focus and would
                 // otherwise fire LostFocus again.
-                textBox.LostFocus += (object o, Avalonia.Interactivity.RoutedEventArgs e) =>
+                textBox.LostFocus += (object o, FocusChangedEventArgs e) =>
                 {
                     if (isActive)
                     {

@@ -4,9 +4,7 @@ using System;
 using System.Collections.Generic;
 using Avalonia;
 using FluentAvalonia.UI.Controls;
-using Belrelio.Diagrams.Editing;
 using Belrelio.Diagrams;
-using Belrelio.Diagrams.Printing;
 
 namespace Belrelio.Drawing
 {
@@ -34,14 +32,14 @@ namespace Belrelio.Drawing
 
             public void Visit(SmartTagSeparatorItem item)
             {
-                _popupMenu.Items.Add(new MenuFlyoutSeparator());
+                _popupMenu.Items.Add(new FAMenuFlyoutSeparator());
             }
 
             public void Visit(SmartTagCommandItem item)
             {
                 // The menu item takes the tag's own command, so its enabled state and action come
                 // from that command rather than from this menu.
-                _popupMenu.Items.Add(new MenuFlyoutItem() { Text = item.Caption, Command = item.Command});
+                _popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = item.Caption, Command = item.Command});
             }
         }
 
@@ -67,47 +65,47 @@ namespace Belrelio.Drawing
             // does not leave a leading separator above Cut.
             if (popupMenu.Items.Count > 0)
             {
-                popupMenu.Items.Add(new MenuFlyoutSeparator());
+                popupMenu.Items.Add(new FAMenuFlyoutSeparator());
             }
 
             // Cut
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_Cut"], Command = _model.DocumentModel.Commands["Cut"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_Cut"], Command = _model.DocumentModel.Commands["Cut"] });
 
             // Copy
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_Copy"], Command = _model.DocumentModel.Commands["Copy"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_Copy"], Command = _model.DocumentModel.Commands["Copy"] });
 
             // Paste
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_Paste"], Command = _model.DocumentModel.Commands["Paste"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_Paste"], Command = _model.DocumentModel.Commands["Paste"] });
 
             // Paste format
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_PasteFormat"], Command = _model.DocumentModel.Commands["PasteFormat"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_PasteFormat"], Command = _model.DocumentModel.Commands["PasteFormat"] });
 
             // Paste in place
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_PasteInPlace"], Command = _model.DocumentModel.Commands["PasteInPlace"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_PasteInPlace"], Command = _model.DocumentModel.Commands["PasteInPlace"] });
 
             // Separator
-            popupMenu.Items.Add(new MenuFlyoutSeparator());
+            popupMenu.Items.Add(new FAMenuFlyoutSeparator());
 
             // Group
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_Group"], Command = _model.DocumentModel.Commands["Group"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_Group"], Command = _model.DocumentModel.Commands["Group"] });
 
             // Ungroup
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_Ungroup"], Command = _model.DocumentModel.Commands["Ungroup"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_Ungroup"], Command = _model.DocumentModel.Commands["Ungroup"] });
 
             // Separator
-            popupMenu.Items.Add(new MenuFlyoutSeparator());
+            popupMenu.Items.Add(new FAMenuFlyoutSeparator());
 
             // To Front
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_MoveToFront"], Command = _model.DocumentModel.Commands["MoveToFront"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_MoveToFront"], Command = _model.DocumentModel.Commands["MoveToFront"] });
 
             // To Back
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_PutToBack"], Command = _model.DocumentModel.Commands["PutToBack"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_PutToBack"], Command = _model.DocumentModel.Commands["PutToBack"] });
 
             // Forward
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_MoveForwards"], Command = _model.DocumentModel.Commands["MoveForwards"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_MoveForwards"], Command = _model.DocumentModel.Commands["MoveForwards"] });
 
             // Backward
-            popupMenu.Items.Add(new MenuFlyoutItem() { Text = _model.LS["Menu_MoveBackwards"], Command = _model.DocumentModel.Commands["MoveBackwards"] });
+            popupMenu.Items.Add(new FAMenuFlyoutItem() { Text = _model.LS["Menu_MoveBackwards"], Command = _model.DocumentModel.Commands["MoveBackwards"] });
 
             // The flyout is anchored to the control from the getter at show time, not to pos; the
             // getter is called on every show.

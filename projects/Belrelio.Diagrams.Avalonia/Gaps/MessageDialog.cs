@@ -1,0 +1,60 @@
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using FluentAvalonia.UI.Controls;
+
+namespace Belrelio.Diagrams;
+
+/// <summary>
+/// The designer's messages, confirmations and prompts as task dialogs over the window.
+/// </summary>
+public class MessageDialog : IMessageDialog
+{
+    private readonly TopLevel topLevel;
+
+    public MessageDialog(TopLevel topLevel)
+    {
+        this.topLevel = topLevel;
+    }
+
+    public Task ShowMessageAsync(string message)
+    {
+        return ShowMessageAsync(LocalizationService.Current["ApplicationName"], message);
+    }
+
+    public async Task ShowMessageAsync(string title, string message)
+    {
+        var dialog = CreateDialog(title, message);
+        dialog.Buttons.Add(new FATaskDialogButton("OK", FATaskDialogStandardResult.OK) { IsDefault = true });
+        await dialog.ShowAsync(true);
+    }
+
+    public async Task<bool> ConfirmAsync(string message)
+    {
+        var dialog = CreateDialog(LocalizationService.Current["ApplicationName"], message);
+        dialog.Buttons.Add(new FATaskDialogButton("OK", FATaskDialogStandardResult.OK) { IsDefault = true });
+        dialog.Buttons.Add(new FATaskDialogButton(LocalizationService.Current.GetString("License", "ButtonCancel", "Cancel"), FATaskDialogStandardResult.Cancel));
+        return await dialog.ShowAsync(true) is FATaskDialogStandardResult.OK;
+    }
+
+    public async Task<string> PromtAsync(string header, string message, string value)
+    {
+        var dialog = CreateDialog(header, message);
+        var textBox = new TextBox { Text = value };
+        dialog.Content = textBox;
+        dialog.Buttons.Add(new FATaskDialogButton("OK", FATaskDialogStandardResult.OK) { IsDefault = true });
+        dialog.Buttons.Add(new FATaskDialogButton(LocalizationService.Current.GetString("License", "ButtonCancel", "Cancel"), FATaskDialogStandardResult.Cancel));
+        return await dialog.ShowAsync(true) is FATaskDialogStandardResult.OK ? textBox.Text : null;
+    }
+
+    private FATaskDialog CreateDialog(string header, string message)
+    {
+        return new FATaskDialog
+        {
+            XamlRoot = topLevel,
+            Title = header,
+            Header = header,
+            SubHeader = message,
+            ShowProgressBar = false
+        };
+    }
+}

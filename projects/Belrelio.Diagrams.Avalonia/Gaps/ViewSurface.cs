@@ -1,0 +1,328 @@
+using System;
+using System.ComponentModel;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
+using Avalonia.Input;
+using Avalonia.Layout;
+using Belrelio.Drawing.Skia;
+
+namespace Belrelio.Drawing
+{
+    /// <summary>
+    /// The designer's drawing surface: paints the current view model through Skia, forwards
+    /// pointer, wheel, key and text input to the view service's current tool, keeps the view's
+    /// client size and scroll bars, and holds the editor layer where in-place text editors go.
+    /// </summary>
+    public class ViewSurface : UserControl, IDrawingView
+    {
+        public static readonly StyledProperty<IViewService> ViewServiceProperty =
+            AvaloniaProperty.Register<ViewSurface, IViewService>(nameof(ViewService));
+
+        private readonly SkiaCanvas canvas = new SkiaCanvas();
+        private readonly Canvas editorLayer = new Canvas();
+        private readonly ScrollBar horizontalScrollBar = new ScrollBar { Orientation = Orientation.Horizontal };
+        private readonly ScrollBar verticalScrollBar = new ScrollBar { Orientation = Orientation.Vertical };
+        private readonly SkiaDrawingContext drawingContext = new SkiaDrawingContext(StringMeasureMode.SkiaText);
+        private DrawingViewModel viewModel;
+        private bool isPressed;
+        private bool updatingScrollBars;
+
+        public ViewSurface()
+        {
+            var grid = new Grid
+            {
+                RowDefinitions = new RowDefinitions("*,Auto"),
+                ColumnDefinitions = new ColumnDefinitions("*,Auto")
+            };
+            var hitLayer = new Panel { Background = Avalonia.Media.Brushes.Transparent, ClipToBounds = true };
+            hitLayer.Children.Add(canvas);
+            hitLayer.Children.Add(editorLayer);
+            grid.Children.Add(hitLayer);
+            Grid.SetRow(horizontalScrollBar, 1);
+            Grid.SetColumn(verticalScrollBar, 1);
+            grid.Children.Add(horizontalScrollBar);
+            grid.Children.Add(verticalScrollBar);
+            Content = grid;
+            Focusable = true;
+
+            canvas.RenderSkia += Canvas_RenderSkia;
+            canvas.SizeChanged += (s, e) => UpdateClientSize();
+            hitLayer.PointerPressed += HitLayer_PointerPressed;
+            hitLayer.PointerMoved += HitLayer_PointerMoved;
+            hitLayer.PointerReleased += HitLayer_PointerReleased;
+            hitLayer.PointerCaptureLost += HitLayer_PointerCaptureLost;
+            hitLayer.PointerWheelChanged += HitLayer_PointerWheelChanged;
+            horizontalScrollBar.ValueChanged += (s, e) => ScrollBarChanged(viewModel?.HorizontalScrollBar, e.NewValue);
+            verticalScrollBar.ValueChanged += (s, e) => ScrollBarChanged(viewModel?.VerticalScrollBar, e.NewValue);
+        }
+
+        public IViewService ViewService
+        {
+            get => GetValue(ViewServiceProperty);
+            set => SetValue(ViewServiceProperty, value);
+        }
+
+        /// <summary>
+        /// The layer above the drawing where in-place editors are placed, in view coordinates.
+        /// </summary>
+        public Canvas EditorLayer => editorLayer;
+
+        protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
+        {
+            base.OnPropertyChanged(change);
+            if (change.Property == ViewServiceProperty)
+            {
+                if (change.OldValue is IViewService oldService)
+                    oldService.PropertyChanged -= ViewService_PropertyChanged;
+                if (change.NewValue is IViewService newService)
+                    newService.PropertyChanged += ViewService_PropertyChanged;
+                SetViewModel((change.NewValue as IViewService)?.ViewModel);
+            }
+        }
+
+        private void ViewService_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "ViewModel")
+                SetViewModel(ViewService?.ViewModel);
+            else if (e.PropertyName == "Tool")
+                InvalidateView();
+        }
+
+        private void SetViewModel(DrawingViewModel value)
+        {
+            if (viewModel == value)
+            {
+                InvalidateView();
+                return;
+            }
+            if (viewModel != null)
+                viewModel.UpdateScrollBars -= ViewModel_UpdateScrollBars;
+            viewModel = value;
+            if (viewModel != null)
+            {
+                viewModel.UpdateScrollBars += ViewModel_UpdateScrollBars;
+                UpdateClientSize();
+            }
+            InvalidateView();
+        }
+
+        private void UpdateClientSize()
+        {
+            if (viewModel != null)
+            {
+                viewModel.DrawingView = this;
+                if (canvas.Bounds.Width > 0 && canvas.Bounds.Height > 0)
+                    viewModel.ClientSize = new Vector2D(canvas.Bounds.Width, canvas.Bounds.Height);
+                UpdateScrollBars();
+                InvalidateView();
+            }
+        }
+
+        private void ViewModel_UpdateScrollBars(object sender, EventArgs e)
+        {
+            UpdateScrollBars();
+            InvalidateView();
+        }
+
+        private void UpdateScrollBars()
+        {
+            updatingScrollBars = true;
+            SetScrollBar(horizontalScrollBar, viewModel?.HorizontalScrollBar);
+            SetScrollBar(verticalScrollBar, viewModel?.VerticalScrollBar);
+            updatingScrollBars = false;
+        }
+
+        private static void SetScrollBar(ScrollBar bar, IScrollBarModel model)
+        {
+            bar.IsVisible = model != null && model.IsEnabled;
+            if (model != null)
+            {
+                bar.Maximum = model.Maximum;
+                bar.ViewportSize = model.ViewPort;
+                bar.LargeChange = model.LargeChange;
+                bar.SmallChange = model.SmallChange;
+                bar.Value = model.Value;
+            }
+        }
+
+        private void ScrollBarChanged(IScrollBarModel model, double value)
+        {
+            if (!updatingScrollBars && model != null)
+            {
+                model.Value = value;
+                InvalidateView();
+            }
+        }
+
+        private Tool Tool => ViewService?.Tool;
+
+        private void Canvas_RenderSkia(SkiaSharp.SKCanvas skCanvas)
+        {
+            var service = ViewService;
+            if (service?.ViewModel == null)
+                return;
+            try
+            {
+                service.Update();
+                drawingContext.StartDraw(skCanvas);
+                drawingContext.DrawRectangle(new Vector2D(0, 0), new Vector2D(canvas.Bounds.Width, canvas.Bounds.Height), 0, FillPattern.LightGray, null);
+                service.ViewModel.DrawBackground(drawingContext);
+                service.ViewModel.DrawView(drawingContext, ViewPart.All);
+                service.ViewModel.DrawOverlay(drawingContext);
+                drawingContext.EndDraw();
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.WriteLine(ex);
+            }
+        }
+
+        private void HitLayer_PointerPressed(object sender, PointerPressedEventArgs e)
+        {
+            Focus();
+            if (Tool == null)
+                return;
+            var point = e.GetCurrentPoint(canvas);
+            var data = InputHelper.GetMouseData(e, canvas);
+            if (point.Properties.IsRightButtonPressed)
+            {
+                Tool.MouseRightButtonDown(data);
+            }
+            else if (point.Pointer.IsPrimary && !isPressed)
+            {
+                if (e.ClickCount == 2)
+                {
+                    Tool.DoubleClick(data);
+                }
+                else
+                {
+                    isPressed = true;
+                    e.Pointer.Capture(canvas.Parent as IInputElement);
+                    Tool.MouseDown(data);
+                }
+            }
+            InvalidateView();
+        }
+
+        private void HitLayer_PointerMoved(object sender, PointerEventArgs e)
+        {
+            if (Tool != null)
+            {
+                Tool.MouseMove(InputHelper.GetMouseData(e, canvas));
+                InvalidateView();
+            }
+        }
+
+        private void HitLayer_PointerReleased(object sender, PointerReleasedEventArgs e)
+        {
+            if (Tool == null)
+                return;
+            var data = InputHelper.GetMouseData(e, canvas);
+            if (e.InitialPressMouseButton == MouseButton.Right)
+            {
+                Tool.MouseRightButtonUp(data);
+            }
+            else if (isPressed)
+            {
+                isPressed = false;
+                Tool.MouseUp(data);
+                e.Pointer.Capture(null);
+            }
+            InvalidateView();
+        }
+
+        private void HitLayer_PointerCaptureLost(object sender, PointerCaptureLostEventArgs e)
+        {
+            if (isPressed)
+            {
+                isPressed = false;
+                Tool?.MouseCancel(new MouseData(Vector2D.Empty));
+                InvalidateView();
+            }
+        }
+
+        private void HitLayer_PointerWheelChanged(object sender, PointerWheelEventArgs e)
+        {
+            if (Tool != null)
+            {
+                Tool.MouseWheel(InputHelper.GetMouseData(e, canvas));
+                e.Handled = true;
+                InvalidateView();
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (Tool != null && !e.Handled)
+            {
+                var data = GetKeyboardData(e);
+                Tool.KeyDown(data);
+                e.Handled = data.Handled;
+                InvalidateView();
+            }
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            if (Tool != null && !e.Handled)
+            {
+                var data = GetKeyboardData(e);
+                Tool.KeyUp(data);
+                e.Handled = data.Handled;
+                InvalidateView();
+            }
+        }
+
+        protected override void OnTextInput(TextInputEventArgs e)
+        {
+            base.OnTextInput(e);
+            if (Tool != null && !e.Handled && !string.IsNullOrEmpty(e.Text))
+            {
+                Tool.TextInput(e.Text);
+                InvalidateView();
+            }
+        }
+
+        private static KeyboardData GetKeyboardData(KeyEventArgs e)
+        {
+            return new KeyboardData(KeyConvert.ToKey(e.Key),
+                e.KeyModifiers.HasFlag(KeyModifiers.Shift),
+                e.KeyModifiers.HasFlag(KeyModifiers.Alt),
+                e.KeyModifiers.HasFlag(KeyModifiers.Control));
+        }
+
+        public void InvalidateView()
+        {
+            canvas.InvalidateCanvas();
+        }
+
+        public void StartViewManipulation(bool useAnimation)
+        {
+        }
+
+        public void EndViewManipulation()
+        {
+            InvalidateView();
+        }
+
+        public void StartContentManipulation()
+        {
+        }
+
+        public void EndContentManipulation()
+        {
+            InvalidateView();
+        }
+
+        public double Dpi => 96;
+
+        public double AdornerScale => 1;
+
+        public MousePointerType PointerType => MousePointerType.Mouse;
+
+        public IHitTestContext HitTestContext => drawingContext;
+    }
+}
