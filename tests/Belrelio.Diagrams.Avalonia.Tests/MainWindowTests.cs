@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Avalonia.Headless;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using Belrelio.Diagrams.UI;
+using Belrelio.Drawing;
+using FluentAvalonia.UI.Controls;
+using Xunit;
+
+namespace Belrelio.Diagrams.Tests
+{
+    public class MainWindowTests
+    {
+        private static readonly HeadlessUnitTestSession session = HeadlessUnitTestSession.StartNew(typeof(App));
+
+        /// <summary>
+        /// Creates the window as App does (WindowServices registers its services), shows it and lets
+        /// the dispatcher run until the view hands back the designer model. A file system, when
+        /// given, takes the place of the window's file dialogs in the same container.
+        /// </summary>
+        private static MainWindow Open(IFileSystemProvider files = null)
+        {
+            MainWindow window = null;
+            window = new MainWindow(c =>
+            {
+                WindowServices.Register(c, window);
+                if (files != null)
+                {
+                    // The container has no way to replace a registration, and the file model reads
+                    // the file system once, when the designer model is built right after this.
+                    var objects = (Dictionary<Type, object>)typeof(Container).GetField("objects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
+                    objects[typeof(IFileSystemProvider)] = files;
+                }
+            });
+            window.Show();
+            RunUntil(() => window.Model?.DocumentModel != null);
+            return window;
+        }
+
+        private static void RunUntil(Func<bool> condition, int timeoutMs = 20000)
+        {
+            var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            Dispatcher.UIThread.RunJobs();
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < end, "timed out waiting for the dispatcher");
+                Thread.Sleep(20);
+                Dispatcher.UIThread.RunJobs();
+            }
+        }
+
+        [Fact]
+        public async Task WindowStartsWithADocumentAndAPage()
+        {
+            await session.Dispatch(() =>
+            {
+                var window = Open();
+                Assert.NotNull(window.Model);
+                Assert.IsType<DocumentModel>(window.Model.DocumentModel);
+                Assert.NotNull(window.Model.DocumentModel.Page);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
+        public async Task ToolboxItemClickedAddsAShapeToThePage()
+        {
+            await session.Dispatch(() =>
+            {
+                var window = Open();
+                var toolbox = window.Model.ToolboxModel;
+                RunUntil(() => toolbox.Items != null && toolbox.Items.Count > 0);
+                var page = window.Model.DocumentModel.Page;
+                int before = page.Elements.Count;
+                // What the pane's item does on a click (press and release without a drag).
+                window.Model.DocumentModel.Insert(toolbox.Items[0]);
+                Dispatcher.UIThread.RunJobs();
+                Assert.Equal(before + 1, page.Elements.Count);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
+        public async Task ExportCommandWritesAPngFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            try
+            {
+                await session.Dispatch(() =>
+                {
+                    var files = new SaveToPath(path);
+                    var window = Open(files);
+                    // The menu's "Export..." item: it opens the export dialog.
+                    window.Model.AppModel.Commands["Export"].Execute(null);
+                    FATaskDialog dialog = null;
+                    RunUntil(() => (dialog = window.GetVisualDescendants().OfType<FATaskDialog>().FirstOrDefault()) != null);
+                    var model = (ExportModel)((Avalonia.Controls.Control)dialog.Content).DataContext;
+                    model.ExportFormat = model.Formats.Single(f => f.Value == DrawingExportFormat.Png);
+                    dialog.Hide(FATaskDialogStandardResult.OK);
+                    RunUntil(() => files.Written && File.Exists(path) && new FileInfo(path).Length > 8);
+                    window.Close();
+                }, CancellationToken.None);
+                byte[] head = File.ReadAllBytes(path).Take(8).ToArray();
+                Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, head);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// The save dialog answers with a fixed path; the export needs nothing else.
+        /// </summary>
+        private class SaveToPath : IFileSystemProvider
+        {
+            private readonly string path;
+            public SaveToPath(string path) { this.path = path; }
+            public bool Written { get; private set; }
+
+            public Task<IFile> ShowSaveDialog(string filters, string fileName, string extension, IFile suggestedFile = null)
+            {
+                Written = true;
+                return Task.FromResult<IFile>(new FileSystemProvider.XamlPathFile(path));
+            }
+
+            public Task<IFile> ShowOpenDialog(string filters) => throw new NotSupportedException();
+            public Task<IList<IFile>> ShowOpenMultipleDialog(string filters) => throw new NotSupportedException();
+            public Task<IFile> GetLocalFile(string fileName, string folderName = null) => Task.FromResult<IFile>(null);
+            public Task<IList<IFile>> GetLocalFiles(string folderName) => Task.FromResult<IList<IFile>>(new List<IFile>());
+            public Task<IFile> CreateLocalFile(string fileName, string folderName = null) => throw new NotSupportedException();
+            public Task DeleteLocalFile(string fileName, string folderName = null) => throw new NotSupportedException();
+            public Task<IFile> GetResourceFile(string path) => throw new NotSupportedException();
+            public Task<byte[]> CapturePicture() => throw new NotSupportedException();
+            public string AddMRUFile(IFile file) => throw new NotSupportedException();
+            public Task<IFile> GetMRUFile(string token) => throw new NotSupportedException();
+            public Task<IFile> SaveWithDialogHack(string filters, string fileName, string extension, byte[] data) => throw new NotSupportedException();
+            public Task<IFile> SaveHack(IFile file, byte[] data) => throw new NotSupportedException();
+        }
+    }
+}
