@@ -26,6 +26,7 @@ namespace Belrelio.Drawing
         private readonly SkiaDrawingContext drawingContext = new SkiaDrawingContext(StringMeasureMode.SkiaText);
         private DrawingViewModel viewModel;
         private bool isPressed;
+        private bool isDoubleClick;
         private bool updatingScrollBars;
 
         public ViewSurface()
@@ -45,6 +46,7 @@ namespace Belrelio.Drawing
             grid.Children.Add(verticalScrollBar);
             Content = grid;
             Focusable = true;
+            editorLayer.RenderTransformOrigin = RelativePoint.TopLeft;
 
             canvas.RenderSkia += Canvas_RenderSkia;
             canvas.SizeChanged += (s, e) => UpdateClientSize();
@@ -169,6 +171,8 @@ namespace Belrelio.Drawing
                 drawingContext.DrawRectangle(new Vector2D(0, 0), new Vector2D(canvas.Bounds.Width, canvas.Bounds.Height), 0, FillPattern.LightGray, null);
                 service.ViewModel.DrawBackground(drawingContext);
                 service.ViewModel.DrawView(drawingContext, ViewPart.All);
+                // All leaves out what a content manipulation holds (a moved shape, a new connector); it goes on top
+                service.ViewModel.DrawView(drawingContext, ViewPart.DynamicPart);
                 service.ViewModel.DrawOverlay(drawingContext);
                 drawingContext.EndDraw();
             }
@@ -191,16 +195,11 @@ namespace Belrelio.Drawing
             }
             else if (point.Pointer.IsPrimary && !isPressed)
             {
-                if (e.ClickCount == 2)
-                {
-                    Tool.DoubleClick(data);
-                }
-                else
-                {
-                    isPressed = true;
-                    e.Pointer.Capture(canvas.Parent as IInputElement);
-                    Tool.MouseDown(data);
-                }
+                // The second press of a double click is a press as well; the tool hears DoubleClick after its MouseUp
+                isPressed = true;
+                isDoubleClick = e.ClickCount == 2;
+                e.Pointer.Capture(canvas.Parent as IInputElement);
+                Tool.MouseDown(data);
             }
             InvalidateView();
         }
@@ -228,6 +227,8 @@ namespace Belrelio.Drawing
                 isPressed = false;
                 Tool.MouseUp(data);
                 e.Pointer.Capture(null);
+                if (isDoubleClick)
+                    Tool.DoubleClick(data);
             }
             InvalidateView();
         }
@@ -296,6 +297,13 @@ namespace Belrelio.Drawing
 
         public void InvalidateView()
         {
+            // The in-place editors are placed in model coordinates; the layer follows the view's zoom and origin
+            if (viewModel != null)
+            {
+                Vector2D origin = viewModel.ToView(Vector2D.Empty);
+                double scale = viewModel.SizeToView(new Vector2D(1, 0)).X;
+                editorLayer.RenderTransform = new Avalonia.Media.MatrixTransform(new Matrix(scale, 0, 0, scale, origin.X, origin.Y));
+            }
             canvas.InvalidateCanvas();
         }
 
