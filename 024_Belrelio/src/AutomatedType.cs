@@ -81,11 +81,15 @@ namespace Belrelio
 		public static AutomatedType GetModelType(Type clrType)
 		{
 			AutomatedType type = null;
-			// Describing a type runs once; later calls return the cached instance.
-			if (!types.TryGetValue(clrType, out type))
+			// Describing a type runs once; later calls return the cached instance. The toolbox
+			// creates its items on a background thread, hence the lock.
+			lock (types)
 			{
-				type = new AutomatedType(clrType);
-				types.Add(clrType, type);
+				if (!types.TryGetValue(clrType, out type))
+				{
+					type = new AutomatedType(clrType);
+					types.Add(clrType, type);
+				}
 			}
 			return type;
 		}

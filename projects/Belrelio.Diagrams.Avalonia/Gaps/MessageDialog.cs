@@ -10,15 +10,17 @@ namespace Belrelio.Diagrams;
 public class MessageDialog : IMessageDialog
 {
     private readonly TopLevel topLevel;
+    private readonly IContainer container;
 
-    public MessageDialog(TopLevel topLevel)
+    public MessageDialog(TopLevel topLevel, IContainer container)
     {
         this.topLevel = topLevel;
+        this.container = container;
     }
 
     public Task ShowMessageAsync(string message)
     {
-        return ShowMessageAsync(LocalizationService.Current["ApplicationName"], message);
+        return ShowMessageAsync(ApplicationName, message);
     }
 
     public async Task ShowMessageAsync(string title, string message)
@@ -30,7 +32,7 @@ public class MessageDialog : IMessageDialog
 
     public async Task<bool> ConfirmAsync(string message)
     {
-        var dialog = CreateDialog(LocalizationService.Current["ApplicationName"], message);
+        var dialog = CreateDialog(ApplicationName, message);
         dialog.Buttons.Add(new FATaskDialogButton("OK", FATaskDialogStandardResult.OK) { IsDefault = true });
         dialog.Buttons.Add(new FATaskDialogButton(LocalizationService.Current.GetString("License", "ButtonCancel", "Cancel"), FATaskDialogStandardResult.Cancel));
         return await dialog.ShowAsync(true) is FATaskDialogStandardResult.OK;
@@ -57,4 +59,6 @@ public class MessageDialog : IMessageDialog
             ShowProgressBar = false
         };
     }
+
+    private string ApplicationName => (string)container.Resolve<IApplicationConstants>()["ApplicationName"];
 }

@@ -14,10 +14,12 @@ public static class WindowServices
 {
     public static void Register(Container c, MainWindow window)
     {
-        c.RegisterInstance<MessageDialog>(typeof(IMessageDialog), new MessageDialog(window));
+        c.RegisterInstance<MessageDialog>(typeof(IMessageDialog), new MessageDialog(window, c));
         c.RegisterInstance<FileSystemProvider>(typeof(IFileSystemProvider), new FileSystemProvider(window, c));
         c.RegisterInstance<LicenseProvider>(typeof(ILicenseProvider), new LicenseProvider(c));
-        c.RegisterInstance<XamlUINavigationService>(typeof(IUINavigationService), new XamlUINavigationService(window));
+        c.RegisterInstance<XamlUINavigationService>(typeof(IUINavigationService), new XamlUINavigationService(window))
+            .AddRoute(typeof(AboutModel), typeof(AboutDialog));
+        c.RegisterInstance<ProgressDialog>(typeof(IProgressDialog), new ProgressDialog(window));
         c.RegisterInstance<EmptyAnalyticsService>(typeof(IAnalyticsService), new EmptyAnalyticsService());
         // Copy and paste between the app's own documents.
         c.RegisterInstance<InternalClipboardProvider>(typeof(IClipboardProvider), new InternalClipboardProvider());
