@@ -31,6 +31,12 @@ namespace Belrelio.Diagrams.UI
             LocalContainer.RegisterInstance<DiagramProjector>(typeof(IProjector), DiagramProjector.Instance);
             LocalContainer.RegisterInstance<DocumentSmartTagService>(typeof(ISmartTagService), new DocumentSmartTagService(this));
             FillEditorService = new FillEditorService(LocalContainer);
+            // What the fill pane can edit; the shape's fill is edited first.
+            FillEditorService.Sources.Add(new FillEditorService.RelativeFillPropertyFillSource(LS.GetString("Properties", "FillPicker", "Fill"), FillProperty));
+            FillEditorService.Sources.Add(new FillEditorService.FillPropertyFillSource(LS.GetString("Properties", "StrokePicker", "Stroke"), StrokeProperty));
+            FillEditorService.Sources.Add(new FillEditorService.FillPropertyFillSource(LS.GetString("Properties", "TextFillPicker", "Text"), TextFillProperty));
+            FillEditorService.Sources.Add(new FillEditorService.FillPropertyFillSource(LS.GetString("Properties", "TextBackgroundPicker", "Text background"), TextBackgroundProperty));
+            FillEditorService.Source = FillEditorService.Sources[0];
             LineCapsEditorService = new LineCapsEditorService(LocalContainer);
             OutlineService = new OutlineService(LocalContainer);
             FindModel = new FindModel(LocalContainer, this);

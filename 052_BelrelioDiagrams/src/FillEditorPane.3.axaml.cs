@@ -24,33 +24,32 @@ namespace Belrelio.Diagrams
     {
       var root = new StackPanel();
 
-      // The preview takes its drawing from the DataContext's DrawingControl; with no such property
-      // the binding fails and the 100-pixel area stays empty.
+      // The preview draws the gradient editor's gradient line, where a stop is picked or dragged.
       var presenter = new DrawingControlPresenter();
       root.Children.Add(presenter);
       presenter.VerticalAlignment = VerticalAlignment.Center;
       presenter.HorizontalAlignment = HorizontalAlignment.Stretch;
       presenter.Height = 100d;
-      presenter.Bind(DrawingControlPresenter.DrawingControlProperty, new Binding("DrawingControl"));
+      presenter.Bind(DrawingControlPresenter.DrawingControlProperty, new Binding("GradientLine"));
 
       var toolbar = new StackPanel();
       root.Children.Add(toolbar);
       toolbar.Orientation = Orientation.Horizontal;
       toolbar.Margin = new Thickness(8d, 0d, 8d, 0d);
 
-      toolbar.Children.Add(CreateToolButton("\uE0EB", "Commands[DecreaseCommand]"));
+      toolbar.Children.Add(CreateToolButton("\uE0EB", "Commands[SelectPreviousStop]"));
 
       var valueBox = new FANumberBox();
       toolbar.Children.Add(valueBox);
       valueBox.Width = 60d;
-      // Two-way, so typing a number writes Opacity back to the DataContext, and the
-      // Decrease/Increase commands show up here through the same binding.
-      valueBox.Bind(FANumberBox.ValueProperty, new Binding("Opacity") { Mode = BindingMode.TwoWay });
+      // Two-way, so typing a number writes the selected stop's offset (in percent) back, and
+      // picking another stop with the previous/next buttons shows its offset here.
+      valueBox.Bind(FANumberBox.ValueProperty, new Binding("Offset") { Mode = BindingMode.TwoWay });
       valueBox.SimpleNumberFormat = "##0.##'";
       valueBox.VerticalAlignment = VerticalAlignment.Center;
-      // When IsOpacityEditable is false, only typing is blocked; the four tool buttons keep their
-      // own command state.
-      valueBox.Bind(InputElement.IsEnabledProperty, new Binding("IsOpacityEditable"));
+      // When CanMoveOffset is false (the end stops), only typing is blocked; the four tool buttons
+      // keep their own command state.
+      valueBox.Bind(InputElement.IsEnabledProperty, new Binding("CanMoveOffset"));
       valueBox.Margin = new Thickness(2d, 2d, 2d, 2d);
 
       var unitText = new TextBlock();
@@ -59,9 +58,9 @@ namespace Belrelio.Diagrams
       unitText.VerticalAlignment = VerticalAlignment.Center;
       unitText.Margin = new Thickness(2d, 2d, 2d, 2d);
 
-      toolbar.Children.Add(CreateToolButton("\uE0E6", "Commands[IncreaseCommand]"));
-      toolbar.Children.Add(CreateToolButton("\uE0F4", "Commands[AddCommand]"));
-      toolbar.Children.Add(CreateToolButton("\uE006", "Commands[RemoveCommand]"));
+      toolbar.Children.Add(CreateToolButton("\uE0E6", "Commands[SelectNextStop]"));
+      toolbar.Children.Add(CreateToolButton("\uE0F4", "Commands[AddGradientStop]"));
+      toolbar.Children.Add(CreateToolButton("\uE006", "Commands[DeleteGradientStop]"));
 
       return root;
     }
@@ -85,7 +84,7 @@ namespace Belrelio.Diagrams
     {
       // The FillSource item is not passed on, so each source's look comes from its DataContext
       // alone.
-      return new FuncDataTemplate<FillSource>((source, scope) => BuildFillSourceContent());
+      return new FuncDataTemplate<FillEditorService.FillSource>((source, scope) => BuildFillSourceContent());
     }
   }
 }

@@ -18,8 +18,8 @@ namespace Belrelio.Diagrams
 {
     public partial class FillEditorPane : UserControl
     {
-        private const string EditorPath = "ViewModel.FillEditor";
-        private const string ChangeTrackerPath = "ViewModel.ChangeTracker";
+        private const string EditorPath = "DocumentModel.FillEditorService";
+        private const string ChangeTrackerPath = "DocumentModel.ChangeTracker";
         private const string NumberFormat = "##0.##";
 
         private Button fillSourceButton;
@@ -33,13 +33,18 @@ namespace Belrelio.Diagrams
         private void InitializeComponent()
         {
             var nameScope = new NameScope();
+            Resources.Add("fillSourceTemplate", CreateFillSourceTemplate());
+            Resources.Add("gradientPositionTemplate", CreateGradientPositionTemplate());
+            Resources.Add("comboFillTemplate", CreateComboFillTemplate());
+            Resources.Add("imgC", new ArrayToImageConverter());
+            Resources.Add("cb", new ColorToBrushConverter());
 
             var rootGrid = new Grid { RowDefinitions = new RowDefinitions("Auto,Auto,Auto,*") };
             rootGrid.Bind(InputElement.IsEnabledProperty, new Binding(EditorPath));
 
             rootGrid.Children.Add(CreateFillSourceButton(nameScope));
 
-            var editorsControl = new ItemsControl();
+            var editorsControl = new ItemsControl { ItemTemplate = CreateEditorTemplate(), ItemsPanel = CreateEditorsPanel() };
             Grid.SetRow(editorsControl, 1);
             editorsControl.Bind(ItemsControl.ItemsSourceProperty, new Binding(EditorPath + ".Editors"));
             rootGrid.Children.Add(editorsControl);
@@ -55,8 +60,8 @@ namespace Belrelio.Diagrams
             var colorGrid = new Grid();
             Grid.SetRow(colorGrid, 3);
             var colorEditor = new ColorEditor();
-            colorEditor.Bind(ColorEditor.ColorProperty, new Binding(EditorPath + ".SolidFill.Color") { Mode = BindingMode.TwoWay });
-            colorEditor.Bind(Visual.IsVisibleProperty, new Binding(EditorPath + ".SolidFill.IsActive"));
+            colorEditor.Bind(ColorEditor.ColorProperty, new Binding(EditorPath + ".Editor.Color") { Mode = BindingMode.TwoWay });
+            colorEditor.Bind(Visual.IsVisibleProperty, new Binding(EditorPath + ".Editor.HasColor"));
             colorEditor.Bind(ColorEditor.ChangeTrackerProperty, new Binding(ChangeTrackerPath));
             colorGrid.Children.Add(colorEditor);
             rootGrid.Children.Add(colorGrid);
@@ -86,7 +91,7 @@ namespace Belrelio.Diagrams
             // kind on the button and opens the full list on demand.
             fillSourceListBox = new ListBox { Name = "fillSourceListBox" };
             nameScope.Register("fillSourceListBox", fillSourceListBox);
-            fillSourceListBox.Bind(ItemsControl.ItemsSourceProperty, new Binding(EditorPath + ".FillSources"));
+            fillSourceListBox.Bind(ItemsControl.ItemsSourceProperty, new Binding(EditorPath + ".Sources"));
             // The selected source on the button uses the same "fillSourceTemplate", so list
             // entries and the button face render alike; a missing resource leaves ItemTemplate
             // null.
@@ -105,7 +110,7 @@ namespace Belrelio.Diagrams
             };
 
             var selectedSource = new ContentControl { HorizontalContentAlignment = HorizontalAlignment.Left };
-            selectedSource.Bind(ContentControl.ContentProperty, new Binding(EditorPath + ".SelectedFillSource"));
+            selectedSource.Bind(ContentControl.ContentProperty, new Binding(EditorPath + ".Source"));
             selectedSource.ContentTemplate = this.FindResource("fillSourceTemplate") as IDataTemplate;
             fillSourceButton.Content = selectedSource;
 
@@ -114,7 +119,7 @@ namespace Belrelio.Diagrams
 
         private Grid CreateLinearGradientSection()
         {
-            const string path = EditorPath + ".LinearGradient";
+            const string path = EditorPath + ".LinearFillEditor";
 
             var panel = CreatePanel();
             panel.RowDefinitions = new RowDefinitions("Auto,Auto");
@@ -164,7 +169,7 @@ namespace Belrelio.Diagrams
 
         private Grid CreateRadialGradientSection()
         {
-            const string path = EditorPath + ".RadialGradient";
+            const string path = EditorPath + ".RadialFillEditor";
 
             var panel = CreatePanel();
             panel.ColumnDefinitions = new ColumnDefinitions("Auto,*,Auto");
@@ -186,17 +191,17 @@ namespace Belrelio.Diagrams
 
         private Grid CreateImageSection()
         {
-            const string path = EditorPath + ".ImageFill";
+            const string path = EditorPath + ".BitmapFillEditor";
 
             var section = new Grid();
-            section.Bind(Visual.IsVisibleProperty, new Binding(path + ".IsActive"));
+            section.Bind(Visual.IsVisibleProperty, new Binding(path + ".IsFillType"));
 
             var stack = new StackPanel();
 
             var image = new Image { Width = 200, Height = 200 };
             // The image is read from Image.Data through the "imgC" converter; the 200 by 200 frame
             // is fixed whatever the image size.
-            image.Bind(Image.SourceProperty, new Binding(path + ".Image.Data")
+            image.Bind(Image.SourceProperty, new Binding(path + ".Fill.Image")
             {
                 Converter = this.FindResource("imgC") as IValueConverter
             });
@@ -218,10 +223,10 @@ namespace Belrelio.Diagrams
 
         private Grid CreateHatchSection()
         {
-            const string path = EditorPath + ".HatchFill";
+            const string path = EditorPath + ".HatchFillEditor";
 
             var section = new Grid();
-            section.Bind(Visual.IsVisibleProperty, new Binding(path + ".IsActive"));
+            section.Bind(Visual.IsVisibleProperty, new Binding(path + ".IsFillType"));
 
             var panel = new Grid
             {
@@ -252,9 +257,9 @@ namespace Belrelio.Diagrams
             panel.Children.Add(CreateBoundLabel("Strings.Background", "Background", 1));
             // Background and hatch colours are edited through commands; the button only shows the
             // current colour as a swatch.
-            panel.Children.Add(CreateColorButton(path + ".Commands[EditBackground]", path + ".Colors.Background", 1));
+            panel.Children.Add(CreateColorButton(path + ".Commands[EditBackgroundColor]", path + ".Fill.BackgroundColor", 1));
             panel.Children.Add(CreateBoundLabel("Strings.Hatch", "Hatch", 2));
-            panel.Children.Add(CreateColorButton(path + ".Commands[EditForeground]", path + ".Colors.Foreground", 2));
+            panel.Children.Add(CreateColorButton(path + ".Commands[EditHatchColor]", path + ".Fill.HatchColor", 2));
 
             section.Children.Add(panel);
             return section;
@@ -267,7 +272,7 @@ namespace Belrelio.Diagrams
         private Grid CreateGradientSection(string path, Grid panel)
         {
             var section = new Grid { RowDefinitions = new RowDefinitions("Auto,Auto") };
-            section.Bind(Visual.IsVisibleProperty, new Binding(path + ".IsActive"));
+            section.Bind(Visual.IsVisibleProperty, new Binding(path + ".IsFillType"));
 
             var position = new ContentControl
             {

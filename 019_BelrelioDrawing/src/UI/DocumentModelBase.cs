@@ -946,6 +946,9 @@ namespace Belrelio.Drawing.UI
             // revalidated here.
             ValidateAfterUndoStackChanged();
             needsUpdateDocumentFills = true;
+            // Elements do not invalidate themselves when a property changes, so an edit from a
+            // pane (fill, style, text format) or an undo is drawn only if the view is told here.
+            ViewModel?.DrawingView?.InvalidateView();
         }
 
         void ClipboardChanged(object sender, EventArgs e)
