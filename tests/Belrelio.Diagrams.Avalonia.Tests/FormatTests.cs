@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
+using Avalonia.Headless;
+using Avalonia.Input;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using Belrelio.Drawing;
+using Xunit;
+
+namespace Belrelio.Diagrams.Tests
+{
+    public class FormatTests
+    {
+        // One headless session per test run: the window's session
+        private static HeadlessUnitTestSession session => MainWindowTests.session;
+
+        /// <summary>
+        /// The window with its first shape selected, as a click on it leaves it.
+        /// </summary>
+        private static (MainWindow window, IDrawingElement shape) OpenWithSelectedShape()
+        {
+            MainWindow window = null;
+            window = new MainWindow(c => WindowServices.Register(c, window));
+            window.Show();
+            var end = DateTime.UtcNow.AddSeconds(20);
+            while (window.Model?.DocumentModel == null)
+            {
+                Assert.True(DateTime.UtcNow < end, "timed out waiting for the dispatcher");
+                Thread.Sleep(20);
+                Dispatcher.UIThread.RunJobs();
+            }
+            var document = window.Model.DocumentModel;
+            var shape = (IDrawingElement)document.Page.Elements[0];
+            document.SelectionService.Select(shape, Belrelio.Drawing.SelectionMode.Replace);
+            Dispatcher.UIThread.RunJobs();
+            return (window, shape);
+        }
+
+        [Fact]
+        public async Task FillPaneTurnsTheShapesFillIntoAGradientAndUndoTurnsItBack()
+        {
+            await session.Dispatch(() =>
+            {
+                var (window, shape) = OpenWithSelectedShape();
+                var document = window.Model.DocumentModel;
+                // The pane's linear gradient toggle: the fill editor edits the shape's fill first.
+                document.FillEditorService.LinearFillEditor.IsFillType = true;
+                Assert.IsType<MultiStepLinearFill>(((ISupportFill)shape).Fill);
+                document.Commands["Undo"].Execute(null);
+                Assert.IsType<SolidFill>(((ISupportFill)shape).Fill);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
+        public async Task BoldButtonOfTheShapePaneMakesTheShapesTextBold()
+        {
+            await session.Dispatch(() =>
+            {
+                var (window, shape) = OpenWithSelectedShape();
+                var bold = window.GetVisualDescendants().OfType<ShapePropertiesPane>().Single()
+                    .GetVisualDescendants().OfType<ToggleButton>().Single(t => (t.Content as TextBlock)?.Text == "B");
+                var point = bold.TranslatePoint(new Point(bold.Bounds.Width / 2, bold.Bounds.Height / 2), window).Value;
+                window.MouseDown(point, MouseButton.Left);
+                window.MouseUp(point, MouseButton.Left);
+                Dispatcher.UIThread.RunJobs();
+                Assert.True(((ISupportText)shape).IsBold);
+                window.Close();
+            }, CancellationToken.None);
+        }
+    }
+}
