@@ -163,6 +163,10 @@ namespace Belrelio.Diagrams
             get { return middlePoint ?? (StartPoint + EndPoint) / 2; }
             protected set
             {
+                // Connections recompute it while building their points (for bounds too), so only a
+                // change invalidates; else a scene builder that asks for bounds on invalidation recurses.
+                if (middlePoint == value)
+                    return;
                 middlePoint = value;
                 Invalidate(InvalidateMode.All);
             }

@@ -3,6 +3,7 @@ using Avalonia.Controls;
 using Belrelio.Diagrams.UI;
 using Belrelio.Drawing.UI;
 using Belrelio.Drawing;
+using Belrelio.SaaS;
 
 namespace Belrelio.Diagrams;
 
@@ -17,8 +18,13 @@ public static class WindowServices
         c.RegisterInstance<MessageDialog>(typeof(IMessageDialog), new MessageDialog(window, c));
         c.RegisterInstance<FileSystemProvider>(typeof(IFileSystemProvider), new FileSystemProvider(window, c));
         c.RegisterInstance<LicenseProvider>(typeof(ILicenseProvider), new LicenseProvider(c));
-        c.RegisterInstance<XamlUINavigationService>(typeof(IUINavigationService), new XamlUINavigationService(window))
-            .AddRoute(typeof(AboutModel), typeof(AboutDialog));
+        var navigation = c.RegisterInstance<XamlUINavigationService>(typeof(IUINavigationService), new XamlUINavigationService(window));
+        navigation.AddRoute(typeof(AboutModel), typeof(AboutDialog));
+        // The account forms that UserModel and its forms show.
+        navigation.AddRoute(typeof(LoginModel), typeof(LoginControl));
+        navigation.AddRoute(typeof(RegistrationModel), typeof(RegisterControl));
+        navigation.AddRoute(typeof(ProfileModel), typeof(ProfileControl));
+        navigation.AddRoute(typeof(RecoverPasswordModel), typeof(RecoverControl));
         c.RegisterInstance<ProgressDialog>(typeof(IProgressDialog), new ProgressDialog(window));
         c.RegisterInstance<EmptyAnalyticsService>(typeof(IAnalyticsService), new EmptyAnalyticsService());
         // Copy and paste between the app's own documents.
