@@ -17,14 +17,14 @@ namespace Belrelio.Diagrams.Tests
 {
     public class MainWindowTests
     {
-        private static readonly HeadlessUnitTestSession session = HeadlessUnitTestSession.StartNew(typeof(App));
+        internal static readonly HeadlessUnitTestSession session = HeadlessUnitTestSession.StartNew(typeof(App));
 
         /// <summary>
         /// Creates the window as App does (WindowServices registers its services), shows it and lets
         /// the dispatcher run until the view hands back the designer model. A file system, when
         /// given, takes the place of the window's file dialogs in the same container.
         /// </summary>
-        private static MainWindow Open(IFileSystemProvider files = null)
+        internal static MainWindow Open(IFileSystemProvider files = null)
         {
             MainWindow window = null;
             window = new MainWindow(c =>
@@ -43,7 +43,7 @@ namespace Belrelio.Diagrams.Tests
             return window;
         }
 
-        private static void RunUntil(Func<bool> condition, int timeoutMs = 20000)
+        internal static void RunUntil(Func<bool> condition, int timeoutMs = 20000)
         {
             var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
             Dispatcher.UIThread.RunJobs();

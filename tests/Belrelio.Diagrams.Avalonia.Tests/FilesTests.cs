@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using Belrelio.Diagrams.UI;
+using Belrelio.Drawing;
+using Belrelio.SaaS;
+using FluentAvalonia.UI.Controls;
+using Xunit;
+using static Belrelio.Diagrams.Tests.MainWindowTests;
+
+namespace Belrelio.Diagrams.Tests
+{
+    /// <summary>
+    /// The window's file and account jobs: open, export, the account menu.
+    /// </summary>
+    public class FilesTests
+    {
+        [Fact]
+        public async Task ExportedSvgOpensInANewTabWithItsToolbox()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".svg");
+            try
+            {
+                await session.Dispatch(() =>
+                {
+                    var window = Open(new FileAt(path));
+                    var model = window.Model;
+                    RunUntil(() => model.ToolboxModel.Items != null && model.ToolboxModel.Items.Count > 0);
+                    model.DocumentModel.Insert(model.ToolboxModel.Items[0]);
+                    using (var stream = File.Create(path))
+                    {
+                        var written = model.FileModel.ExportDocument(model.DocumentModel.Document, model.DocumentModel.Page, stream, DrawingExportFormat.Svg, new ExportModel(model.Container, model));
+                        RunUntil(() => written.IsCompleted);
+                    }
+                    // The menu's "Open...": the SVG comes in as a new document, whose toolbox (with
+                    // its arrow shapes) the pane then draws.
+                    model.AppModel.Commands["Open"].Execute(null);
+                    RunUntil(() => model.DocumentModels.Count == 2);
+                    RunUntil(() => model.ToolboxModel.Items != null && model.ToolboxModel.Items.Count > 0);
+                    Dispatcher.UIThread.RunJobs();
+                    Assert.NotEmpty(model.DocumentModel.Page.Elements);
+                    window.Close();
+                }, CancellationToken.None);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public async Task AccountMenuLogInShowsTheLogInForm()
+        {
+            await session.Dispatch(() =>
+            {
+                var window = Open();
+                var user = window.Model.Container.Resolve<UserModel>();
+                RunUntil(() => user.CurrentUser != null);
+                var button = window.GetVisualDescendants().OfType<UserToolBar>().Single()
+                    .GetVisualDescendants().OfType<Button>().First(b => b.IsEffectivelyVisible && b.Flyout is FAMenuFlyout);
+                var flyout = (FAMenuFlyout)button.Flyout;
+                flyout.ShowAt(button);
+                // The guest's menu: "Log in", "Register"; the signed-in user's: name, "Account", "Log out".
+                var item = flyout.Items.OfType<FAMenuFlyoutItem>().First();
+                RunUntil(() => item.Command != null);
+                var command = item.Command;
+                flyout.Hide();
+                command.Execute(null);
+                RunUntil(() => window.GetVisualDescendants().OfType<Control>().Any(c => c is LoginControl || c is ProfileControl));
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// The file dialogs answer with one fixed path.
+        /// </summary>
+        private class FileAt : IFileSystemProvider
+        {
+            private readonly IFile file;
+            public FileAt(string path) { file = new FileSystemProvider.XamlPathFile(path); }
+
+            public Task<IFile> ShowSaveDialog(string filters, string fileName, string extension, IFile suggestedFile = null) => Task.FromResult(file);
+            public Task<IFile> ShowOpenDialog(string filters) => Task.FromResult(file);
+            public Task<IList<IFile>> ShowOpenMultipleDialog(string filters) => throw new NotSupportedException();
+            public Task<IFile> GetLocalFile(string fileName, string folderName = null) => Task.FromResult<IFile>(null);
+            public Task<IList<IFile>> GetLocalFiles(string folderName) => Task.FromResult<IList<IFile>>(new List<IFile>());
+            public Task<IFile> CreateLocalFile(string fileName, string folderName = null) => throw new NotSupportedException();
+            public Task DeleteLocalFile(string fileName, string folderName = null) => throw new NotSupportedException();
+            public Task<IFile> GetResourceFile(string path) => throw new NotSupportedException();
+            public Task<byte[]> CapturePicture() => throw new NotSupportedException();
+            public string AddMRUFile(IFile file) => throw new NotSupportedException();
+            public Task<IFile> GetMRUFile(string token) => throw new NotSupportedException();
+            public Task<IFile> SaveWithDialogHack(string filters, string fileName, string extension, byte[] data) => throw new NotSupportedException();
+            public Task<IFile> SaveHack(IFile file, byte[] data) => throw new NotSupportedException();
+        }
+    }
+}
