@@ -30,6 +30,8 @@ namespace Belrelio.Diagrams.UI
             LocalContainer.RegisterInstance<DefaultValuesService>(typeof(IDefaultValuesService), new DefaultValuesService());
             LocalContainer.RegisterInstance<DiagramProjector>(typeof(IProjector), DiagramProjector.Instance);
             LocalContainer.RegisterInstance<DocumentSmartTagService>(typeof(ISmartTagService), new DocumentSmartTagService(this));
+            // The path shape tool draws PathShapes through it.
+            LocalContainer.RegisterInstance<PathShapeService>(typeof(PathShapeService), new PathShapeService(LocalContainer, () => new PathShapeBlock()));
             FillEditorService = new FillEditorService(LocalContainer);
             LineCapsEditorService = new LineCapsEditorService(LocalContainer);
             OutlineService = new OutlineService(LocalContainer);
