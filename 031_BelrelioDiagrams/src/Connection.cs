@@ -209,9 +209,9 @@ namespace Belrelio.Diagrams
 
                     return path;
 
-                // Assumes exactly four points: start, two control points, end. GetBoundingBox only
-                // takes the Bezier bounds when the count is four.
-                case ConnectionRouteType.Curve:
+                // Exactly four points: start, two control points, end. Like GetBoundingBox, a curve
+                // that has no control points yet (a toolbox prototype, a new route) is drawn as a polyline.
+                case ConnectionRouteType.Curve when Points.Count == 4:
 
                     var startPoint = Points.First();
                     var endPoint = Points.Last();

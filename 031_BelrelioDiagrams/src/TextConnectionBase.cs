@@ -163,8 +163,12 @@ namespace Belrelio.Diagrams
             get { return middlePoint ?? (StartPoint + EndPoint) / 2; }
             protected set
             {
-                middlePoint = value;
-                Invalidate(InvalidateMode.All);
+                // Only a change invalidates: shapes that recompute it while measured (AdvancedArrow) would loop
+                if (middlePoint != value)
+                {
+                    middlePoint = value;
+                    Invalidate(InvalidateMode.All);
+                }
             }
         }
 

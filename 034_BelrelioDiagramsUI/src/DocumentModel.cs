@@ -71,6 +71,9 @@ namespace Belrelio.Diagrams.UI
             Tool = SelectTool;
 
             Document.PropertyChanged += Document_PropertyChanged;
+            // Routes follow port moves by themselves; a committed change may also add the shape that a
+            // connection ends at (the connect button's copy) without moving a port, so they are laid out again.
+            ChangeTracker.StateChanged += (sender, e) => Page?.LayoutManager.InvalidateRoutes();
             PropertyChanged += (sender, e) =>
             {
                 // The tab shows the title, with its mark of unsaved changes.

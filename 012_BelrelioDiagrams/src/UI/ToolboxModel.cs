@@ -850,6 +850,14 @@ namespace Belrelio.Diagrams.UI
             this.IsSearchMode = false;
         }
 
+        /// <summary>
+        /// The toolbox pane's switch between the groups and the search box.
+        /// </summary>
+        public void SwitchView()
+        {
+            this.IsSearchMode = !this.IsSearchMode;
+        }
+
         #endregion
 
         #region Serialization

@@ -1098,7 +1098,8 @@ namespace Belrelio.Drawing.UI
             Container.Resolve<ITransformer>(draw).Move(p);
             DrawingTreeUtilities.InsertElement(ViewModel.GetRootElement(), draw);
 
-            SelectionService.Select(draw, SelectionMode.Add);
+            // The new shape alone is selected, as a drop from the toolbox selects it.
+            SelectionService.Select(draw, SelectionMode.Replace);
         }
 
         /// <summary>
