@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Headless;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using Belrelio.Diagrams.UI;
+using Xunit;
+
+namespace Belrelio.Diagrams.Tests
+{
+    public class ToolsTests
+    {
+        // One headless application per test run: the window tests' session.
+        private static HeadlessUnitTestSession session => MainWindowTests.session;
+
+        private static MainWindow Open()
+        {
+            MainWindow window = null;
+            window = new MainWindow(c => WindowServices.Register(c, window));
+            window.Show();
+            var end = DateTime.UtcNow.AddSeconds(20);
+            Dispatcher.UIThread.RunJobs();
+            while (window.Model?.DocumentModel == null)
+            {
+                Assert.True(DateTime.UtcNow < end, "timed out waiting for the dispatcher");
+                Thread.Sleep(20);
+                Dispatcher.UIThread.RunJobs();
+            }
+            return window;
+        }
+
+        [Fact]
+        public async Task ToolBarButtonsSwitchBetweenShapeToolsAndSelection()
+        {
+            await session.Dispatch(() =>
+            {
+                var window = Open();
+                var document = window.Model.DocumentModel;
+                var buttons = window.GetVisualDescendants().OfType<ToolGroupButton>().ToList();
+                var rectangle = buttons.Single(b => b.ToolGroup == window.Model.ToolModel.Rect);
+                Assert.Equal(3, buttons.Count(b => b.IsVisible));
+
+                // A click on the button, as the mouse gives it.
+                var centre = rectangle.TranslatePoint(new Avalonia.Point(rectangle.Bounds.Width / 2, rectangle.Bounds.Height / 2), window).Value;
+                window.MouseDown(centre, Avalonia.Input.MouseButton.Left);
+                window.MouseUp(centre, Avalonia.Input.MouseButton.Left);
+                Dispatcher.UIThread.RunJobs();
+                Assert.Same(document.RectangleTool, document.Tool);
+                Assert.True(rectangle.IsChecked);
+                Assert.False(window.Model.ToolModel.Cancel);
+
+                window.Model.ToolModel.Cancel = true;
+                Assert.Same(document.SelectTool, document.Tool);
+                Assert.False(rectangle.IsChecked);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
+        public async Task ToolboxClickSelectsOnlyTheNewShape()
+        {
+            await session.Dispatch(() =>
+            {
+                var window = Open();
+                var toolbox = window.Model.ToolboxModel;
+                var end = DateTime.UtcNow.AddSeconds(20);
+                while (toolbox.Items == null || toolbox.Items.Count == 0)
+                {
+                    Assert.True(DateTime.UtcNow < end, "timed out waiting for the toolbox");
+                    Thread.Sleep(20);
+                    Dispatcher.UIThread.RunJobs();
+                }
+                var document = window.Model.DocumentModel;
+                document.Insert(toolbox.Items[0]);
+                document.Insert(toolbox.Items[0]);
+                Assert.Single(document.SelectionService.Selection);
+                Assert.Same(document.Page.Elements[document.Page.Elements.Count - 1], document.SelectionService.Selection[0]);
+                window.Close();
+            }, CancellationToken.None);
+        }
+    }
+}
