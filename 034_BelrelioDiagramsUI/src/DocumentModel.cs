@@ -30,6 +30,8 @@ namespace Belrelio.Diagrams.UI
             LocalContainer.RegisterInstance<DefaultValuesService>(typeof(IDefaultValuesService), new DefaultValuesService());
             LocalContainer.RegisterInstance<DiagramProjector>(typeof(IProjector), DiagramProjector.Instance);
             LocalContainer.RegisterInstance<DocumentSmartTagService>(typeof(ISmartTagService), new DocumentSmartTagService(this));
+            // The path shape tool draws PathShapes through it.
+            LocalContainer.RegisterInstance<PathShapeService>(typeof(PathShapeService), new PathShapeService(LocalContainer, () => new PathShapeBlock()));
             FillEditorService = new FillEditorService(LocalContainer);
             // What the fill pane can edit; the shape's fill is edited first.
             FillEditorService.Sources.Add(new FillEditorService.RelativeFillPropertyFillSource(LS.GetString("Properties", "FillPicker", "Fill"), FillProperty));
@@ -75,6 +77,9 @@ namespace Belrelio.Diagrams.UI
             Tool = SelectTool;
 
             Document.PropertyChanged += Document_PropertyChanged;
+            // Routes follow port moves by themselves; a committed change may also add the shape that a
+            // connection ends at (the connect button's copy) without moving a port, so they are laid out again.
+            ChangeTracker.StateChanged += (sender, e) => Page?.LayoutManager.InvalidateRoutes();
             PropertyChanged += (sender, e) =>
             {
                 // The tab shows the title, with its mark of unsaved changes.
