@@ -60,5 +60,10 @@ namespace Belrelio.Diagrams
                 return Drawing.LayoutElementGroupKind.Vertical;
             }
         }
+
+        /// <summary>
+        /// A group can be ungrouped, unlike composite shapes whose parts stay together.
+        /// </summary>
+        public override bool Inseparable => false;
     }
 }

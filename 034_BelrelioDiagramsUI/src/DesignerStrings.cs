@@ -3,7 +3,7 @@ namespace Belrelio.Diagrams.UI
     /// <summary>
     /// The captions of the designer's panes (layers, pages, fill picker, styles), from the "Designer" section of the localized strings.
     /// </summary>
-    public class DesignerStrings
+    public partial class DesignerStrings
     {
         private static string Get(string name, string defaultValue)
         {

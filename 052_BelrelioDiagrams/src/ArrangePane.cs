@@ -32,6 +32,8 @@ public partial class ArrangePane : UserControl
 				CreateToolButton(theme, "BringToFront", "BringToFront", "BringToFrontTip", "="),
 				CreateToolButton(theme, "SendToBack", "SendToBack", "SendToBackTip", "<")),
 			orderSecondRow);
+		// The second row goes under the first (its top margin), as in the align section.
+		orderContent.Orientation = Orientation.Vertical;
 
 		StackPanel alignSecondRow = CreateRow(
 			CreateToolButton(theme, "AlignTop", "AlignTop", null, ";"),
@@ -51,19 +53,19 @@ public partial class ArrangePane : UserControl
 		};
 
 		StackPanel flipContent = CreateRow(
-			CreateToolButton(theme, "FlipHorizontal", "Horizontal", null, "@"),
-			CreateToolButton(theme, "FlipVertical", "Vertical", null, "["));
+			CreateToolButton(theme, "HorizontalFlipTransform", "Horizontal", null, "@"),
+			CreateToolButton(theme, "VerticalFlipTransform", "Vertical", null, "["));
 
 		StackPanel sameSizeContent = CreateRow(
 			CreateRow(
-				CreateToolButton(theme, "SameWidth", "Width", null, "{"),
-				CreateToolButton(theme, "SameHeight", "Height", null, "|")),
+				CreateToolButton(theme, "MakeSameWidth", "Width", null, "{"),
+				CreateToolButton(theme, "MakeSameHeight", "Height", null, "|")),
 			CreateRow(
-				CreateToolButton(theme, "SameSize", "Size", null, "`")));
+				CreateToolButton(theme, "MakeSameSize", "Size", null, "`")));
 
 		StackPanel distributeContent = CreateRow(
-			CreateToolButton(theme, "DistributeHorizontally", "Horizontal", null, ">"),
-			CreateToolButton(theme, "DistributeVertically", "Vertical", null, "?"));
+			CreateToolButton(theme, "HorizontalCenterDistribute", "Horizontal", null, ">"),
+			CreateToolButton(theme, "VerticalCenterDistribute", "Vertical", null, "?"));
 
 		StackPanel connectContent = CreateRow(
 			CreateToolButton(theme, "Connect", "Connect", null, "\uE095"));
@@ -162,7 +164,7 @@ public partial class ArrangePane : UserControl
 			button.Theme = theme;
 		}
 		// Paths bind against the DataContext, so a missing command leaves the button without one.
-		button.Bind(Button.CommandProperty, new Binding("Editor.Commands." + command));
+		button.Bind(Button.CommandProperty, new Binding("DocumentModel.Commands[" + command + "]"));
 		button.Bind(ControlHelper.LabelProperty, new Binding("Strings." + label));
 		if (tip != null)
 		{

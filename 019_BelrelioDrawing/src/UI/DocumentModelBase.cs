@@ -834,6 +834,78 @@ namespace Belrelio.Drawing.UI
 
         #endregion
 
+        #region flip and distribute
+
+        public bool TransformIsEnabled()
+        {
+            // Transforms need no read-only check; a single drawing element is enough.
+            return SelectionService.Selection.Count > 0 && SelectionService.IsAssignable(typeof(IDrawingElement));
+        }
+
+        [Command]
+        public void HorizontalFlipTransform()
+        {
+            using (ChangeTracker.BeginTransaction())
+            {
+                Connections.GraphLayoutEngine.HorizontalFlipTransform(SelectionService.Selection.Cast<IDrawingElement>(), LocalContainer);
+            }
+        }
+
+        public bool HorizontalFlipTransformIsEnabled()
+        {
+            return TransformIsEnabled();
+        }
+
+        [Command]
+        public void VerticalFlipTransform()
+        {
+            using (ChangeTracker.BeginTransaction())
+            {
+                Connections.GraphLayoutEngine.VerticalFlipTransform(SelectionService.Selection.Cast<IDrawingElement>(), LocalContainer);
+            }
+        }
+
+        public bool VerticalFlipTransformIsEnabled()
+        {
+            return TransformIsEnabled();
+        }
+
+        public bool DistributedIsEnabled()
+        {
+            // Distributing needs at least three elements, since two leave no spacing to even out.
+            return SelectionService.Selection.Count > 2 && SelectionService.IsAssignable(typeof(IDrawingElement));
+        }
+
+        [Command]
+        public void HorizontalCenterDistribute()
+        {
+            using (ChangeTracker.BeginTransaction())
+            {
+                Connections.GraphLayoutEngine.HorizontalCenterDistribute(SelectionService.Selection.Cast<IDrawingElement>(), LocalContainer);
+            }
+        }
+
+        public bool HorizontalCenterDistributeIsEnabled()
+        {
+            return DistributedIsEnabled();
+        }
+
+        [Command]
+        public void VerticalCenterDistribute()
+        {
+            using (ChangeTracker.BeginTransaction())
+            {
+                Connections.GraphLayoutEngine.VerticalCenterDistribute(SelectionService.Selection.Cast<IDrawingElement>(), LocalContainer);
+            }
+        }
+
+        public bool VerticalCenterDistributeIsEnabled()
+        {
+            return DistributedIsEnabled();
+        }
+
+        #endregion
+
         #region grouping
 
         [Command]

@@ -87,7 +87,7 @@ namespace Belrelio.Drawing
         {
             if (e.PropertyName == "ViewModel")
                 SetViewModel(ViewService?.ViewModel);
-            else if (e.PropertyName == "Tool")
+            else // a new tool, or an edit, undo or redo (each tracked change raises CanRedo) made outside the surface
                 InvalidateView();
         }
 

@@ -1,0 +1,84 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Avalonia.Controls;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using Belrelio.Drawing;
+using Xunit;
+
+namespace Belrelio.Diagrams.Tests
+{
+    /// <summary>
+    /// The arrange pane's buttons on the start document's two shapes, as a user clicks them.
+    /// </summary>
+    public class ArrangeTests
+    {
+        private static readonly Avalonia.Headless.HeadlessUnitTestSession session = Avalonia.Headless.HeadlessUnitTestSession.StartNew(typeof(App));
+
+        private static void RunUntil(Func<bool> condition)
+        {
+            var end = DateTime.UtcNow.AddSeconds(20);
+            Dispatcher.UIThread.RunJobs();
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < end, "timed out waiting for the dispatcher");
+                Thread.Sleep(20);
+                Dispatcher.UIThread.RunJobs();
+            }
+        }
+
+        /// <summary>
+        /// Opens the window, selects both shapes and the pane's tab; gives back the pane's button
+        /// finder (by the model command each button carries).
+        /// </summary>
+        private static Func<string, ICommand> OpenArrangePane(out MainWindow window)
+        {
+            MainWindow w = null;
+            w = new MainWindow(c => WindowServices.Register(c, w));
+            w.Show();
+            RunUntil(() => w.Model?.DocumentModel != null);
+            window = w;
+            w.Model.DocumentModel.SelectAll();
+            w.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "rightPaneTabControl").SelectedIndex = 3;
+            RunUntil(() => w.GetVisualDescendants().OfType<ArrangePane>().Any());
+            var buttons = w.GetVisualDescendants().OfType<ArrangePane>().Single().GetVisualDescendants().OfType<Button>().ToList();
+            return name => buttons.Single(b => b.Command == w.Model.DocumentModel.Commands[name]).Command;
+        }
+
+        [Fact]
+        public async Task AlignTopFromThePaneIsUndone()
+        {
+            await session.Dispatch(() =>
+            {
+                var button = OpenArrangePane(out var window);
+                var shapes = window.Model.DocumentModel.SelectionService.Selection.Cast<IDrawingElement>().ToList();
+                double before = shapes[1].GetBoundingBox().Top;
+                Assert.NotEqual(shapes[0].GetBoundingBox().Top, before);
+                button("AlignTop").Execute(null);
+                Assert.Equal(shapes[0].GetBoundingBox().Top, shapes[1].GetBoundingBox().Top, 6);
+                window.Model.DocumentModel.Commands["Undo"].Execute(null);
+                Assert.Equal(before, shapes[1].GetBoundingBox().Top, 6);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
+        public async Task GroupAndUngroupFromThePane()
+        {
+            await session.Dispatch(() =>
+            {
+                var button = OpenArrangePane(out var window);
+                var page = window.Model.DocumentModel.Page;
+                button("Group").Execute(null);
+                Assert.IsAssignableFrom<IGroup>(Assert.Single(page.Elements));
+                Assert.True(button("Ungroup").CanExecute(null));
+                button("Ungroup").Execute(null);
+                Assert.Equal(2, page.Elements.Count);
+                window.Close();
+            }, CancellationToken.None);
+        }
+    }
+}
