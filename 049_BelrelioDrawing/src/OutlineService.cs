@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace Belrelio.Drawing;
 /// <summary>
@@ -99,13 +100,16 @@ public class OutlineService : Observable
 
     
     /// <summary>
-    /// The container returns the same outline for a given element each time; the Remove and
-    /// unsubscribe calls rely on this to find the row that was added.
+    /// The same outline for a given element each time (the container makes a new one for each
+    /// resolve, so the service keeps them); the Remove and unsubscribe calls rely on this to find
+    /// the row that was added.
     /// </summary>
     private IElementOutline GetOutline(IDrawingElement element)
     {
-        return Container.Resolve<IElementOutline>(element);
+        return outlinesByElement.GetValue(element, e => Container.Resolve<IElementOutline>(e));
     }
+
+    private readonly ConditionalWeakTable<IDrawingElement, IElementOutline> outlinesByElement = new();
 
     private void ClearCollection()
     {

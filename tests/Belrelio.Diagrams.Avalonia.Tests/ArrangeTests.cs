@@ -80,5 +80,25 @@ namespace Belrelio.Diagrams.Tests
                 window.Close();
             }, CancellationToken.None);
         }
+
+        [Fact]
+        public async Task LayersPaneAddsAndRemovesALayerRow()
+        {
+            await session.Dispatch(() =>
+            {
+                OpenArrangePane(out var window);
+                var doc = window.Model.DocumentModel;
+                window.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "leftPaneTabControl").SelectedIndex = 2;
+                RunUntil(() => window.GetVisualDescendants().OfType<LayersPane>().Any());
+                var buttons = window.GetVisualDescendants().OfType<LayersPane>().Single().GetVisualDescendants().OfType<Button>().ToList();
+                ICommand Button(string name) => buttons.Single(b => b.Command == doc.LayerCommands.Commands[name]).Command;
+                Button("AddLayer").Execute(null);
+                Assert.True(doc.OutlineService.Outlines[0].IsLayer);
+                Button("RemoveLayer").Execute(null);
+                Assert.DoesNotContain(doc.OutlineService.Outlines, o => o.IsLayer);
+                Assert.Equal(2, doc.OutlineService.Outlines.Count);
+                window.Close();
+            }, CancellationToken.None);
+        }
     }
 }
