@@ -16,7 +16,8 @@ namespace Belrelio.Diagrams.Tests
     /// </summary>
     public class ArrangeTests
     {
-        private static readonly Avalonia.Headless.HeadlessUnitTestSession session = Avalonia.Headless.HeadlessUnitTestSession.StartNew(typeof(App));
+        // One headless session (one UI thread) for all the window's tests
+        private static Avalonia.Headless.HeadlessUnitTestSession session => MainWindowTests.session;
 
         private static void RunUntil(Func<bool> condition)
         {

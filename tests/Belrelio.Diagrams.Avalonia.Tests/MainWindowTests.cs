@@ -17,7 +17,7 @@ namespace Belrelio.Diagrams.Tests
 {
     public class MainWindowTests
     {
-        private static readonly HeadlessUnitTestSession session = HeadlessUnitTestSession.StartNew(typeof(App));
+        internal static readonly HeadlessUnitTestSession session = HeadlessUnitTestSession.StartNew(typeof(App));
 
         /// <summary>
         /// Creates the window as App does (WindowServices registers its services), shows it and lets
