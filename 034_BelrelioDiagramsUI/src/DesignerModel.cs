@@ -63,6 +63,14 @@ namespace Belrelio.Diagrams.UI
         }
 
         /// <summary>
+        /// The page properties pane's model: the settings of the selected document's page.
+        /// </summary>
+        public PagePropertiesModel Model
+        {
+            get { return GetChildModel<PagePropertiesModel>(); }
+        }
+
+        /// <summary>
         /// The file commands (New, Open, Save, Print, Export) and the saved application state.
         /// </summary>
         public DesignerFileModel FileModel { get; private set; }

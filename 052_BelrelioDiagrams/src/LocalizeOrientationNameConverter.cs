@@ -11,7 +11,7 @@ namespace Belrelio.Diagrams
     /// </summary>
     public override string Convert(PageOrientation value)
     {
-      return LocalizationService.Current.GetString("Properties", "PageOrientation" + value.ToString(), "");
+      return LocalizationService.Current.GetString("Properties", "PageOrientation" + value.ToString(), value.ToString());
     }
   }
 }

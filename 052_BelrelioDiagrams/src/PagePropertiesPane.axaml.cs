@@ -23,6 +23,10 @@ public partial class PagePropertiesPane : UserControl {
     /// </summary>
     private const string MarginsShown = "Model.Page.ShowMargins";
 
+    public PagePropertiesPane() {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// The converter and gallery template go into Resources under fixed keys and are also passed
     /// straight to the section builders, because the sections are built here before the pane is in
@@ -107,7 +111,7 @@ public partial class PagePropertiesPane : UserControl {
         Grid.SetRow(sizePicker, 2);
         sizePicker.Bind(IsEnabledProperty, new Binding(NotInfinite));
         sizePicker.SetValue(Belrelio.Drawing.ListPicker.ItemTemplateProperty, paperSizeGalleryTemplate);
-        // PaperSizes, Orientations and Units are read from the pane's DataContext itself, while
+        // PaperSizes, PageOrientations and Units are read from the pane's DataContext itself, while
         // the selected values live under Model, so both must be present on the same data context.
         sizePicker.Bind(Belrelio.Drawing.ListPicker.ItemsSourceProperty, new Binding("PaperSizes"));
         sizePicker.Bind(Belrelio.Drawing.ListPicker.ValueProperty,
@@ -133,7 +137,7 @@ public partial class PagePropertiesPane : UserControl {
         grid.Children.Add(CreateLabel("Strings.Orientation", "Orientation", 5));
         var orientationBox = new ComboBox();
         orientationBox.Classes.Add("Editor");
-        orientationBox.Bind(ItemsControl.ItemsSourceProperty, new Binding("Orientations"));
+        orientationBox.Bind(ItemsControl.ItemsSourceProperty, new Binding("PageOrientations"));
         orientationBox.Bind(SelectingItemsControl.SelectedItemProperty,
             new Binding("Model.Orientation.Value") { Mode = BindingMode.TwoWay });
         Grid.SetRow(orientationBox, 5);
@@ -152,7 +156,7 @@ public partial class PagePropertiesPane : UserControl {
             new Binding("Model.Units.Value") { Mode = BindingMode.TwoWay });
         Grid.SetRow(unitsBox, 6);
         // Each unit is shown by its Name, while the units labels next to the number boxes show
-        // Model.Page.Units.Abbreviation.
+        // Model.Page.DrawingMeasureUnit.ShortName.
         unitsBox.DisplayMemberBinding = new Binding("Name");
         Grid.SetColumn(unitsBox, 1);
         grid.Children.Add(unitsBox);
@@ -316,7 +320,7 @@ public partial class PagePropertiesPane : UserControl {
         label.Classes.Add("UnitsLabel");
         // Every units label follows the page's current units, so changing Units relabels all
         // width, height, margin and spacing rows at once.
-        label.Bind(TextBlock.TextProperty, new Binding("Model.Page.Units.Abbreviation"));
+        label.Bind(TextBlock.TextProperty, new Binding("Model.Page.DrawingMeasureUnit.ShortName"));
         Grid.SetColumn(label, 2);
         Grid.SetRow(label, row);
         return label;

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Headless;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using Xunit;
+
+namespace Belrelio.Diagrams.Tests
+{
+    public class PagePropertiesTests
+    {
+        // One headless session per test run: the window's session
+        private static HeadlessUnitTestSession session => MainWindowTests.session;
+
+        [Fact]
+        public async Task OrientationOfThePagePaneTurnsThePageAndUndoTurnsItBack()
+        {
+            await session.Dispatch(() =>
+            {
+                var window = MainWindowTests.Open();
+                var page = window.Model.DocumentModel.Page;
+                // The right pane's first tab, "Page properties".
+                window.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "rightPaneTabControl").SelectedIndex = 0;
+                ComboBox orientation = null;
+                MainWindowTests.RunUntil(() => (orientation = window.GetVisualDescendants().OfType<PagePropertiesPane>().SingleOrDefault()?
+                    .GetVisualDescendants().OfType<ComboBox>().FirstOrDefault(c => c.ItemsSource is IList<PageOrientation>)) != null);
+                Assert.Equal(PageOrientation.Portrait, orientation.SelectedItem);
+                var size = page.Size;
+
+                orientation.SelectedItem = PageOrientation.Landscape;
+                Assert.Equal(PageOrientation.Landscape, page.PageOrientation);
+                Assert.Equal(size.Y, page.Size.X);
+
+                window.Model.DocumentModel.Commands["Undo"].Execute(null);
+                Dispatcher.UIThread.RunJobs();
+                Assert.Equal(PageOrientation.Portrait, page.PageOrientation);
+                Assert.Equal(PageOrientation.Portrait, orientation.SelectedItem);
+                window.Close();
+            }, CancellationToken.None);
+        }
+    }
+}
