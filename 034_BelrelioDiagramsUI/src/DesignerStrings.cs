@@ -1,7 +1,7 @@
 namespace Belrelio.Diagrams.UI
 {
     /// <summary>
-    /// The captions of the designer's panes (layers, pages, fill picker, styles), from the "Designer" section of the localized strings.
+    /// The captions of the designer's panes (layers, pages, fill picker, fill editor, styles), from the "Designer" section of the localized strings.
     /// </summary>
     public class DesignerStrings
     {
@@ -37,6 +37,18 @@ namespace Belrelio.Diagrams.UI
         public string Themes => Get(nameof(Themes), "Themes");
 
         public string MoreStyles => Get(nameof(MoreStyles), "More styles...");
+
+        public string Angle => Get(nameof(Angle), "Angle");
+
+        public string LoadImage => Get(nameof(LoadImage), "Load image...");
+
+        public string ClearImage => Get(nameof(ClearImage), "Clear image");
+
+        public string HatchType => Get(nameof(HatchType), "Hatch type");
+
+        public string Background => Get(nameof(Background), "Background");
+
+        public string Hatch => Get(nameof(Hatch), "Hatch");
     }
 
     /// <summary>

@@ -88,6 +88,15 @@ namespace Belrelio.Drawing
             }
         }
 
+        /// <summary>
+        /// Removes the image: the fill becomes "no fill", as the empty fill type sets it.
+        /// </summary>
+        [Command]
+        public void ClearImage()
+        {
+            Service.EmptyFillEditor.SetFillType();
+        }
+
         [Command]
         public void ResetTransform()
         {
