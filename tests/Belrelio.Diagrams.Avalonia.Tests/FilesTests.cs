@@ -80,7 +80,7 @@ namespace Belrelio.Diagrams.Tests
         /// <summary>
         /// The file dialogs answer with one fixed path.
         /// </summary>
-        private class FileAt : IFileSystemProvider
+        internal class FileAt : IFileSystemProvider
         {
             private readonly IFile file;
             public FileAt(string path) { file = new FileSystemProvider.XamlPathFile(path); }
