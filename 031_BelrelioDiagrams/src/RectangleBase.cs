@@ -8,7 +8,7 @@ namespace Belrelio.Diagrams
     /// unrotated size and Rotation the angle in degrees about Location. The figure is painted in
     /// local coordinates, from (0,0) to Size.
     /// </summary>
-    public abstract class RectangleBase : VisualElement, IRectangleElement, ISupportRotation, ISupportFill
+    public abstract class RectangleBase : VisualElement, IRectangleElement, ISupportRotation, ISupportFill, INode
     {
         protected const string leftPortName = "left";
         protected const string rightPortName = "right";

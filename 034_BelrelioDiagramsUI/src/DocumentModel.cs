@@ -137,6 +137,14 @@ namespace Belrelio.Diagrams.UI
 
         public FindModel FindModel { get; private set; }
 
+        /// <summary>
+        /// The flow chart layout (the arrange pane's auto layout), a child of this document.
+        /// </summary>
+        public FlowChartModel FlowChartModel
+        {
+            get { return GetChildModel<FlowChartModel>(); }
+        }
+
         public LayerCommandsModel LayerCommands { get; private set; }
 
         /// <summary>

@@ -70,8 +70,10 @@ public partial class ArrangePane : UserControl
 		StackPanel connectContent = CreateRow(
 			CreateToolButton(theme, "Connect", "Connect", null, "\uE095"));
 
-		StackPanel layoutContent = CreateRow(
-			CreateToolButton(theme, "AutoLayout", "AutoLayout", null, "\uE096"));
+		Button autoLayout = CreateToolButton(theme, "AutoLayout", "AutoLayout", null, "\uE096");
+		// The layout is the document's flow chart model's command
+		autoLayout.Bind(Button.CommandProperty, new Binding("DocumentModel.FlowChartModel.Commands[AutoLayout]"));
+		StackPanel layoutContent = CreateRow(autoLayout);
 
 		StackPanel splinesContent = CreateRow(
 			CreateRow(

@@ -7,6 +7,7 @@ using Avalonia.Controls;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
 using Xunit;
 
 namespace Belrelio.Diagrams.Tests
@@ -19,17 +20,7 @@ namespace Belrelio.Diagrams.Tests
         // One headless session (one UI thread) for all the window's tests
         private static Avalonia.Headless.HeadlessUnitTestSession session => MainWindowTests.session;
 
-        private static void RunUntil(Func<bool> condition)
-        {
-            var end = DateTime.UtcNow.AddSeconds(20);
-            Dispatcher.UIThread.RunJobs();
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out waiting for the dispatcher");
-                Thread.Sleep(20);
-                Dispatcher.UIThread.RunJobs();
-            }
-        }
+        private static void RunUntil(Func<bool> condition) => MainWindowTests.RunUntil(condition);
 
         /// <summary>
         /// Opens the window, selects both shapes and the pane's tab; gives back the pane's button
@@ -78,6 +69,27 @@ namespace Belrelio.Diagrams.Tests
                 Assert.True(button("Ungroup").CanExecute(null));
                 button("Ungroup").Execute(null);
                 Assert.Equal(2, page.Elements.Count);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
+        public async Task AutoLayoutFromThePaneMovesConnectedShapes()
+        {
+            await session.Dispatch(() =>
+            {
+                OpenArrangePane(out var window);
+                var doc = window.Model.DocumentModel;
+                var nodes = doc.Page.Elements.OfType<INode>().ToList();
+                var connection = new Connection();
+                doc.Page.Elements.Add(connection);
+                ConnectionHelper.Connect(nodes[0].FigurePort, connection.StartPort);
+                ConnectionHelper.Connect(nodes[1].FigurePort, connection.EndPort);
+                var before = nodes.Select(n => n.GetBoundingBox().Location).ToList();
+                var buttons = window.GetVisualDescendants().OfType<ArrangePane>().Single().GetVisualDescendants().OfType<Button>();
+                buttons.Single(b => b.Command == doc.FlowChartModel.Commands["AutoLayout"]).Command.Execute(null);
+                RunUntil(() => doc.FlowChartModel.LayoutTime > TimeSpan.Zero);
+                Assert.NotEqual(before, nodes.Select(n => n.GetBoundingBox().Location).ToList());
                 window.Close();
             }, CancellationToken.None);
         }
