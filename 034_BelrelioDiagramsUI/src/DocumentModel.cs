@@ -32,6 +32,8 @@ namespace Belrelio.Diagrams.UI
             LocalContainer.RegisterInstance<DocumentSmartTagService>(typeof(ISmartTagService), new DocumentSmartTagService(this));
             // The path shape tool draws PathShapes through it.
             LocalContainer.RegisterInstance<PathShapeService>(typeof(PathShapeService), new PathShapeService(LocalContainer, () => new PathShapeBlock()));
+            // The freehand tool hands its strokes to it.
+            LocalContainer.RegisterInstance<RecognizerFigureBuilder>(typeof(IApplyRecognizedService), new RecognizerFigureBuilder(LocalContainer));
             FillEditorService = new FillEditorService(LocalContainer);
             // What the fill pane can edit; the shape's fill is edited first.
             FillEditorService.Sources.Add(new FillEditorService.RelativeFillPropertyFillSource(LS.GetString("Properties", "FillPicker", "Fill"), FillProperty));

@@ -10,7 +10,7 @@ namespace Belrelio.Diagrams.UI
     /// Turns one recognized hand-drawn figure into diagram elements, all inside a single
     /// change-tracker transaction.
     /// </summary>
-    public class RecognizerFigureBuilder:IHandDrawFigureProcessor
+    public class RecognizerFigureBuilder:IHandDrawFigureProcessor, IApplyRecognizedService
     {
         private bool disableRecognition;
         private double smoothness;
@@ -55,6 +55,9 @@ namespace Belrelio.Diagrams.UI
             // transaction open.
             ChangeTracker.CommitTransaction();
         }
+
+        // The freehand tool's stroke ends here.
+        void IApplyRecognizedService.Apply(HandDrawFigure figure, bool disableRecognition, double smoothness) => Insert(figure, disableRecognition, smoothness);
 
         private void ApplyDefaultsAndInsert(Element element)
         {
@@ -211,7 +214,7 @@ namespace Belrelio.Diagrams.UI
 
             // The hit test uses the snapped stroke bounds, not the stroke's path, so any visible
             // unlocked element whose box overlaps those bounds is erased.
-            var hitted=ViewService.ViewModel.GetElementsOnSurface()
+            var hitted=ViewService.ViewModel.GetElementsOnSurface(false)
                 .Where(DrawingTreeUtilities.IsActualVisible)
                 .Where(x=>!DrawingTreeUtilities.IsActualLocked(x))
                 .Where(el=>Rectangle2D.IsCross(bounds, el.GetBoundingBox()))
