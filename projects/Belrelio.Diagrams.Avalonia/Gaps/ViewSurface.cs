@@ -55,6 +55,12 @@ namespace Belrelio.Drawing
             hitLayer.PointerReleased += HitLayer_PointerReleased;
             hitLayer.PointerCaptureLost += HitLayer_PointerCaptureLost;
             hitLayer.PointerWheelChanged += HitLayer_PointerWheelChanged;
+            // Toolbox items dragged from the toolbox pane are dropped here
+            DragDrop.SetAllowDrop(hitLayer, true);
+            hitLayer.AddHandler(DragDrop.DragEnterEvent, HitLayer_DragEnter);
+            hitLayer.AddHandler(DragDrop.DragOverEvent, HitLayer_DragOver);
+            hitLayer.AddHandler(DragDrop.DragLeaveEvent, HitLayer_DragLeave);
+            hitLayer.AddHandler(DragDrop.DropEvent, HitLayer_Drop);
             horizontalScrollBar.ValueChanged += (s, e) => ScrollBarChanged(viewModel?.HorizontalScrollBar, e.NewValue);
             verticalScrollBar.ValueChanged += (s, e) => ScrollBarChanged(viewModel?.VerticalScrollBar, e.NewValue);
         }
@@ -251,6 +257,50 @@ namespace Belrelio.Drawing
                 e.Handled = true;
                 InvalidateView();
             }
+        }
+
+        // The toolbox pane's drag carries only a "toolBox" marker; the item itself is DragDropManager.DragObject
+        private static readonly DataFormat<string> toolboxFormat = DataFormat.CreateStringApplicationFormat("toolBox");
+
+        private IDropService GetDropService(DragEventArgs e)
+        {
+            return Tool != null && e.DataTransfer.Contains(toolboxFormat) ? Tool.Container.Resolve<IDropService>() : null;
+        }
+
+        private Vector2D GetDropPosition(DragEventArgs e)
+        {
+            var point = e.GetPosition(canvas);
+            return new Vector2D(point.X, point.Y);
+        }
+
+        private void HitLayer_DragEnter(object sender, DragEventArgs e)
+        {
+            GetDropService(e)?.DragEnter(DragDropManager.DragObject, GetDropPosition(e));
+            InvalidateView();
+        }
+
+        private void HitLayer_DragOver(object sender, DragEventArgs e)
+        {
+            var dropService = GetDropService(e);
+            if (dropService == null)
+                return;
+            dropService.DragOver(DragDropManager.DragObject, GetDropPosition(e));
+            e.DragEffects = DragDropEffects.Copy;
+            InvalidateView();
+        }
+
+        private void HitLayer_DragLeave(object sender, DragEventArgs e)
+        {
+            GetDropService(e)?.DragLeave(DragDropManager.DragObject, GetDropPosition(e));
+            InvalidateView();
+        }
+
+        private void HitLayer_Drop(object sender, DragEventArgs e)
+        {
+            // Focus is taken before dropping so keys pressed right after a drop reach the tool
+            Focus();
+            GetDropService(e)?.Drop(DragDropManager.DragObject, GetDropPosition(e));
+            InvalidateView();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
