@@ -1,0 +1,78 @@
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Headless;
+using Avalonia.Input;
+using Avalonia.Input.Raw;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using Belrelio.Drawing;
+using Xunit;
+
+namespace Belrelio.Diagrams.Tests
+{
+    public class ShapeToolsTests
+    {
+        private static HeadlessUnitTestSession session => MainWindowTests.session;
+
+        // A point on the drawing surface, in the window's and in the surface's coordinates.
+        private static (Point window, Vector2D view) OnSurface(MainWindow window, double x, double y)
+        {
+            var surface = window.GetVisualDescendants().OfType<ViewSurface>().First(s => s.IsEffectivelyVisible);
+            return (surface.TranslatePoint(new Point(x, y), window).Value, new Vector2D(x, y));
+        }
+
+        [Fact]
+        public async Task FreehandStrokeOnThePageAddsAShape()
+        {
+            await session.Dispatch(() =>
+            {
+                var window = MainWindowTests.Open();
+                var document = window.Model.DocumentModel;
+                document.SetTool(document.FreeHandTool);
+                int before = document.Page.Elements.Count;
+
+                window.MouseDown(OnSurface(window, 100, 100).window, MouseButton.Left);
+                for (int i = 1; i <= 10; i++)
+                    window.MouseMove(OnSurface(window, 100 + i * 15, 100 + (i % 2) * 30).window);
+                window.MouseUp(OnSurface(window, 250, 100).window, MouseButton.Left);
+                Dispatcher.UIThread.RunJobs();
+
+                Assert.Equal(before + 1, document.Page.Elements.Count);
+                Assert.IsAssignableFrom<IPathShape>(document.Page.Elements[before]);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
+        public async Task ToolboxItemDroppedOnThePageLandsWhereDropped()
+        {
+            await session.Dispatch(() =>
+            {
+                var window = MainWindowTests.Open();
+                var toolbox = window.Model.ToolboxModel;
+                MainWindowTests.RunUntil(() => toolbox.Items != null && toolbox.Items.Count > 0);
+                var document = window.Model.DocumentModel;
+                int before = document.Page.Elements.Count;
+
+                // As the toolbox pane starts its drag: the item in DragDropManager, a "toolBox" marker in the data.
+                DragDropManager.DragObject = toolbox.Items[0];
+                var data = new DataTransfer();
+                data.Add(DataTransferItem.Create(DataFormat.CreateStringApplicationFormat("toolBox"), ""));
+                var (point, view) = OnSurface(window, 200, 150);
+                window.DragDrop(point, RawDragEventType.DragEnter, data, DragDropEffects.Copy);
+                window.DragDrop(point, RawDragEventType.DragOver, data, DragDropEffects.Copy);
+                window.DragDrop(point, RawDragEventType.Drop, data, DragDropEffects.Copy);
+                Dispatcher.UIThread.RunJobs();
+
+                Assert.Equal(before + 1, document.Page.Elements.Count);
+                var shape = document.Page.Elements[before];
+                Assert.Same(shape, document.SelectionService.PrimarySelection);
+                var bounds = document.LocalContainer.Resolve<ITransformer>(shape).GetLogicalBounds().GetBoundingBox();
+                Assert.True((bounds.Location - document.ViewModel.ToModel(view)).Length < 20, $"dropped at {bounds.Location}");
+                window.Close();
+            }, CancellationToken.None);
+        }
+    }
+}
