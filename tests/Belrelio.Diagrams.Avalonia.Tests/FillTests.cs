@@ -28,7 +28,7 @@ namespace Belrelio.Diagrams.Tests
             {
                 await session.Dispatch(() =>
                 {
-                    var window = Open(new FilesTests.FileAt(path));
+                    var window = Open(new FileAt(path));
                     var document = window.Model.DocumentModel;
                     var shape = (ISupportFill)document.Page.Elements[0];
                     document.SelectionService.Select(shape, Belrelio.Drawing.SelectionMode.Replace);

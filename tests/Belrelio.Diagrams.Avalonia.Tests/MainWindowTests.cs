@@ -94,7 +94,7 @@ namespace Belrelio.Diagrams.Tests
             {
                 await session.Dispatch(() =>
                 {
-                    var files = new SaveToPath(path);
+                    var files = new FileAt(path);
                     var window = Open(files);
                     // The menu's "Export..." item: it opens the export dialog.
                     window.Model.AppModel.Commands["Export"].Execute(null);
@@ -103,7 +103,7 @@ namespace Belrelio.Diagrams.Tests
                     var model = (ExportModel)((Avalonia.Controls.Control)dialog.Content).DataContext;
                     model.ExportFormat = model.Formats.Single(f => f.Value == DrawingExportFormat.Png);
                     dialog.Hide(FATaskDialogStandardResult.OK);
-                    RunUntil(() => files.Written && File.Exists(path) && new FileInfo(path).Length > 8);
+                    RunUntil(() => File.Exists(path) && new FileInfo(path).Length > 8);
                     window.Close();
                 }, CancellationToken.None);
                 byte[] head = File.ReadAllBytes(path).Take(8).ToArray();
@@ -116,21 +116,15 @@ namespace Belrelio.Diagrams.Tests
         }
 
         /// <summary>
-        /// The save dialog answers with a fixed path; the export needs nothing else.
+        /// The file dialogs answer with one fixed path.
         /// </summary>
-        private class SaveToPath : IFileSystemProvider
+        internal class FileAt : IFileSystemProvider
         {
-            private readonly string path;
-            public SaveToPath(string path) { this.path = path; }
-            public bool Written { get; private set; }
+            private readonly IFile file;
+            public FileAt(string path) { file = new FileSystemProvider.XamlPathFile(path); }
 
-            public Task<IFile> ShowSaveDialog(string filters, string fileName, string extension, IFile suggestedFile = null)
-            {
-                Written = true;
-                return Task.FromResult<IFile>(new FileSystemProvider.XamlPathFile(path));
-            }
-
-            public Task<IFile> ShowOpenDialog(string filters) => throw new NotSupportedException();
+            public Task<IFile> ShowSaveDialog(string filters, string fileName, string extension, IFile suggestedFile = null) => Task.FromResult(file);
+            public Task<IFile> ShowOpenDialog(string filters) => Task.FromResult(file);
             public Task<IList<IFile>> ShowOpenMultipleDialog(string filters) => throw new NotSupportedException();
             public Task<IFile> GetLocalFile(string fileName, string folderName = null) => Task.FromResult<IFile>(null);
             public Task<IList<IFile>> GetLocalFiles(string folderName) => Task.FromResult<IList<IFile>>(new List<IFile>());
