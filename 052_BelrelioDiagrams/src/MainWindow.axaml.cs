@@ -74,9 +74,20 @@ public partial class MainWindow : FAAppWindow
 
 
 
+    // The window's key bindings: Avalonia runs them before the focused control sees a key, so they
+    // are set aside while a text box has focus (checked as the modifier goes down) and the box keeps
+    // its own editing keys.
+    private System.Collections.Generic.List<KeyBinding> _keyBindings;
+
     private void Win_KeyDown(object sender, KeyEventArgs e)
     {
         keyboardStateProvider.OnPress(KeyConvert.ToKey(e.Key));
+        _keyBindings ??= new System.Collections.Generic.List<KeyBinding>(KeyBindings);
+        KeyBindings.Clear();
+        if (FocusManager?.GetFocusedElement() is not TextBox)
+        {
+            KeyBindings.AddRange(_keyBindings);
+        }
         // Inside a text box the editor's copy, paste and formatting shortcuts are skipped so the
         // box keeps its own text editing.
         if (FocusManager?.GetFocusedElement() is not TextBox)
