@@ -122,6 +122,17 @@ namespace Belrelio.Diagrams
                 return bounds;
             }
         }
+
+        /// <summary>
+        /// A direct child's bounding box change makes the page's bounds stale too (as in Layer), so
+        /// the page's views drop the sheets they measured.
+        /// </summary>
+        protected override void OnReceiveInvalidation(InvalidateNotification notification)
+        {
+            base.OnReceiveInvalidation(notification);
+            if (notification.Element.Parent == this && notification.BoundingBoxInvalidated)
+                Invalidate(InvalidateMode.Parent);
+        }
         #endregion // Paper
 
         #region Grid
