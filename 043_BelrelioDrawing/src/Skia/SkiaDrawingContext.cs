@@ -84,9 +84,10 @@ namespace Belrelio.Drawing.Skia
 		{
 			SKPath path = geometryManager.LoadObject(geometry, g => { return g.AsSKPath(); });
 			// Tight bounds give the fill and the pen a box to map gradients onto. They ignore
-			// curve control points that lie outside the shape.
+			// curve control points that lie outside the shape. A path made unfilled (a connection's
+			// route) gets no fill, as in the SVG export.
 			SKRect bounds = path.ComputeTightBounds ();
-			if (FillPattern.IsFillTransparent(fill) == false)
+			if (FillPattern.IsFillTransparent(fill) == false && !(geometry is DrawingPathGeometry pathGeometry && !pathGeometry.IsFilled))
 			{
 				SkiaFill skiaFill = new SkiaFill(fill, new Vector2D(bounds.Left, bounds.Top), new Vector2D(bounds.Right, bounds.Bottom), currentOpacity);
 				SKPaint fillPaint = paintManager.LoadObject(skiaFill, f => { return f.AsSKPaint(); });

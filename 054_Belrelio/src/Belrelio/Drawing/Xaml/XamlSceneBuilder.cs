@@ -19,6 +19,7 @@ namespace Belrelio.Drawing.Xaml
         // Starts set, so the first Update draws the whole scene.
         private bool isDirty = true;
         private Rectangle2D bounds;
+        private const double strokeMargin = 10;
 
         /// <summary>
         /// With asyncUpdate the redraw is posted to the UI thread's dispatcher; otherwise Update
@@ -89,7 +90,9 @@ namespace Belrelio.Drawing.Xaml
 
         /// <summary>
         /// Places the Skia canvas over the element's bounds (all sheets for a page) and redraws it
-        /// when something changed since the last update.
+        /// when something changed since the last update. An element's bounds are widened by
+        /// strokeMargin, as the geometric box leaves out strokes and caps (a horizontal line's box
+        /// has no height).
         /// </summary>
         public void Update ()
         {
@@ -101,7 +104,7 @@ namespace Belrelio.Drawing.Xaml
 
             bounds = RootElement is IPage page
                          ? PageUtilities.GetPageMetrics (page,context).AllSheetsBounds
-                         : RootElement.GetBoundingBox ();
+                         : RootElement.GetBoundingBox ().Inflate (strokeMargin);
 
             Canvas.SetLeft (skiaCanvas,bounds.Left);
             Canvas.SetTop (skiaCanvas,bounds.Top);
