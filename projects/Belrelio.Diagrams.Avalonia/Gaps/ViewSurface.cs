@@ -347,12 +347,15 @@ namespace Belrelio.Drawing
 
         public void InvalidateView()
         {
-            // The in-place editors are placed in model coordinates; the layer follows the view's zoom and origin
+            // The in-place editors are placed in model coordinates; the layer follows the view's zoom and origin.
+            // Posted, as the canvas's invalidation is: a layout update made while painting (a dropped connection
+            // routed) calls here inside the render pass, where a visual may not be invalidated
             if (viewModel != null)
             {
                 Vector2D origin = viewModel.ToView(Vector2D.Empty);
                 double scale = viewModel.SizeToView(new Vector2D(1, 0)).X;
-                editorLayer.RenderTransform = new Avalonia.Media.MatrixTransform(new Matrix(scale, 0, 0, scale, origin.X, origin.Y));
+                var transform = new Avalonia.Media.MatrixTransform(new Matrix(scale, 0, 0, scale, origin.X, origin.Y));
+                Avalonia.Threading.Dispatcher.UIThread.Post(() => editorLayer.RenderTransform = transform);
             }
             canvas.InvalidateCanvas();
         }
