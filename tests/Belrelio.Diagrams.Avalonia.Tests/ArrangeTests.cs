@@ -9,6 +9,7 @@ using Avalonia.VisualTree;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
 using Xunit;
+using static Belrelio.Diagrams.Tests.MainWindowTests;
 
 namespace Belrelio.Diagrams.Tests
 {
@@ -17,21 +18,13 @@ namespace Belrelio.Diagrams.Tests
     /// </summary>
     public class ArrangeTests
     {
-        // One headless session (one UI thread) for all the window's tests
-        private static Avalonia.Headless.HeadlessUnitTestSession session => MainWindowTests.session;
-
-        private static void RunUntil(Func<bool> condition) => MainWindowTests.RunUntil(condition);
-
         /// <summary>
         /// Opens the window, selects both shapes and the pane's tab; gives back the pane's button
         /// finder (by the model command each button carries).
         /// </summary>
         private static Func<string, ICommand> OpenArrangePane(out MainWindow window)
         {
-            MainWindow w = null;
-            w = new MainWindow(c => WindowServices.Register(c, w));
-            w.Show();
-            RunUntil(() => w.Model?.DocumentModel != null);
+            var w = Open();
             window = w;
             w.Model.DocumentModel.SelectAll();
             w.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "rightPaneTabControl").SelectedIndex = 3;

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -11,29 +10,18 @@ using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Belrelio.Drawing;
 using Xunit;
+using static Belrelio.Diagrams.Tests.MainWindowTests;
 
 namespace Belrelio.Diagrams.Tests
 {
     public class FormatTests
     {
-        // One headless session per test run: the window's session
-        private static HeadlessUnitTestSession session => MainWindowTests.session;
-
         /// <summary>
         /// The window with its first shape selected, as a click on it leaves it.
         /// </summary>
         private static (MainWindow window, IDrawingElement shape) OpenWithSelectedShape()
         {
-            MainWindow window = null;
-            window = new MainWindow(c => WindowServices.Register(c, window));
-            window.Show();
-            var end = DateTime.UtcNow.AddSeconds(20);
-            while (window.Model?.DocumentModel == null)
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out waiting for the dispatcher");
-                Thread.Sleep(20);
-                Dispatcher.UIThread.RunJobs();
-            }
+            var window = Open();
             var document = window.Model.DocumentModel;
             var shape = (IDrawingElement)document.Page.Elements[0];
             document.SelectionService.Select(shape, Belrelio.Drawing.SelectionMode.Replace);

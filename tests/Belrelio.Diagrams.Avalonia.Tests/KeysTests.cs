@@ -9,13 +9,12 @@ using Avalonia.VisualTree;
 using SelectionMode = Belrelio.Drawing.SelectionMode;
 using ViewSurface = Belrelio.Drawing.ViewSurface;
 using Xunit;
+using static Belrelio.Diagrams.Tests.MainWindowTests;
 
 namespace Belrelio.Diagrams.Tests
 {
     public class KeysTests
     {
-        private static HeadlessUnitTestSession session => MainWindowTests.session;
-
         // Ctrl goes down first, then the key with Ctrl held, as a keyboard sends them.
         private static void CtrlKey(Window window, Key key, PhysicalKey physical)
         {
@@ -31,9 +30,9 @@ namespace Belrelio.Diagrams.Tests
         {
             await session.Dispatch(() =>
             {
-                var window = MainWindowTests.Open();
+                var window = Open();
                 var document = window.Model.DocumentModel;
-                MainWindowTests.RunUntil(() => window.Model.ToolboxModel.Items?.Count > 0);
+                RunUntil(() => window.Model.ToolboxModel.Items?.Count > 0);
                 document.Insert(window.Model.ToolboxModel.Items[0]);
                 document.Insert(window.Model.ToolboxModel.Items[0]);
                 var elements = document.Page.Elements.Count;
@@ -41,7 +40,7 @@ namespace Belrelio.Diagrams.Tests
                 // The left pane's "Find" tab and its text box.
                 window.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "leftPaneTabControl").SelectedIndex = 3;
                 TextBox box = null;
-                MainWindowTests.RunUntil(() => (box = window.GetVisualDescendants().OfType<FindPane>().SingleOrDefault()?
+                RunUntil(() => (box = window.GetVisualDescendants().OfType<FindPane>().SingleOrDefault()?
                     .GetVisualDescendants().OfType<TextBox>().FirstOrDefault()) != null);
                 box.Focus();
                 window.KeyTextInput("abc");

@@ -3,29 +3,26 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Avalonia.Controls;
-using Avalonia.Headless;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Xunit;
+using static Belrelio.Diagrams.Tests.MainWindowTests;
 
 namespace Belrelio.Diagrams.Tests
 {
     public class PagePropertiesTests
     {
-        // One headless session per test run: the window's session
-        private static HeadlessUnitTestSession session => MainWindowTests.session;
-
         [Fact]
         public async Task OrientationOfThePagePaneTurnsThePageAndUndoTurnsItBack()
         {
             await session.Dispatch(() =>
             {
-                var window = MainWindowTests.Open();
+                var window = Open();
                 var page = window.Model.DocumentModel.Page;
                 // The right pane's first tab, "Page properties".
                 window.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "rightPaneTabControl").SelectedIndex = 0;
                 ComboBox orientation = null;
-                MainWindowTests.RunUntil(() => (orientation = window.GetVisualDescendants().OfType<PagePropertiesPane>().SingleOrDefault()?
+                RunUntil(() => (orientation = window.GetVisualDescendants().OfType<PagePropertiesPane>().SingleOrDefault()?
                     .GetVisualDescendants().OfType<ComboBox>().FirstOrDefault(c => c.ItemsSource is IList<PageOrientation>)) != null);
                 Assert.Equal(PageOrientation.Portrait, orientation.SelectedItem);
                 var size = page.Size;

@@ -9,13 +9,12 @@ using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Belrelio.Drawing;
 using Xunit;
+using static Belrelio.Diagrams.Tests.MainWindowTests;
 
 namespace Belrelio.Diagrams.Tests
 {
     public class ShapeToolsTests
     {
-        private static HeadlessUnitTestSession session => MainWindowTests.session;
-
         // A point on the drawing surface, in the window's and in the surface's coordinates.
         private static (Point window, Vector2D view) OnSurface(MainWindow window, double x, double y)
         {
@@ -28,7 +27,7 @@ namespace Belrelio.Diagrams.Tests
         {
             await session.Dispatch(() =>
             {
-                var window = MainWindowTests.Open();
+                var window = Open();
                 var document = window.Model.DocumentModel;
                 document.SetTool(document.FreeHandTool);
                 int before = document.Page.Elements.Count;
@@ -50,9 +49,9 @@ namespace Belrelio.Diagrams.Tests
         {
             await session.Dispatch(() =>
             {
-                var window = MainWindowTests.Open();
+                var window = Open();
                 var toolbox = window.Model.ToolboxModel;
-                MainWindowTests.RunUntil(() => toolbox.Items != null && toolbox.Items.Count > 0);
+                RunUntil(() => toolbox.Items != null && toolbox.Items.Count > 0);
                 var document = window.Model.DocumentModel;
                 int before = document.Page.Elements.Count;
 

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -8,30 +7,12 @@ using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Belrelio.Diagrams.UI;
 using Xunit;
+using static Belrelio.Diagrams.Tests.MainWindowTests;
 
 namespace Belrelio.Diagrams.Tests
 {
     public class ToolsTests
     {
-        // One headless application per test run: the window tests' session.
-        private static HeadlessUnitTestSession session => MainWindowTests.session;
-
-        private static MainWindow Open()
-        {
-            MainWindow window = null;
-            window = new MainWindow(c => WindowServices.Register(c, window));
-            window.Show();
-            var end = DateTime.UtcNow.AddSeconds(20);
-            Dispatcher.UIThread.RunJobs();
-            while (window.Model?.DocumentModel == null)
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out waiting for the dispatcher");
-                Thread.Sleep(20);
-                Dispatcher.UIThread.RunJobs();
-            }
-            return window;
-        }
-
         [Fact]
         public async Task ToolBarButtonsSwitchBetweenShapeToolsAndSelection()
         {
@@ -66,13 +47,7 @@ namespace Belrelio.Diagrams.Tests
             {
                 var window = Open();
                 var toolbox = window.Model.ToolboxModel;
-                var end = DateTime.UtcNow.AddSeconds(20);
-                while (toolbox.Items == null || toolbox.Items.Count == 0)
-                {
-                    Assert.True(DateTime.UtcNow < end, "timed out waiting for the toolbox");
-                    Thread.Sleep(20);
-                    Dispatcher.UIThread.RunJobs();
-                }
+                RunUntil(() => toolbox.Items != null && toolbox.Items.Count > 0);
                 var document = window.Model.DocumentModel;
                 document.Insert(toolbox.Items[0]);
                 document.Insert(toolbox.Items[0]);
