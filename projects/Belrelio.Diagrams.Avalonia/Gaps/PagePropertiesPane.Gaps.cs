@@ -15,6 +15,13 @@ namespace Belrelio.Diagrams;
 /// "paperSizeGalleryTemplate", "lonc" and "XamlColorConverter", and its orientation entries.
 /// </summary>
 public partial class PagePropertiesPane : UserControl {
+    /// <summary>
+    /// The pane's row label and expanded section, which ShapePropertiesPane lays out its rows with.
+    /// </summary>
+    internal static TextBlock CreateRowLabel(string textPath, string fallback, int row) => CreateLabel(textPath, fallback, row);
+
+    internal static Expander CreateExpandedSection(string headerPath, string fallback) => CreateExpander(headerPath, fallback);
+
     private static object CreateColorToBrushConverter() {
         return new FuncValueConverter<Belrelio.Color, IBrush>(c => new SolidColorBrush(c.AsXamlColor()));
     }

@@ -24,16 +24,16 @@ public class ShapePropertiesPane : UserControl
         Content = new ScrollViewer { Content = panel };
 
         var shape = CreateSection("Strings.Shape", "Shape", 4);
-        var styleLabel = CreateLabel("Strings.Style", "Style", 0);
+        var styleLabel = PagePropertiesPane.CreateRowLabel("Strings.Style", "Style", 0);
         var stylePicker = new StylePickerControl { Height = 36 };
         Place(stylePicker, 0);
         shape.grid.Children.Add(styleLabel);
         shape.grid.Children.Add(stylePicker);
-        shape.grid.Children.Add(CreateLabel("Strings.Fill", "Fill", 1));
+        shape.grid.Children.Add(PagePropertiesPane.CreateRowLabel("Strings.Fill", "Fill", 1));
         shape.grid.Children.Add(CreateFillPicker("DocumentModel.FillProperty", 1));
-        shape.grid.Children.Add(CreateLabel("Strings.Stroke", "Stroke", 2));
+        shape.grid.Children.Add(PagePropertiesPane.CreateRowLabel("Strings.Stroke", "Stroke", 2));
         shape.grid.Children.Add(CreateFillPicker("DocumentModel.StrokeProperty", 2));
-        shape.grid.Children.Add(CreateLabel("Strings.StrokeWidth", "Stroke width", 3));
+        shape.grid.Children.Add(PagePropertiesPane.CreateRowLabel("Strings.StrokeWidth", "Stroke width", 3));
         var width = new FANumberBox { SimpleNumberFormat = "0.##", Minimum = 0 };
         width.Classes.Add("Editor");
         Bind(width, FANumberBox.ValueProperty, "DocumentModel.StrokeWidthProperty");
@@ -42,7 +42,7 @@ public class ShapePropertiesPane : UserControl
         panel.Children.Add(shape.expander);
 
         var text = CreateSection("Strings.Text", "Text", 5);
-        text.grid.Children.Add(CreateLabel("Strings.Font", "Font", 0));
+        text.grid.Children.Add(PagePropertiesPane.CreateRowLabel("Strings.Font", "Font", 0));
         var font = new ComboBox();
         font.Classes.Add("Editor");
         font.Bind(ItemsControl.ItemsSourceProperty, new Binding("Fonts"));
@@ -50,7 +50,7 @@ public class ShapePropertiesPane : UserControl
         Place(font, 0);
         text.grid.Children.Add(font);
 
-        text.grid.Children.Add(CreateLabel("Strings.Size", "Size", 1));
+        text.grid.Children.Add(PagePropertiesPane.CreateRowLabel("Strings.Size", "Size", 1));
         var size = new ComboBox();
         size.Classes.Add("Editor");
         size.Bind(ItemsControl.ItemsSourceProperty, new Binding("FontSizes"));
@@ -65,36 +65,26 @@ public class ShapePropertiesPane : UserControl
         Place(styles, 2);
         text.grid.Children.Add(styles);
 
-        text.grid.Children.Add(CreateLabel("Strings.Alignment", "Alignment", 3));
+        text.grid.Children.Add(PagePropertiesPane.CreateRowLabel("Strings.Alignment", "Alignment", 3));
         var alignment = new ComboBox { ItemsSource = new[] { TextAlign.Left, TextAlign.Center, TextAlign.Right } };
         alignment.Classes.Add("Editor");
         Bind(alignment, SelectingItemsControl.SelectedItemProperty, "DocumentModel.TextAlignmentProperty");
         Place(alignment, 3);
         text.grid.Children.Add(alignment);
 
-        text.grid.Children.Add(CreateLabel("Strings.TextColor", "Color", 4));
+        text.grid.Children.Add(PagePropertiesPane.CreateRowLabel("Strings.TextColor", "Color", 4));
         text.grid.Children.Add(CreateFillPicker("DocumentModel.TextFillProperty", 4));
         panel.Children.Add(text.expander);
     }
 
     private static (Expander expander, Grid grid) CreateSection(string headerPath, string fallback, int rows)
     {
-        var expander = new Expander { IsExpanded = true };
-        expander.Bind(HeaderedContentControl.HeaderProperty, new Binding(headerPath) { FallbackValue = fallback });
+        var expander = PagePropertiesPane.CreateExpandedSection(headerPath, fallback);
         var grid = new Grid { ColumnDefinitions = new ColumnDefinitions("Auto,*") };
         for (int i = 0; i < rows; i++)
             grid.RowDefinitions.Add(new RowDefinition(GridLength.Auto));
         expander.Content = grid;
         return (expander, grid);
-    }
-
-    private static TextBlock CreateLabel(string textPath, string fallback, int row)
-    {
-        var label = new TextBlock();
-        label.Classes.Add("Label");
-        label.Bind(TextBlock.TextProperty, new Binding(textPath) { FallbackValue = fallback });
-        Grid.SetRow(label, row);
-        return label;
     }
 
     private static void Place(Control control, int row)
