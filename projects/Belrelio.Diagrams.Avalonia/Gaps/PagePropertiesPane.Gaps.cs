@@ -5,7 +5,6 @@ using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
 using Avalonia.Layout;
-using Avalonia.Media;
 using Belrelio.Drawing;
 
 namespace Belrelio.Diagrams;
@@ -23,7 +22,7 @@ public partial class PagePropertiesPane : UserControl {
     internal static Expander CreateExpandedSection(string headerPath, string fallback) => CreateExpander(headerPath, fallback);
 
     private static object CreateColorToBrushConverter() {
-        return new FuncValueConverter<Belrelio.Color, IBrush>(c => new SolidColorBrush(c.AsXamlColor()));
+        return new ColorToBrushConverter();
     }
 
     private static object CreatePaperSizeGalleryTemplate() {
