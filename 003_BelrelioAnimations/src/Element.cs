@@ -76,8 +76,8 @@ namespace Belrelio.Animations
 			}
 			set
 			{
-				// Opacity changes only the appearance, so it uses Appearance invalidation rather
-				// than Reset.
+				// Opacity changes only the appearance, so it uses Visuals invalidation rather
+				// than All.
 				this.SetProperty(ref this.opacity, value, InvalidateMode.Visuals, nameof(Opacity));
 			}
 		}

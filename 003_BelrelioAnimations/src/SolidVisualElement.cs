@@ -18,7 +18,7 @@ namespace Belrelio.Animations
         public FillPattern Fill
         {
             get { return fill; }
-            // A sealable setter with Content mode, so a fill change invalidates how the element is
+            // A sealable setter with All mode, so a fill change invalidates how the element is
             // drawn.
             set { SetSealableProperty(ref fill, value, InvalidateMode.All); }
         }

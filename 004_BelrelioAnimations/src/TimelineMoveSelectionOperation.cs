@@ -57,7 +57,7 @@ namespace Belrelio.Animations
         {
             ChangeTracker.EndOperation();
             // Key frames may meet at one time during the drag; the timeline is put right on commit.
-            TimelineValidator.EnsureTimelineIsCorrect(ViewModel.Timeline);
+            ViewModel.Timeline.EnsureTimelineIsCorrect();
             ChangeTracker.CommitTransaction();
             ViewModel.EndContentManipulation();
         }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Belrelio.Drawing;
 
@@ -60,15 +59,6 @@ namespace Belrelio.Animations.UI
         public virtual Task Export(IFolder folder)
         {
             throw new NotSupportedException();
-        }
-
-        protected bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (Equals(storage, value))
-                return false;
-            storage = value;
-            RaisePropertyChanged(propertyName);
-            return true;
         }
     }
 }

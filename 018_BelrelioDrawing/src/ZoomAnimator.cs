@@ -19,7 +19,7 @@ namespace Belrelio.Drawing
 	{
 
 		/// <summary>
-		/// ViewModel accepts any object so it can be bound freely. Only an PageViewModel
+		/// ViewModel accepts any object so it can be bound freely. Only a PageViewModel
 		/// is actually followed.
 		/// </summary>
 		public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register("ViewModel", typeof(object),

@@ -48,15 +48,10 @@ namespace Belrelio.SaaS
     /// </summary>
     public class ChangeEMailLabels
     {
-        private static string Get(string name, string defaultValue)
-        {
-            return LocalizationService.Current?.GetString("Account", name, defaultValue) ?? defaultValue;
-        }
+        public string NewEMail => UserStrings.Get(nameof(NewEMail), "New e-mail");
 
-        public string NewEMail => Get(nameof(NewEMail), "New e-mail");
+        public string ConfirmEMail => UserStrings.Get(nameof(ConfirmEMail), "Confirm e-mail");
 
-        public string ConfirmEMail => Get(nameof(ConfirmEMail), "Confirm e-mail");
-
-        public string Password => Get(nameof(Password), "Password");
+        public string Password => UserStrings.Get(nameof(Password), "Password");
     }
 }

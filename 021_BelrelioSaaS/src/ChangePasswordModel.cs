@@ -48,15 +48,10 @@ namespace Belrelio.SaaS
     /// </summary>
     public class ChangePasswordTexts
     {
-        private static string Get(string name, string defaultValue)
-        {
-            return LocalizationService.Current?.GetString("Account", name, defaultValue) ?? defaultValue;
-        }
+        public string CurrentPassword => UserStrings.Get(nameof(CurrentPassword), "Current password");
 
-        public string CurrentPassword => Get(nameof(CurrentPassword), "Current password");
+        public string NewPassword => UserStrings.Get(nameof(NewPassword), "New password");
 
-        public string NewPassword => Get(nameof(NewPassword), "New password");
-
-        public string ConfirmPassword => Get(nameof(ConfirmPassword), "Confirm password");
+        public string ConfirmPassword => UserStrings.Get(nameof(ConfirmPassword), "Confirm password");
     }
 }

@@ -47,11 +47,6 @@ namespace Belrelio.SaaS
     /// </summary>
     public class RecoverStrings
     {
-        private static string Get(string name, string defaultValue)
-        {
-            return LocalizationService.Current?.GetString("Account", name, defaultValue) ?? defaultValue;
-        }
-
-        public string Login => Get(nameof(Login), "E-mail");
+        public string Login => UserStrings.Get(nameof(Login), "E-mail");
     }
 }

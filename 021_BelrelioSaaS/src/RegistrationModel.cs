@@ -57,19 +57,14 @@ namespace Belrelio.SaaS
     /// </summary>
     public class RegistrationStrings
     {
-        private static string Get(string name, string defaultValue)
-        {
-            return LocalizationService.Current?.GetString("Account", name, defaultValue) ?? defaultValue;
-        }
+        public string Login => UserStrings.Get(nameof(Login), "Login");
 
-        public string Login => Get(nameof(Login), "Login");
+        public string Email => UserStrings.Get(nameof(Email), "E-mail");
 
-        public string Email => Get(nameof(Email), "E-mail");
+        public string Password => UserStrings.Get(nameof(Password), "Password");
 
-        public string Password => Get(nameof(Password), "Password");
+        public string ConfirmPassword => UserStrings.Get(nameof(ConfirmPassword), "Confirm password");
 
-        public string ConfirmPassword => Get(nameof(ConfirmPassword), "Confirm password");
-
-        public string FullName => Get(nameof(FullName), "Full name");
+        public string FullName => UserStrings.Get(nameof(FullName), "Full name");
     }
 }

@@ -109,23 +109,18 @@ namespace Belrelio.SaaS
     /// </summary>
     public class SubscriptionStrings
     {
-        private static string Get(string name, string defaultValue)
-        {
-            return LocalizationService.Current?.GetString("Account", name, defaultValue) ?? defaultValue;
-        }
+        public string SubscriptionLabel => UserStrings.Get(nameof(SubscriptionLabel), "Subscription");
 
-        public string SubscriptionLabel => Get(nameof(SubscriptionLabel), "Subscription");
+        public string ExpirationLabel => UserStrings.Get(nameof(ExpirationLabel), "Expires");
 
-        public string ExpirationLabel => Get(nameof(ExpirationLabel), "Expires");
+        public string UsersLabel => UserStrings.Get(nameof(UsersLabel), "Users");
 
-        public string UsersLabel => Get(nameof(UsersLabel), "Users");
+        public string RemoveUser => UserStrings.Get(nameof(RemoveUser), "Remove user");
 
-        public string RemoveUser => Get(nameof(RemoveUser), "Remove user");
+        public string AddUserLabel => UserStrings.Get(nameof(AddUserLabel), "Add a user");
 
-        public string AddUserLabel => Get(nameof(AddUserLabel), "Add a user");
+        public string Email => UserStrings.Get(nameof(Email), "E-mail");
 
-        public string Email => Get(nameof(Email), "E-mail");
-
-        public string AddUser => Get(nameof(AddUser), "Add user");
+        public string AddUser => UserStrings.Get(nameof(AddUser), "Add user");
     }
 }

@@ -5,7 +5,11 @@ namespace Belrelio.SaaS
     /// </summary>
     public class UserStrings
     {
-        private static string Get(string name, string defaultValue)
+        /// <summary>
+        /// A string of the "Account" section, or the default when there is none; the other account
+        /// forms' captions read theirs through it too.
+        /// </summary>
+        internal static string Get(string name, string defaultValue)
         {
             return LocalizationService.Current?.GetString("Account", name, defaultValue) ?? defaultValue;
         }

@@ -528,10 +528,6 @@ namespace Belrelio.Animations.Render
         }
 
         /// <summary>
-        /// A sprite wraps each frame in its own g element, and only the actual frame is visible.
-        /// The rest stay in the DOM, hidden, so script can switch frames by toggling visibility.
-        /// </summary>
-        /// <summary>
         /// The copies the repeater generated are written, not its source element.
         /// </summary>
         public object Visit(GridRepeater gridRepeater, object arg)
@@ -549,6 +545,10 @@ namespace Belrelio.Animations.Render
             return null;
         }
 
+        /// <summary>
+        /// A sprite wraps each frame in its own g element, and only the actual frame is visible.
+        /// The rest stay in the DOM, hidden, so script can switch frames by toggling visibility.
+        /// </summary>
         public object Visit(SpriteGroup spriteGroup, object arg)
         {
             //Write opening tag
