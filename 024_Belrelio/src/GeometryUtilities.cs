@@ -298,7 +298,7 @@ namespace Belrelio
             /// </summary>
             public static bool EllipseContains(Vector2D location, Vector2D size, Vector2D point, double tolerance)
             {
-                var radius = new Vector2D(Math.Abs(size.X), Math.Abs(size.Y)) / 2;
+                var radius = size.AbsComponents() / 2;
                 var center = location + size / 2;
                 return EllipseContains(center, radius + new Vector2D(tolerance, tolerance), 0, point);
             }
@@ -309,7 +309,7 @@ namespace Belrelio
             /// </summary>
             public static bool PointOnEllipse(Vector2D location, Vector2D size, Vector2D point, double tolerance)
             {
-                var radius = new Vector2D(Math.Abs(size.X), Math.Abs(size.Y)) / 2;
+                var radius = size.AbsComponents() / 2;
                 var center = location + size / 2;
                 var delta = new Vector2D(tolerance, tolerance);
                 return EllipseContains(center, radius + delta, 0, point) && !EllipseContains(center, radius - delta, 0, point);
@@ -610,7 +610,7 @@ namespace Belrelio
             /// </summary>
             public static AffineTransform CreateSkewTransform(double angleX, double angleY)
             {
-                return new AffineTransform(1, Math.Tan(angleX * Math.PI / 180), 0, Math.Tan(angleY * Math.PI / 180), 1, 0);
+                return new AffineTransform(1, Math.Tan(GeometryUtilities.ConvertToRadians(angleX)), 0, Math.Tan(GeometryUtilities.ConvertToRadians(angleY)), 1, 0);
             }
 
             /// <summary>

@@ -57,7 +57,7 @@ namespace Belrelio.Drawing
 
 		public Vector2D SnapSize(Vector2D size)
 		{
-			return SnapToGrid && (GridSpacing > 0.0) ? new Vector2D(SnapDouble(size.X), SnapDouble(size.Y)) : size;
+			return SnapPoint(size);
 		}
 
         Dictionary<SnapLine, SnapSegment[]> additionalSegments = new Dictionary<SnapLine, SnapSegment[]>();

@@ -45,7 +45,7 @@ namespace Belrelio.Drawing
                 }
             }
             // Clamped so large shifts stop at either end of the list.
-            int start = (int)MathUtilities.Clamp(relativeIndex + shift + displacement, 0, parent.Elements.Count);
+            int start = MathUtilities.Clamp(relativeIndex + shift + displacement, 0, parent.Elements.Count);
             {
                 for (int j = 0; j < shapesList.Count; j++)
                 {
