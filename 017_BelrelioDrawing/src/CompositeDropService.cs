@@ -62,7 +62,7 @@ namespace Belrelio.Drawing
 			{
 				return current.DragOver(dropObject, position);
 			}
-			// Reports None when no service accepted the object on enter.
+			// Reports NotAllowed when no service accepted the object on enter.
 			return DragDropState.NotAllowed;
 		}
 
