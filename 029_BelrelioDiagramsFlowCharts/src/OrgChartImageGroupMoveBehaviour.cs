@@ -44,8 +44,8 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             base.EndTransform();
 
-            // The connection is attempted before the manager is cleared;
-            // EndTransform without StartTransform throws here.
+            // The connection is attempted before the manager is cleared; EndTransform without
+            // StartTransform throws here.
             manager.TryConnectToHitElement();
 
             manager = null;

@@ -154,7 +154,7 @@ namespace Belrelio.Diagrams.UI
         /// </summary>
         public SelectionProperty<double> GridSpacing
         {
-            get { return properties.GetCalculatedProperty<double, Page>("GridSpacing", p => p.ToDrawingUnits(p.GridSpacing), (p, value) => p.GridSpacing = p.ToObjectUnits(value), "GridSpacing", "DrawingMeasureUnit", "Scale"); }
+            get { return properties.GetCalculatedProperty<double, Page>("GridSpacing", p => p.ToDrawingUnits(p.GridSpacing), (p, value) => documentModel.GridSpacing = value, "GridSpacing", "DrawingMeasureUnit", "Scale"); }
         }
 
         public SelectionProperty<double> AngleSnap

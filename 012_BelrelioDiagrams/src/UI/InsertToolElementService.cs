@@ -2,8 +2,8 @@ namespace Belrelio.Diagrams.UI
 {
 	using Belrelio;
 	using Belrelio.Drawing;
-		using Belrelio.Diagrams;
-		using Belrelio.Diagrams.AdvancedShapes;
+	using Belrelio.Diagrams;
+	using Belrelio.Diagrams.AdvancedShapes;
 	using Belrelio.Diagrams.FlowCharts;
 	using Belrelio.Diagrams.FloorPlans;
 	
