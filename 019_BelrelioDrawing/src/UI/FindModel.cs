@@ -108,9 +108,14 @@ namespace Belrelio.Drawing.UI
             if (!String.IsNullOrEmpty(Text))
             {
                 var regex = CreateRegex();
-                foreach (var element in scope)
+                // An element matches by its text; the children of groups and layers are searched too.
+                foreach (var element in scope.GetItemsInTree())
                 {
-                    Collect(element, regex, found);
+                    string elementText = (element as IEditableText)?.Text;
+                    if (!String.IsNullOrEmpty(elementText) && regex.IsMatch(elementText))
+                    {
+                        found.Add(new FindResult(element, elementText));
+                    }
                 }
             }
 
@@ -172,27 +177,6 @@ namespace Belrelio.Drawing.UI
                 pattern = @"\b" + pattern + @"\b";
             }
             return new Regex(pattern, MatchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
-        }
-
-        /// <summary>
-        /// An element matches by its text; the children of groups and layers are
-        /// searched too.
-        /// </summary>
-        private static void Collect(IDrawingElement element, Regex regex, List<FindResult> found)
-        {
-            string elementText = (element as IEditableText)?.Text;
-            if (!String.IsNullOrEmpty(elementText) && regex.IsMatch(elementText))
-            {
-                found.Add(new FindResult(element, elementText));
-            }
-
-            if (element is ICompositeDrawingElement composite)
-            {
-                foreach (IDrawingElement child in composite.Elements)
-                {
-                    Collect(child, regex, found);
-                }
-            }
         }
     }
 
