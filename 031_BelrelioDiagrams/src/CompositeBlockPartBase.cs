@@ -36,7 +36,7 @@ namespace Belrelio.Diagrams
         /// </summary>
         protected double GetTotalOffset(double parentAbsoluteSize)
         {
-            return (System.Math.Abs(SumRelative) > 1e-9 ? RelativeOffset / SumRelative : 0.0) * (parentAbsoluteSize - SumAbsolute) + AbsoluteOffset;
+            return (Math.Abs(SumRelative) > 1e-9 ? RelativeOffset / SumRelative : 0.0) * (parentAbsoluteSize - SumAbsolute) + AbsoluteOffset;
         }
 
         /// <summary>
@@ -45,8 +45,8 @@ namespace Belrelio.Diagrams
         protected Rectangle2D GetCorrectBounds(Rectangle2D bounds)
         {
             bounds = bounds.GetPositiveRectangle();
-            double bottom = System.Math.Min(bounds.Bottom, Parent.Size.Y);
-            double top = System.Math.Min(bounds.Top, bottom);
+            double bottom = Math.Min(bounds.Bottom, Parent.Size.Y);
+            double top = Math.Min(bounds.Top, bottom);
             return new Rectangle2D(bounds.Left, top, bounds.Size.X, bottom - top);
         }
 
@@ -77,7 +77,7 @@ namespace Belrelio.Diagrams
         protected DrawingGeometry GetRoundBorderGeometry(bool isClosed, double radius = 0)
         {
             var b = Bounds;
-            double r = MathUtilities.Clamp(radius, 0, System.Math.Min(b.Size.X, b.Size.Y) / 2);
+            double r = MathUtilities.Clamp(radius, 0, Math.Min(b.Size.X, b.Size.Y) / 2);
             double rt = IsFirst ? r : 0;
             double rb = IsLast ? r : 0;
             var geometry = new DrawingPathGeometry(new Vector2D(b.Left, b.Top + rt), isClosed, true);
