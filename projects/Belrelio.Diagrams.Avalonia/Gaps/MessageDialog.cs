@@ -33,8 +33,7 @@ public class MessageDialog : IMessageDialog
     public async Task<bool> ConfirmAsync(string message)
     {
         var dialog = CreateDialog(ApplicationName, message);
-        dialog.Buttons.Add(new FATaskDialogButton("OK", FATaskDialogStandardResult.OK) { IsDefault = true });
-        dialog.Buttons.Add(new FATaskDialogButton(LocalizationService.Current.GetString("License", "ButtonCancel", "Cancel"), FATaskDialogStandardResult.Cancel));
+        AddOkCancel(dialog);
         return await dialog.ShowAsync(true) is FATaskDialogStandardResult.OK;
     }
 
@@ -43,9 +42,14 @@ public class MessageDialog : IMessageDialog
         var dialog = CreateDialog(header, message);
         var textBox = new TextBox { Text = value };
         dialog.Content = textBox;
+        AddOkCancel(dialog);
+        return await dialog.ShowAsync(true) is FATaskDialogStandardResult.OK ? textBox.Text : null;
+    }
+
+    private static void AddOkCancel(FATaskDialog dialog)
+    {
         dialog.Buttons.Add(new FATaskDialogButton("OK", FATaskDialogStandardResult.OK) { IsDefault = true });
         dialog.Buttons.Add(new FATaskDialogButton(LocalizationService.Current.GetString("License", "ButtonCancel", "Cancel"), FATaskDialogStandardResult.Cancel));
-        return await dialog.ShowAsync(true) is FATaskDialogStandardResult.OK ? textBox.Text : null;
     }
 
     private FATaskDialog CreateDialog(string header, string message)
