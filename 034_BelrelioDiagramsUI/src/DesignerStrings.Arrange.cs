@@ -62,5 +62,17 @@ namespace Belrelio.Diagrams.UI
         public string Size => Get(nameof(Size), "Size");
 
         public string DistributeHeader => Get(nameof(DistributeHeader), "Distribute");
+
+        public string Connect => Get(nameof(Connect), "Connect");
+
+        public string StraightLines => Get(nameof(StraightLines), "Line");
+
+        public string CurvedLines => Get(nameof(CurvedLines), "Curve");
+
+        public string OrthogonalLines => Get(nameof(OrthogonalLines), "Elbow");
+
+        public string AddPoint => Get(nameof(AddPoint), "Add point");
+
+        public string RemovePoint => Get(nameof(RemovePoint), "Remove point");
     }
 }

@@ -1118,5 +1118,140 @@ namespace Belrelio.Diagrams.UI
         }
 
         #endregion
+
+        #region the arrange pane's connect and splines sections
+
+        [Command]
+        public void Connect()
+        {
+            // Each selected shape is joined to the next by the connection that it makes, between
+            // their figure ports, as the shape's connect button joins it to its copy.
+            List<INode> nodes = SelectionService.Selection.OfType<INode>().Where(n => n.FigurePort != null).ToList();
+            using (ChangeTracker.BeginTransaction())
+            {
+                for (int i = 1; i < nodes.Count; i++)
+                {
+                    IConnection connection = LocalContainer.Resolve<IAutoConnectable>(nodes[i - 1]).CreateConnection();
+                    DrawingTreeUtilities.InsertElement(ViewModel.GetRootElement(), connection);
+                    ConnectionHelper.Connect(nodes[i - 1].FigurePort, connection.StartPort);
+                    ConnectionHelper.Connect(nodes[i].FigurePort, connection.EndPort);
+                }
+            }
+        }
+
+        public bool ConnectIsEnabled()
+        {
+            return !IsReadOnly && SelectionService.Selection.OfType<INode>().Count(n => n.FigurePort != null) > 1;
+        }
+
+        [Command]
+        public void StraightLines()
+        {
+            RouteTypeProperty.Value = ConnectionRouteType.Straight;
+            UpdateCommands();
+        }
+
+        public bool StraightLinesIsEnabled()
+        {
+            return !IsReadOnly && RouteTypeProperty.IsEnabled;
+        }
+
+        [Command]
+        public void CurvedLines()
+        {
+            RouteTypeProperty.Value = ConnectionRouteType.Curved;
+            UpdateCommands();
+        }
+
+        public bool CurvedLinesIsEnabled()
+        {
+            return !IsReadOnly && RouteTypeProperty.IsEnabled;
+        }
+
+        [Command]
+        public void OrthogonalLines()
+        {
+            RouteTypeProperty.Value = ConnectionRouteType.Orthogonal;
+            UpdateCommands();
+        }
+
+        public bool OrthogonalLinesIsEnabled()
+        {
+            return !IsReadOnly && RouteTypeProperty.IsEnabled;
+        }
+
+        /// <summary>
+        /// The one selected connection when its route is straight: its route points are its corners.
+        /// </summary>
+        private Connection SelectedStraightConnection()
+        {
+            Connection connection = SelectionService.Selection.Count == 1 ? SelectionService.PrimarySelection as Connection : null;
+            return connection != null && connection.RouteType == ConnectionRouteType.Straight ? connection : null;
+        }
+
+        private IPathShapeFigure SelectedPathFigure()
+        {
+            return SelectionService.Selection.Count == 1 ? (SelectionService.PrimarySelection as IPathShape)?.Figures.LastOrDefault() : null;
+        }
+
+        [Command]
+        public void AddPoint()
+        {
+            Connection connection = SelectedStraightConnection();
+            IPathShapeFigure figure = SelectedPathFigure();
+            using (ChangeTracker.BeginTransaction())
+            {
+                if (connection != null)
+                {
+                    // A corner in the middle of the last segment, as dragging that segment's middle
+                    // handle adds one.
+                    CustomRoute route = (CustomRoute)connection.CustomRoute.Clone();
+                    route.Points.Add(new CustomRoutePoint() { Point = (connection.Points[connection.Points.Count - 2] + connection.Points[connection.Points.Count - 1]) / 2 });
+                    connection.CustomRoute = route;
+                }
+                else if (figure != null && figure.Points.Count > 1)
+                {
+                    // The last segment is split at its middle (the cubic at t = 0.5).
+                    IPathShapePoint p0 = figure.Points[figure.Points.Count - 2], p1 = figure.Points[figure.Points.Count - 1];
+                    Vector2D middle = (p0.Position + p1.Position) / 8 + (p0.GetNextControlPoint() + p1.GetPreviousControlPoint()) * 3 / 8;
+                    LocalContainer.Resolve<PathShapeService>().AddPointAt(figure, middle, figure.Points.Count - 1);
+                }
+            }
+            UpdateCommands();
+        }
+
+        public bool AddPointIsEnabled()
+        {
+            return !IsReadOnly && (SelectedStraightConnection() != null || SelectedPathFigure()?.Points.Count > 1);
+        }
+
+        [Command]
+        public void RemovePoint()
+        {
+            Connection connection = SelectedStraightConnection();
+            IPathShapeFigure figure = SelectedPathFigure();
+            using (ChangeTracker.BeginTransaction())
+            {
+                // The last corner of the route, or the path's point before its end.
+                if (connection != null && connection.CustomRoute.Points.Count > 0)
+                {
+                    CustomRoute route = (CustomRoute)connection.CustomRoute.Clone();
+                    route.Points.RemoveAt(route.Points.Count - 1);
+                    connection.CustomRoute = route;
+                }
+                else if (figure != null && figure.Points.Count > 2)
+                {
+                    LocalContainer.Resolve<PathShapeService>().DeleteCollectionPoints(new[] { figure.Points[figure.Points.Count - 2] });
+                }
+            }
+            UpdateCommands();
+        }
+
+        public bool RemovePointIsEnabled()
+        {
+            return !IsReadOnly && (SelectedStraightConnection()?.CustomRoute.Points.Count > 0 || SelectedPathFigure()?.Points.Count > 2);
+        }
+
+        #endregion
     }
 }

@@ -83,6 +83,8 @@ public partial class ArrangePane : UserControl
 			CreateRow(
 				CreateToolButton(theme, "AddPoint", "AddPoint", null, "\uE094"),
 				CreateToolButton(theme, "RemovePoint", "RemovePoint", null, "\uE093")));
+		// The point buttons go under the line kinds, as the order section's second row does.
+		splinesContent.Orientation = Orientation.Vertical;
 
 		StackPanel sections = new StackPanel
 		{

@@ -88,6 +88,50 @@ namespace Belrelio.Diagrams.Tests
         }
 
         [Fact]
+        public async Task LineKindsFromThePaneSetTheRouteAndAreUndone()
+        {
+            await session.Dispatch(() =>
+            {
+                var button = OpenArrangePane(out var window);
+                var doc = window.Model.DocumentModel;
+                var nodes = doc.Page.Elements.OfType<INode>().ToList();
+                var connection = new Connection();
+                doc.Page.Elements.Add(connection);
+                ConnectionHelper.Connect(nodes[0].FigurePort, connection.StartPort);
+                ConnectionHelper.Connect(nodes[1].FigurePort, connection.EndPort);
+                doc.SelectionService.Select(connection, Belrelio.Drawing.SelectionMode.Replace);
+                Assert.True(button("CurvedLines").CanExecute(null));
+                button("CurvedLines").Execute(null);
+                Assert.Equal(ConnectionRouteType.Curved, connection.RouteType);
+                button("OrthogonalLines").Execute(null);
+                Assert.Equal(ConnectionRouteType.Stepped, connection.RouteType);
+                button("StraightLines").Execute(null);
+                Assert.Equal(ConnectionRouteType.Straight, connection.RouteType);
+                doc.Commands["Undo"].Execute(null);
+                Assert.Equal(ConnectionRouteType.Stepped, connection.RouteType);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
+        public async Task ConnectFromThePaneJoinsTheTwoShapes()
+        {
+            await session.Dispatch(() =>
+            {
+                var button = OpenArrangePane(out var window);
+                var page = window.Model.DocumentModel.Page;
+                var nodes = page.Elements.OfType<INode>().ToList();
+                button("Connect").Execute(null);
+                var connection = Assert.Single(page.Elements.OfType<IConnection>());
+                Assert.Same(nodes[0], ConnectionHelper.GetConnector(connection.StartPort).Master);
+                Assert.Same(nodes[1], ConnectionHelper.GetConnector(connection.EndPort).Master);
+                window.Model.DocumentModel.Commands["Undo"].Execute(null);
+                Assert.Empty(page.Elements.OfType<IConnection>());
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        [Fact]
         public async Task LayersPaneAddsAndRemovesALayerRow()
         {
             await session.Dispatch(() =>
