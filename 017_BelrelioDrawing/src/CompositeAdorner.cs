@@ -18,7 +18,7 @@ namespace Belrelio.Drawing
         /// </summary>
         private Adorner hoverAdorner;
 
-        protected abstract IList<Adorner> Children { get; }
+        protected internal abstract IList<Adorner> Children { get; }
 
         public CompositeAdorner(IContainer container) : base(container)
         {

@@ -29,7 +29,7 @@ namespace Belrelio.Drawing
         /// <summary>
         /// With no predicate set, the adorner is always visible.
         /// </summary>
-        protected override bool IsVisible => IsVisibleFunc == null || IsVisibleFunc();
+        protected internal override bool IsVisible => IsVisibleFunc == null || IsVisibleFunc();
 
         public override Vector2D Point
         {

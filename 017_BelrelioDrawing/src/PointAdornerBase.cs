@@ -28,9 +28,9 @@ namespace Belrelio.Drawing
 
 		protected virtual Vector2D ViewPointOffset { get { return Vector2D.Empty; } }
 
-		protected virtual bool IsVisible { get { return true; } }
+		protected internal virtual bool IsVisible { get { return true; } }
 
-		protected virtual bool IsLocked
+		protected internal virtual bool IsLocked
 		{
 			get
 			{

@@ -14,6 +14,6 @@ namespace Belrelio.Drawing
 
         public List<Adorner> Adorners { get { return this.adorners; } }
 
-        protected override IList<Adorner> Children => adorners;
+        protected internal override IList<Adorner> Children => adorners;
     }
 }

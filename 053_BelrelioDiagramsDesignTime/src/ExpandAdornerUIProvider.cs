@@ -17,7 +17,7 @@ namespace Belrelio.Diagrams.DesignTime
         private Rectangle2D GetRectangle(Belrelio.Diagrams.FlowCharts.ExpandAdorner adorner)
         {
             var size = new Vector2D(ToPixel(4), ToPixel(4));
-            return new Rectangle2D(adorner.Point - size / 2, size);
+            return new Rectangle2D(adorner.ViewPoint - size / 2, size);
         }
 
         protected override void Draw(Belrelio.Diagrams.FlowCharts.ExpandAdorner adorner, Android.Graphics.Canvas canvas)
@@ -36,11 +36,11 @@ namespace Belrelio.Diagrams.DesignTime
 
                 // The horizontal bar is always drawn, and the vertical bar below turns it into a
                 // plus.
-                canvas.DrawLine((float)adorner.Point.X - ToPixel(1.5), (float)adorner.Point.Y + ToPixel(0), (float)adorner.Point.X + ToPixel(1.5), (float)adorner.Point.Y + ToPixel(0), paint.Paint);
+                canvas.DrawLine((float)adorner.ViewPoint.X - ToPixel(1.5), (float)adorner.ViewPoint.Y + ToPixel(0), (float)adorner.ViewPoint.X + ToPixel(1.5), (float)adorner.ViewPoint.Y + ToPixel(0), paint.Paint);
 
                 if (!adorner.IsExpanded)
                 {
-                    canvas.DrawLine((float)adorner.Point.X + ToPixel(0), (float)adorner.Point.Y - ToPixel(1.5), (float)adorner.Point.X + ToPixel(0), (float)adorner.Point.Y + ToPixel(1.5), paint.Paint);
+                    canvas.DrawLine((float)adorner.ViewPoint.X + ToPixel(0), (float)adorner.ViewPoint.Y - ToPixel(1.5), (float)adorner.ViewPoint.X + ToPixel(0), (float)adorner.ViewPoint.Y + ToPixel(1.5), paint.Paint);
                 }
             }
         }

@@ -28,14 +28,14 @@ namespace Belrelio.Diagrams.DesignTime
             paint.TextAlign = Android.Graphics.Paint.Align.Left;
             var height = fm.Bottom - fm.Ascent + ToPixel(2);
             float width = paint.MeasureText(text) + ToPixel(4);
-            return new Rectangle2D((double)(adorner.Point.X - width / 2), (double)(adorner.Point.Y - height / 2), (double)width, (double)height).AsRectF();
+            return new Rectangle2D((double)(adorner.ViewPoint.X - width / 2), (double)(adorner.ViewPoint.Y - height / 2), (double)width, (double)height).AsRectF();
         }
 
         protected override void Draw(LinkAdorner adorner, Android.Graphics.Canvas canvas)
         {
             // Nothing is drawn when the element has no URL, and HitAdorner then returns null, so
             // the label can neither be seen nor hit.
-            String url = ((Element)(object)adorner.Element).Hyperlink.Url;
+            String url = ((Element)(object)adorner.Element).Hyperlink?.Url;
             if (!String.IsNullOrEmpty(url))
             {
                 using (var paint = GPaint.NewPaint())
@@ -62,7 +62,7 @@ namespace Belrelio.Diagrams.DesignTime
 
         protected override Adorner HitAdorner(LinkAdorner adorner, Rectangle2D rectangle)
         {
-            String url = ((Element)(object)adorner.Element).Hyperlink.Url;
+            String url = ((Element)(object)adorner.Element).Hyperlink?.Url;
             if (!String.IsNullOrEmpty(url))
             {
                 using (var paint = GPaint.NewPaint())
@@ -95,7 +95,7 @@ namespace Belrelio.Diagrams.DesignTime
             var svc = base.Container.Resolve<IUrlNavigateService>();
             if (svc != null)
             {
-                var url = ((Element)(object)adorner.Element).Hyperlink.Url;
+                var url = ((Element)(object)adorner.Element).Hyperlink?.Url;
                 svc.Navigate(url);
             }
         }

@@ -24,7 +24,10 @@ namespace Belrelio.Drawing.DesignTime
         {
             var hitAdorner = HitAdorner(adorner, hitRectangle);
             if (hitAdorner != null)
-                hitAdorner.Click();
+            {
+                hitAdorner.PointerDown(new MouseData(hitRectangle.Center));
+                hitAdorner.PointerUp(new MouseData(hitRectangle.Center));
+            }
         }
 
         /// <summary>
@@ -51,20 +54,20 @@ namespace Belrelio.Drawing.DesignTime
         {
             // The cast throws if the adorner is not a TAdorner, so providers must be resolved by
             // the adorner's type.
-            if (adorner.IsVisible)
+            if ((adorner as PointAdornerBase)?.IsVisible != false)
                 Draw((TAdorner)adorner, canvas);
         }
 
         void IAdornerUIProvider.Click(Adorner adorner, Rectangle2D hitRectangle)
         {
-            if (adorner.IsVisible)
+            if ((adorner as PointAdornerBase)?.IsVisible != false)
                 Click((TAdorner)adorner, hitRectangle);
         }
 
         Adorner IAdornerUIProvider.HitAdorner(Adorner adorner, Rectangle2D rectangle)
         {
             // Hidden adorners never report a hit, so they cannot take taps.
-            if (adorner.IsVisible)
+            if ((adorner as PointAdornerBase)?.IsVisible != false)
                 return HitAdorner((TAdorner)adorner, rectangle);
             else
                 return null;

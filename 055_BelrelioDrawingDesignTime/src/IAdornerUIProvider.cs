@@ -1,8 +1,6 @@
 namespace Belrelio.Drawing.DesignTime
 {
 	using Belrelio.Drawing;
-	using Belrelio.Drawing.Design;
-	using Belrelio.Drawing.Design.Android;
 	using global::Android.Graphics;
 	using Belrelio.Dispatch;
 

@@ -10,7 +10,7 @@ namespace Belrelio.Drawing.DesignTime
     /// Round icon button drawn as a white rim, a filled disc in the pressed or normal colour, a
     /// light grey outline, and a white glyph from the icon font.
     /// </summary>
-    public abstract class IconAdornerUIProvider<T> : AdornerUIProvider<T> where T : PointAdornerBase
+    public abstract class IconAdornerUIProvider<T> : AdornerUIProvider<T> where T : OutsideAdorner
     {
         public abstract Android.Graphics.Color PressedColor { get; }
         public abstract Android.Graphics.Color BackgroundColor { get; }
@@ -28,7 +28,7 @@ namespace Belrelio.Drawing.DesignTime
         protected override void Draw(T adorner, Android.Graphics.Canvas canvas)
         {
                 using (GPaint paint = GPaint.NewPaint())
-                using (RectF rectangle = AndroidGraphicsConverters.AsRectF(GetBounds(adorner)))
+                using (RectF rectangle = GraphicsConverters.AsRectF(GetBounds(adorner)))
                 {
                     paint.Color = Android.Graphics.Color.White;
                     paint.SetStyle(Paint.Style.Fill);
@@ -60,7 +60,7 @@ namespace Belrelio.Drawing.DesignTime
         private Rectangle2D GetBounds(T adorner)
         {
             // Bounds are centred on the adorner's point.
-            return new Rectangle2D(adorner.Point - IconSize * 1.25 / 2, IconSize * 1.25);
+            return new Rectangle2D(adorner.ViewPoint - IconSize * 1.25 / 2, IconSize * 1.25);
         }
 
         protected override Adorner HitAdorner(T adorner, Rectangle2D rectangle)

@@ -3,8 +3,8 @@ using Android;
 namespace Belrelio.Drawing.DesignTime
 {
     /// <summary>
-    /// Green point handle; the Attacher style draws the circle offset down and right from the point
-    /// with a line joining them.
+    /// Green point handle; the OffsetSubPoint style draws the circle offset down and right from the
+    /// point with a line joining them.
     /// </summary>
     [AdornerUIProvider(typeof(PointAdorner))]
     public class PointAdornerUIProvider : PointAdornerUIProviderBase<PointAdorner>
@@ -25,23 +25,23 @@ namespace Belrelio.Drawing.DesignTime
         protected override void Draw(PointAdorner adorner, Android.Graphics.Canvas canvas)
         {
 
-            // In Attacher style the knob sits 5 mm right and 5 mm down from the point, joined to
-            // it by a blue line; other styles use the base circle.
-            if (adorner.AdornerStyle == PointAdornerStyle.Attacher)
+            // In OffsetSubPoint style the knob sits 5 mm right and 5 mm down from the point, joined
+            // to it by a blue line; other styles use the base circle. The engine's ViewPoint of this
+            // style already holds its own offset, so the point is the model point in view.
+            if (adorner.AdornerStyle == PointAdornerStyle.OffsetSubPoint)
             {
+                var point = adorner.ViewModel.ToView(adorner.Point);
                 using (GPaint paint = GPaint.NewPaint())
                 {
                     canvas.Save();
 
                     paint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                     paint.Color = Android.Graphics.Color.Blue;
-                    // This line is drawn before the rotation, so it always points down and right
-                    // whatever Angle is.
-                    canvas.DrawLine((float)adorner.Point.X, (float)adorner.Point.Y,
-                        (float)adorner.Point.X + ToPixel(5), (float)adorner.Point.Y + ToPixel(5), paint.Paint);
+                    canvas.DrawLine((float)point.X, (float)point.Y,
+                        (float)point.X + ToPixel(5), (float)point.Y + ToPixel(5), paint.Paint);
 
                     paint.SetStyle(Android.Graphics.Paint.Style.FillAndStroke);
-                    if (adorner.IsHighlighted)
+                    if (adorner.IsPointerOver)
                         paint.Color = HighitedColor;
                     else
                         paint.Color = Color;
@@ -51,13 +51,11 @@ namespace Belrelio.Drawing.DesignTime
                     else
                         paint.Alpha = (176);
 
-                    // The rotation pivots on Point, so the offset knob swings round it by Angle.
-                    canvas.Rotate((float)adorner.Angle, (float)adorner.Point.X, (float)adorner.Point.Y);
-                    canvas.DrawCircle((float)adorner.Point.X + ToPixel(5), (float)adorner.Point.Y + ToPixel(5),
+                    canvas.DrawCircle((float)point.X + ToPixel(5), (float)point.Y + ToPixel(5),
                         GetRadius(adorner), paint.Paint);
                     paint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                     paint.Color = Android.Graphics.Color.White;
-                    canvas.DrawCircle((float)adorner.Point.X + ToPixel(5), (float)adorner.Point.Y + ToPixel(5),
+                    canvas.DrawCircle((float)point.X + ToPixel(5), (float)point.Y + ToPixel(5),
                         GetRadius(adorner), paint.Paint);
                     canvas.Restore();
                 }
@@ -69,16 +67,16 @@ namespace Belrelio.Drawing.DesignTime
         }
 
         /// <summary>
-        /// Hit bounds are offset by the same 5 mm as the drawn knob but ignore Angle, so with a
-        /// nonzero angle the tap area can differ from the drawn knob.
+        /// Hit bounds are offset by the same 5 mm as the drawn knob.
         /// </summary>
         protected override Adorner HitAdorner(PointAdorner adorner, Rectangle2D rectangle)
         {
-            if (adorner.AdornerStyle == PointAdornerStyle.Attacher)
+            if (adorner.AdornerStyle == PointAdornerStyle.OffsetSubPoint)
             {
+                var point = adorner.ViewModel.ToView(adorner.Point);
                 float radius = GetRadius(adorner);
-                // A square of twice the radius centred on Point plus (5 mm, 5 mm).
-                var ellipseBounds = new Rectangle2D(adorner.Point + new Vector2D(ToPixel(5), ToPixel(5)) - new Vector2D(radius, radius),
+                // A square of twice the radius centred on the point plus (5 mm, 5 mm).
+                var ellipseBounds = new Rectangle2D(point + new Vector2D(ToPixel(5), ToPixel(5)) - new Vector2D(radius, radius),
                     new Vector2D(2 * radius, 2 * radius));
 
                 if ((ellipseBounds & rectangle) != Rectangle2D.Empty)

@@ -25,7 +25,8 @@ namespace Belrelio.Drawing.DesignTime
         /// </summary>
         public void Click(T adorner)
         {
-            adorner.Click();
+            adorner.PointerDown(new MouseData(adorner.ViewPoint));
+            adorner.PointerUp(new MouseData(adorner.ViewPoint));
         }
 
         protected override void Draw(T adorner, Android.Graphics.Canvas canvas)
@@ -36,7 +37,7 @@ namespace Belrelio.Drawing.DesignTime
                 paint.SetStyle(Android.Graphics.Paint.Style.FillAndStroke);
                 // Highlight takes precedence over the locked grey, which takes precedence over the
                 // normal colour.
-                if (adorner.IsHighlighted)
+                if (adorner.IsPointerOver)
                     paint.Color = HighitedColor;
                 else if (adorner.IsLocked)
                     paint.Color = Android.Graphics.Color.LightGray;
@@ -49,13 +50,10 @@ namespace Belrelio.Drawing.DesignTime
                 else
                     paint.Alpha = (176);
 
-                // Rotation about the circle's own centre leaves the circle unchanged but keeps
-                // rotated subclasses consistent.
-                canvas.Rotate((float)adorner.Angle, (float)adorner.Point.X, (float)adorner.Point.Y);
-                canvas.DrawCircle((float)adorner.Point.X, (float)adorner.Point.Y, GetRadius(adorner), paint.Paint);
+                canvas.DrawCircle((float)adorner.ViewPoint.X, (float)adorner.ViewPoint.Y, GetRadius(adorner), paint.Paint);
                 paint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                 paint.Color = Android.Graphics.Color.White;
-                canvas.DrawCircle((float)adorner.Point.X, (float)adorner.Point.Y, GetRadius(adorner), paint.Paint);
+                canvas.DrawCircle((float)adorner.ViewPoint.X, (float)adorner.ViewPoint.Y, GetRadius(adorner), paint.Paint);
                 canvas.Restore();
             }
         }
@@ -67,7 +65,7 @@ namespace Belrelio.Drawing.DesignTime
         protected override Adorner HitAdorner(T adorner, Rectangle2D rectangle)
         {
             float radius = GetRadius(adorner);
-            var ellipseBounds = new Rectangle2D(adorner.Point - new Vector2D(radius, radius), new Vector2D(2 * radius, 2 * radius));
+            var ellipseBounds = new Rectangle2D(adorner.ViewPoint - new Vector2D(radius, radius), new Vector2D(2 * radius, 2 * radius));
             var resRectengle = ellipseBounds & rectangle;
             if (resRectengle != Rectangle2D.Empty)
                 return adorner;

@@ -2,7 +2,6 @@ using System.Drawing;
 using Android;
 using Android.Graphics;
 using Belrelio.Drawing.DesignTime;
-using Belrelio.Drawing.Design;
 
 namespace Belrelio.Drawing.DesignTime
 {

@@ -1,11 +1,8 @@
 using Belrelio;
 using Belrelio.Drawing;
 using Belrelio.Drawing.DesignTime;
-using Belrelio.Drawing.DesignTime.Android;
-using Belrelio.Drawing.Design;
 using Android.Graphics;
-using Belrelio.Drawing.Design.Android;
-namespace  Belrelio.Drawing.DesignTime.Android
+namespace  Belrelio.Drawing.DesignTime
 {
 
 	[AdornerUIProvider(typeof(MoveCloneAdorner))]

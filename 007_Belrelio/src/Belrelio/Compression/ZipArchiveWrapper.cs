@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.IO.Compression;
 using System.Linq;
 
 namespace Belrelio.Compression
@@ -17,7 +18,7 @@ namespace Belrelio.Compression
         }
         IZipArchiveEntry IZipArchive.CreateEntry(string entryName,  bool withCompression)
         {
-            return new ZipArchiveEntryWrapper(zipArchive.CreateEntry(entryName, withCompression));
+            return new ZipArchiveEntryWrapper(zipArchive.CreateEntry(entryName, withCompression ? CompressionLevel.Optimal : CompressionLevel.NoCompression));
         }
         IZipArchiveEntry IZipArchive.GetEntry(string entryName)
         {

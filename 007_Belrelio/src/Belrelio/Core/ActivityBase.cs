@@ -152,7 +152,7 @@ namespace Belrelio.Core
             // only once.
             if (bindingAssembliesDic.ContainsKey(name))
                     return bindingAssembliesDic[name];
-            string n = name.Contains(".") ? name.Substring(name.LastIndexOf('.')) : name;
+            string n = name.Contains(".") ? name.Substring(name.LastIndexOf('.') + 1) : name;
             string fullName = "Android.Widget." + n;
             foreach (Assembly asm in BindingAsseblies)
             {

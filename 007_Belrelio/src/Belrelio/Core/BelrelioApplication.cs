@@ -58,6 +58,17 @@ namespace Belrelio.Core
                                  new Java.Lang.Boolean(false)).Build());
         }
 
+        /// <summary>
+        /// Raised with the intent as sender when a launch hands an intent on to the application.
+        /// </summary>
+        public event EventHandler OnExecuteAction;
+
+        public void RaiseExecuteAction(Intent intent)
+        {
+            if (OnExecuteAction != null)
+                OnExecuteAction(intent, EventArgs.Empty);
+        }
+
         public abstract int GetActionBarIconResourceId();
         public abstract Type GetAppActivityType();
 

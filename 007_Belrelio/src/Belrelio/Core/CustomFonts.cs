@@ -8,6 +8,10 @@ namespace Belrelio.Core
     {
         static Dictionary<string, Typeface> typefaces = new Dictionary<string, Typeface>();
         /// <summary>
+        /// Font family names drawn with an asset font, mapped to the asset's name for GetFont.
+        /// </summary>
+        public static Dictionary<string, string> Names = new Dictionary<string, string>();
+        /// <summary>
         /// Caches one Typeface per name, loaded from the asset name plus ".ttf". For example,
         /// "Title" loads "Title.ttf" once and reuses it afterwards.
         /// </summary>

@@ -59,7 +59,7 @@ namespace Belrelio.Core
                     
                     // Checkable or disabled items keep the menu open. Checkable ones run their
                     // command in place.
-                    if(item!=null && item.Command.CanExecute(null) && !item.Checkable)
+                    if(item!=null && item.Command.CanExecute(null) && (!item.Checkable || item.CloseOnClick))
                     {
                         this.Result = (MenuItemBase)Adapter[a1.Position];
                         itemSelected=true;

@@ -226,7 +226,7 @@ namespace Belrelio.Core
     /// </summary>
     public class ObservableListdapter<T>: ObservableListAdapter
     {
-        public ObservableListdapter(IList<T> list, Func<T, string> viewAction) : base(list)
+        public ObservableListdapter(IList<T> list, Func<T, string> viewAction) : base((System.Collections.IList)list)
         {
             // TextSize is stored but is not applied in GetView.
             TextSize = AndroidConvert.Dp(20);
@@ -244,6 +244,11 @@ namespace Belrelio.Core
         public Func<T, string> ViewAction {get; private set; }
         
         public int TextSize {get;set;}
+        
+        public new T this [int position]
+        {
+            get { return (T)base[position]; }
+        }
         
         public override Android.Views.View GetView(int position, Android.Views.View convertView, Android.Views.ViewGroup parent)
         {
@@ -263,7 +268,7 @@ namespace Belrelio.Core
     public class ObservableListAdapter<TItem, TView> : ObservableListAdapter where TView: View, IItemView<TItem>
     {
         public ObservableListAdapter(IList<TItem> list)
-            : base(list)
+            : base((System.Collections.IList)list)
         {
         }
 
@@ -271,12 +276,27 @@ namespace Belrelio.Core
         {
             if (convertView == null)
             {
-                // TView must have a public (Context, IAttributeSet) constructor, or CreateInstance
-                // throws.
-                convertView = (TView)Activator.CreateInstance(typeof(TView), parent.Context, null);
+                convertView = CreateView(parent.Context, position);
             }
             ((TView)convertView).Value = (TItem)this[position];
+            SetupView((TView)convertView, position);
             return convertView;
+        }
+
+        /// <summary>
+        /// By default TView must have a public (Context, IAttributeSet) constructor, or
+        /// CreateInstance throws.
+        /// </summary>
+        protected virtual TView CreateView(Context context, int pos)
+        {
+            return (TView)Activator.CreateInstance(typeof(TView), context, null);
+        }
+
+        /// <summary>
+        /// Called for each row once its Value is set.
+        /// </summary>
+        public virtual void SetupView(TView view, int pos)
+        {
         }
     }
     

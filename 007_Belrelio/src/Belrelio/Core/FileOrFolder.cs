@@ -5,7 +5,7 @@ namespace Belrelio.Core
     /// </summary>
     public class FileOrFolder
     {
-        public FileOrFolder(string name, bool isFolder)
+        public FileOrFolder(string name, bool isFolder = false)
         {
             Name = name;
             IsFolder = isFolder;

@@ -35,6 +35,14 @@ namespace Belrelio.Core
             ShowBackButton = true;
             RaisePropertyChanged("OpenForSave");
         }
+
+        /// <summary>
+        /// Starts in homeFolder.
+        /// </summary>
+        public FilePickerForm(Form parent, string homeFolder, bool openForSave) : this(parent, openForSave)
+        {
+            Path = homeFolder;
+        }
         public LocalizationService LS
         {
             get
@@ -182,7 +190,7 @@ namespace Belrelio.Core
         {
             return new SimpleListAdapterConverter<string>(null)
             {
-                TextColor = Color.White,
+                TextColor = Android.Graphics.Color.White,
                 TextSize = AndroidConvert.Dp(20)
             };
         }

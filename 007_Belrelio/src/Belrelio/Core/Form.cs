@@ -56,6 +56,11 @@ namespace Belrelio.Core
 
         public ActivityBase Activity { get; private set; }
 
+        /// <summary>
+        /// The form whose activity started last and is not destroyed yet.
+        /// </summary>
+        public static Form CurrentForm { get; private set; }
+
         public FormState FormState
         {
             get { return formState; }
@@ -214,6 +219,7 @@ namespace Belrelio.Core
 
         public virtual void OnActivityStart()
         {
+            CurrentForm = this;
             formState = FormState.OnStarted;
         }
 
@@ -263,6 +269,11 @@ namespace Belrelio.Core
             closed = false;
 
             MemoryHelper.GCToLog();
+
+            if (CurrentForm == this)
+            {
+                CurrentForm = null;
+            }
 
             formState = FormState.OnDestroied;
         }

@@ -120,6 +120,12 @@ namespace Belrelio.Core
         
         public Android.Graphics.Color TextColor {get;set;}
         
+        public new IList<T> List
+        {
+            get { return (IList<T>)base.List; }
+            set { base.List = (IList)value; }
+        }
+        
         public Func<T, string> ViewAction {get; private set; }
         
         public int TextSize {get;set;}
@@ -146,6 +152,11 @@ namespace Belrelio.Core
         public ListAdapter(IList<TItem> list)
             : base((IList)list)
         {
+        }
+
+        public new TItem this [int position]
+        {
+            get { return (TItem)base[position]; }
         }
 
         public override View GetView(int position, View convertView, ViewGroup parent)

@@ -29,7 +29,7 @@ namespace Belrelio.Core
     /// </summary>
     public class ListAdapterConverter<T> : IBindingConverter
     {
-        public ListAdapterConverter(Func<T, string> viewAction, int textSize, Color textColor)
+        public ListAdapterConverter(Func<T, string> viewAction, int textSize, Android.Graphics.Color textColor)
         {
             ViewAction = viewAction;
             TextSize = textSize;
@@ -37,7 +37,7 @@ namespace Belrelio.Core
         }
 
         public int TextSize { get; set; }
-        public Color TextColor { get; set; }
+        public Android.Graphics.Color TextColor { get; set; }
 
         public Func<T, string> ViewAction { get; private set; }
         public object FromModel(object value, string action)

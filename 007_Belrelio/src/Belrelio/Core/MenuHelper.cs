@@ -40,6 +40,11 @@ namespace Belrelio.Core
 
         public bool Checkable { get; set; }
 
+        /// <summary>
+        /// A checkable item that closes the menu when picked, as a plain command does.
+        /// </summary>
+        public bool CloseOnClick { get; set; }
+
         public override void Visit(IMenuVisitor visitor)
         {
             visitor.Visit(this);

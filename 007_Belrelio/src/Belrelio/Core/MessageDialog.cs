@@ -17,9 +17,14 @@ namespace Belrelio.Core
         public string Title { get; set; }
         public Form Parent { get; set; }
 
-        public async Task ShowMessageAsync(string message)
+        public Task ShowMessageAsync(string message)
         {
-            using (CustomDialog d = new CustomDialog(Parent, Title, message, DialogButtons.Ok))
+            return ShowMessageAsync(Title, message);
+        }
+
+        public async Task ShowMessageAsync(string title, string message)
+        {
+            using (CustomDialog d = new CustomDialog(Parent, title, message, DialogButtons.Ok))
             {
                 await d.Show();
             }
@@ -38,7 +43,7 @@ namespace Belrelio.Core
 
         public Task<bool> ConfirmAsync(string message)
         {
-            throw new NotImplementedException();
+            return Confirm(message);
         }
 
         public Task<string> PromtAsync(string header, string message, string value)

@@ -31,13 +31,13 @@ namespace Belrelio.Core
 				var mainForm = CreateMainForm();
 				ActivityBase.AddModel(Intent.ActionMain, mainForm);
 			}
-			var intent = new Intent(Intent.ActionMain, null, this, typeof(ChildActivity));
+			var intent = new Intent(Intent.ActionMain, null, this, BelrelioApplication.App.GetAppActivityType());
 			StartActivity(intent);
 			// Launches with another action also open the main screen, then pass the intent on to
 			// the application.
 			if (Intent.Action != Intent.ActionMain)
 			{
-				Belrelio.BelrelioApplication.App.RaiseExecuteAction(Intent);
+				BelrelioApplication.App.RaiseExecuteAction(Intent);
 			}
 		}
 	}

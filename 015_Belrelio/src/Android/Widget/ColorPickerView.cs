@@ -348,7 +348,7 @@ namespace Android.Widget
 		/// In Gradient mode a palette solid replaces only the selected end of the gradient; any
 		/// other choice replaces the whole fill.
 		/// </summary>
-		public void SelectFillFromPallete(Belrelio.Drawing.UI.BGridView grid)
+		public void SelectFillFromPallete(BGridView grid)
 		{
 			if (Mode == ColorPickerMode.Gradient && grid.SelectedElement is SolidFill)
 				SelectedFill = (FillPattern)grid.SelectedElement;

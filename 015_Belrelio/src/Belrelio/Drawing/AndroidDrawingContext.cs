@@ -15,7 +15,7 @@ namespace Belrelio.Drawing
         /// Hit containers for the current element, rebuilt by BeginElement and returned by
         /// EndElement.
         /// </summary>
-        private List<HitConteiner> geometries = new List<HitConteiner>();
+        private List<HitContainer> geometries = new List<HitContainer>();
         /// <summary>
         /// Decoded bitmaps keyed by image, kept across elements so each image is decoded once;
         /// released only by Dispose.
@@ -81,7 +81,7 @@ namespace Belrelio.Drawing
             // Each element starts a fresh picture and hit list; the picture from a previous
             // element must be taken with EndPicture first or it is dropped unfinished.
             this.needGeometries = needHitGeomerties;
-            geometries = new List<HitConteiner>();
+            geometries = new List<HitContainer>();
             picture = new MPicture();
             canvas = picture.BeginRecording(width, height);
             // Bounds must be reset here, otherwise the bounding box would span earlier elements
@@ -95,7 +95,7 @@ namespace Belrelio.Drawing
         /// <returns>
         /// The <see cref="List"/>.
         /// </returns>
-        public List<HitConteiner> EndElement()
+        public List<HitContainer> EndElement()
         {
             // The overall bounding box goes at index 0 so callers can test it before the
             // individual shapes.
@@ -154,14 +154,14 @@ namespace Belrelio.Drawing
         {
             if (needGeometries)
             {
-                Rectangle2D rectGeometry = g.GetBoundingBox();
+                Rectangle2D rectGeometry = g.BoundingBox;
                 if (rectGeometry != Rectangle2D.Empty)
                 {
                     // The box grows by 1 on each side so thin or zero-width shapes, such as a
                     // horizontal line, still have area; for example, a 10 by 0 line becomes 12 by
                     // 2.
                     rectGeometry = new Rectangle2D(rectGeometry.Location - new Vector2D(1, 1), rectGeometry.Size + new Vector2D(2, 2));
-                    AffineTransform transform = AndroidGraphicsConverters.AsAffineTransform(currentTransform);
+                    AffineTransform transform = GraphicsConverters.AsAffineTransform(currentTransform);
                     // All four corners are transformed because rotation or skew can move any
                     // corner to the extreme.
                     ApplyToPoint(transform.Apply(rectGeometry.TopLeft));
@@ -232,7 +232,7 @@ namespace Belrelio.Drawing
             {
                 if (fill != null)
                 {
-                    using (GPaint paint = AndroidGraphicsConverters.AsPaint(fill, location, location + size, currentOpacity))
+                    using (GPaint paint = GraphicsConverters.AsPaint(fill, location, location + size, currentOpacity))
                     {
                         // A radius of exactly zero picks a plain rectangle; any other value,
                         // negative ones included, goes to DrawRoundRect.
@@ -252,7 +252,7 @@ namespace Belrelio.Drawing
                 // geometry is still added below.
                 if (pen != null && pen.Stroke != null && pen.StrokeWidth != 0)
                 {
-                    using (GPaint paint = AndroidGraphicsConverters.AsPaint(pen, location, location + size, currentOpacity))
+                    using (GPaint paint = GraphicsConverters.AsPaint(pen, location, location + size, currentOpacity))
                     {
                         if (cornerRadius == 0)
                         {
@@ -268,7 +268,7 @@ namespace Belrelio.Drawing
 
             DrawingPathGeometry g = new DrawingPathGeometry();
             // A transparent fill counts as unfilled, so only the outline is hit.
-            g.IsFilled = fill != null && !FillPattern.IsTransparent(fill);
+            g.IsFilled = fill != null && !FillPattern.IsFillTransparent(fill);
             if (cornerRadius == 0)
             {                
                 AddRect(g, new Rectangle2D(location, size));
@@ -304,7 +304,7 @@ namespace Belrelio.Drawing
             {
                 if (fill != null)
                 {
-                    using (GPaint paint = AndroidGraphicsConverters.AsPaint(fill, location, location + size, currentOpacity))
+                    using (GPaint paint = GraphicsConverters.AsPaint(fill, location, location + size, currentOpacity))
                     {
                         canvas.DrawOval(rect, paint.Paint);
                     }
@@ -312,7 +312,7 @@ namespace Belrelio.Drawing
 
                 if (pen != null && pen.StrokeWidth != 0 && pen.Stroke != null)
                 {
-                    using (GPaint paint = AndroidGraphicsConverters.AsPaint(pen, location, location + size, currentOpacity))
+                    using (GPaint paint = GraphicsConverters.AsPaint(pen, location, location + size, currentOpacity))
                     {
                         canvas.DrawOval(rect, paint.Paint);
                     }
@@ -339,7 +339,7 @@ namespace Belrelio.Drawing
         {
             if (pen != null && pen.Stroke != null && pen.StrokeWidth != 0)
             {
-                using (GPaint paint = AndroidGraphicsConverters.AsPaint(pen, startPoint, endPoint, currentOpacity))
+                using (GPaint paint = GraphicsConverters.AsPaint(pen, startPoint, endPoint, currentOpacity))
                 {
                     canvas.DrawLine((float)startPoint.X, (float)startPoint.Y, (float)endPoint.X, (float)endPoint.Y, paint.Paint);
                 }
@@ -415,7 +415,7 @@ namespace Belrelio.Drawing
                 
                 if (fill != null)
                 {
-                    using (GPaint paint = AndroidGraphicsConverters.AsPaint(fill, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), currentOpacity))
+                    using (GPaint paint = GraphicsConverters.AsPaint(fill, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), currentOpacity))
                     {
                         canvas.DrawPath(path, paint.Paint);
                     }
@@ -423,13 +423,13 @@ namespace Belrelio.Drawing
 
                 if (pen != null && pen.Stroke != null && pen.StrokeWidth != 0)
                 {
-                    using (GPaint paint = AndroidGraphicsConverters.AsPaint(pen, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), currentOpacity))
+                    using (GPaint paint = GraphicsConverters.AsPaint(pen, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), currentOpacity))
                     {
                         canvas.DrawPath(path, paint.Paint);
                     }
                 }
 
-                g.IsFilled = fill != null && !FillPattern.IsTransparent(fill);
+                g.IsFilled = fill != null && !FillPattern.IsFillTransparent(fill);
                 AddGeometries(g);           
             }
         }
@@ -451,7 +451,7 @@ namespace Belrelio.Drawing
                 path.ComputeBounds(rect, false);
 
                 // Unlike the other shapes, the pen is not checked for null or zero width here.
-                using (GPaint paint = AndroidGraphicsConverters.AsPaint(pen, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), currentOpacity))
+                using (GPaint paint = GraphicsConverters.AsPaint(pen, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), currentOpacity))
                 {
                     canvas.DrawPath(path, paint.Paint);
                 }
@@ -480,7 +480,7 @@ namespace Belrelio.Drawing
             AndroidGeometryPainter.DrawGeometry(drawingGeometry, canvas, fill, pen, currentOpacity);
             // The painter draws in local coordinates while the canvas applies the transform; the
             // builder gets the transform only to pass it on to sub-geometries.
-            foreach (DrawingGeometry g in AndroidGeometryBuilder.BuildGeometry(drawingGeometry, AndroidGraphicsConverters.AsAffineTransform(currentTransform)))
+            foreach (DrawingGeometry g in AndroidGeometryBuilder.BuildGeometry(drawingGeometry, GraphicsConverters.AsAffineTransform(currentTransform)))
             {
                 AddGeometries(g);          
             }
@@ -551,10 +551,10 @@ namespace Belrelio.Drawing
                     float y = (float)location.Y;
                     float w = bm.Width;
                     float h = bm.Height;
-                    // Fit scales to the target width, shrinks again if the height is still too
+                    // Uniform scales to the target width, shrinks again if the height is still too
                     // big, then centres. A 200 by 100 bitmap in 100 by 100 becomes 100 by 50 at y
                     // plus 25. Every other mode stretches to the target size.
-                    if (mode == PictureScaleMode.Fit)
+                    if (mode == PictureScaleMode.Uniform)
                     {
                         if (w != size.X)
                         {
@@ -626,7 +626,7 @@ namespace Belrelio.Drawing
         /// <param name="textBackground">
         /// The text background.
         /// </param>
-        protected override void OwnDrawText(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground)
+        protected override void OwnDrawText(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground, TextFormat textFormat)
         {
             DrawTextInternal(text, bounds, vAlign, textAlign, font, textFill, textBackground, true);
         }
@@ -655,13 +655,13 @@ namespace Belrelio.Drawing
         /// <param name="textBackground">
         /// The text background.
         /// </param>
-        protected override void OwnDrawText(string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground)
+        protected override void OwnDrawText(string text, Vector2D position, Vector2D textPivot, TextAlign textAlign, Font font, FillPattern textFill, FillPattern textBackground, TextFormat textFormat)
         {
             if (!string.IsNullOrEmpty(text))
             {
                 // The block is measured without wrapping, and the pivot is a fraction of its size:
                 // (0.5, 0.5) centres the text on the position.
-                Vector2D size = GetMultilineBlockSize(text, font);
+                Vector2D size = MeasureText(text, font);
                 Vector2D textShift = new Vector2D(size.X * textPivot.X, size.Y * textPivot.Y);
                 Rectangle2D bounds = new Rectangle2D(new Vector2D(position.X - textShift.X, position.Y - textShift.Y), new Vector2D(size.X, size.Y));
                 // No clipping here, since the bounds come from the text's own size.
@@ -677,10 +677,10 @@ namespace Belrelio.Drawing
         {
             if (!string.IsNullOrEmpty(text))
             {
-                using (GPaint paint = AndroidGraphicsConverters.AsPaint(textFill, bounds.TopLeft, bounds.BottomRight, currentOpacity))
+                using (GPaint paint = GraphicsConverters.AsPaint(textFill, bounds.TopLeft, bounds.BottomRight, currentOpacity))
                 {
-                    AndroidGraphicsConverters.SetFont(paint, font);
-                    string[] textItems = SplitTextWithTransfers(bounds.Width, text, font);
+                    GraphicsConverters.SetFont(paint, font);
+                    string[] textItems = this.SplitTextWithTransfers(bounds.Width, text, font);
                     using (Paint.FontMetrics fm = paint.GetFontMetrics())
                     {
                         // Line height runs from ascent to bottom; ascent is negative, so the value
@@ -748,7 +748,7 @@ namespace Belrelio.Drawing
                             canvas.Save();
                             if (clip)
                             {
-                                using (var r = AndroidGraphicsConverters.AsRectF(bounds))
+                                using (var r = GraphicsConverters.AsRectF(bounds))
                                 {
                                     canvas.ClipRect(r);
                                 }
@@ -803,7 +803,7 @@ namespace Belrelio.Drawing
         {
             // Only the matrix is saved; OwnPop's Restore must pair with this Save.
             canvas.Save(SaveFlags.Matrix);
-            using (Matrix m = AndroidGraphicsConverters.AsMatrix(transform))
+            using (Matrix m = GraphicsConverters.AsMatrix(transform))
             {
                 canvas.Concat(m);
                 transforms.Push(currentTransform);
@@ -826,9 +826,8 @@ namespace Belrelio.Drawing
         {
             // Opacity multiplies with the parent; 0.5 inside 0.5 gives 0.25 for later paints.
             canvas.Save(SaveFlags.HasAlphaLayer);
-            // The new value is pushed instead of the previous one, so popping sets currentOpacity
-            // to the value passed here and not to what was in place before.
-            this.opacities.Push(opacity);
+            // The previous value is pushed, so popping brings back what was in place before.
+            this.opacities.Push(currentOpacity);
             this.currentOpacity = opacity * currentOpacity;
             // The transform is copied unchanged so the pop can dispose of it the same way as for a
             // transform push.
@@ -865,8 +864,11 @@ namespace Belrelio.Drawing
             foreach (Bitmap value in dBitmaps.Values)
             {
                 // Entries stored as null by a failed decode reach this loop too.
-                value.Recycle();
-                value.Dispose();
+                if (value != null)
+                {
+                    value.Recycle();
+                    value.Dispose();
+                }
             }
         }
     }

@@ -75,7 +75,7 @@ namespace Belrelio.Drawing
                     {
                         if (this.fill != null)
                         {
-                            using (GPaint paint = AndroidGraphicsConverters.AsPaint(this.fill, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), opacity))
+                            using (GPaint paint = GraphicsConverters.AsPaint(this.fill, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), opacity))
                             {
                                 this.canvas.DrawPath(path, paint.Paint);
                             }
@@ -86,7 +86,7 @@ namespace Belrelio.Drawing
                     // not skipped here.
                     if (this.pen != null)
                     {
-                        using (GPaint paint = AndroidGraphicsConverters.AsPaint(this.pen, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), opacity))
+                        using (GPaint paint = GraphicsConverters.AsPaint(this.pen, new Vector2D(rect.Left, rect.Top), new Vector2D(rect.Right, rect.Bottom), opacity))
                         {
                             this.canvas.DrawPath(path, paint.Paint);
                         }

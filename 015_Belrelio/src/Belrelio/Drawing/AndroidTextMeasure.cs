@@ -28,9 +28,9 @@ namespace Belrelio.Drawing
         /// <returns>
         /// The <see cref="Vector2D"/>.
         /// </returns>
-        public Vector2D GetMultilineBlockSize(Vector2D boundsSize, string text, Font font)
+        public Vector2D MeasureText(string text, Font font, Vector2D boundsSize, TextFormat textFormat = null)
         {
-            using (GPaint paint = AndroidGraphicsConverters.AsPaint(font))
+            using (GPaint paint = GraphicsConverters.AsPaint(font))
             {
                 // Unlike the overload without bounds, this one wraps lines to the width of the
                 // bounds.
@@ -42,9 +42,9 @@ namespace Belrelio.Drawing
         /// <summary>
         /// Get multiline block size
         /// </summary> 
-        public Vector2D GetMultilineBlockSize(string text, Font font)
+        public Vector2D MeasureText(string text, Font font, TextFormat textFormat = null)
         {
-            using (GPaint paint = AndroidGraphicsConverters.AsPaint(font))
+            using (GPaint paint = GraphicsConverters.AsPaint(font))
             {
                 // Lines split only on hard breaks, with no wrapping.
                 string[] items = SplitTextToLines(text);
@@ -70,7 +70,7 @@ namespace Belrelio.Drawing
         public string[] SplitTextWithTransfers(double textWidth, string text, Font font)
         {
             string[] result;
-            using (GPaint paint = AndroidGraphicsConverters.AsPaint(font))
+            using (GPaint paint = GraphicsConverters.AsPaint(font))
             {
                 var list = new List<string>();
                 var textLines = SplitTextToLines(text);
@@ -99,6 +99,25 @@ namespace Belrelio.Drawing
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Measure one line, without wrapping
+        /// </summary>
+        public Vector2D MeasureTextLine(string text, Font font, TextFormat textFormat = null)
+        {
+            using (GPaint paint = GraphicsConverters.AsPaint(font))
+            {
+                return GetLinesSize(new[] { text }, paint);
+            }
+        }
+
+        /// <summary>
+        /// Measure image
+        /// </summary>
+        public ImageSize MeasureImage(ImageData image)
+        {
+            return new DrawingProcessor().MeasureImage(image);
         }
 
         private Vector2D GetLinesSize(string[] lines, GPaint paint)

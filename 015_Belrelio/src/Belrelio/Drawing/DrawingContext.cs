@@ -216,7 +216,7 @@ namespace Belrelio.Drawing
 				DrawTextInternal(text, bounds, vAlign, textAlign, font, textFill, null, true);
 		}
 
-		public virtual void DrawText(string text, Vector2D position, Font font, FillPattern textFill, TextFormat textFormat)
+		public virtual void DrawText(string text, Vector2D position, TextAlign textAlign, Font font, FillPattern textFill, TextFormat textFormat)
 		{
 			if (!Cashed || needDraw)
 			{
@@ -224,7 +224,7 @@ namespace Belrelio.Drawing
 				{
 					Vector2D size = TextMeasureUtilities.GetMultilineBlockSize(this, text, font);
 					Rectangle2D bounds = new Rectangle2D(new Vector2D(position.X, position.Y), new Vector2D(size.X, size.Y));
-					DrawTextInternal(text, bounds, VAlign.Top, TextAlign.Left, font, textFill, null, false);
+					DrawTextInternal(text, bounds, VAlign.Top, textAlign, font, textFill, null, false);
 				}
 			}
 		}

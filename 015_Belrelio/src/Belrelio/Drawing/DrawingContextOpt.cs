@@ -214,15 +214,15 @@ namespace Belrelio.Drawing
 				DrawTextInternal(text, bounds, vAlign, textAlign, font, textFill, null, true, textFormat);
 		}
 
-		public virtual void DrawText(string text, Vector2D position, Font font, FillPattern textFill, TextFormat textFormat)
+		public virtual void DrawText(string text, Vector2D position, TextAlign textAlign, Font font, FillPattern textFill, TextFormat textFormat)
 		{
 			if (pictureCanvas != null && !string.IsNullOrEmpty(text))
 			{
 				// For text drawn at a point, the bounds come from the measured block, so there is
-				// no clipping and no alignment inside the block.
+				// no clipping; the alignment places each line inside the block.
 				Vector2D size = TextMeasureUtilities.GetMultilineBlockSize(this, text, font);
 				Rectangle2D bounds = new Rectangle2D(new Vector2D(position.X, position.Y), new Vector2D(size.X, size.Y));
-				DrawTextInternal(text, bounds, VAlign.Top, TextAlign.Left, font, textFill, null, false, textFormat);
+				DrawTextInternal(text, bounds, VAlign.Top, textAlign, font, textFill, null, false, textFormat);
 			}
 		}
 

@@ -24,7 +24,7 @@ public class DrawingProcessor : IDrawingProcessor, IHitTestContext, ITextMeasure
     return new DrawingPathGeometry();
   }
 
-  public DrawingGeometry GetTextGeometry(string text, Vector2D position, Font font, TextFormat textFormat)
+  public DrawingGeometry GetTextGeometry(string text, Vector2D position, TextAlign textAlign, Font font, TextFormat textFormat)
   {
     using (var paint = GraphicsConverters.AsPaint(Pen.Black, position, new Vector2D(Int32.MaxValue, Int32.MaxValue), 1))
     {
@@ -35,6 +35,52 @@ public class DrawingProcessor : IDrawingProcessor, IHitTestContext, ITextMeasure
       pathMeasure.SetPath(path, false);
     }
     return new DrawingPathGeometry();
+  }
+
+  public CharRegion[] GetRuns(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, TextFormat format = null)
+  {
+    // Like the text geometry above, no runs are laid out on Android.
+    return new CharRegion[0];
+  }
+
+  public byte[] ExtractAlphaChannel(ImageData image)
+  {
+    using (var bitmap = AB.BitmapFactory.DecodeByteArray(image.ImageStream, 0, image.ImageStream.Length))
+    {
+      if (bitmap == null)
+        return null;
+      // One alpha byte per pixel, row by row.
+      var data = new byte[bitmap.Width * bitmap.Height];
+      for (int y = 0; y < bitmap.Height; y++)
+        for (int x = 0; x < bitmap.Width; x++)
+          data[y * bitmap.Width + x] = (byte)((uint)bitmap.GetPixel(x, y) >> 24);
+      return data;
+    }
+  }
+
+  public double GetPathLenght(DrawingGeometry g)
+  {
+    using (var path = new AB.Path())
+    using (var pathMeasure = new AB.PathMeasure())
+    {
+      GeometryBuilder.BuildGeometry(g, path);
+      pathMeasure.SetPath(path, false);
+      return pathMeasure.Length;
+    }
+  }
+
+  public PathPointAtLenght GetPathPointAtLenght(DrawingGeometry g, double lenght)
+  {
+    using (var path = new AB.Path())
+    using (var pathMeasure = new AB.PathMeasure())
+    {
+      GeometryBuilder.BuildGeometry(g, path);
+      pathMeasure.SetPath(path, false);
+      var position = new float[2];
+      var tangent = new float[2];
+      pathMeasure.GetPosTan((float)lenght, position, tangent);
+      return new PathPointAtLenght(new Vector2D(position[0], position[1]), new Vector2D(tangent[0], tangent[1]));
+    }
   }
 
   public bool HitTestFill(DrawingGeometry geometry, Vector2D point, double tolerance)

@@ -84,6 +84,32 @@ public class FillConverter : IFillPatternVisitor
     paint.SetShader(fillShader);
   }
 
+  public void Visit(HatchFill hatchFill)
+  {
+    // One tile of the pattern is drawn into a bitmap that the shader repeats.
+    var size = hatchFill.GetPatternSize();
+    var bitmap = AB.Bitmap.CreateBitmap((int)size.X, (int)size.Y, AB.Bitmap.Config.Argb8888);
+    using (var canvas = new AB.Canvas(bitmap))
+    using (var context = new DrawingContext(canvas))
+      hatchFill.DrawPattern(context, true);
+    paint.SetShader(new AB.BitmapShader(bitmap, AB.Shader.TileMode.Repeat, AB.Shader.TileMode.Repeat));
+  }
+
+  public void Visit(BitmapFill fill)
+  {
+    var bitmap = AB.BitmapFactory.DecodeByteArray(fill.ImageData.ImageStream, 0, fill.ImageData.ImageStream.Length);
+    if (bitmap == null)
+      return;
+    // The image is scaled to a unit square, moved by the fill's transform, then stretched over
+    // the box from startPoint to endPoint.
+    var size = endPoint - startPoint;
+    var transform = AffineTransform.CreateScaleTransform(new Vector2D(1.0 / bitmap.Width, 1.0 / bitmap.Height)) * fill.Transform
+      * AffineTransform.CreateScaleTransform(size) * AffineTransform.CreateTranslateTransform(startPoint);
+    var shader = new AB.BitmapShader(bitmap, AB.Shader.TileMode.Repeat, AB.Shader.TileMode.Repeat);
+    shader.SetLocalMatrix(transform.AsMatrix());
+    paint.SetShader(shader);
+  }
+
   public void Visit(SolidFill fill)
   {
     // A transparent fill still overwrites the colour, so a reused paint never keeps its previous

@@ -112,22 +112,22 @@ namespace Belrelio.Drawing
     {
       // Lookup order: registered TTF files by style name, then custom fonts, then a system
       // typeface by family name.
-      if (Core.TTFHelper.Fonts.ContainsKey(font.FontFamily))
+      if (TTFHelper.Fonts.ContainsKey(font.FontFamily))
       {
         if (font.IsBold && font.IsItalic)
-          return AB.Typeface.CreateFromFile(Core.TTFHelper.Fonts[font.FontFamily]["BoldItalic"]);
+          return AB.Typeface.CreateFromFile(TTFHelper.Fonts[font.FontFamily]["BoldItalic"]);
         else
         if (font.IsBold && !font.IsItalic)
-          return AB.Typeface.CreateFromFile(Core.TTFHelper.Fonts[font.FontFamily]["Bold"]);
+          return AB.Typeface.CreateFromFile(TTFHelper.Fonts[font.FontFamily]["Bold"]);
         else
         if (!font.IsBold && font.IsItalic)
-          return AB.Typeface.CreateFromFile(Core.TTFHelper.Fonts[font.FontFamily]["Italic"]);
+          return AB.Typeface.CreateFromFile(TTFHelper.Fonts[font.FontFamily]["Italic"]);
         else
-          return AB.Typeface.CreateFromFile(Core.TTFHelper.Fonts[font.FontFamily]["Regular"]);
+          return AB.Typeface.CreateFromFile(TTFHelper.Fonts[font.FontFamily]["Regular"]);
       }
       else
       if (Core.CustomFonts.Names.ContainsKey(font.FontFamily))
-        return Core.CustomFonts.GetFont(font.FontFamily);
+        return Core.CustomFonts.GetFont(Core.CustomFonts.Names[font.FontFamily]);
 
       return AB.Typeface.Create(font.FontFamily, font.AsFontStyle());
     }

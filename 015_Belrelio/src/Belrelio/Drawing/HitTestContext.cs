@@ -10,7 +10,7 @@ namespace Belrelio.Drawing
 	{
 		public Rectangle2D ComputeBounds(DrawingGeometry geometry)
 		{
-			return geometry.GetBoundingBox();
+			return geometry.BoundingBox;
 		}
 
         public bool HitTestFill(DrawingGeometry geometry, Vector2D point, double tolerance)

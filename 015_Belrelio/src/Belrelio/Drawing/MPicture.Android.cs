@@ -13,8 +13,11 @@ namespace Belrelio.Drawing
       // and the list is null afterwards.
       if (disposing)
       {
+        // An image that failed to decode left a null entry.
         foreach (var b in this.Bitmaps)
         {
+          if (b == null)
+            continue;
           b.Recycle();
           b.Dispose();
         }

@@ -128,7 +128,7 @@ public class ActiveColorRectView : Android.Widget.ColorRectView
         // dark colours.
         dc.DrawEllipse(this.position - new Vector2D(this.PointerSize / 2, this.PointerSize / 2),
           new Vector2D(this.PointerSize, this.PointerSize),
-          FillPattern.Transparent, new Pen(FillPattern.White, 1, LinePattern.Solid, StrokeCap.Round, StrokeJoin.Round));
+          FillPattern.Transparent, new Pen(FillPattern.White, 1, LinePattern.Solid, 0, StrokeCap.Round, StrokeJoin.Round));
         dc.DrawEllipse(this.position - new Vector2D(this.PointerSize / 2, this.PointerSize / 2),
           new Vector2D(this.PointerSize - 2, this.PointerSize - 2),
           FillPattern.Transparent, Pen.Black);

@@ -1,0 +1,40 @@
+// Stand-in for Android's android.content.res.AssetManager (Mono.Android's Android.Content.Res.AssetManager): an app's
+// assets are the files that a loaded assembly embeds with the logical name "Assets/<path>" (written with
+// Context.Assets by the "platform" helper).
+using System;
+using System.IO;
+using System.Linq;
+
+namespace Android.Content.Res
+{
+    public sealed class AssetManager : Java.Lang.Object
+    {
+        internal static readonly AssetManager Instance = new AssetManager();
+
+        AssetManager()
+        {
+        }
+
+        public Stream Open(string fileName)
+        {
+            string name = "Assets/" + fileName.TrimStart('/');
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
+            {
+                var stream = asm.GetManifestResourceStream(name);
+                if (stream != null)
+                    return stream;
+            }
+            throw new FileNotFoundException(fileName);
+        }
+
+        public string[] List(string path)
+        {
+            string prefix = "Assets/" + (string.IsNullOrEmpty(path) ? "" : path.Trim('/') + "/");
+            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                .SelectMany(a => a.GetManifestResourceNames())
+                .Where(n => n.StartsWith(prefix))
+                .Select(n => n.Substring(prefix.Length).Split('/')[0])
+                .Distinct().ToArray();
+        }
+    }
+}

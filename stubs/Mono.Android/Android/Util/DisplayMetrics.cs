@@ -1,0 +1,25 @@
+// Stand-in for Android's android.util.DisplayMetrics (Mono.Android's Android.Util.DisplayMetrics): the display
+// that Resources.System reports; a medium-density 1280x800 screen unless the host sets other values.
+namespace Android.Util
+{
+    public class DisplayMetrics : Java.Lang.Object
+    {
+        public float Density { get; set; } = 1f;
+        public DisplayMetricsDensity DensityDpi { get; set; } = DisplayMetricsDensity.Medium;
+        public float ScaledDensity { get; set; } = 1f;
+        public float Xdpi { get; set; } = 160f;
+        public int WidthPixels { get; set; } = 1280;
+        public int HeightPixels { get; set; } = 800;
+    }
+
+    public enum DisplayMetricsDensity
+    {
+        Low = 120,
+        Medium = 160,
+        Tv = 213,
+        High = 240,
+        Xhigh = 320,
+        Xxhigh = 480,
+        Xxxhigh = 640
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for Android's android.view.animation.Animation and TranslateAnimation (Mono.Android's
+// Android.Views.Animations): called members only. There is no frame clock: View.StartAnimation runs an animation
+// to its end at once and raises AnimationEnd.
+using System;
+
+namespace Android.Views.Animations
+{
+    public abstract class Animation : Java.Lang.Object
+    {
+        public long Duration { get; set; }
+
+        public event EventHandler<AnimationEndEventArgs> AnimationEnd;
+
+        internal void Run()
+        {
+            AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+        }
+
+        public class AnimationEndEventArgs : EventArgs
+        {
+            public AnimationEndEventArgs(Animation animation)
+            {
+                Animation = animation;
+            }
+
+            public Animation Animation { get; private set; }
+        }
+    }
+
+    public class TranslateAnimation : Animation
+    {
+        public TranslateAnimation(Dimension fromXType, float fromXValue, Dimension toXType, float toXValue,
+            Dimension fromYType, float fromYValue, Dimension toYType, float toYValue)
+        {
+        }
+    }
+
+    public enum Dimension
+    {
+        Absolute = 0,
+        RelativeToSelf = 1,
+        RelativeToParent = 2
+    }
+}
