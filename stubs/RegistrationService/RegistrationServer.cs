@@ -1,9 +1,9 @@
 // Stand-in for the hosted registration web service that Belrelio.SaaS's UserService calls
-// through ServiceReference.RegistrationServiceClient: binary SOAP messages over HTTP on
-// 127.0.0.1, sessions in a cookie. It registers users, logs them in, restores their sessions and
-// changes their profiles from what it is sent, keeping everything in memory. As a licence server
-// it always refuses: every user holds only a trial licence, coupons and store products are never
-// accepted, and no subscription is ever granted.
+// through ServiceReference.RegistrationServiceClient, and that the Android designer's client
+// calls: binary SOAP messages over HTTP on 127.0.0.1, sessions in a cookie. It registers users,
+// logs them in, restores their sessions and changes their profiles from what it is sent, keeping
+// everything in memory. As a licence server it always refuses: every user holds only a trial
+// licence, coupons and store products are never accepted, and no subscription is ever granted.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -299,6 +299,10 @@ namespace Belrelio.Stubs.RegistrationService
             XDocument document = new XDocument();
             using (XmlWriter writer = document.CreateWriter())
                 new DataContractSerializer(type, name, "").WriteObject(writer, value);
+            // The Android client reads the members in its own contracts, written after these.
+            object android = AndroidContract.From(value);
+            if (android != null)
+                document.Root.Add(ToElement(android, android.GetType(), name).Elements());
             return document.Root;
         }
 

@@ -55,7 +55,7 @@ namespace Belrelio.Diagrams.UI
                         context.StartTransform(AffineTransform.CreateScaleTransform(new Vector2D(s, s)));
                         DiagramProjector.Instance.Draw(p, context, null);
                         context.EndTransform();
-                    }, imageStream, BitmapFormat.Png, dpi, width, height
+                    }, imageStream, BitmapFormat.Png, dpi, width, height, false
                 ).ConfigureAwait(false);
                 // The page is sized in diagram units, not pixels. Only dpi ties the bitmap to it.
                 pdfFile.NewPage(imageStream, p.Size.X, p.Size.Y, dpi);

@@ -2,6 +2,7 @@ namespace Android.Widget
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Windows.Input;
     using Belrelio;
     using Belrelio.Core;
@@ -36,7 +37,7 @@ namespace Android.Widget
             {
                 menuItems.Add(new MenuItemCommand(layer.OutlineName, new MenuCommand((o) =>
                             {
-                                DesignerModel.DocumentModel.MoveToLayer(layer as ILayer);
+                                GroupUtilities.MoveToLayer(DesignerModel.DocumentModel.Page, DesignerModel.DocumentModel.SelectionService.Selection.OfType<IDrawingElement>(), layer as ILayer);
                             })));
             }
             int[] loc_int = new int[2];

@@ -45,7 +45,7 @@ namespace Android.Widget
             {
                 dc.DrawRectangle(new Vector2D(0, 0), new Vector2D(Width, Height), 0, FillPattern.White, Pen.Black);
                 // The line is inset 5 px at each end so the round caps stay inside the border.
-                dc.DrawLine(new Vector2D(5, Height / 2), new Vector2D(Width - 5, Height / 2), new Pen(FillPattern.Black, 2.0, Value, StrokeCap.Round, StrokeJoin.Round));
+                dc.DrawLine(new Vector2D(5, Height / 2), new Vector2D(Width - 5, Height / 2), new Pen(FillPattern.Black, 2.0, Value, 0, StrokeCap.Round, StrokeJoin.Round));
             }
         }
 

@@ -379,8 +379,8 @@ namespace Android.Widget
                 else
                 {
                     var d = DateTime.Now;
-                    DesignerModel.DocumentModel.ViewModel.DrawView(mainContext, ViewPart.Foreground);
-                    DesignerModel.DocumentModel.ViewModel.DrawView(dynamicContext, ViewPart.Dynamic);
+                    DesignerModel.DocumentModel.ViewModel.DrawView(mainContext, ViewPart.StaticPart);
+                    DesignerModel.DocumentModel.ViewModel.DrawView(dynamicContext, ViewPart.DynamicPart);
                     mainTimeDraw = DateTime.Now - d;
                 }
                 using (var gc = new DrawingContext(canvas))
@@ -447,6 +447,7 @@ namespace Android.Widget
             if (this.ViewModel != null)
             {
                 var p = new Vector2D(e.GetX(), e.GetY());
+                PointerType = CurrentToolType(e);
                 // Lifting the finger in any state cancels a pending long press.
                 if (e.Action == MotionEventActions.Up)
                 {
@@ -575,6 +576,8 @@ namespace Android.Widget
         }
 
         public bool IsScaling { get; private set; }
+
+        public MousePointerType PointerType { get; private set; }
 
         public IHitTestContext HitTestContext
         {

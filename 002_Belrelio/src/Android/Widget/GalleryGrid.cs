@@ -221,8 +221,8 @@ namespace Android.Widget
                 // screen width and 400 dp, so a tile row never exceeds the smaller screen side.
                 maxHeight = (int)(MeasureSpec.GetSize(heightMeasureSpec) / AndroidConvert.DpSize) - 1;
 
-                maxHeight = Math.Min(maxHeight, (int)(Resources.System.DisplayMetrics.HeightPixels / AndroidConvert.DpSize));
-                maxHeight = Math.Min(maxHeight, (int)(Resources.System.DisplayMetrics.WidthPixels / AndroidConvert.DpSize));
+                maxHeight = Math.Min(maxHeight, (int)(Android.Content.Res.Resources.System.DisplayMetrics.HeightPixels / AndroidConvert.DpSize));
+                maxHeight = Math.Min(maxHeight, (int)(Android.Content.Res.Resources.System.DisplayMetrics.WidthPixels / AndroidConvert.DpSize));
                 maxHeight = Math.Min(maxHeight, (int)(AndroidConvert.Dp(400) / AndroidConvert.DpSize));
 
                 UpdateSizes();

@@ -116,15 +116,15 @@ namespace Android.Widget
             // The six built-in family names are inserted ahead of the sorted TTF names, so they
             // always head the list and stay out of the alphabetical order.
             Fonts.InsertRange(0, new string[] { "Arial", "Courier New", "Times New Roman", "Serif", "SansSerif", "Monospace" });
-			DataContext.AddBinding(this, "CurrentUnit", "DesignerModel.DocumentModel.PageDrawingMeasureUnitProperty.Value.ShortName");
+			DataContext.AddBinding(this, "CurrentUnit", "DesignerModel.DocumentModel.Page.DrawingMeasureUnit.ShortName");
 			DataContext.AddBinding(this, "HyperlinkButtonValue", "DesignerModel.DocumentModel.HyperlinkElementProperty.Value");
 			// Two bindings target the same property so it is re-read when either the hyperlink
 			// value or the choose-element tool state changes.
-			DataContext.AddBinding(this, "HyperlinkButtonValue", "DesignerModel.DocumentModel.ChooseHyperlinkTool.IsActive");
+			DataContext.AddBinding(this, "HyperlinkButtonValue", "DesignerModel.DocumentModel.Tool.IsActive");
 			DataContext.AddBinding(this, "HyperlinkButtonEnabled", "DesignerModel.DocumentModel.HyperlinkElementProperty.IsEnabled");
 			// Bound to two sources; the getter combines both, so a change in either must raise the
 			// notification.
-			DataContext.AddBinding(this, "HyperlinkButtonEnabled", "DesignerModel.DocumentModel.ChooseHyperlinkTool.IsActive");
+			DataContext.AddBinding(this, "HyperlinkButtonEnabled", "DesignerModel.DocumentModel.Tool.IsActive");
 
         }
 
@@ -156,7 +156,7 @@ namespace Android.Widget
 			{
 				if (DesignerModel != null)
 				{
-					return !DesignerModel.DocumentModel.ChooseHyperlinkTool.IsActive &&
+					return !(DesignerModel.DocumentModel.Tool is ChooseHyperlinkTool) &&
 						DesignerModel.DocumentModel.HyperlinkElementProperty.IsEnabled;
 
 				}
@@ -175,7 +175,7 @@ namespace Android.Widget
 		{
 			// The command is run only while the button counts as enabled, so it is not re-entered
 			// while the choose-element tool is already active.
-			ICommand command = DesignerModel?.DocumentModel?.Commands["ChooseHyperlink"];
+			ICommand command = DesignerModel?.DocumentModel == null ? null : new DelegateCommand(DesignerModel.DocumentModel.ChooseHyperlink);
 			if (command != null)
 			{
 				if (HyperlinkButtonEnabled)
@@ -193,7 +193,7 @@ namespace Android.Widget
 			{
 				if (DesignerModel != null)
 				{
-					if (!DesignerModel.DocumentModel.ChooseHyperlinkTool.IsActive)
+					if (!(DesignerModel.DocumentModel.Tool is ChooseHyperlinkTool))
 					{
 						var element = DesignerModel?.DocumentModel?.HyperlinkElementProperty?.Value as Element;
 						if (element != null)
@@ -229,7 +229,7 @@ namespace Android.Widget
 		{
 			// Reads the theme at the moment the converter is requested, so DesignerModel must
 			// already be set.
-			return new StyleConverter(DesignerModel.DocumentModel.Theme);
+			return new StyleConverter(DesignerModel.DocumentModel.Document.Theme);
 		}
 
 		public IBindingConverter GetDoubleListAdapter()

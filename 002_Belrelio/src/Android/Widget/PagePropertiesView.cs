@@ -24,7 +24,7 @@ namespace Android.Widget
         {
             // Binds to the short name of the page's drawing unit, so a change of unit updates
             // CurrentUnit.
-            DataContext.AddBinding(this, "CurrentUnit", "DesignerModel.DocumentModel.PageDrawingMeasureUnitProperty.Value.ShortName");
+            DataContext.AddBinding(this, "CurrentUnit", "DesignerModel.DocumentModel.Page.DrawingMeasureUnit.ShortName");
         }
          
 		public PagePropertiesView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)

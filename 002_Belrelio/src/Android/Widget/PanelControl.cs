@@ -276,10 +276,6 @@ namespace Android.Widget
 			panel.DesignerForm = DesignerForm;
 			panel.Visibility = ViewStates.Visible;
 			panel.NavigateTo();
-			if (DesignerModel.DocumentModel != null)
-			{
-				DesignerModel.DocumentModel.Commands.UpdateCommands();
-			}
 		}
 
 		private void ShowRootPanel(Type showViewType, string title)

@@ -64,10 +64,10 @@ namespace Android.Widget
 				case Belrelio.Drawing.Connections.ConnectionRouteType.Straight:
 					this.Text = "N";
 					break;
-				case Belrelio.Drawing.Connections.ConnectionRouteType.Manual:
+				case Belrelio.Drawing.Connections.ConnectionRouteType.RoundedStepped:
 					this.Text = "O";
 					break;
-				case Belrelio.Drawing.Connections.ConnectionRouteType.Smooth:
+				case Belrelio.Drawing.Connections.ConnectionRouteType.Curved:
 					this.Text = "P";
 					break;
 				default:

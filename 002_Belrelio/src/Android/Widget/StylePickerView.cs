@@ -42,7 +42,7 @@ namespace Android.Widget
         {
             // The converter captures the theme that is current when this is called, so a converter
             // made earlier keeps the earlier theme.
-            return new StyleConverter(DesignerModel.DocumentModel.Theme);
+            return new StyleConverter(DesignerModel.DocumentModel.Document.Theme);
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace Android.Widget
                         dc = new SketchDrawingContext(gc);
                     }
 
-                    dc.DrawRectangle(rect.Location, rect.Size, Value.CornerRadius, Value.Fill, Value.GetPen());
+                    dc.DrawRectangle(rect.Location, rect.Size, 0, Value.Fill, new Pen(Value.Stroke, Value.StrokeWidth, Value.StrokePattern));
                     // The style's font size is converted to dp so the text follows screen density.
                     dc.DrawText(Value.Name, rect, VAlign.Center, TextAlign.Center, new Belrelio.Drawing.Font(Value.FontFamily, Belrelio.AndroidConvert.Dp(Value.FontSize), Value.IsBold, Value.IsItalic), Value.TextFill, Value.TextBackground);
                 }

@@ -38,7 +38,7 @@ namespace Android.Widget
             base.OnDesignerModelChanged();
             if(DesignerModel != null && DesignerModel.DocumentModel != null)
             {
-                Theme = DesignerModel.DocumentModel.Theme;
+                Theme = DesignerModel.DocumentModel.Document.Theme;
             }
         }
 
@@ -48,7 +48,7 @@ namespace Android.Widget
             {
                 if (DesignerModel != null && DesignerModel.DocumentModel != null)
                 {
-                    return DesignerModel.DocumentModel.Theme;
+                    return DesignerModel.DocumentModel.Document.Theme;
                 }
                 return null;
             }

@@ -1,7 +1,6 @@
 using System;
 using Belrelio;
 using Belrelio.Core;
-using Belrelio.Core.Android;
 using Belrelio.Diagrams;
 using Belrelio.Diagrams.UI;
 using Belrelio.Drawing;
@@ -78,7 +77,7 @@ namespace Android.Widget
 			// cannot push past the fixed 20 dp row height.
 			toolboxItemTextView.SetSingleLine(true);
 			toolboxItemTextView.Ellipsize = TextUtils.TruncateAt.End;
-			toolboxItemTextView.SetTextColor(Color.Black);
+			toolboxItemTextView.SetTextColor(Android.Graphics.Color.Black);
 			LinearLayout.LayoutParams lpar = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent,AndroidConvert.Dp(20));
 			historicalLinearLayout.AddView(toolboxItemTextView,lpar);
 

@@ -103,7 +103,7 @@ namespace Android.Widget
         public void SelectElement()
         {
             if (!Element.IsLayer)
-                DocumentModel.SelectionService.Select(Element.DesignedElement, SelectionMode.Multiple);
+                DocumentModel.SelectionService.Select(Element.DesignedElement, SelectionMode.Add);
             else
             {
                 if (DocumentModel.Page.CurrentLayer != Element.DesignedElement)
@@ -112,7 +112,7 @@ namespace Android.Widget
                 }
                 else
                 {
-                    DocumentModel.Commands["RenameLayer"].Execute(null);
+                    DocumentModel.RenameElement((Layer)Element.DesignedElement);
                 }
             }
         }

@@ -48,7 +48,7 @@ namespace Android.Widget
 					bitmap.Dispose();
 					TextView text = view.FindViewById<TextView>(Belrelio.Diagrams.UI.Resource.Id.TextView);
 					text.Text = item.Title;
-					text.SetTextColor(Color.ParseColor(item.Color));
+					text.SetTextColor(Android.Graphics.Color.ParseColor(item.Color));
 
 					// This row and column count is not used for placement; UpdateSizes sets the
 					// positions.

@@ -38,7 +38,7 @@ namespace Belrelio.Diagrams.UI
                 // writes them as plain text under formatId.
                 if (clipboardManager.PrimaryClip.Description.Label==formatId)
                 {
-                    return ClipboardDataType.ObjectGraph;
+                    return ClipboardDataType.Objects;
                 }
                 else if (clipboardManager.PrimaryClip.Description.HasMimeType("text/plain"))
                 {
@@ -46,12 +46,12 @@ namespace Belrelio.Diagrams.UI
                 }
                 else
                 {
-                    return ClipboardDataType.NonSupported;
+                    return ClipboardDataType.Unknown;
                 }
             }
             else
             {
-                return ClipboardDataType.NonSupported;
+                return ClipboardDataType.None;
             }
         }
 

@@ -18,14 +18,10 @@ using Belrelio.Core;
 using Belrelio;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
-using Belrelio.Drawing.Connections.Design;
 using Belrelio.Diagrams;
-using Belrelio.Diagrams.Design;
 using Belrelio.Diagrams.FlowCharts.Design;
 using Belrelio.Diagrams.FloorPlans;
-using Belrelio.Diagrams.FloorPlans.Design;
 using Belrelio.Diagrams.Icons;
-using Belrelio.Drawing.Design;
 using Belrelio.Diagrams.Visio;
 using Belrelio.Diagrams.FlowCharts;
 using Belrelio.SaaS;
@@ -33,7 +29,6 @@ using System.Reflection;
 using System.Threading;
 using Belrelio.Drawing.UI;
 using Dropins.Chooser.Android;
-using Belrelio.Core.Android;
 using Android.Graphics.Drawables;
 
 namespace Belrelio.Diagrams.UI
@@ -281,9 +276,9 @@ namespace Belrelio.Diagrams.UI
                             shapePanel.StartAnimation(hideBottomPanelAnimation);
                         else if (currentTool == doc.SelectTool)
                             selectPanel.StartAnimation(hideBottomPanelAnimation);
-                        else if (currentTool == doc.EyedropperTool)
+                        else if (currentTool is EyedropperTool)
                             eyeDropperPanel.StartAnimation(hideBottomPanelAnimation);
-                        else if (currentTool == doc.CustomPortTool)
+                        else if (currentTool is CustomPortTool)
                             customPortPanel.StartAnimation(hideBottomPanelAnimation);
                     }
                     currentTool = value;
@@ -295,9 +290,9 @@ namespace Belrelio.Diagrams.UI
                             shapePanel.StartAnimation(showBottomPanelAnimation);
                         else if (currentTool == doc.SelectTool)
                             selectPanel.StartAnimation(showBottomPanelAnimation);
-                        else if (currentTool == doc.EyedropperTool)
+                        else if (currentTool is EyedropperTool)
                             eyeDropperPanel.StartAnimation(showBottomPanelAnimation);
-                        else if (currentTool == doc.CustomPortTool)
+                        else if (currentTool is CustomPortTool)
                             customPortPanel.StartAnimation(showBottomPanelAnimation);
                     }
                 }
@@ -332,12 +327,6 @@ namespace Belrelio.Diagrams.UI
 
         private void DesignerModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Each newly current document refreshes its command states, so menus built from
-            // doc.Commands show the correct enabled state.
-            if (e.PropertyName == "DocumentModel" && DesignerModel.DocumentModel != null)
-            {
-                DesignerModel.DocumentModel.Commands.UpdateCommands();
-            }
         }
 
         protected override int GetFormLayoutResourceId()
@@ -630,7 +619,7 @@ namespace Belrelio.Diagrams.UI
         {
 			var LS = DesignerModel.LS;
 			var list = new List<MenuItemBase>();
-			var doc = DesignerModel.DocumentModel.EyedropperTool;
+			var doc = (EyedropperTool)DesignerModel.DocumentModel.Tool;
 
 
 			list.Add(new MenuItemCommand(LS["ToolPanels_ApplyWholeStyle"], new MenuCommand(o => doc.ApplyWholeStyle = !doc.ApplyWholeStyle), null, () => doc.ApplyWholeStyle) { Checkable = true } );
@@ -757,7 +746,7 @@ namespace Belrelio.Diagrams.UI
 			items.Add(new MenuItemCommand(LS["ToolPanels_SelectAll"], doc.Commands["SelectAll"]));
 			items.Add(new MenuItemCommand(LS["ToolPanels_SelectNodes"], doc.Commands["SelectNodes"]));
 			items.Add(new MenuItemCommand(LS["ToolPanels_SelectConnections"], doc.Commands["SelectConnections"]));
-			items.Add(new MenuItemCommand(LS["ToolPanels_SelectNone"], doc.Commands["SelectNone"]));
+			items.Add(new MenuItemCommand(LS["ToolPanels_SelectNone"], new MenuCommand(o => doc.SelectionService.Clear())));
             Vector2D posView = new Vector2D(pos[0], pos[1]);
             await ShowContextMenu(items, posView, false, false);
         }
@@ -765,7 +754,7 @@ namespace Belrelio.Diagrams.UI
         public async Task ShowShapeMenu(View view)
         {
 			List<MenuItemBase> items = new List<MenuItemBase>();
-			var doc = DesignerModel.DocumentModel.PathShapeService;
+			var doc = DesignerModel.DocumentModel.LocalContainer.Resolve<PathShapeService>();
 			items.Add(new MenuItemCommand(LS["ToolPanels_Symmetric"], doc.Commands["SetSymmetricMode"]));
 			items.Add(new MenuItemCommand(LS["ToolPanels_Smooth"], doc.Commands["SetSmoothMode"]));
 			items.Add(new MenuItemCommand(LS["ToolPanels_Independent"], doc.Commands["SetIndependentMode"]));
@@ -780,8 +769,8 @@ namespace Belrelio.Diagrams.UI
 		public async Task ShowPointTypeMenu(View view)
 		{
 			List<MenuItemBase> items = new List<MenuItemBase>();
-			var doc = DesignerModel.DocumentModel.PathShapeService;
-			items.Add(new MenuItemCommand(LS["ToolPanels_Compound"], doc.Commands["Compound"]));
+			var doc = DesignerModel.DocumentModel.LocalContainer.Resolve<PathShapeService>();
+			items.Add(new MenuItemCommand(LS["ToolPanels_Compound"], doc.Commands["Joint"]));
 			items.Add(new MenuItemCommand(LS["ToolPanels_Union"], doc.Commands["Union"]));
 			items.Add(new MenuItemCommand(LS["ToolPanels_Intersect"], doc.Commands["Intersect"]));
 			items.Add(new MenuItemCommand(LS["ToolPanels_Substract"], doc.Commands["Substract"]));
@@ -1117,7 +1106,7 @@ namespace Belrelio.Diagrams.UI
         {
             using (BillingProcessor bill = new BillingProcessor(this))
             {
-                var appConst = DesignerModel.Container.Resolve<IApplicationConstants>();
+                var appConst = (ApplicationConstants)DesignerModel.Container.Resolve<IApplicationConstants>();
                 bill.BillingKey = (string)appConst["BillingKey"];
                 if (await bill.BuyProduct((string)GetAppConts("ProductSku"), false))
                 {
@@ -1374,7 +1363,7 @@ namespace Belrelio.Diagrams.UI
             var fileSystem = DesignerModel.Container.Resolve<IFileSystemProvider>();
             byte[] data = await fileSystem.CapturePicture();
             if (data != null)
-                DesignerModel.DocumentModel.InsertPicture(data, 0);
+                DesignerModel.DocumentModel.InsertPicture(data);
         }
 
         TaskCompletionSource<bool> dropboxOpenResult;
@@ -1420,10 +1409,10 @@ namespace Belrelio.Diagrams.UI
                         if (!photoUri.Path.EndsWith(".svg"))
                         {
                             byte[] bb = ms.ToArray();
-                            DesignerModel.DocumentModel.InsertPicture(bb, 0);
+                            DesignerModel.DocumentModel.InsertPicture(bb);
                         }
                         else
-                            DesignerModel.DocumentModel.InsertSvg(ms, new Belrelio.Drawing.DrawingContext());
+                            DesignerModel.DocumentModel.InsertSvg(ms, new Belrelio.Drawing.HitTestContext());
                     }
                 }
             }
@@ -1516,11 +1505,11 @@ namespace Belrelio.Diagrams.UI
 					return "o";
 				if (tool == doc.SelectTool)
 					return "r";
-				if (tool == doc.EyedropperTool)
+				if (tool is EyedropperTool)
 					return "k";
 				if (tool == doc.ZoomTool)
 					return "v";
-				if (tool == doc.RecognizeTool)
+				if (tool is RecognizeTool)
 					return "i";
 				if (tool == doc.PanTool)
 					return "p";
@@ -1536,7 +1525,7 @@ namespace Belrelio.Diagrams.UI
 					return "j";
 				if (tool == doc.LineTool)
 					return "n";
-				if (tool == doc.CustomPortTool)
+				if (tool is CustomPortTool)
 					return "h";
 				return "o";
 			}
@@ -1625,7 +1614,7 @@ namespace Belrelio.Diagrams.UI
 
             public void Visit(SmartTagCommandItem item)
             {
-                MenuCommand = new MenuItemCommand(item.Caption, new Belrelio.Core.MenuCommand(p => item.Action(), false));
+                MenuCommand = new MenuItemCommand(item.Caption, item.Command);
             }
         }
 

@@ -1,5 +1,4 @@
 using Belrelio.Core;
-using Belrelio.Core.Android;
 using Belrelio.Drawing;
 using Android.Content;
 using Android.Views;

@@ -213,8 +213,8 @@ namespace Belrelio.Diagrams.UI
 				// both constants.
 				if (await bill.BuyProduct((string)GetAppConts("ProductSku")))
 				{
-					DesignerModel.Container.Resolve<IApplicationConstants>()["Licensed"] = true;
-					DesignerModel.Container.Resolve<IApplicationConstants>()["CanExport"] = true;
+					((ApplicationConstants)DesignerModel.Container.Resolve<IApplicationConstants>())["Licensed"] = true;
+					((ApplicationConstants)DesignerModel.Container.Resolve<IApplicationConstants>())["CanExport"] = true;
 					return true;
 				}
 				return false;
@@ -387,7 +387,7 @@ namespace Belrelio.Diagrams.UI
 
 		private void ExportSvg(Document document, Page page, Stream stream)
 		{
-			SvgDrawingContext.RenderSvg(page, stream, new DrawingContext(), DiagramProjector.Instance, TextDrawingMode.DrawText);
+			Drawing.Svg.SvgDrawingContext.RenderSvg(page, stream, DesignerModel.Container.Resolve<IDrawingProcessor>(), new DrawingContext(), DiagramProjector.Instance, TextDrawingMode.DrawText);
 		}
 
 		/// <summary>

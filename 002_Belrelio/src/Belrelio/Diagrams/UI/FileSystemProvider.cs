@@ -13,7 +13,7 @@ namespace Belrelio.Diagrams.UI
 	/// <summary>
 	/// File system provider.
 	/// </summary>
-	public class FileSystemProvider : IFileSystemProvider
+	public partial class FileSystemProvider : IFileSystemProvider
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Belrelio.Diagrams.UI.FileSystemProvider"/> class.

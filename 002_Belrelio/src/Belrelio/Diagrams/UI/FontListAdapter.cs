@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Belrelio.Core;
-using Belrelio.Core.Android;
 using Belrelio.Drawing;
 using Android.Content;
 using Android.Graphics;

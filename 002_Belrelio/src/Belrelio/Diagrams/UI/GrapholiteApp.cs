@@ -14,7 +14,7 @@ namespace Belrelio.Diagrams.UI
     Theme = "@style/GrapholiteTheme.Splash",
     HardwareAccelerated = true,
     Debuggable = false)]
-  public class GrapholiteApp : BelrelioApplication
+  public abstract class GrapholiteApp : BelrelioApplication
   {
     /// <summary>
     /// This constructor is needed so the Android runtime can create the managed app object from its

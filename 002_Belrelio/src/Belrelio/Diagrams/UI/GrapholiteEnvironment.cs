@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using Belrelio.Drawing.UI;
 using Belrelio.Diagrams.UI.Helpers;
@@ -12,13 +13,9 @@ using Belrelio.Diagrams;
 using Belrelio.Drawing;
 using Belrelio.SaaS;
 using Belrelio.Diagrams.Visio;
-using Belrelio.Drawing.Design;
-using Belrelio.Diagrams.Design;
 using Belrelio.Diagrams.FlowCharts;
 using Belrelio.Diagrams.FlowCharts.Design;
-using Belrelio.Drawing.Connections.Design;
 using Belrelio.Diagrams.FloorPlans;
-using Belrelio.Diagrams.FloorPlans.Design;
 using Belrelio.Diagrams.Icons;
 
 namespace Belrelio.Diagrams.UI
@@ -141,7 +138,7 @@ namespace Belrelio.Diagrams.UI
         toolboxService.DefaultTheme = ThemeBuilder.BuildDefaultTheme();
         container.RegisterInstance<ToolboxService>(typeof(ToolboxService), toolboxService);
         container.RegisterInstance<AndroidImageLoaderService>(typeof(IImageLoaderService), new AndroidImageLoaderService("Belrelio.Diagrams.Icons.Images"));
-        container.RegisterInstance<DrawingProcessor>(typeof(IDrawingProcessor), new DrawingProcessor());
+        var processor = container.RegisterInstance<DrawingProcessor>(typeof(IDrawingProcessor), new DrawingProcessor());
         container.RegisterInstance<ISmartTagExecutor>(typeof(ISmartTagExecutor), new SmartTagExecutor(this.DesignerForm));
         container.RegisterInstance<ITextEditorExecutor>(typeof(ITextEditorExecutor), new TextEditorExecutor(this.DesignerForm));
         container.RegisterInstance<IRichTextEditorExecutor>(typeof(IRichTextEditorExecutor), new RichTextEditorExecutor());
@@ -178,14 +175,15 @@ namespace Belrelio.Diagrams.UI
               new JpegExportFilter(renderer),
               new PdfExportFilter(renderer),
               new VdxExportFilter(CreateTextMeasure),
-              new SvgExportFilter(CreateTextMeasure)
+              new SvgExportFilter(CreateTextMeasure, processor)
             });
 
         container.RegisterInstance<IGalleryService>(typeof(IGalleryService), CreateGalleryService());
 
         // Runs after all instances are registered, so scanning the assemblies happens with those
         // instances already in the container.
-        foreach (var asm in asms)
+        // Several of these types share one assembly in the newest engine; each assembly is registered once.
+        foreach (var asm in asms.Distinct())
         {
           container.Register(asm);
           drawingFactory.Register(asm);
@@ -294,6 +292,12 @@ namespace Belrelio.Diagrams.UI
       constants["Licensed"] = false;
       constants["BillingKey"] = "<BILLING_PUBLIC_KEY>";
       constants["ShowTrial"] = false;
+      // DesignerForm and ExportForm read these on every save and export; the demo overrides them.
+      constants["CanSave"] = true;
+      constants["CanExport"] = true;
+      constants["ShowBuyProDialog"] = false;
+      constants["ShowWaitDialog"] = true;
+      constants["ProductSku"] = "diagrams_pro";
     }
 
     protected virtual IGalleryService CreateGalleryService()

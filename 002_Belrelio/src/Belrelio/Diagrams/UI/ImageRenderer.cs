@@ -9,7 +9,7 @@ namespace Belrelio.Diagrams.UI
 	/// <summary>
 	/// Represents image renderer class that implements IImageRenderer
 	/// </summary>
-	public class ImageRenderer : IImageRenderer
+	public partial class ImageRenderer : IImageRenderer
 	{
 		/// <summary>
 		/// Renders image of the diagram
@@ -38,7 +38,7 @@ namespace Belrelio.Diagrams.UI
 		             {
 		                 // With no transparency the background is filled before scaling and
 		                 // drawing. JPEG has no alpha channel in any case.
-		                 canvas.DrawColor(Color.White);
+		                 canvas.DrawColor(Android.Graphics.Color.White);
 		             }
 		             canvas.Scale(k, k);
 		             using (var context = new DrawingContext(canvas))

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Belrelio.Core;
-using Belrelio.Core.Android;
 using Belrelio.Drawing;
 using Belrelio.SaaS;
 using Android.App;

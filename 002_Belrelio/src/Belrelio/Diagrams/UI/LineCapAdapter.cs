@@ -11,7 +11,7 @@ namespace Belrelio.Diagrams.UI
 	public class LineCapAdapter : ListAdapter
 	{
 		public LineCapAdapter(IList<LineCap> list, bool start)
-			: base(list)
+			: base((System.Collections.IList)list)
 		{
 			Start = start;
 		}

@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using Belrelio.Drawing;
-using Belrelio.Drawing.Metadata;
-using Belrelio.Diagrams.UI.Forms;
 using Belrelio.Diagrams;
 using Belrelio;
-using Belrelio.Drawing.Core;
 using Android.Widget;
 using System.Xml.Serialization;
-using Belrelio.Drawing.Helpers;
 
 namespace Belrelio.Diagrams.UI
 {

@@ -8,8 +8,6 @@ using Android.Support.V4.Widget;
 using Android.Graphics;
 using Belrelio.Drawing.UI;
 using Android.Widget;
-using Belrelio.Drawing.Metadata;
-using Belrelio.Diagrams.UI.Forms;
 
 namespace Belrelio.Diagrams.UI
 {

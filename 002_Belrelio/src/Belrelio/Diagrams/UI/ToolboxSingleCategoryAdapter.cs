@@ -6,7 +6,6 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using Java.Lang;
-using Belrelio.Core.Android;
 using Belrelio.Drawing.UI;
 using Belrelio.Diagrams;
 

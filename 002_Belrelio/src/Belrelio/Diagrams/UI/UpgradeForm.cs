@@ -8,7 +8,6 @@ using Android.OS;
 using Android.Provider;
 using Java.Net;
 using Android.Graphics.Drawables;
-using Belrelio.Core.Android;
 using Belrelio.Drawing.UI;
 using Belrelio.Drawing;
 using Belrelio.Diagrams;

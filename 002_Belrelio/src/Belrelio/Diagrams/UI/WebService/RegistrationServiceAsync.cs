@@ -6,6 +6,8 @@ using System.ServiceModel;
 using System.Threading.Tasks;
 using System.Reflection;
 using System.ServiceModel.Channels;
+using Zenveria.Diagrams.UI.Android.Registration;
+using RegistrationInfo = Belrelio.Web.Service.Registration.RegistrationInfo;
 
 namespace Belrelio.Diagrams.UI.WebService
 {
@@ -13,20 +15,21 @@ namespace Belrelio.Diagrams.UI.WebService
     /// Turns the event-based WCF registration client into awaitable calls by passing a WaitTask as
     /// the user state of each request.
     /// </summary>
-    public class RegistrationServiceAsync
+    public partial class RegistrationServiceAsync
     {
         RegistrationServiceClient client;
 
         public RegistrationServiceAsync()
         {
-            EndpointAddress endpoint = new EndpointAddress("https://registration.example/Services/RegistrationService.svc");
+            // The address comes from BELRELIO_REGISTRATION_SERVICE, as for the desktop's client.
+            EndpointAddress endpoint = new EndpointAddress(Environment.GetEnvironmentVariable("BELRELIO_REGISTRATION_SERVICE") ?? "https://registration.example/Services/RegistrationService.svc");
 
             // Construct a CustomBinding that contains a binary message encoding element
-            //  and an HttpsTransport transport element.
+            //  and an HTTP transport element (HTTPS for an https address).
 
             CustomBinding binding = new CustomBinding();
             binding.Elements.Add(new BinaryMessageEncodingBindingElement());
-            HttpsTransportBindingElement httpsTransportBindingElement = new HttpsTransportBindingElement();
+            HttpTransportBindingElement httpsTransportBindingElement = endpoint.Uri.Scheme == Uri.UriSchemeHttps ? new HttpsTransportBindingElement() : new HttpTransportBindingElement();
 
             // Define the Maximum Received Message Size  
             httpsTransportBindingElement.MaxReceivedMessageSize = 2147483647;

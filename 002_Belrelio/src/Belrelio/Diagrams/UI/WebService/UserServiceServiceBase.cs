@@ -181,7 +181,7 @@ namespace Belrelio.Diagrams.UI.WebService
         /// Guests and a missing session skip the server round trip; only a user with a positive Id
         /// asks the server to revive the stored session before the following call.
         /// </summary>
-        private async Task RestoreLogin()
+        public async Task RestoreLogin()
         {
             if (this.currentSession != null && !this.currentSession.User.IsAnonimous)
             {

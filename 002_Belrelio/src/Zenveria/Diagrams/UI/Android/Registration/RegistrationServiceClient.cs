@@ -139,18 +139,6 @@ namespace Zenveria.Diagrams.UI.Android.Registration {
         public RegistrationServiceClient() {
         }
 
-        public RegistrationServiceClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
-        }
-
-        public RegistrationServiceClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-
-        public RegistrationServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-
         public RegistrationServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(binding, remoteAddress) {
         }
