@@ -2,7 +2,7 @@
 // the stand-in runtime (stubs/Mono.Android). It creates the app's Application and the launcher activity through
 // Android.App.Device, runs their lifecycle, lays the windows out at the screen size (the stand-in has no layout
 // engine), and then reads typed commands from stdin: taps, text, touches, drags, long presses, drops, dialog buttons,
-// the back key, the view tree, and PNGs of what a view draws. `help` lists the commands.
+// the back key, files handed in or picked, the view tree, and PNGs of what a view draws. `help` lists the commands.
 // Start: dotnet run --project stubs/AndroidHost -- <launcher activity> [--open <file>] [--screen WxH]
 using System;
 using System.Collections.Concurrent;
@@ -27,6 +27,7 @@ namespace Belrelio.Stubs.AndroidHost
 Points are in the view's own pixels.
   tree [view]                     the view tree: number, id name, type, text, visibility (dialogs and popups first)
   tap <view>                      tap the view (an item of a list or grid: that item)
+  click <view>                    click the view itself (a row whose parts lie over one another here, as a tab and its close button)
   longpress <view> [x y]          press and hold (an item of a list or grid: that item)
   type <view> <text>              focus the view and type text into it (its text becomes <text>)
   touch <view> <x> <y>            touch and lift at a point
@@ -34,8 +35,12 @@ Points are in the view's own pixels.
   drop <view> <x> <y>             drop what is being dragged (a long-pressed toolbox item) on the view at a point
   answer <button>                 press a button of the top dialog: positive, negative, neutral or its text
   back                            the back key
+  rotate                          turn the device: the top activity is recreated (its state saved and given back)
   png <view> <file> [w h]         save what the view draws as a PNG (laid out at w x h first, if given)
   wait [ms]                       let the app run for a while (1000 ms) before the next command
+  open <file>                     hand a file in while the app runs, as a file manager does (to the activity whose
+                                  intent filter takes it)
+  pick <file>                     answer the outside intent that waits for a result (a picker) with the file
   help, quit";
 
         static int screenWidth = 1280, screenHeight = 800;
@@ -113,11 +118,13 @@ Points are in the view's own pixels.
                 string home = Path.Combine(Device.StorageRoot, "data", Device.PackageName);
                 Directory.CreateDirectory(Path.Combine(home, "Documents"));
                 Environment.SetEnvironmentVariable("HOME", home);
-                Intent intent = null;
-                if (open != null)
-                    intent = new Intent(Intent.ActionView, Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(open))));
-                Device.Launch(launcherType, intent);
+                Device.Launch(launcherType, open == null ? null : new Intent(Intent.ActionView, FileUri(open)));
             });
+        }
+
+        static Android.Net.Uri FileUri(string file)
+        {
+            return Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(file)));
         }
 
         /// <summary>Runs one typed command (see Help) and the device's step after it.</summary>
@@ -235,6 +242,9 @@ Points are in the view's own pixels.
                 case "tap":
                     Tap(Find(w[1]), false);
                     break;
+                case "click":
+                    Find(w[1]).PerformClick();
+                    break;
                 case "longpress":
                     View held = Find(w[1]);
                     if (w.Length > 3)
@@ -271,6 +281,15 @@ Points are in the view's own pixels.
                     break;
                 case "back":
                     Device.PressBack();
+                    break;
+                case "rotate":
+                    Device.Recreate();
+                    break;
+                case "open":
+                    Device.Launch(null, new Intent(Intent.ActionView, FileUri(line.Trim().Substring(4).Trim())));
+                    break;
+                case "pick":
+                    Device.AnswerOutsideIntent(Result.Ok, new Intent { Data = FileUri(line.Trim().Substring(4).Trim()) });
                     break;
                 case "png":
                     View drawn = Find(w[1]);

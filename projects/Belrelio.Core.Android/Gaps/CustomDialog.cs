@@ -96,9 +96,10 @@ namespace Belrelio.Core
             {
                 new Handler(Looper.MainLooper).PostDelayed(() =>
                 {
+                    // The answer's continuation may already have disposed of the dialog.
                     if (result.TrySetResult(DialogButtons.None))
                     {
-                        dialog.Dismiss();
+                        dialog?.Dismiss();
                     }
                 }, Timeout * 1000);
             }

@@ -178,6 +178,11 @@ namespace Android.Widget
                 case "ViewModel":
                     this.ViewModel = (Belrelio.Drawing.PageViewModel)(object)DocumentModel.ViewModel;
                     break;
+                case "Theme":
+                    // A new theme changes the look of every element that takes its style.
+                    mainContext.Clear();
+                    PostInvalidate();
+                    break;
                 default:
                     break;
             }
@@ -236,13 +241,13 @@ namespace Android.Widget
                 if (page != null)
                 {
                     page.PropertyChanged -= new PropertyChangedEventHandler(page_PropertyChanged);
-                    page.Invalidated -= new EventHandler<Belrelio.Drawing.InvalidateNotification>(page_Invalidated);
+                    page.ReceiveNotification -= page_ReceiveNotification;
                 }
                 page = value;
                 if (page != null)
                 {
                     page.PropertyChanged += new PropertyChangedEventHandler(page_PropertyChanged);
-                    page.Invalidated += new EventHandler<Belrelio.Drawing.InvalidateNotification>(page_Invalidated);
+                    page.ReceiveNotification += page_ReceiveNotification;
 
                     // Cached drawn objects belong to the previous page, so the main cache is
                     // cleared when a new page is attached.
@@ -252,9 +257,15 @@ namespace Android.Widget
             }
         }
 
+        // The page's own Invalidated tells only of the page; the invalidations of its elements
+        // come up through ReceiveNotification.
         void page_ReceiveNotification(object sender, Belrelio.AutomatedNotification e)
         {
-            PostInvalidate();
+            if (e is InvalidateNotification invalidate)
+                page_Invalidated(sender, invalidate);
+            // A new style name (or any other stored value) may change how the element looks.
+            else if (e is Belrelio.PropertyChangedNotification changed && changed.Source is IDrawingElement element)
+                page_Invalidated(sender, new InvalidateNotification(element, InvalidateMode.Visuals));
         }
 
         void LayoutManager_LayoutInvalidated(object sender, EventArgs e)

@@ -81,6 +81,8 @@ namespace Belrelio.Core
         protected override async Task OnClosed()
         {
             await base.OnClosed();
+            if (CurrentForm == this)
+                CurrentForm = Parent;
             SetDialogResult(dialogResult);
         }
 

@@ -57,9 +57,9 @@ namespace Belrelio.Core
         public ActivityBase Activity { get; private set; }
 
         /// <summary>
-        /// The form whose activity started last and is not destroyed yet.
+        /// The form whose activity started last and is not destroyed yet; once a child form closes, its parent.
         /// </summary>
-        public static Form CurrentForm { get; private set; }
+        public static Form CurrentForm { get; protected set; }
 
         public FormState FormState
         {

@@ -46,9 +46,21 @@ namespace Belrelio.Core
             return Confirm(message);
         }
 
+        /// <summary>
+        /// The text in the dialog's edit box when the user picks Ok; null when the dialog is cancelled.
+        /// </summary>
         public Task<string> PromtAsync(string header, string message, string value)
         {
-            throw new NotImplementedException();
+            var activity = (Parent ?? Form.CurrentForm).Activity;
+            var text = new Android.Widget.EditText(activity) { Text = value };
+            var result = new TaskCompletionSource<string>();
+            var dialog = new AlertDialog.Builder(activity).SetTitle(header).SetMessage(message).Create();
+            dialog.SetView(text);
+            dialog.SetButton((int)Android.Content.DialogButtonType.Positive, DialogButtons.Ok.ToString(), (s, e) => result.TrySetResult(text.Text));
+            dialog.SetButton((int)Android.Content.DialogButtonType.Negative, DialogButtons.Cancel.ToString(), (s, e) => result.TrySetResult(null));
+            dialog.DismissEvent += (s, e) => result.TrySetResult(null);
+            dialog.Show();
+            return result.Task;
         }
     }
 }

@@ -194,7 +194,7 @@ namespace Belrelio.Drawing
 					using (RectF geometryBounds = new RectF())
 					{
 						path.ComputeBounds(geometryBounds, false);
-						if (fill != null && !FillPattern.IsFillTransparent(fill))
+						if (fill != null && !FillPattern.IsFillTransparent(fill) && !(geometry is DrawingPathGeometry pathGeometry && !pathGeometry.IsFilled))
 							using (GPaint fillPaint = GraphicsConverters.AsPaint(fill, new Vector2D(geometryBounds.Left, geometryBounds.Top), new Vector2D(geometryBounds.Right, geometryBounds.Bottom), currentOpacity))
 								DrawCanvas.DrawPath(path, fillPaint.Paint);
 						// The stroke is drawn here even if its width is zero or its stroke is

@@ -186,7 +186,7 @@ namespace Belrelio.Drawing
 						// The path bounds give the span for the fill or stroke paint. This matters
 						// for fills whose look depends on position.
 						path.ComputeBounds(geometryBounds, false);
-						if (fill != null && !FillPattern.IsFillTransparent(fill))
+						if (fill != null && !FillPattern.IsFillTransparent(fill) && !(geometry is DrawingPathGeometry pathGeometry && !pathGeometry.IsFilled))
 							using (GPaint fillPaint = GraphicsConverters.AsPaint(fill,
 								new Vector2D(geometryBounds.Left, geometryBounds.Top),
 								new Vector2D(geometryBounds.Right, geometryBounds.Bottom), currentOpacity))

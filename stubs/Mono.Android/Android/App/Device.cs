@@ -107,13 +107,15 @@ namespace Android.App
         }
 
         /// <summary>
-        /// Starts activityType as the launcher does (action MAIN, category LAUNCHER, or the given intent), runs
-        /// the main queue, and returns the activity then on top.
+        /// Starts activityType as the launcher does (action MAIN, category LAUNCHER, or the given intent; with no
+        /// activityType, the activity whose intent filter takes the intent), runs the main queue, and returns the
+        /// activity then on top.
         /// </summary>
         public static Activity Launch(Type activityType, Intent intent = null)
         {
             intent = intent ?? new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
-            intent.Component = new ComponentName(Application.Context, activityType);
+            if (activityType != null)
+                intent.Component = new ComponentName(Application.Context, activityType);
             intent.AddFlags(ActivityFlags.NewTask);
             StartActivity(intent, null, -1);
             RunUiQueue();
@@ -298,6 +300,31 @@ namespace Android.App
             var attribute = type.GetCustomAttribute<ActivityAttribute>(false);
             var mode = attribute == null ? Android.Content.PM.LaunchMode.Multiple : attribute.LaunchMode;
             var previous = CurrentActivity;
+            // A start in a new task (a single-instance caller's starts always are) that equals the start of the app
+            // task's root (its lowest activity but single-instance ones) brings that task to the front as it was; the
+            // single-instance activities (tasks of their own) go behind it.
+            var task = stack.Where(a => !a.IsFinishing && !SingleInstance(a)).ToList();
+            if (task.Count > 0 && task[0].GetType() == type && task[0].Intent.Action == intent.Action
+                && task[0].Intent.Data?.ToString() == intent.Data?.ToString()
+                && ((intent.Flags & ActivityFlags.NewTask) != 0 || (caller != null && SingleInstance(caller))))
+            {
+                Pause(previous);
+                foreach (var single in stack.Where(SingleInstance).ToList())
+                {
+                    stack.Remove(single);
+                    stack.Insert(0, single);
+                }
+                var top = task[task.Count - 1];
+                if (top.LifecycleState == Activity.State.Stopped)
+                {
+                    top.PerformRestart();
+                    top.PerformStart();
+                }
+                if (top.LifecycleState != Activity.State.Resumed)
+                    top.PerformResume();
+                Leave(previous);
+                return;
+            }
             if (mode != Android.Content.PM.LaunchMode.Multiple || (intent.Flags & ActivityFlags.SingleTop) != 0)
             {
                 var existing = stack.LastOrDefault(a => a.GetType() == type && !a.IsFinishing);
@@ -336,6 +363,12 @@ namespace Android.App
                 AttachWindow(activity);
             }
             Leave(previous);
+        }
+
+        static bool SingleInstance(Activity activity)
+        {
+            var attribute = activity.GetType().GetCustomAttribute<ActivityAttribute>(false);
+            return attribute != null && attribute.LaunchMode == Android.Content.PM.LaunchMode.SingleInstance;
         }
 
         static void Pause(Activity activity)

@@ -266,9 +266,9 @@ namespace Belrelio.Diagrams.UI
                 if (currentTool != value)
                 {
                     var doc = DesignerModel.DocumentModel;
-                    // No animation runs when no document is open or when there was no previous
-                    // tool.
-                    if (doc != null && currentTool != null)
+                    // No animation runs when no document is open, when there was no previous
+                    // tool, or before the form has its activity (a file handed in at a cold start).
+                    if (doc != null && currentTool != null && Activity != null)
                     {
                         if (currentTool == doc.ZoomTool)
                             zoomPanel.StartAnimation(hideBottomPanelAnimation);
@@ -282,7 +282,7 @@ namespace Belrelio.Diagrams.UI
                             customPortPanel.StartAnimation(hideBottomPanelAnimation);
                     }
                     currentTool = value;
-                    if (doc != null && currentTool != null)
+                    if (doc != null && currentTool != null && Activity != null)
                     {
                         if (currentTool == DesignerModel.DocumentModel.ZoomTool)
                             zoomPanel.StartAnimation(showBottomPanelAnimation);
@@ -1076,6 +1076,10 @@ namespace Belrelio.Diagrams.UI
                 var result = await d.Show();
                 if (result == DialogButtons.Upgrade)
                 {
+                    // The upgrade form: upgrade now goes on to the pro app's page, continue free goes back.
+                    using (var upgrade = new UpgradeForm(this))
+                        if (!await upgrade.ShowModal())
+                            return;
 					var hyper = DesignerModel.Container.Resolve<IHyperlinkExecutor>();
                     AnalyticsService.Current.TrackEvent("GotoProFromSave", ((object)DesignerModel.DocumentModel.Document.DocumentType).GetType().Name, "", 0);
                     hyper.Navigate(new Hyperlink(){Url = "https://play.google.com/store/apps/details?id=com.example.diagramspro"});

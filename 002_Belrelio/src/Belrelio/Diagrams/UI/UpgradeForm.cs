@@ -50,12 +50,12 @@ namespace Belrelio.Diagrams.UI
 
         public void UpgradeNow()
         {
-
+            Ok();
         }
 
         public void ContinueFree()
         {
-
+            Cancel();
         }
     }
 }
