@@ -1,174 +1,65 @@
 // The completion arguments of RegistrationServiceClient's event-based calls (it builds them from the
 // call's results): each carries the operation's return value in Result.
+using System;
+using System.ComponentModel;
+using Belrelio.Web.Service.Registration;
+
 namespace Zenveria.Diagrams.UI.Android.Registration {
 
-    public class GetSubscriptionsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    public class RegistrationServiceCompletedEventArgs<T> : AsyncCompletedEventArgs {
 
         private object[] results;
 
-        public GetSubscriptionsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+        public RegistrationServiceCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
             this.results = results;
         }
 
-        public Belrelio.Web.Service.Registration.Subscription[] Result {
+        public T Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.Subscription[])(this.results[0]));
+                return ((T)(this.results[0]));
             }
         }
     }
 
-    public class GetSubscriptionUsersCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
-        private object[] results;
-
-        public GetSubscriptionUsersCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.User[] Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.User[])(this.results[0]));
-            }
-        }
+    public class GetSubscriptionsCompletedEventArgs : RegistrationServiceCompletedEventArgs<Subscription[]> {
+        public GetSubscriptionsCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 
-    public class IncluleUserToSubscriptionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
-        private object[] results;
-
-        public IncluleUserToSubscriptionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.User Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.User)(this.results[0]));
-            }
-        }
+    public class GetSubscriptionUsersCompletedEventArgs : RegistrationServiceCompletedEventArgs<User[]> {
+        public GetSubscriptionUsersCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 
-    public class GetCurrentSessionWithComputerIdCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
-        private object[] results;
-
-        public GetCurrentSessionWithComputerIdCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.SessionInfo Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.SessionInfo)(this.results[0]));
-            }
-        }
+    public class IncluleUserToSubscriptionCompletedEventArgs : RegistrationServiceCompletedEventArgs<User> {
+        public IncluleUserToSubscriptionCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 
-    public class GetCurrentSessionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
-        private object[] results;
-
-        public GetCurrentSessionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.SessionInfo Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.SessionInfo)(this.results[0]));
-            }
-        }
+    public class GetCurrentSessionWithComputerIdCompletedEventArgs : RegistrationServiceCompletedEventArgs<SessionInfo> {
+        public GetCurrentSessionWithComputerIdCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 
-    public class RestoreSessionWithComputerIdCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
-        private object[] results;
-
-        public RestoreSessionWithComputerIdCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.SessionInfo Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.SessionInfo)(this.results[0]));
-            }
-        }
+    public class GetCurrentSessionCompletedEventArgs : RegistrationServiceCompletedEventArgs<SessionInfo> {
+        public GetCurrentSessionCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 
-    public class RestoreSessionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
-        private object[] results;
-
-        public RestoreSessionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.SessionInfo Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.SessionInfo)(this.results[0]));
-            }
-        }
+    public class RestoreSessionWithComputerIdCompletedEventArgs : RegistrationServiceCompletedEventArgs<SessionInfo> {
+        public RestoreSessionWithComputerIdCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 
-    public class LoginCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
-        private object[] results;
-
-        public LoginCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.User Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.User)(this.results[0]));
-            }
-        }
+    public class RestoreSessionCompletedEventArgs : RegistrationServiceCompletedEventArgs<SessionInfo> {
+        public RestoreSessionCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 
-    public class LoginWithComputerIdCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
-        private object[] results;
-
-        public LoginWithComputerIdCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.User Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.User)(this.results[0]));
-            }
-        }
+    public class LoginCompletedEventArgs : RegistrationServiceCompletedEventArgs<User> {
+        public LoginCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 
-    public class RegisterCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    public class LoginWithComputerIdCompletedEventArgs : RegistrationServiceCompletedEventArgs<User> {
+        public LoginWithComputerIdCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
 
-        private object[] results;
-
-        public RegisterCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        public Belrelio.Web.Service.Registration.User Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((Belrelio.Web.Service.Registration.User)(this.results[0]));
-            }
-        }
+    public class RegisterCompletedEventArgs : RegistrationServiceCompletedEventArgs<User> {
+        public RegisterCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 }
