@@ -1213,7 +1213,7 @@ namespace Belrelio.Diagrams.UI
                 {
                     // The last segment is split at its middle (the cubic at t = 0.5).
                     IPathShapePoint p0 = figure.Points[figure.Points.Count - 2], p1 = figure.Points[figure.Points.Count - 1];
-                    Vector2D middle = (p0.Position + p1.Position) / 8 + (p0.GetNextControlPoint() + p1.GetPreviousControlPoint()) * 3 / 8;
+                    Vector2D middle = GeometryUtilities.GetCubicBezierPoint(p0.Position, p0.GetNextControlPoint(), p1.GetPreviousControlPoint(), p1.Position, 0.5);
                     LocalContainer.Resolve<PathShapeService>().AddPointAt(figure, middle, figure.Points.Count - 1);
                 }
             }

@@ -71,7 +71,7 @@ public partial class ArrangePane : UserControl
 			CreateToolButton(theme, "Connect", "Connect", null, "\uE095"));
 
 		Button autoLayout = CreateToolButton(theme, "AutoLayout", "AutoLayout", null, "\uE096");
-		// The layout is the document's flow chart model's command
+		// The layout is the document's flow chart model's command.
 		autoLayout.Bind(Button.CommandProperty, new Binding("DocumentModel.FlowChartModel.Commands[AutoLayout]"));
 		StackPanel layoutContent = CreateRow(autoLayout);
 

@@ -80,7 +80,7 @@ Points are in the view's own pixels.
                 return 2;
             }
             Console.WriteLine("application " + appType.FullName + ", launcher " + launcherType.FullName);
-            Start(launcherType, open);
+            Start(appType, launcherType, open);
             // The main thread keeps running the app's queue (work posted from other threads, timers) while it waits
             // for the next line, as a device's main loop does.
             var lines = new BlockingCollection<string>();
@@ -107,10 +107,8 @@ Points are in the view's own pixels.
         /// Creates the app's Application (the [Application] class of the launcher's assembly) and starts the launcher
         /// activity, with a file handed in by an intent when open is given.
         /// </summary>
-        static void Start(Type launcherType, string open = null)
+        static void Start(Type appType, Type launcherType, string open)
         {
-            Type appType = launcherType.Assembly.GetTypes().First(t => !t.IsAbstract && t.GetCustomAttribute<ApplicationAttribute>(false) != null);
-            seen = new State();
             Run(() =>
             {
                 Device.CreateApplication(appType);
@@ -165,18 +163,13 @@ Points are in the view's own pixels.
             return null;
         }
 
-        /// <summary>What the host last reported, so that it tells only what changed.</summary>
-        sealed class State
-        {
-            public Activity Activity;
-            public HashSet<Dialog> Dialogs = new HashSet<Dialog>();
-            public HashSet<PopupWindow> Popups = new HashSet<PopupWindow>();
-            public int OutsideIntents;
-        }
+        // What the host last reported, so that it tells only what changed.
+        static Activity seenActivity;
+        static HashSet<Dialog> seenDialogs = new HashSet<Dialog>();
+        static HashSet<PopupWindow> seenPopups = new HashSet<PopupWindow>();
+        static int seenOutsideIntents;
 
         /// <summary>Runs one step of the device, then lays new windows out and reports what changed.</summary>
-        static State seen = new State();
-
         static void Run(Action step)
         {
             try
@@ -202,22 +195,22 @@ Points are in the view's own pixels.
                 Console.WriteLine("error while drawing: " + e.GetType().FullName + ": " + e.Message);
             }
             Activity activity = Device.CurrentActivity;
-            if (activity != seen.Activity)
+            if (activity != seenActivity)
             {
-                seen.Activity = activity;
+                seenActivity = activity;
                 object form = activity?.GetType().GetProperty("FormModel")?.GetValue(activity);
                 Console.WriteLine(activity == null ? "no activity" : "activity " + activity.GetType().FullName
                     + (form == null ? "" : ", form " + form.GetType().FullName) + (activity.Title == null ? "" : ", title \"" + activity.Title + "\""));
             }
-            foreach (Dialog d in Device.Dialogs.Where(d => !seen.Dialogs.Contains(d)))
+            foreach (Dialog d in Device.Dialogs.Where(d => !seenDialogs.Contains(d)))
                 Console.WriteLine(Describe(d));
-            seen.Dialogs = new HashSet<Dialog>(Device.Dialogs);
-            foreach (PopupWindow p in PopupWindow.Showing.Where(p => !seen.Popups.Contains(p)))
+            seenDialogs = new HashSet<Dialog>(Device.Dialogs);
+            foreach (PopupWindow p in PopupWindow.Showing.Where(p => !seenPopups.Contains(p)))
                 Console.WriteLine("popup shown (see tree)");
-            seen.Popups = new HashSet<PopupWindow>(PopupWindow.Showing);
-            foreach (Intent i in Device.OutsideIntents.Skip(seen.OutsideIntents))
+            seenPopups = new HashSet<PopupWindow>(PopupWindow.Showing);
+            foreach (Intent i in Device.OutsideIntents.Skip(seenOutsideIntents))
                 Console.WriteLine("outside intent " + i.Action + (i.Data == null ? "" : " " + i.Data));
-            seen.OutsideIntents = Device.OutsideIntents.Count;
+            seenOutsideIntents = Device.OutsideIntents.Count;
         }
 
         static void Command(string[] w, string line)

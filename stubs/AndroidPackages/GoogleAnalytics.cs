@@ -1,5 +1,5 @@
-// Stand-in for the Google Analytics v3 binding (namespace Google.Analytics.Tracking): builds the hit maps the callers
-// send and sends nothing anywhere.
+// Stand-in for the Google Analytics v3 binding (namespace Google.Analytics.Tracking): the tracker and the hit builder
+// that the callers use; nothing is recorded or sent anywhere.
 using System.Collections.Generic;
 using Android.App;
 using Android.Content;
@@ -30,34 +30,24 @@ namespace Google.Analytics.Tracking
 
     public class MapBuilder : Java.Lang.Object
     {
-        readonly Dictionary<string, string> map = new Dictionary<string, string>();
-
-        MapBuilder Put(string key, object value)
-        {
-            if (value != null)
-                map[key] = value.ToString();
-            return this;
-        }
-
         public IDictionary<string, string> Build()
         {
-            return new Dictionary<string, string>(map);
+            return new Dictionary<string, string>();
         }
 
         public static MapBuilder CreateEvent(string category, string action, string label, Java.Lang.Long value)
         {
-            return new MapBuilder().Put("&t", "event").Put("&ec", category).Put("&ea", action).Put("&el", label).Put("&ev", value);
+            return new MapBuilder();
         }
 
         public static MapBuilder CreateException(string exceptionDescription, Java.Lang.Boolean fatal)
         {
-            return new MapBuilder().Put("&t", "exception").Put("&exd", exceptionDescription).Put("&exf", fatal);
+            return new MapBuilder();
         }
 
         public static MapBuilder CreateTransaction(string transactionId, string affiliation, Java.Lang.Double revenue, Java.Lang.Double tax, Java.Lang.Double shipping, string currencyCode)
         {
-            return new MapBuilder().Put("&t", "transaction").Put("&ti", transactionId).Put("&ta", affiliation)
-                .Put("&tr", revenue).Put("&tt", tax).Put("&ts", shipping).Put("&cu", currencyCode);
+            return new MapBuilder();
         }
     }
 }

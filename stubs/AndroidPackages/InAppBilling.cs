@@ -1,10 +1,7 @@
 // Stand-in for the Xamarin.InAppBilling component (namespace Xamarin.InAppBilling): a billing connection to a store
-// that is not there. Connecting works, the owned purchases are those a test sets with InAppBillingStore.SetPurchase
-// (none otherwise), and buying answers that billing is unavailable (response 3): nothing is ever paid here.
-// Also the component's resource class (Resource.String.library_name).
-using System;
+// that is not there. Connecting works, nothing is owned, and buying answers that billing is unavailable (response 3):
+// nothing is ever paid here. Also the component's resource class (Resource.String.library_name).
 using System.Collections.Generic;
-using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -27,53 +24,17 @@ namespace Xamarin.InAppBilling
 
     public enum InAppBillingErrorType
     {
-        Unknown,
-        BillingNotSupported,
-        SubscriptionsNotSupported,
-        ProductsUnavailable,
-        ServiceConnectionError,
-        VerificationError,
     }
 
     public static class ItemType
     {
         public const string Product = "inapp";
-        public const string Subscription = "subs";
     }
 
     public class Purchase
     {
         public string OrderId { get; set; }
         public string ProductId { get; set; }
-    }
-
-    /// <summary>
-    /// The purchases that the (absent) store reports as owned: empty unless a test sets one.
-    /// </summary>
-    public static class InAppBillingStore
-    {
-        static readonly List<Purchase> purchases = new List<Purchase>();
-
-        /// <summary>
-        /// For tests only: makes the store report productId as owned.
-        /// </summary>
-        public static void SetPurchase(string productId)
-        {
-            lock (purchases)
-                purchases.Add(new Purchase { ProductId = productId, OrderId = "test-" + productId });
-        }
-
-        public static void Clear()
-        {
-            lock (purchases)
-                purchases.Clear();
-        }
-
-        internal static IList<Purchase> Owned()
-        {
-            lock (purchases)
-                return purchases.ToList();
-        }
     }
 
     public class InAppBillingServiceConnection : Java.Lang.Object
@@ -133,7 +94,7 @@ namespace Xamarin.InAppBilling
 
         public IList<Purchase> GetPurchases(string itemType)
         {
-            return itemType == ItemType.Product ? InAppBillingStore.Owned() : new List<Purchase>();
+            return new List<Purchase>();
         }
 
         /// <summary>
@@ -155,15 +116,10 @@ namespace Xamarin.InAppBilling
     }
 
     // The component's own resource class: its one string id, which an app's Resource.UpdateIdValues copies its
-    // number into (a number the resource table gives).
-    public partial class Resource
+    // number into.
+    public class Resource
     {
-        static Resource()
-        {
-            global::Android.Runtime.ResourceIdManager.UpdateIdValues();
-        }
-
-        public partial class String
+        public class String
         {
             public static int library_name;
         }

@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Avalonia.Controls;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
+using Belrelio.Diagrams.UI;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
 using Xunit;
@@ -19,26 +19,35 @@ namespace Belrelio.Diagrams.Tests
     public class ArrangeTests
     {
         /// <summary>
-        /// Opens the window, selects both shapes and the pane's tab; gives back the pane's button
-        /// finder (by the model command each button carries).
+        /// Selects both shapes and shows the pane; gives back the pane's button finder (by the
+        /// command each button carries, of the document model or of another of its models).
         /// </summary>
-        private static Func<string, ICommand> OpenArrangePane(out MainWindow window)
+        private static Func<string, ICommand> ShowArrangePane(MainWindow window, CommandManager commands = null)
         {
-            var w = Open();
-            window = w;
-            w.Model.DocumentModel.SelectAll();
-            w.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "rightPaneTabControl").SelectedIndex = 3;
-            RunUntil(() => w.GetVisualDescendants().OfType<ArrangePane>().Any());
-            var buttons = w.GetVisualDescendants().OfType<ArrangePane>().Single().GetVisualDescendants().OfType<Button>().ToList();
-            return name => buttons.Single(b => b.Command == w.Model.DocumentModel.Commands[name]).Command;
+            window.Model.DocumentModel.SelectAll();
+            var buttons = ShowPane<ArrangePane>(window, "rightPaneTabControl", 3).GetVisualDescendants().OfType<Button>().ToList();
+            return name => buttons.Single(b => b.Command == (commands ?? window.Model.DocumentModel.Commands)[name]).Command;
+        }
+
+        /// <summary>
+        /// Joins the first shape to the second by a connection between their figure ports.
+        /// </summary>
+        private static Connection ConnectTheShapes(DocumentModel doc)
+        {
+            var nodes = doc.Page.Elements.OfType<INode>().ToList();
+            var connection = new Connection();
+            doc.Page.Elements.Add(connection);
+            ConnectionHelper.Connect(nodes[0].FigurePort, connection.StartPort);
+            ConnectionHelper.Connect(nodes[1].FigurePort, connection.EndPort);
+            return connection;
         }
 
         [Fact]
         public async Task AlignTopFromThePaneIsUndone()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var button = OpenArrangePane(out var window);
+                var button = ShowArrangePane(window);
                 var shapes = window.Model.DocumentModel.SelectionService.Selection.Cast<IDrawingElement>().ToList();
                 double before = shapes[1].GetBoundingBox().Top;
                 Assert.NotEqual(shapes[0].GetBoundingBox().Top, before);
@@ -46,59 +55,48 @@ namespace Belrelio.Diagrams.Tests
                 Assert.Equal(shapes[0].GetBoundingBox().Top, shapes[1].GetBoundingBox().Top, 6);
                 window.Model.DocumentModel.Commands["Undo"].Execute(null);
                 Assert.Equal(before, shapes[1].GetBoundingBox().Top, 6);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task GroupAndUngroupFromThePane()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var button = OpenArrangePane(out var window);
+                var button = ShowArrangePane(window);
                 var page = window.Model.DocumentModel.Page;
                 button("Group").Execute(null);
                 Assert.IsAssignableFrom<IGroup>(Assert.Single(page.Elements));
                 Assert.True(button("Ungroup").CanExecute(null));
                 button("Ungroup").Execute(null);
                 Assert.Equal(2, page.Elements.Count);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task AutoLayoutFromThePaneMovesConnectedShapes()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                OpenArrangePane(out var window);
                 var doc = window.Model.DocumentModel;
+                var button = ShowArrangePane(window, doc.FlowChartModel.Commands);
                 var nodes = doc.Page.Elements.OfType<INode>().ToList();
-                var connection = new Connection();
-                doc.Page.Elements.Add(connection);
-                ConnectionHelper.Connect(nodes[0].FigurePort, connection.StartPort);
-                ConnectionHelper.Connect(nodes[1].FigurePort, connection.EndPort);
+                ConnectTheShapes(doc);
                 var before = nodes.Select(n => n.GetBoundingBox().Location).ToList();
-                var buttons = window.GetVisualDescendants().OfType<ArrangePane>().Single().GetVisualDescendants().OfType<Button>();
-                buttons.Single(b => b.Command == doc.FlowChartModel.Commands["AutoLayout"]).Command.Execute(null);
+                button("AutoLayout").Execute(null);
                 RunUntil(() => doc.FlowChartModel.LayoutTime > TimeSpan.Zero);
                 Assert.NotEqual(before, nodes.Select(n => n.GetBoundingBox().Location).ToList());
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task LineKindsFromThePaneSetTheRouteAndAreUndone()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var button = OpenArrangePane(out var window);
+                var button = ShowArrangePane(window);
                 var doc = window.Model.DocumentModel;
-                var nodes = doc.Page.Elements.OfType<INode>().ToList();
-                var connection = new Connection();
-                doc.Page.Elements.Add(connection);
-                ConnectionHelper.Connect(nodes[0].FigurePort, connection.StartPort);
-                ConnectionHelper.Connect(nodes[1].FigurePort, connection.EndPort);
+                var connection = ConnectTheShapes(doc);
                 doc.SelectionService.Select(connection, Belrelio.Drawing.SelectionMode.Replace);
                 Assert.True(button("CurvedLines").CanExecute(null));
                 button("CurvedLines").Execute(null);
@@ -109,16 +107,15 @@ namespace Belrelio.Diagrams.Tests
                 Assert.Equal(ConnectionRouteType.Straight, connection.RouteType);
                 doc.Commands["Undo"].Execute(null);
                 Assert.Equal(ConnectionRouteType.Stepped, connection.RouteType);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task ConnectFromThePaneJoinsTheTwoShapes()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var button = OpenArrangePane(out var window);
+                var button = ShowArrangePane(window);
                 var page = window.Model.DocumentModel.Page;
                 var nodes = page.Elements.OfType<INode>().ToList();
                 button("Connect").Execute(null);
@@ -127,28 +124,23 @@ namespace Belrelio.Diagrams.Tests
                 Assert.Same(nodes[1], ConnectionHelper.GetConnector(connection.EndPort).Master);
                 window.Model.DocumentModel.Commands["Undo"].Execute(null);
                 Assert.Empty(page.Elements.OfType<IConnection>());
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task LayersPaneAddsAndRemovesALayerRow()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                OpenArrangePane(out var window);
                 var doc = window.Model.DocumentModel;
-                window.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "leftPaneTabControl").SelectedIndex = 2;
-                RunUntil(() => window.GetVisualDescendants().OfType<LayersPane>().Any());
-                var buttons = window.GetVisualDescendants().OfType<LayersPane>().Single().GetVisualDescendants().OfType<Button>().ToList();
+                var buttons = ShowPane<LayersPane>(window, "leftPaneTabControl", 2).GetVisualDescendants().OfType<Button>().ToList();
                 ICommand Button(string name) => buttons.Single(b => b.Command == doc.LayerCommands.Commands[name]).Command;
                 Button("AddLayer").Execute(null);
                 Assert.True(doc.OutlineService.Outlines[0].IsLayer);
                 Button("RemoveLayer").Execute(null);
                 Assert.DoesNotContain(doc.OutlineService.Outlines, o => o.IsLayer);
                 Assert.Equal(2, doc.OutlineService.Outlines.Count);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Threading;
@@ -27,12 +26,10 @@ namespace Belrelio.Diagrams.Tests
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".svg");
             try
             {
-                await session.Dispatch(() =>
+                await InWindow(window =>
                 {
-                    var window = Open(new FileAt(path));
                     var model = window.Model;
-                    RunUntil(() => model.ToolboxModel.Items != null && model.ToolboxModel.Items.Count > 0);
-                    model.DocumentModel.Insert(model.ToolboxModel.Items[0]);
+                    model.DocumentModel.Insert(Toolbox(window).Items[0]);
                     using (var stream = File.Create(path))
                     {
                         var written = model.FileModel.ExportDocument(model.DocumentModel.Document, model.DocumentModel.Page, stream, DrawingExportFormat.Svg, new ExportModel(model.Container, model));
@@ -42,11 +39,10 @@ namespace Belrelio.Diagrams.Tests
                     // its arrow shapes) the pane then draws.
                     model.AppModel.Commands["Open"].Execute(null);
                     RunUntil(() => model.DocumentModels.Count == 2);
-                    RunUntil(() => model.ToolboxModel.Items != null && model.ToolboxModel.Items.Count > 0);
+                    Toolbox(window);
                     Dispatcher.UIThread.RunJobs();
                     Assert.NotEmpty(model.DocumentModel.Page.Elements);
-                    window.Close();
-                }, CancellationToken.None);
+                }, new FileAt(path));
             }
             finally
             {
@@ -57,9 +53,8 @@ namespace Belrelio.Diagrams.Tests
         [Fact]
         public async Task AccountMenuLogInShowsTheLogInForm()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var window = Open();
                 var user = window.Model.Container.Resolve<UserModel>();
                 RunUntil(() => user.CurrentUser != null);
                 var button = window.GetVisualDescendants().OfType<UserToolBar>().Single()
@@ -73,8 +68,7 @@ namespace Belrelio.Diagrams.Tests
                 flyout.Hide();
                 command.Execute(null);
                 RunUntil(() => window.GetVisualDescendants().OfType<Control>().Any(c => c is LoginControl || c is ProfileControl));
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.LogicalTree;
@@ -26,12 +25,10 @@ namespace Belrelio.Diagrams.Tests
             File.WriteAllBytes(path, png);
             try
             {
-                await session.Dispatch(() =>
+                await InWindow(window =>
                 {
-                    var window = Open(new FileAt(path));
                     var document = window.Model.DocumentModel;
-                    var shape = (ISupportFill)document.Page.Elements[0];
-                    document.SelectionService.Select(shape, Belrelio.Drawing.SelectionMode.Replace);
+                    var shape = (ISupportFill)SelectFirstShape(window);
                     // The "%" tab, then the image fill toggle: the image section with its two buttons.
                     window.GetLogicalDescendants().OfType<TabItem>().Single(t => t.Content is FillEditorPane).IsSelected = true;
                     document.FillEditorService.BitmapFillEditor.IsFillType = true;
@@ -44,8 +41,7 @@ namespace Belrelio.Diagrams.Tests
                     Assert.True(FillPattern.IsFillTransparent(shape.Fill));
                     document.Commands["Undo"].Execute(null);
                     Assert.Equal(png, ((BitmapFill)shape.Fill).Image);
-                    window.Close();
-                }, CancellationToken.None);
+                }, new FileAt(path));
             }
             finally
             {

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Controls;
@@ -16,41 +15,27 @@ namespace Belrelio.Diagrams.Tests
 {
     public class FormatTests
     {
-        /// <summary>
-        /// The window with its first shape selected, as a click on it leaves it.
-        /// </summary>
-        private static (MainWindow window, IDrawingElement shape) OpenWithSelectedShape()
-        {
-            var window = Open();
-            var document = window.Model.DocumentModel;
-            var shape = (IDrawingElement)document.Page.Elements[0];
-            document.SelectionService.Select(shape, Belrelio.Drawing.SelectionMode.Replace);
-            Dispatcher.UIThread.RunJobs();
-            return (window, shape);
-        }
-
         [Fact]
         public async Task FillPaneTurnsTheShapesFillIntoAGradientAndUndoTurnsItBack()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var (window, shape) = OpenWithSelectedShape();
+                var shape = SelectFirstShape(window);
                 var document = window.Model.DocumentModel;
                 // The pane's linear gradient toggle: the fill editor edits the shape's fill first.
                 document.FillEditorService.LinearFillEditor.IsFillType = true;
                 Assert.IsType<MultiStepLinearFill>(((ISupportFill)shape).Fill);
                 document.Commands["Undo"].Execute(null);
                 Assert.IsType<SolidFill>(((ISupportFill)shape).Fill);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task BoldButtonOfTheShapePaneMakesTheShapesTextBold()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var (window, shape) = OpenWithSelectedShape();
+                var shape = SelectFirstShape(window);
                 var bold = window.GetVisualDescendants().OfType<ShapePropertiesPane>().Single()
                     .GetVisualDescendants().OfType<ToggleButton>().Single(t => (t.Content as TextBlock)?.Text == "B");
                 var point = bold.TranslatePoint(new Point(bold.Bounds.Width / 2, bold.Bounds.Height / 2), window).Value;
@@ -58,8 +43,7 @@ namespace Belrelio.Diagrams.Tests
                 window.MouseUp(point, MouseButton.Left);
                 Dispatcher.UIThread.RunJobs();
                 Assert.True(((ISupportText)shape).IsBold);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using Avalonia.Controls;
 using Avalonia.Headless;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
@@ -55,35 +56,74 @@ namespace Belrelio.Diagrams.Tests
             }
         }
 
+        /// <summary>
+        /// Runs a test on the session's UI thread with a window opened for it, and closes the window.
+        /// </summary>
+        internal static Task InWindow(Action<MainWindow> test, IFileSystemProvider files = null)
+        {
+            return session.Dispatch(() =>
+            {
+                var window = Open(files);
+                test(window);
+                window.Close();
+            }, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// Lets the dispatcher run until the toolbox, which builds on a background thread, has its items.
+        /// </summary>
+        internal static ToolboxModel Toolbox(MainWindow window)
+        {
+            RunUntil(() => window.Model.ToolboxModel.Items?.Count > 0);
+            return window.Model.ToolboxModel;
+        }
+
+        /// <summary>
+        /// Selects the page's first shape, as a click on it leaves it.
+        /// </summary>
+        internal static IDrawingElement SelectFirstShape(MainWindow window)
+        {
+            var document = window.Model.DocumentModel;
+            var shape = (IDrawingElement)document.Page.Elements[0];
+            document.SelectionService.Select(shape, Belrelio.Drawing.SelectionMode.Replace);
+            Dispatcher.UIThread.RunJobs();
+            return shape;
+        }
+
+        /// <summary>
+        /// Picks a side pane's tab and lets the dispatcher run until the pane is shown.
+        /// </summary>
+        internal static T ShowPane<T>(MainWindow window, string tabControl, int index) where T : Control
+        {
+            window.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == tabControl).SelectedIndex = index;
+            RunUntil(() => window.GetVisualDescendants().OfType<T>().Any());
+            return window.GetVisualDescendants().OfType<T>().Single();
+        }
+
         [Fact]
         public async Task WindowStartsWithADocumentAndAPage()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var window = Open();
                 Assert.NotNull(window.Model);
                 Assert.IsType<DocumentModel>(window.Model.DocumentModel);
                 Assert.NotNull(window.Model.DocumentModel.Page);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task ToolboxItemClickedAddsAShapeToThePage()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var window = Open();
-                var toolbox = window.Model.ToolboxModel;
-                RunUntil(() => toolbox.Items != null && toolbox.Items.Count > 0);
+                var toolbox = Toolbox(window);
                 var page = window.Model.DocumentModel.Page;
                 int before = page.Elements.Count;
                 // What the pane's item does on a click (press and release without a drag).
                 window.Model.DocumentModel.Insert(toolbox.Items[0]);
                 Dispatcher.UIThread.RunJobs();
                 Assert.Equal(before + 1, page.Elements.Count);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
@@ -92,20 +132,17 @@ namespace Belrelio.Diagrams.Tests
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
             try
             {
-                await session.Dispatch(() =>
+                await InWindow(window =>
                 {
-                    var files = new FileAt(path);
-                    var window = Open(files);
                     // The menu's "Export..." item: it opens the export dialog.
                     window.Model.AppModel.Commands["Export"].Execute(null);
                     FATaskDialog dialog = null;
                     RunUntil(() => (dialog = window.GetVisualDescendants().OfType<FATaskDialog>().FirstOrDefault()) != null);
-                    var model = (ExportModel)((Avalonia.Controls.Control)dialog.Content).DataContext;
+                    var model = (ExportModel)((Control)dialog.Content).DataContext;
                     model.ExportFormat = model.Formats.Single(f => f.Value == DrawingExportFormat.Png);
                     dialog.Hide(FATaskDialogStandardResult.OK);
                     RunUntil(() => File.Exists(path) && new FileInfo(path).Length > 8);
-                    window.Close();
-                }, CancellationToken.None);
+                }, new FileAt(path));
                 byte[] head = File.ReadAllBytes(path).Take(8).ToArray();
                 Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, head);
             }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Threading;
@@ -15,15 +14,13 @@ namespace Belrelio.Diagrams.Tests
         [Fact]
         public async Task OrientationOfThePagePaneTurnsThePageAndUndoTurnsItBack()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var window = Open();
                 var page = window.Model.DocumentModel.Page;
                 // The right pane's first tab, "Page properties".
-                window.GetVisualDescendants().OfType<TabControl>().Single(t => t.Name == "rightPaneTabControl").SelectedIndex = 0;
+                var pane = ShowPane<PagePropertiesPane>(window, "rightPaneTabControl", 0);
                 ComboBox orientation = null;
-                RunUntil(() => (orientation = window.GetVisualDescendants().OfType<PagePropertiesPane>().SingleOrDefault()?
-                    .GetVisualDescendants().OfType<ComboBox>().FirstOrDefault(c => c.ItemsSource is IList<PageOrientation>)) != null);
+                RunUntil(() => (orientation = pane.GetVisualDescendants().OfType<ComboBox>().FirstOrDefault(c => c.ItemsSource is IList<PageOrientation>)) != null);
                 Assert.Equal(PageOrientation.Portrait, orientation.SelectedItem);
                 var size = page.Size;
 
@@ -35,8 +32,7 @@ namespace Belrelio.Diagrams.Tests
                 Dispatcher.UIThread.RunJobs();
                 Assert.Equal(PageOrientation.Portrait, page.PageOrientation);
                 Assert.Equal(PageOrientation.Portrait, orientation.SelectedItem);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Headless;
@@ -25,9 +24,8 @@ namespace Belrelio.Diagrams.Tests
         [Fact]
         public async Task FreehandStrokeOnThePageAddsAShape()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var window = Open();
                 var document = window.Model.DocumentModel;
                 document.SetTool(document.FreeHandTool);
                 int before = document.Page.Elements.Count;
@@ -40,18 +38,15 @@ namespace Belrelio.Diagrams.Tests
 
                 Assert.Equal(before + 1, document.Page.Elements.Count);
                 Assert.IsAssignableFrom<IPathShape>(document.Page.Elements[before]);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task ToolboxItemDroppedOnThePageLandsWhereDropped()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var window = Open();
-                var toolbox = window.Model.ToolboxModel;
-                RunUntil(() => toolbox.Items != null && toolbox.Items.Count > 0);
+                var toolbox = Toolbox(window);
                 var document = window.Model.DocumentModel;
                 int before = document.Page.Elements.Count;
 
@@ -70,8 +65,7 @@ namespace Belrelio.Diagrams.Tests
                 Assert.Same(shape, document.SelectionService.PrimarySelection);
                 var bounds = document.LocalContainer.Resolve<ITransformer>(shape).GetLogicalBounds().GetBoundingBox();
                 Assert.True((bounds.Location - document.ViewModel.ToModel(view)).Length < 20, $"dropped at {bounds.Location}");
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Headless;
@@ -16,9 +15,8 @@ namespace Belrelio.Diagrams.Tests
         [Fact]
         public async Task ToolBarButtonsSwitchBetweenShapeToolsAndSelection()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var window = Open();
                 var document = window.Model.DocumentModel;
                 var buttons = window.GetVisualDescendants().OfType<ToolGroupButton>().ToList();
                 var rectangle = buttons.Single(b => b.ToolGroup == window.Model.ToolModel.Rect);
@@ -36,25 +34,21 @@ namespace Belrelio.Diagrams.Tests
                 window.Model.ToolModel.Cancel = true;
                 Assert.Same(document.SelectTool, document.Tool);
                 Assert.False(rectangle.IsChecked);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
 
         [Fact]
         public async Task ToolboxClickSelectsOnlyTheNewShape()
         {
-            await session.Dispatch(() =>
+            await InWindow(window =>
             {
-                var window = Open();
-                var toolbox = window.Model.ToolboxModel;
-                RunUntil(() => toolbox.Items != null && toolbox.Items.Count > 0);
+                var toolbox = Toolbox(window);
                 var document = window.Model.DocumentModel;
                 document.Insert(toolbox.Items[0]);
                 document.Insert(toolbox.Items[0]);
                 Assert.Single(document.SelectionService.Selection);
                 Assert.Same(document.Page.Elements[document.Page.Elements.Count - 1], document.SelectionService.Selection[0]);
-                window.Close();
-            }, CancellationToken.None);
+            });
         }
     }
 }

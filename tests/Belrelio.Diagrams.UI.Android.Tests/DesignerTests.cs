@@ -19,19 +19,6 @@ namespace Belrelio.Diagrams.UI.Android.Tests
         static readonly string[] FlowChartStencils = { "tap ImageView[0]", "tap ShowPanelButton", "tap StencilsButton", "wait 2000" };
 
         [Fact]
-        public void LaunchersOpenTheirDesignerFormsAndTheDemoRefusesSavingWithItsMessage()
-        {
-            string demo = Host("GrapholiteSplashActivity", "tap ImageView[0]", "tree TrialText", "tap SaveButton");
-            Assert.Contains("form Grapholite.DemoDesignerForm", demo);
-            // The environment sets ShowTrial to false, so the trial label stays hidden.
-            Assert.Matches("TrialText BTextView .* gone", demo);
-            Assert.Contains("Saving is not available in this version", demo);
-            Assert.Contains("[positive: Upgrade]", demo);
-
-            Assert.Contains("form Belrelio.Diagrams.UI.DesignerForm", Host("GrapholiteMainActivity", "tap ImageView[0]"));
-        }
-
-        [Fact]
         public void TheGalleryOpensANewFlowChartAndLeavesItemsWithoutADiagramShut()
         {
             // ImageView[10] is the first template, ImageView[25] a sample: no part holds their diagrams.

@@ -10,7 +10,7 @@ namespace Belrelio.Diagrams.UI.Android.Tests
     /// <summary>
     /// Files as the launchers join them: opening (intents at a cold start and while the app runs, the file picker, the
     /// recent list), a picture from a file, export in each format, save and save as under the billing nag, and the
-    /// upgrade form of the demo.
+    /// demo's designer form, which refuses saving and offers its upgrade form.
     /// </summary>
     public class FileTests : AppTests
     {
@@ -101,10 +101,15 @@ namespace Belrelio.Diagrams.UI.Android.Tests
         }
 
         [Fact]
-        public void TheDemosUpgradeFormGoesOnToTheProPageOrBackAndSavingStaysRefused()
+        public void TheDemoRefusesSavingWithItsMessageAndItsUpgradeFormGoesOnToTheProPageOrBack()
         {
-            string output = Host("GrapholiteSplashActivity", "tap ImageView[0]", "tap SaveButton", "answer Upgrade", "tap ContinueFreeButton",
-                "tap SaveAsButton", "answer Upgrade", "tap UpgradeNowButton");
+            string output = Host("GrapholiteSplashActivity", "tap ImageView[0]", "tree TrialText", "tap SaveButton", "answer Upgrade",
+                "tap ContinueFreeButton", "tap SaveAsButton", "answer Upgrade", "tap UpgradeNowButton");
+            Assert.Contains("form Grapholite.DemoDesignerForm", output);
+            // The environment sets ShowTrial to false, so the trial label stays hidden.
+            Assert.Matches("TrialText BTextView .* gone", output);
+            Assert.Contains("Saving is not available in this version", output);
+            Assert.Contains("[positive: Upgrade]", output);
             Assert.Equal(2, output.Split("form Belrelio.Diagrams.UI.UpgradeForm, title \"UPGRADE TO GRAPHOLITE DIAGRAMS PRO\"").Length - 1);
             int pro = output.IndexOf("outside intent android.intent.action.VIEW https://play.google.com/", StringComparison.Ordinal);
             Assert.True(pro > output.IndexOf("> tap UpgradeNowButton", StringComparison.Ordinal));

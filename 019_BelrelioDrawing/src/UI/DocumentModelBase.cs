@@ -1177,6 +1177,44 @@ namespace Belrelio.Drawing.UI
             SelectionService.Select(draw, SelectionMode.Replace);
         }
 
+        public void Replace(ToolboxItem item)
+        {
+            // Everything up to the commit is one undo step; selection of the new element happens
+            // outside it so undo does not have to restore selection state.
+            ChangeTracker.BeginTransaction();
+            IDrawingElement element = SelectionService.PrimarySelection as IDrawingElement;
+            IDrawingElement newElement = item.Create(LocalContainer)[0] as IDrawingElement;
+            // Links, style and design-time state are moved across before the swap so connectors
+            // stay attached to the new element once the old one leaves the tree.
+            Connections.ConnectionHelper.RedirectLinks(element as Connections.IConnectable, newElement as Connections.IConnectable);
+            StyleHelper.CopyStyle(element as StyledAutomated, newElement as StyledAutomated);
+            Container.Resolve<IDesignTimeBehaviour>(element).OnReplace(newElement);
+
+            // Bounds are read before the old element is removed, while its transformer can still
+            // resolve them, and applied to the new element after it is inserted.
+            var bounds = LocalContainer.Resolve<ITransformer>(element).GetLogicalBounds();
+            var layer = element.Parent;
+            // Remembers the position in the parent so the replacement keeps the same z-order slot
+            // instead of being appended on top.
+            var index = layer.Elements.IndexOf(element);
+            layer.Elements.Remove(element);
+            layer.Elements.Insert(index, newElement);
+            LocalContainer.Resolve<ITransformer>(newElement).SetLogicalBounds(bounds);
+            ChangeTracker.CommitTransaction();
+            SelectionService.Select(newElement, SelectionMode.Replace);
+        }
+
+        public bool CanReplace(ToolboxItem item)
+        {
+            if (SelectionService.Selection.Count != 1 || !(SelectionService.PrimarySelection is StyledAutomated))
+                return false;
+            PrototypeToolboxItem prototypeItem = item as PrototypeToolboxItem;
+            if (prototypeItem == null)
+                return false;
+
+            return Container.Resolve<IDesignTimeBehaviour>(SelectionService.PrimarySelection).CanBeReplacedWith(prototypeItem.Prototype.GetType());
+        }
+
         /// <summary>
         /// Rebuilds the document colour list only when the change tracker has reported a change
         /// since the last rebuild; a selection change alone reuses the cached list.

@@ -8,7 +8,7 @@ namespace Android.Widget
 {
     /// <summary>
     /// A text view that runs its Command when clicked and follows the command's CanExecute for its
-    /// enabled state; a click is also raised as the change "Click".
+    /// enabled state.
     /// </summary>
     public class BTextView : TextView, INotifyPropertyChanged
     {
@@ -61,7 +61,6 @@ namespace Android.Widget
             bool b = base.PerformClick();
             if (Command != null)
                 Command.Execute(this);
-            RaisePropertyChanged("Click");
             return b;
         }
 

@@ -1,11 +1,9 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using System.Windows.Input;
 
 namespace Belrelio.Core
 {
@@ -25,7 +23,7 @@ namespace Belrelio.Core
         TwoWay,
         /// <summary>
         /// The view's event (Click, ItemClick, ...), or else its change notification, of that name
-        /// runs the model's method or command.
+        /// runs the model's method.
         /// </summary>
         Action
     }
@@ -44,7 +42,7 @@ namespace Belrelio.Core
     /// One binding of a DataContext. The source path is read from the context's Model segment by
     /// segment ("Name" or "Name[key]"); a null or missing segment leaves the target as it is. An
     /// action calls the method named by the path's last segment with the view and/or ActionName for
-    /// its parameters (by type: string gets ActionName), or runs the command found there.
+    /// its parameters (by type: string gets ActionName).
     /// </summary>
     public class Binding
     {
@@ -211,14 +209,6 @@ namespace Belrelio.Core
             {
                 object[] args = method.GetParameters().Select(p => p.ParameterType == typeof(string) ? (object)ActionName : Target).ToArray();
                 method.Invoke(owner, args);
-                return;
-            }
-            bool found;
-            ICommand command = GetValue(owner, member, out found) as ICommand;
-            object parameter = string.IsNullOrEmpty(ActionName) ? null : ActionName;
-            if (command != null && command.CanExecute(parameter))
-            {
-                command.Execute(parameter);
             }
         }
 
@@ -242,7 +232,7 @@ namespace Belrelio.Core
         {
             string[] parts = segment.TrimEnd(']').Split('[');
             PropertyInfo p = ReflectionHelper.GetProperty(obj, parts[0]);
-            found = p != null && p.GetIndexParameters().Length == 0;
+            found = p != null;
             if (!found)
             {
                 return null;
@@ -250,13 +240,8 @@ namespace Belrelio.Core
             object value = p.GetValue(obj);
             if (parts.Length > 1 && value != null)
             {
-                IList list = value as IList;
-                if (list != null)
-                {
-                    return list[int.Parse(parts[1], CultureInfo.InvariantCulture)];
-                }
-                PropertyInfo item = value.GetType().GetProperties().First(ip => ip.GetIndexParameters().Length == 1);
-                return item.GetValue(value, new object[] { ConvertTo(parts[1], item.GetIndexParameters()[0].ParameterType) });
+                // "Commands[Undo]": the value's string indexer.
+                return ReflectionHelper.GetProperty(value, "Item").GetValue(value, new object[] { parts[1] });
             }
             return value;
         }

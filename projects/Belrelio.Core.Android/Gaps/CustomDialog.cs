@@ -33,8 +33,9 @@ namespace Belrelio.Core
 
     /// <summary>
     /// A message box on the parent form's activity (the current form's without a parent): the
-    /// title, the message or the view of CustomViewResourceId (set up by Init), and one button for
-    /// each flag given, named after it. Show completes with the button pressed.
+    /// title, the message or the CustomView (set, or inflated from CustomViewResourceId and set up
+    /// by Init), and one button for each flag given, named after it. Show completes with the button
+    /// pressed.
     /// </summary>
     public class CustomDialog : IDisposable
     {
@@ -48,7 +49,6 @@ namespace Belrelio.Core
         private string message;
         private DialogButtons buttons;
         private AlertDialog dialog;
-        private View customView;
 
         public CustomDialog(string title, string message, DialogButtons buttons)
             : this(null, title, message, buttons)
@@ -65,6 +65,8 @@ namespace Belrelio.Core
 
         public int CustomViewResourceId { get; set; }
 
+        public View CustomView { get; set; }
+
         public Action<View> Init { get; set; }
 
         /// <summary>
@@ -79,12 +81,15 @@ namespace Belrelio.Core
             dialog = new AlertDialog.Builder(activity).SetTitle(title).SetMessage(message).Create();
             if (CustomViewResourceId != 0)
             {
-                customView = activity.LayoutInflater.Inflate(CustomViewResourceId, null);
+                CustomView = activity.LayoutInflater.Inflate(CustomViewResourceId, null);
                 if (Init != null)
                 {
-                    Init(customView);
+                    Init(CustomView);
                 }
-                dialog.SetView(customView);
+            }
+            if (CustomView != null)
+            {
+                dialog.SetView(CustomView);
             }
             int slot = 0;
             foreach (DialogButtons b in order.Where(b => (buttons & b) != 0).Take(slots.Length))
@@ -109,7 +114,7 @@ namespace Belrelio.Core
 
         public T FindViewById<T>(int id) where T : View
         {
-            return customView == null ? null : customView.FindViewById<T>(id);
+            return CustomView == null ? null : CustomView.FindViewById<T>(id);
         }
 
         public void Dispose()

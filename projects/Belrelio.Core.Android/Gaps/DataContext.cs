@@ -69,8 +69,8 @@ namespace Belrelio.Core
         /// <summary>
         /// targetPath names the target's property, or for an Action binding the target's event or
         /// change notification; sourcePath is read from the Model ("A.B.C", "Commands[Undo]"), and
-        /// for an Action binding names the method or command to run. actionName is handed to the
-        /// converter and to the action.
+        /// for an Action binding names the method to run. actionName is handed to the converter
+        /// and to the action.
         /// </summary>
         public Binding AddBinding(object target, string targetPath, string sourcePath, BindingType bindingType, Func<IBindingConverter> converter, string actionName, bool active)
         {

@@ -8,7 +8,7 @@ namespace Belrelio.Diagrams.UI
     /// </summary>
     public partial class PdfExportFilter
     {
-        private static void AddPdfHyperlink(Element element, PdfFile pdfFile)
+        internal static void AddPdfHyperlink(Element element, PdfFile pdfFile)
         {
             if (element.Hyperlink != null && !string.IsNullOrEmpty(element.Hyperlink.Url))
                 pdfFile.AddLink(element.GetBoundingBox(), element.Hyperlink.Url);

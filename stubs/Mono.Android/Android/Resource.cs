@@ -6,10 +6,8 @@ namespace Android
         public sealed class Attribute
         {
             public const int Checked = 16843014;
-            public const int Checkable = 16843237;
             public const int StateFocused = 16842908;
             public const int StateEnabled = 16842910;
-            public const int StateChecked = 16842912;
             public const int StateSelected = 16842913;
             public const int StatePressed = 16842919;
         }

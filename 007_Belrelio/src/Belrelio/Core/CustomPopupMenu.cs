@@ -57,8 +57,8 @@ namespace Belrelio.Core
                     
                     var item=Adapter[a1.Position] as MenuItemCommand;
                     
-                    // Checkable or disabled items keep the menu open. Checkable ones run their
-                    // command in place.
+                    // Checkable (unless CloseOnClick) or disabled items keep the menu open.
+                    // Checkable ones run their command in place.
                     if(item!=null && item.Command.CanExecute(null) && (!item.Checkable || item.CloseOnClick))
                     {
                         this.Result = (MenuItemBase)Adapter[a1.Position];

@@ -49,18 +49,13 @@ namespace Belrelio.Core
         /// <summary>
         /// The text in the dialog's edit box when the user picks Ok; null when the dialog is cancelled.
         /// </summary>
-        public Task<string> PromtAsync(string header, string message, string value)
+        public async Task<string> PromtAsync(string header, string message, string value)
         {
-            var activity = (Parent ?? Form.CurrentForm).Activity;
-            var text = new Android.Widget.EditText(activity) { Text = value };
-            var result = new TaskCompletionSource<string>();
-            var dialog = new AlertDialog.Builder(activity).SetTitle(header).SetMessage(message).Create();
-            dialog.SetView(text);
-            dialog.SetButton((int)Android.Content.DialogButtonType.Positive, DialogButtons.Ok.ToString(), (s, e) => result.TrySetResult(text.Text));
-            dialog.SetButton((int)Android.Content.DialogButtonType.Negative, DialogButtons.Cancel.ToString(), (s, e) => result.TrySetResult(null));
-            dialog.DismissEvent += (s, e) => result.TrySetResult(null);
-            dialog.Show();
-            return result.Task;
+            var text = new Android.Widget.EditText((Parent ?? Form.CurrentForm).Activity) { Text = value };
+            using (CustomDialog d = new CustomDialog(Parent, header, message, DialogButtons.OkCancel) { CustomView = text })
+            {
+                return await d.Show() == DialogButtons.Ok ? text.Text : null;
+            }
         }
     }
 }

@@ -1,21 +1,11 @@
 // Stand-in for Android's android.animation.Animator (Mono.Android's Android.Animation.Animator): called members
-// only (its listener interface and listener list).
-using System.Collections.Generic;
-
+// only (its listener interface, and removing a listener, which nothing here has added).
 namespace Android.Animation
 {
     public abstract class Animator : Java.Lang.Object
     {
-        readonly List<IAnimatorListener> listeners = new List<IAnimatorListener>();
-
-        public void AddListener(IAnimatorListener listener)
-        {
-            listeners.Add(listener);
-        }
-
         public void RemoveListener(IAnimatorListener listener)
         {
-            listeners.Remove(listener);
         }
 
         public interface IAnimatorListener

@@ -82,17 +82,7 @@ namespace Android.App
         /// </summary>
         public virtual View OnCreateView(View parent, string name, Context context, IAttributeSet attrs)
         {
-            return OnCreateView(name, context, attrs);
-        }
-
-        public virtual View OnCreateView(string name, Context context, IAttributeSet attrs)
-        {
             return null;
-        }
-
-        public virtual void SetContentView(int layoutResID)
-        {
-            SetContentView(LayoutInflater.Inflate(layoutResID, null));
         }
 
         public virtual void SetContentView(View view)
@@ -125,11 +115,6 @@ namespace Android.App
             StartActivityForResult(new Intent(this, activityType), requestCode);
         }
 
-        public void SetResult([GeneratedEnum] Result resultCode)
-        {
-            SetResult(resultCode, null);
-        }
-
         public void SetResult([GeneratedEnum] Result resultCode, Intent data)
         {
             ResultCode = resultCode;
@@ -146,17 +131,6 @@ namespace Android.App
                 return;
             IsFinishing = true;
             Device.Finish(this);
-        }
-
-        /// <summary>
-        /// Runs action at once on the main thread, else posts it to the main queue.
-        /// </summary>
-        public void RunOnUiThread(Action action)
-        {
-            if (Looper.MainLooper.IsCurrentThread)
-                action();
-            else
-                new Handler(Looper.MainLooper).Post(action);
         }
 
         // Lifecycle entry points for Device (the activity manager's part).

@@ -52,7 +52,7 @@ namespace Android.App
             if (!buttons.TryGetValue(which, out b))
                 throw new InvalidOperationException("The dialog has no " + which + " button.");
             if (b.Value != null)
-                b.Value(this, new DialogClickEventArgs((int)which));
+                b.Value(this, new DialogClickEventArgs());
             Dismiss();
         }
 

@@ -50,11 +50,6 @@ namespace Android.App
         }
 
         /// <summary>
-        /// The activities on the back stack, bottom first.
-        /// </summary>
-        public static IReadOnlyList<Activity> Activities { get { return stack.ToList(); } }
-
-        /// <summary>
         /// The activity on top of the back stack (null when none).
         /// </summary>
         public static Activity CurrentActivity { get { return stack.LastOrDefault(); } }
@@ -325,12 +320,12 @@ namespace Android.App
                 Leave(previous);
                 return;
             }
-            if (mode != Android.Content.PM.LaunchMode.Multiple || (intent.Flags & ActivityFlags.SingleTop) != 0)
+            if (mode == Android.Content.PM.LaunchMode.SingleInstance)
             {
                 var existing = stack.LastOrDefault(a => a.GetType() == type && !a.IsFinishing);
-                if (existing != null && (existing == previous || mode != Android.Content.PM.LaunchMode.SingleTop))
+                if (existing != null)
                 {
-                    // A single-top/-task/-instance activity that is already there takes the new intent.
+                    // A single-instance activity that is already there takes the new intent.
                     if (existing != previous)
                     {
                         Pause(previous);
@@ -386,7 +381,7 @@ namespace Android.App
             if (previous == null || previous == CurrentActivity || previous.IsDestroyed)
                 return;
             var attribute = previous.GetType().GetCustomAttribute<ActivityAttribute>(false);
-            if ((attribute != null && attribute.NoHistory) || (previous.Intent != null && (previous.Intent.Flags & ActivityFlags.NoHistory) != 0))
+            if (attribute != null && attribute.NoHistory)
             {
                 previous.IsFinishing = true;
                 stack.Remove(previous);

@@ -1,5 +1,5 @@
 // Stand-in for Android's android.app.ProgressDialog (Mono.Android's Android.App.ProgressDialog, ProgressDialogStyle):
-// keeps its style and whether it is indeterminate.
+// keeps whether it is indeterminate; the style is not kept, as nothing is drawn.
 using Android.Content;
 
 namespace Android.App
@@ -10,19 +10,15 @@ namespace Android.App
         {
         }
 
-        public ProgressDialogStyle Style { get; private set; }
-
         public bool Indeterminate { get; set; }
 
         public void SetProgressStyle(ProgressDialogStyle style)
         {
-            Style = style;
         }
     }
 
     public enum ProgressDialogStyle
     {
         Spinner = 0,
-        Horizontal = 1,
     }
 }

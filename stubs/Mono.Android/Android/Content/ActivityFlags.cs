@@ -1,5 +1,4 @@
-// Stand-in for Mono.Android's Android.Content.ActivityFlags (Intent.FLAG_ACTIVITY_* flags): Device honours NoHistory
-// and SingleTop.
+// Stand-in for Mono.Android's Android.Content.ActivityFlags (Intent.FLAG_ACTIVITY_* flags): the one flag callers set.
 using System;
 
 namespace Android.Content
@@ -7,8 +6,6 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
-        NoHistory = 0x40000000,
-        SingleTop = 0x20000000,
         NewTask = 0x10000000,
     }
 }

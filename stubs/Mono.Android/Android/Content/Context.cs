@@ -1,5 +1,5 @@
 // Stand-in for Android's android.content.Context (Mono.Android's Android.Content.Context): called members only.
-// Files, preferences and external storage live in folders under Device.StorageRoot.
+// Preferences live in folders under Device.StorageRoot.
 using System;
 using System.IO;
 using Android.App;
@@ -36,14 +36,6 @@ namespace Android.Content
         public virtual ContentResolver ContentResolver
         {
             get { return ContentResolver.Instance; }
-        }
-
-        /// <summary>
-        /// The folder "data/&lt;package&gt;/files" under Device.StorageRoot.
-        /// </summary>
-        public virtual Java.IO.File FilesDir
-        {
-            get { return Device.AppFolder("files"); }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for Android's android.content.DialogInterface constants and click arguments (Mono.Android's
-// Android.Content.DialogButtonType, DialogClickEventArgs): which button of a dialog was pressed.
+// Android.Content.DialogButtonType, DialogClickEventArgs): a dialog's buttons, and the arguments of a press (the
+// callers' handlers read none of them).
 using System;
 
 namespace Android.Content
@@ -13,14 +14,5 @@ namespace Android.Content
 
     public class DialogClickEventArgs : EventArgs
     {
-        public DialogClickEventArgs(int which)
-        {
-            Which = which;
-        }
-
-        /// <summary>
-        /// The button pressed (a DialogButtonType value).
-        /// </summary>
-        public int Which { get; private set; }
     }
 }

@@ -115,21 +115,9 @@ namespace Android.Content
         public Intent PutExtra(string name, byte[] value) { Put().PutByteArray(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { Put().PutParcelable(name, value); return this; }
 
-        public Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value)
-        {
-            Put().PutParcelableArrayList(name, value);
-            return this;
-        }
-
         public Java.Lang.Object GetParcelableExtra(string name)
         {
             return extras == null ? null : extras.GetParcelable(name);
-        }
-
-        public override string ToString()
-        {
-            return "Intent { act=" + Action + (Data != null ? " dat=" + Data : "") + (Type != null ? " typ=" + Type : "")
-                + (Component != null ? " cmp=" + Component.Type.FullName : "") + " }";
         }
     }
 }

@@ -11,9 +11,9 @@ namespace Android.Graphics
     /// </summary>
     public class Bitmap : IDisposable
     {
-        public enum Config { Alpha8, Rgb565, Argb4444, Argb8888 }
+        public enum Config { Argb8888 }
 
-        public enum CompressFormat { Jpeg, Png, Webp }
+        public enum CompressFormat { Jpeg, Png }
 
         internal Bitmap(SKBitmap bitmap)
         {
@@ -22,9 +22,6 @@ namespace Android.Graphics
 
         internal SKBitmap SKBitmap { get; private set; }
 
-        /// <summary>
-        /// Only 32-bit ARGB pixels are kept, whatever config is asked for.
-        /// </summary>
         public static Bitmap CreateBitmap(int width, int height, Config config)
         {
             SKBitmap bitmap = new SKBitmap(new SKImageInfo(width, height, SKColorType.Bgra8888, SKAlphaType.Premul));
@@ -57,8 +54,7 @@ namespace Android.Graphics
         /// </summary>
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
-            SKEncodedImageFormat skFormat = format == CompressFormat.Jpeg ? SKEncodedImageFormat.Jpeg
-                : format == CompressFormat.Webp ? SKEncodedImageFormat.Webp : SKEncodedImageFormat.Png;
+            SKEncodedImageFormat skFormat = format == CompressFormat.Jpeg ? SKEncodedImageFormat.Jpeg : SKEncodedImageFormat.Png;
             using (SKImage image = SKImage.FromBitmap(SKBitmap))
             using (SKData data = image.Encode(skFormat, quality))
             {

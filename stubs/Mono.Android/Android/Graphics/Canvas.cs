@@ -9,9 +9,7 @@ namespace Android.Graphics
     public enum SaveFlags
     {
         Matrix = 1,
-        Clip = 2,
         HasAlphaLayer = 4,
-        All = 31,
     }
 
     /// <summary>
@@ -67,14 +65,9 @@ namespace Android.Graphics
             SKCanvas.Translate(dx, dy);
         }
 
-        public void Rotate(float degrees, float px, float py)
-        {
-            SKCanvas.RotateDegrees(degrees, px, py);
-        }
-
         public bool ClipRect(RectF rect)
         {
-            SKCanvas.ClipRect(new SKRect(rect.Left, rect.Top, rect.Right, rect.Bottom));
+            SKCanvas.ClipRect(rect.SKRect);
             return !SKCanvas.IsClipEmpty;
         }
 
@@ -91,22 +84,17 @@ namespace Android.Graphics
 
         public void DrawRect(RectF rect, Paint paint)
         {
-            SKCanvas.DrawRect(new SKRect(rect.Left, rect.Top, rect.Right, rect.Bottom), paint.SKPaint);
-        }
-
-        public void DrawRect(float left, float top, float right, float bottom, Paint paint)
-        {
-            SKCanvas.DrawRect(new SKRect(left, top, right, bottom), paint.SKPaint);
+            SKCanvas.DrawRect(rect.SKRect, paint.SKPaint);
         }
 
         public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint)
         {
-            SKCanvas.DrawRoundRect(new SKRect(rect.Left, rect.Top, rect.Right, rect.Bottom), rx, ry, paint.SKPaint);
+            SKCanvas.DrawRoundRect(rect.SKRect, rx, ry, paint.SKPaint);
         }
 
         public void DrawOval(RectF oval, Paint paint)
         {
-            SKCanvas.DrawOval(new SKRect(oval.Left, oval.Top, oval.Right, oval.Bottom), paint.SKPaint);
+            SKCanvas.DrawOval(oval.SKRect, paint.SKPaint);
         }
 
         public void DrawCircle(float cx, float cy, float radius, Paint paint)
@@ -125,12 +113,11 @@ namespace Android.Graphics
         }
 
         /// <summary>
-        /// Draws text with its baseline at y; x is its left, centre or right by the paint's TextAlign.
+        /// Draws text with its baseline at y; x is its left or right by the paint's TextAlign.
         /// </summary>
         public void DrawText(string text, float x, float y, Paint paint)
         {
-            SKTextAlign align = paint.TextAlign == Paint.Align.Center ? SKTextAlign.Center
-                : paint.TextAlign == Paint.Align.Right ? SKTextAlign.Right : SKTextAlign.Left;
+            SKTextAlign align = paint.TextAlign == Paint.Align.Right ? SKTextAlign.Right : SKTextAlign.Left;
             SKCanvas.DrawText(text, x, y, align, paint.SKFont, paint.SKPaint);
         }
 
@@ -143,7 +130,7 @@ namespace Android.Graphics
             SKRect source = src == null ? new SKRect(0, 0, bitmap.Width, bitmap.Height) : new SKRect(src.Left, src.Top, src.Right, src.Bottom);
             using (SKImage image = SKImage.FromBitmap(bitmap.SKBitmap))
             {
-                SKCanvas.DrawImage(image, source, new SKRect(dst.Left, dst.Top, dst.Right, dst.Bottom), new SKSamplingOptions(SKFilterMode.Linear), paint == null ? null : paint.SKPaint);
+                SKCanvas.DrawImage(image, source, dst.SKRect, new SKSamplingOptions(SKFilterMode.Linear), paint == null ? null : paint.SKPaint);
             }
         }
 

@@ -16,53 +16,14 @@ namespace Android.Graphics
             this.argb = unchecked((uint)argb);
         }
 
-        public Color(int r, int g, int b) : this(r, g, b, 255)
-        {
-        }
-
         public Color(int r, int g, int b, int a)
         {
             this.argb = ((uint)(a & 0xFF) << 24) | ((uint)(r & 0xFF) << 16) | ((uint)(g & 0xFF) << 8) | (uint)(b & 0xFF);
         }
 
-        public byte A { get { return (byte)(argb >> 24); } }
-        public byte R { get { return (byte)(argb >> 16); } }
-        public byte G { get { return (byte)(argb >> 8); } }
-        public byte B { get { return (byte)argb; } }
-
         public int ToArgb()
         {
             return unchecked((int)argb);
-        }
-
-        public static implicit operator int(Color color)
-        {
-            return color.ToArgb();
-        }
-
-        public static bool operator ==(Color a, Color b)
-        {
-            return a.argb == b.argb;
-        }
-
-        public static bool operator !=(Color a, Color b)
-        {
-            return a.argb != b.argb;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is Color && ((Color)obj).argb == argb;
-        }
-
-        public override int GetHashCode()
-        {
-            return (int)argb;
-        }
-
-        public override string ToString()
-        {
-            return "#" + argb.ToString("X8");
         }
 
         /// <summary>
@@ -90,7 +51,6 @@ namespace Android.Graphics
                     case "green": return new Color(unchecked((int)0xFF00FF00));
                     case "blue": return Blue;
                     case "gray": case "grey": return new Color(unchecked((int)0xFF888888));
-                    case "transparent": return Transparent;
                 }
             }
 
@@ -109,11 +69,8 @@ namespace Android.Graphics
         public static Color Green { get { return Of(0xFF008000); } }
         public static Color Blue { get { return Of(0xFF0000FF); } }
         public static Color LightGray { get { return Of(0xFFD3D3D3); } }
-        public static Color LightGreen { get { return Of(0xFF90EE90); } }
         public static Color LightBlue { get { return Of(0xFFADD8E6); } }
         public static Color AliceBlue { get { return Of(0xFFF0F8FF); } }
-        public static Color Bisque { get { return Of(0xFFFFE4C4); } }
-        public static Color BlueViolet { get { return Of(0xFF8A2BE2); } }
         public static Color Violet { get { return Of(0xFFEE82EE); } }
     }
 }

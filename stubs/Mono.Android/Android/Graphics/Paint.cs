@@ -10,7 +10,6 @@ namespace Android.Graphics
     public enum PaintFlags
     {
         AntiAlias = 1,
-        LinearText = 64,
     }
 
     public enum PaintHinting
@@ -22,41 +21,33 @@ namespace Android.Graphics
     /// <summary>
     /// How to draw a shape, text or bitmap: colour, stroke, shader, path effect and text settings.
     /// </summary>
-    public class Paint : IDisposable
+    public class Paint
     {
         public enum Style { Fill, Stroke, FillAndStroke }
 
-        public enum Cap { Butt, Round, Square }
+        public enum Cap { Butt, Round }
 
-        public enum Align { Left, Center, Right }
+        public enum Align { Left, Right }
 
         /// <summary>
-        /// Font distances from the baseline; ascent and top are negative (above the baseline).
+        /// Font distances from the baseline; the ascent is negative (above the baseline).
         /// </summary>
         public class FontMetrics : IDisposable
         {
-            public float Top;
             public float Ascent;
             public float Descent;
             public float Bottom;
-            public float Leading;
 
             public void Dispose()
             {
             }
         }
 
-        public class FontMetricsInt : IDisposable
+        /// <summary>
+        /// The whole-pixel font metrics; the callers read none of them.
+        /// </summary>
+        public class FontMetricsInt
         {
-            public int Top;
-            public int Ascent;
-            public int Descent;
-            public int Bottom;
-            public int Leading;
-
-            public void Dispose()
-            {
-            }
         }
 
         private Shader shader;
@@ -65,15 +56,10 @@ namespace Android.Graphics
         private Style style = Style.Fill;
         private Cap cap = Cap.Butt;
 
-        public Paint() : this((PaintFlags)0)
-        {
-        }
-
         public Paint(PaintFlags flags)
         {
             SKPaint = new SKPaint { Color = SKColors.Black, IsAntialias = (flags & PaintFlags.AntiAlias) != 0 };
             SKFont = new SKFont(SKTypeface.Default, 12);
-            LinearText = (flags & PaintFlags.LinearText) != 0;
         }
 
         /// <summary>
@@ -124,7 +110,7 @@ namespace Android.Graphics
             set
             {
                 cap = value;
-                SKPaint.StrokeCap = value == Cap.Butt ? SKStrokeCap.Butt : value == Cap.Round ? SKStrokeCap.Round : SKStrokeCap.Square;
+                SKPaint.StrokeCap = value == Cap.Round ? SKStrokeCap.Round : SKStrokeCap.Butt;
             }
         }
 
@@ -225,20 +211,12 @@ namespace Android.Graphics
         public FontMetrics GetFontMetrics()
         {
             SKFontMetrics m = SKFont.Metrics;
-            return new FontMetrics { Top = m.Top, Ascent = m.Ascent, Descent = m.Descent, Bottom = m.Bottom, Leading = m.Leading };
+            return new FontMetrics { Ascent = m.Ascent, Descent = m.Descent, Bottom = m.Bottom };
         }
 
         public FontMetricsInt GetFontMetricsInt()
         {
-            SKFontMetrics m = SKFont.Metrics;
-            return new FontMetricsInt
-            {
-                Top = (int)Math.Floor(m.Top),
-                Ascent = (int)Math.Round(m.Ascent),
-                Descent = (int)Math.Round(m.Descent),
-                Bottom = (int)Math.Ceiling(m.Bottom),
-                Leading = (int)Math.Round(m.Leading),
-            };
+            return new FontMetricsInt();
         }
 
         /// <summary>
@@ -250,15 +228,6 @@ namespace Android.Graphics
             {
                 path.SKPath.AddPath(textPath);
             }
-        }
-
-        public void Dispose()
-        {
-            Dispose(true);
-        }
-
-        protected virtual void Dispose(bool disposing)
-        {
         }
     }
 }

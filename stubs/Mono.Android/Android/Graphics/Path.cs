@@ -6,11 +6,11 @@ using SkiaSharp;
 namespace Android.Graphics
 {
     /// <summary>
-    /// A outline of lines and curves, drawn or filled by a canvas.
+    /// An outline of lines and curves, drawn or filled by a canvas.
     /// </summary>
     public class Path : IDisposable
     {
-        public enum FillType { Winding, EvenOdd, InverseWinding, InverseEvenOdd }
+        public enum FillType { Winding, EvenOdd }
 
         public Path()
         {
@@ -21,9 +21,7 @@ namespace Android.Graphics
 
         public void SetFillType(FillType fillType)
         {
-            SKPath.FillType = fillType == FillType.EvenOdd ? SKPathFillType.EvenOdd
-                : fillType == FillType.InverseWinding ? SKPathFillType.InverseWinding
-                : fillType == FillType.InverseEvenOdd ? SKPathFillType.InverseEvenOdd : SKPathFillType.Winding;
+            SKPath.FillType = fillType == FillType.EvenOdd ? SKPathFillType.EvenOdd : SKPathFillType.Winding;
         }
 
         public void MoveTo(float x, float y)

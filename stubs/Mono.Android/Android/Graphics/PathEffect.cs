@@ -1,6 +1,5 @@
 // Stand-in for Android's android.graphics.PathEffect and DashPathEffect (Mono.Android's Android.Graphics.PathEffect,
 // DashPathEffect): called members only, handed on to SkiaSharp's SKPathEffect.
-using System;
 using SkiaSharp;
 
 namespace Android.Graphics
@@ -8,13 +7,9 @@ namespace Android.Graphics
     /// <summary>
     /// Base of the effects that change a path before it is stroked.
     /// </summary>
-    public class PathEffect : IDisposable
+    public class PathEffect
     {
         internal SKPathEffect SKPathEffect { get; set; }
-
-        public void Dispose()
-        {
-        }
     }
 
     /// <summary>

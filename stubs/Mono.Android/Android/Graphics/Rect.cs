@@ -1,12 +1,14 @@
-// Stand-in for Android's android.graphics.Rect, RectF and PointF (Mono.Android's Android.Graphics.Rect, RectF, PointF): called members only.
+// Stand-in for Android's android.graphics.Rect and RectF (Mono.Android's Android.Graphics.Rect, RectF): called members
+// only.
 using System;
+using SkiaSharp;
 
 namespace Android.Graphics
 {
     /// <summary>
     /// Integer rectangle given by its four edges.
     /// </summary>
-    public class Rect : IDisposable
+    public class Rect
     {
         public Rect()
         {
@@ -42,10 +44,6 @@ namespace Android.Graphics
         {
             return Bottom - Top;
         }
-
-        public void Dispose()
-        {
-        }
     }
 
     /// <summary>
@@ -69,6 +67,14 @@ namespace Android.Graphics
         public float Top { get; set; }
         public float Right { get; set; }
         public float Bottom { get; set; }
+
+        /// <summary>
+        /// The same rectangle as SkiaSharp's SKRect, for the canvas.
+        /// </summary>
+        internal SKRect SKRect
+        {
+            get { return new SKRect(Left, Top, Right, Bottom); }
+        }
 
         public float Width()
         {
@@ -98,20 +104,5 @@ namespace Android.Graphics
         public void Dispose()
         {
         }
-    }
-
-    /// <summary>
-    /// Float point.
-    /// </summary>
-    public class PointF
-    {
-        public PointF(float x, float y)
-        {
-            X = x;
-            Y = y;
-        }
-
-        public float X { get; set; }
-        public float Y { get; set; }
     }
 }

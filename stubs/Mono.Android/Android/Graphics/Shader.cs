@@ -1,7 +1,6 @@
 // Stand-in for Android's android.graphics.Shader, LinearGradient, RadialGradient and BitmapShader (Mono.Android's
 // Android.Graphics.Shader with its TileMode, LinearGradient, RadialGradient, BitmapShader): called members only,
 // handed on to SkiaSharp's SKShader.
-using System;
 using System.Linq;
 using SkiaSharp;
 
@@ -10,9 +9,9 @@ namespace Android.Graphics
     /// <summary>
     /// Base of the objects that give a paint its colours across the area drawn.
     /// </summary>
-    public class Shader : IDisposable
+    public class Shader
     {
-        public enum TileMode { Clamp, Repeat, Mirror }
+        public enum TileMode { Clamp, Repeat }
 
         private SKShader shader;
         private SKMatrix localMatrix = SKMatrix.Identity;
@@ -37,16 +36,12 @@ namespace Android.Graphics
 
         internal static SKShaderTileMode AsSKTileMode(TileMode mode)
         {
-            return mode == TileMode.Repeat ? SKShaderTileMode.Repeat : mode == TileMode.Mirror ? SKShaderTileMode.Mirror : SKShaderTileMode.Clamp;
+            return mode == TileMode.Repeat ? SKShaderTileMode.Repeat : SKShaderTileMode.Clamp;
         }
 
         internal static SKColor[] AsSKColors(int[] colors)
         {
             return colors.Select(c => new SKColor(unchecked((uint)c))).ToArray();
-        }
-
-        public void Dispose()
-        {
         }
     }
 
@@ -67,7 +62,7 @@ namespace Android.Graphics
     }
 
     /// <summary>
-    /// A bitmap's pixels, repeated, mirrored or edge-stretched beyond it.
+    /// A bitmap's pixels, repeated or edge-stretched beyond it.
     /// </summary>
     public class BitmapShader : Shader
     {

@@ -18,7 +18,7 @@ namespace Android.Graphics
     /// <summary>
     /// A font face: a family in a style, or a font file.
     /// </summary>
-    public class Typeface : IDisposable
+    public class Typeface
     {
         private Typeface(SKTypeface typeface)
         {
@@ -75,10 +75,6 @@ namespace Android.Graphics
             }
 
             return new Typeface(typeface);
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Android's android.os.Bundle (Mono.Android's Android.OS.Bundle): keyed values, kept as given.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Android.OS
 {
@@ -36,12 +35,6 @@ namespace Android.OS
         public void PutParcelable(string key, IParcelable value) { values[key] = value; }
         public Java.Lang.Object GetParcelable(string key) { return Read<IParcelable>(key, null) as Java.Lang.Object; }
 
-        public void PutParcelableArrayList(string key, IList<IParcelable> value) { values[key] = value; }
         public IList<IParcelable> GetParcelableArrayList(string key) { return Read<IList<IParcelable>>(key, null); }
-
-        public override string ToString()
-        {
-            return "Bundle[" + string.Join(", ", values.Select(p => p.Key + "=" + p.Value)) + "]";
-        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Android's android.text.ClipboardManager (Mono.Android's Android.Text.ClipboardManager): the text-only
-// clipboard that Android.Content.ClipboardManager extends (written with it, by the "platform" helper).
+// clipboard that Android.Content.ClipboardManager extends.
 using Android.Content;
 
 namespace Android.Text

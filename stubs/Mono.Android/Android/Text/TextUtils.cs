@@ -5,10 +5,7 @@ namespace Android.Text
     {
         public enum TruncateAt
         {
-            Start = 0,
-            Middle = 1,
-            End = 2,
-            Marquee = 3
+            End = 2
         }
     }
 }

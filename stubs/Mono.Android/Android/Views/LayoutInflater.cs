@@ -1,10 +1,9 @@
 // Stand-in for Android's android.view.LayoutInflater (Mono.Android's Android.Views.LayoutInflater): builds views
 // from the layout XML that the libraries and apps embed as "Resources/layout/<name>.axml".
-// An element names the view's type: Android views by short name (LinearLayout, TextView), the project's views by
+// An element names the view's type: Android widgets by short name (LinearLayout, TextView), the project's views by
 // full .NET name (Android.Widget.BButton). An activity context makes each view first (Activity.OnCreateView), else
 // the view is made through its (Context, IAttributeSet) constructor; it gets its XML attributes by local name, and
 // the parent makes its layout params from the layout_* attributes.
-// <merge> puts its children into the root; <include layout="@layout/Name"/> inflates that layout in place.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +17,6 @@ namespace Android.Views
 {
     public class LayoutInflater : Java.Lang.Object
     {
-        static readonly string[] AndroidNamespaces = { "Android.Widget.", "Android.Views.", "Android.Webkit." };
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
         protected LayoutInflater(Context context)
@@ -33,55 +31,25 @@ namespace Android.Views
             return new LayoutInflater(context);
         }
 
+        /// <summary>
+        /// Returns the layout's top view; with a root, the top view is added to the root and the root is returned.
+        /// </summary>
         public View Inflate(int resource, ViewGroup root)
         {
-            return Inflate(resource, root, root != null);
-        }
-
-        /// <summary>
-        /// Returns the root when the views are attached to it, else the layout's top view (with layout params
-        /// from root when one is given).
-        /// </summary>
-        public View Inflate(int resource, ViewGroup root, bool attachToRoot)
-        {
             XElement top = ResourceTable.LoadLayout(resource);
-            if (top.Name.LocalName == "merge")
-            {
-                if (root == null || !attachToRoot)
-                    throw new InflateException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
-                InflateChildren(top, root);
-                return root;
-            }
             View view = CreateView(top, root);
             if (view is ViewGroup group)
                 InflateChildren(top, group);
-            if (root != null)
-            {
-                ViewGroup.LayoutParams lp = root.GenerateLayoutParams(new XmlAttributeSet(top));
-                if (attachToRoot)
-                    root.AddView(view, lp);
-                else
-                    view.LayoutParameters = lp;
-            }
-            return attachToRoot && root != null ? root : view;
+            if (root == null)
+                return view;
+            root.AddView(view, root.GenerateLayoutParams(new XmlAttributeSet(top)));
+            return root;
         }
 
         void InflateChildren(XElement element, ViewGroup parent)
         {
             foreach (XElement child in element.Elements())
             {
-                string name = child.Name.LocalName;
-                if (name == "include")
-                {
-                    string layout = child.Attributes().First(a => a.Name.LocalName == "layout").Value;
-                    Inflate(ResourceTable.Resolve(layout, "layout"), parent, true);
-                    continue;
-                }
-                if (name == "requestFocus")
-                {
-                    parent.RequestFocus();
-                    continue;
-                }
                 View view = CreateView(child, parent);
                 ViewGroup.LayoutParams lp = parent.GenerateLayoutParams(new XmlAttributeSet(child));
                 if (view is ViewGroup group)
@@ -92,12 +60,11 @@ namespace Android.Views
 
         /// <summary>
         /// As Android's inflater asks its factory first, an activity context may make the view itself (its
-        /// OnCreateView, which may bind it); else the view is made through its (Context, IAttributeSet) constructor,
-        /// or its (Context) one.
+        /// OnCreateView, which may bind it); else the view is made through its (Context, IAttributeSet) constructor.
         /// </summary>
         View CreateView(XElement element, View parent)
         {
-            string name = element.Name.LocalName == "view" ? (string)element.Attribute("class") : element.Name.LocalName;
+            string name = element.Name.LocalName;
             var attrs = new XmlAttributeSet(element);
             View view;
             try
@@ -108,10 +75,7 @@ namespace Android.Views
                     Type type = FindType(name);
                     if (type == null)
                         throw new InflateException("Binary XML file: Error inflating class " + name);
-                    ConstructorInfo ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
-                    view = ctor != null
-                        ? (View)ctor.Invoke(new object[] { Context, attrs })
-                        : (View)Activator.CreateInstance(type, Context);
+                    view = (View)Activator.CreateInstance(type, Context, attrs);
                 }
             }
             catch (TargetInvocationException ex)
@@ -121,29 +85,20 @@ namespace Android.Views
             // A view whose constructor does not hand its attributes on still gets its id.
             string id = attrs.GetAttributeValue(null, "id");
             if (id != null && view.Id == View.NoId)
-                view.Id = ResourceTable.Resolve(id, "id");
+                view.Id = ResourceTable.ResolveId(id);
             return view;
         }
 
-        /// <summary>A short name is looked up among the Android views; a dotted name among all loaded assemblies.</summary>
+        /// <summary>A short name is looked up among the Android widgets; a dotted name among all loaded assemblies.</summary>
         static Type FindType(string name)
         {
             lock (types)
             {
                 if (types.TryGetValue(name, out Type cached))
                     return cached;
-                Type found = null;
-                if (!name.Contains('.'))
-                {
-                    Assembly own = typeof(View).Assembly;
-                    found = AndroidNamespaces.Select(ns => own.GetType(ns + name)).FirstOrDefault(t => t != null);
-                }
-                if (found == null)
-                {
-                    found = AppDomain.CurrentDomain.GetAssemblies()
-                        .Select(a => a.GetType(name.Replace('$', '+')))
-                        .FirstOrDefault(t => t != null && typeof(View).IsAssignableFrom(t));
-                }
+                Type found = name.Contains('.')
+                    ? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null && typeof(View).IsAssignableFrom(t))
+                    : typeof(View).Assembly.GetType("Android.Widget." + name);
                 if (found != null)
                     types[name] = found;
                 return found;

@@ -34,11 +34,6 @@ namespace Android.Views
             get { return Action & MotionEventActions.Mask; }
         }
 
-        public int ActionIndex
-        {
-            get { return ((int)Action & (int)MotionEventActions.PointerIndexMask) >> (int)MotionEventActions.PointerIndexShift; }
-        }
-
         public int PointerCount { get { return xs.Length; } }
 
         public float GetX() { return xs[0]; }
@@ -54,10 +49,6 @@ namespace Android.Views
                 xs[i] += deltaX;
                 ys[i] += deltaY;
             }
-        }
-
-        public void Recycle()
-        {
         }
     }
 }

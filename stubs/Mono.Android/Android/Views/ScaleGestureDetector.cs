@@ -29,8 +29,7 @@ namespace Android.Views
         public virtual bool OnTouchEvent(MotionEvent e)
         {
             MotionEventActions action = e.ActionMasked;
-            bool ending = action == MotionEventActions.Up || action == MotionEventActions.Cancel
-                || action == MotionEventActions.PointerUp || e.PointerCount < 2;
+            bool ending = action == MotionEventActions.Up || action == MotionEventActions.Cancel || e.PointerCount < 2;
             if (ending)
             {
                 if (IsInProgress)

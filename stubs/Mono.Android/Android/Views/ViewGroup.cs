@@ -23,10 +23,6 @@ namespace Android.Views
         {
         }
 
-        public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
         protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
@@ -212,7 +208,7 @@ namespace Android.Views
         /// <summary>Drops go to the child under the point; other drag events reach every view of the tree.</summary>
         public override bool DispatchDragEvent(DragEvent e)
         {
-            if (e.Action == DragAction.Drop || e.Action == DragAction.Location)
+            if (e.Action == DragAction.Drop)
             {
                 View child = ChildAt(e.GetX(), e.GetY(), c => c.DispatchDragEvent(e.Offset(ScrollX - c.Left, ScrollY - c.Top)));
                 return child != null || base.DispatchDragEvent(e);
@@ -242,22 +238,20 @@ namespace Android.Views
             return e;
         }
 
+        /// <summary>The size a child asks of its parent; the callers read the width only.</summary>
         public class LayoutParams : Java.Lang.Object
         {
-            public const int FillParent = -1;
             public const int MatchParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)
             {
                 Width = width;
-                Height = height;
             }
 
             public LayoutParams(Context c, IAttributeSet attrs)
             {
                 Width = Size(attrs, "layout_width");
-                Height = Size(attrs, "layout_height");
             }
 
             static int Size(IAttributeSet attrs, string name)
@@ -276,7 +270,6 @@ namespace Android.Views
             }
 
             public int Width { get; set; }
-            public int Height { get; set; }
         }
 
         public class MarginLayoutParams : LayoutParams
@@ -291,8 +284,6 @@ namespace Android.Views
 
             public int LeftMargin { get; set; }
             public int TopMargin { get; set; }
-            public int RightMargin { get; set; }
-            public int BottomMargin { get; set; }
         }
     }
 }

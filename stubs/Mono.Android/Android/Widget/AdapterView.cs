@@ -6,7 +6,6 @@
 using System;
 using Android.Content;
 using Android.Database;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 
@@ -18,19 +17,7 @@ namespace Android.Widget
 
         int pressedPosition = InvalidPosition;
 
-        protected AdapterView(Context context) : base(context)
-        {
-        }
-
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected AdapterView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -52,7 +39,7 @@ namespace Android.Widget
         {
             if (ItemClick == null)
                 return false;
-            ItemClick(this, new ItemClickEventArgs(this, view, position, id));
+            ItemClick(this, new ItemClickEventArgs(view, position));
             return true;
         }
 
@@ -60,7 +47,7 @@ namespace Android.Widget
         {
             if (ItemLongClick == null)
                 return false;
-            var args = new ItemLongClickEventArgs(true, this, view, position, id);
+            var args = new ItemLongClickEventArgs(true, view, position);
             ItemLongClick(this, args);
             return args.Handled;
         }
@@ -115,23 +102,19 @@ namespace Android.Widget
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+            public ItemClickEventArgs(View view, int position)
             {
-                Parent = parent;
                 View = view;
                 Position = position;
-                Id = id;
             }
 
-            public AdapterView Parent { get; private set; }
             public View View { get; private set; }
             public int Position { get; private set; }
-            public long Id { get; private set; }
         }
 
         public class ItemLongClickEventArgs : ItemClickEventArgs
         {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) : base(parent, view, position, id)
+            public ItemLongClickEventArgs(bool handled, View view, int position) : base(view, position)
             {
                 Handled = handled;
             }
@@ -142,19 +125,7 @@ namespace Android.Widget
 
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
     {
-        protected AdapterView(Context context) : base(context)
-        {
-        }
-
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected AdapterView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -168,15 +139,10 @@ namespace Android.Widget
         IListAdapter adapter;
         readonly Observer observer;
 
-        protected AbsListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             observer = new Observer(this);
             Focusable = true;
-        }
-
-        protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-            observer = new Observer(this);
         }
 
         public override IListAdapter Adapter
@@ -216,38 +182,14 @@ namespace Android.Widget
 
     public class ListView : AbsListView
     {
-        public ListView(Context context) : this(context, null)
-        {
-        }
-
-        public ListView(Context context, IAttributeSet attrs) : this(context, attrs, 0)
-        {
-        }
-
-        public ListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        public ListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }
 
     public class GridView : AbsListView
     {
-        public GridView(Context context) : this(context, null)
-        {
-        }
-
-        public GridView(Context context, IAttributeSet attrs) : this(context, attrs, 0)
-        {
-        }
-
-        public GridView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected GridView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        public GridView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }

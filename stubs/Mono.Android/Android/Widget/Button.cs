@@ -3,7 +3,6 @@
 // its checked state when clicked and raises CheckedChange.
 using System;
 using Android.Content;
-using Android.Runtime;
 using Android.Util;
 
 namespace Android.Widget
@@ -16,21 +15,7 @@ namespace Android.Widget
 
     public class Button : TextView
     {
-        public Button(Context context) : this(context, null)
-        {
-        }
-
-        public Button(Context context, IAttributeSet attrs) : this(context, attrs, 0)
-        {
-        }
-
-        public Button(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-            Clickable = true;
-            Focusable = true;
-        }
-
-        protected Button(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        public Button(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             Clickable = true;
             Focusable = true;
@@ -43,12 +28,6 @@ namespace Android.Widget
 
         protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            if (attrs != null)
-                isChecked = attrs.GetAttributeBooleanValue(null, "checked", false);
-        }
-
-        protected CompoundButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
         }
 
         public virtual bool Checked
@@ -60,7 +39,7 @@ namespace Android.Widget
                 {
                     isChecked = value;
                     RefreshDrawableState();
-                    CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+                    CheckedChange?.Invoke(this, new CheckedChangeEventArgs());
                 }
             }
         }
@@ -80,26 +59,12 @@ namespace Android.Widget
 
         public class CheckedChangeEventArgs : EventArgs
         {
-            public CheckedChangeEventArgs(bool isChecked)
-            {
-                IsChecked = isChecked;
-            }
-
-            public bool IsChecked { get; private set; }
         }
     }
 
     public class CheckBox : CompoundButton
     {
-        public CheckBox(Context context) : this(context, null)
-        {
-        }
-
         public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected CheckBox(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }

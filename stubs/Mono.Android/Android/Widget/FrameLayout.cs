@@ -19,10 +19,6 @@ namespace Android.Widget
         {
         }
 
-        public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
@@ -45,12 +41,7 @@ namespace Android.Widget
 
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
             {
-                string gravity = attrs.GetAttributeValue(null, "layout_gravity");
-                if (gravity != null)
-                    Gravity = TextView.ParseGravity(gravity);
             }
-
-            public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
         }
     }
 
@@ -66,11 +57,7 @@ namespace Android.Widget
         {
         }
 
-        public LinearLayout(Context context, IAttributeSet attrs) : this(context, attrs, 0)
-        {
-        }
-
-        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             if (attrs != null && attrs.GetAttributeValue(null, "orientation") == "vertical")
                 Orientation = Orientation.Vertical;
@@ -102,34 +89,15 @@ namespace Android.Widget
 
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
             {
-                string gravity = attrs.GetAttributeValue(null, "layout_gravity");
-                if (gravity != null)
-                    Gravity = TextView.ParseGravity(gravity);
-                string weight = attrs.GetAttributeValue(null, "layout_weight");
-                if (weight != null)
-                    Weight = float.Parse(weight, System.Globalization.CultureInfo.InvariantCulture);
             }
 
             public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
-            public float Weight { get; set; }
         }
     }
 
     public class RelativeLayout : ViewGroup
     {
-        public RelativeLayout(Context context) : base(context)
-        {
-        }
-
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }

@@ -16,7 +16,6 @@ namespace Android.Widget
         {
             ContentView = contentView;
             Width = width;
-            Height = height;
         }
 
         /// <summary>The popups shown and not yet dismissed, oldest first.</summary>
@@ -27,47 +26,33 @@ namespace Android.Widget
 
         public View ContentView { get; set; }
         public int Width { get; set; }
-        public int Height { get; set; }
         public bool Focusable { get; set; }
         public bool Touchable { get; set; } = true;
         public bool OutsideTouchable { get; set; }
-        public Drawable Background { get; private set; }
         public bool IsShowing { get; private set; }
-
-        /// <summary>Where the popup was shown: window coordinates, or the anchor and offsets of a drop-down.</summary>
-        public int X { get; private set; }
-        public int Y { get; private set; }
-        public View Anchor { get; private set; }
 
         public event EventHandler DismissEvent;
 
+        /// <summary>Nothing is drawn here, so the background is not kept.</summary>
         public void SetBackgroundDrawable(Drawable background)
         {
-            Background = background;
         }
 
         public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y)
         {
-            Show(null, x, y);
-        }
-
-        public void ShowAsDropDown(View anchor)
-        {
-            ShowAsDropDown(anchor, 0, 0);
+            Show();
         }
 
         public void ShowAsDropDown(View anchor, int xoff, int yoff)
         {
-            Show(anchor, xoff, yoff);
+            Show();
         }
 
-        void Show(View anchor, int x, int y)
+        /// <summary>Where the popup shows is not kept: there is no window placement here.</summary>
+        void Show()
         {
             if (IsShowing || ContentView == null)
                 return;
-            Anchor = anchor;
-            X = x;
-            Y = y;
             IsShowing = true;
             showing.Add(this);
             ContentView.DispatchAttachedToWindow();

@@ -1,6 +1,6 @@
 // Stand-in for Android's android.widget.TextView and EditText (Mono.Android's Android.Widget.TextView, EditText):
-// called members only. The text, size, colour, gravity and input type are kept (not drawn); setting the text
-// raises TextChanged, as Android's text watchers are told of every setText.
+// called members only. The text, size, colour, typeface, gravity and input type are kept (not drawn); setting the
+// text raises TextChanged, as Android's text watchers are told of every setText.
 using System;
 using Android.Content;
 using Android.Graphics;
@@ -20,58 +20,25 @@ namespace Android.Widget
         {
         }
 
-        public TextView(Context context, IAttributeSet attrs) : this(context, attrs, 0)
-        {
-        }
-
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        public TextView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             textSize = TypedValue.ApplyDimension(ComplexUnitType.Sp, 14, Resources.DisplayMetrics);
-            if (attrs == null)
-                return;
-            string value = attrs.GetAttributeValue(null, "text");
-            if (value != null)
-                text = value.StartsWith("@string/") ? Resources.GetString(Android.Content.Res.ResourceTable.Resolve(value, null)) : value;
-            value = attrs.GetAttributeValue(null, "textSize");
-            if (value != null)
-                textSize = TypedValue.ParseDimension(value);
-            value = attrs.GetAttributeValue(null, "textColor");
-            if (value != null && value.StartsWith("#"))
-                CurrentTextColor = Color.ParseColor(value).ToArgb();
-            value = attrs.GetAttributeValue(null, "gravity");
-            if (value != null)
-                Gravity = ParseGravity(value);
+            text = attrs?.GetAttributeValue(null, "text") ?? "";
         }
 
         protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
-        internal static GravityFlags ParseGravity(string value)
-        {
-            GravityFlags flags = GravityFlags.NoGravity;
-            foreach (string part in value.Split('|'))
-                flags |= (GravityFlags)Enum.Parse(typeof(GravityFlags), part.Replace("_", ""), true);
-            return flags;
-        }
-
         public string Text
         {
             get { return text; }
-            set { SetText(value); }
-        }
-
-        public void SetText(string value)
-        {
-            int before = text.Length;
-            text = value ?? "";
-            TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, before, text.Length));
-            Invalidate();
-        }
-
-        public void SetText(int resid)
-        {
-            SetText(Resources.GetString(resid));
+            set
+            {
+                text = value ?? "";
+                TextChanged?.Invoke(this, new TextChangedEventArgs());
+                Invalidate();
+            }
         }
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
@@ -110,11 +77,9 @@ namespace Android.Widget
 
         public InputTypes InputType { get; set; }
 
-        public bool SingleLine { get; private set; }
-
+        /// <summary>Text is not laid out here, so the line mode is not kept.</summary>
         public void SetSingleLine(bool singleLine)
         {
-            SingleLine = singleLine;
         }
     }
 
@@ -124,11 +89,7 @@ namespace Android.Widget
         {
         }
 
-        public EditText(Context context, IAttributeSet attrs) : this(context, attrs, 0)
-        {
-        }
-
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        public EditText(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             Focusable = true;
             FocusableInTouchMode = true;

@@ -1,5 +1,5 @@
 // Stand-in for Android's android.widget.Toast (Mono.Android's Android.Widget.Toast, ToastLength): called members
-// only. Show writes the text to the standard error stream and keeps it in Toast.LastShown for the host or a test.
+// only. Show writes the text to the standard error stream.
 using System;
 using Android.Content;
 
@@ -7,32 +7,26 @@ namespace Android.Widget
 {
     public enum ToastLength
     {
-        Short = 0,
-        Long = 1
+        Short = 0
     }
 
     public class Toast : Java.Lang.Object
     {
-        Toast(string text, ToastLength duration)
+        readonly string text;
+
+        Toast(string text)
         {
-            Text = text;
-            Duration = duration;
+            this.text = text;
         }
-
-        public static Toast LastShown { get; private set; }
-
-        public string Text { get; private set; }
-        public ToastLength Duration { get; set; }
 
         public static Toast MakeText(Context context, string text, ToastLength duration)
         {
-            return new Toast(text, duration);
+            return new Toast(text);
         }
 
         public void Show()
         {
-            LastShown = this;
-            Console.Error.WriteLine("Toast: " + Text);
+            Console.Error.WriteLine("Toast: " + text);
         }
     }
 }

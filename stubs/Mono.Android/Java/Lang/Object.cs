@@ -1,5 +1,5 @@
 // Stand-in for Java's java.lang.Object (Mono.Android's Java.Lang.Object): the base of every Android object.
-// There is no Java side here: the handle is a plain number that the object keeps.
+// There is no Java side here, so the handle that a wrapper is made with is not kept.
 using System;
 using Android.Runtime;
 
@@ -7,19 +7,13 @@ namespace Java.Lang
 {
     public class Object : IDisposable, IJavaObject
     {
-        static long nextHandle;
-
         public Object()
         {
-            Handle = new IntPtr(System.Threading.Interlocked.Increment(ref nextHandle));
         }
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
         {
-            Handle = handle != IntPtr.Zero ? handle : new IntPtr(System.Threading.Interlocked.Increment(ref nextHandle));
         }
-
-        public IntPtr Handle { get; private set; }
 
         bool disposed;
 
@@ -37,9 +31,7 @@ namespace Java.Lang
         }
 
         // Xamarin boxes managed values into Java objects through these conversions (a view's Tag is a Java object).
-        public static implicit operator Object(string value) { return value == null ? null : new JavaValue(value); }
         public static implicit operator Object(int value) { return new JavaValue(value); }
-        public static explicit operator string(Object value) { return value == null ? null : value.ToString(); }
         public static explicit operator int(Object value) { return Convert.ToInt32(((JavaValue)value).Value); }
     }
 
@@ -54,21 +46,5 @@ namespace Java.Lang
         }
 
         public object Value { get; private set; }
-
-        public override string ToString()
-        {
-            return Value == null ? "null" : Value.ToString();
-        }
-
-        public override bool Equals(object obj)
-        {
-            var other = obj as JavaValue;
-            return other != null && Equals(Value, other.Value);
-        }
-
-        public override int GetHashCode()
-        {
-            return Value == null ? 0 : Value.GetHashCode();
-        }
     }
 }

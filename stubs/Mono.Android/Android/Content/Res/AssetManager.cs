@@ -1,6 +1,5 @@
 // Stand-in for Android's android.content.res.AssetManager (Mono.Android's Android.Content.Res.AssetManager): an app's
-// assets are the files that a loaded assembly embeds with the logical name "Assets/<path>" (written with
-// Context.Assets by the "platform" helper).
+// assets are the files that a loaded assembly embeds with the logical name "Assets/<path>".
 using System;
 using System.IO;
 using System.Linq;
@@ -25,16 +24,6 @@ namespace Android.Content.Res
                     return stream;
             }
             throw new FileNotFoundException(fileName);
-        }
-
-        public string[] List(string path)
-        {
-            string prefix = "Assets/" + (string.IsNullOrEmpty(path) ? "" : path.Trim('/') + "/");
-            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
-                .SelectMany(a => a.GetManifestResourceNames())
-                .Where(n => n.StartsWith(prefix))
-                .Select(n => n.Substring(prefix.Length).Split('/')[0])
-                .Distinct().ToArray();
         }
     }
 }

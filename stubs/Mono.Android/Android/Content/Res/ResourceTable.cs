@@ -123,8 +123,8 @@ namespace Android.Content.Res
         {
             foreach (Type kindClass in resource.GetNestedTypes())
             {
-                string kind = KindName(kindClass.Name);
-                if (kind == "attr" || kind == "styleable")
+                string kind = kindClass.Name.ToLowerInvariant();
+                if (kind == "attribute" || kind == "styleable")
                     continue;
                 foreach (FieldInfo field in kindClass.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
                 {
@@ -180,26 +180,6 @@ namespace Android.Content.Res
             return next++;
         }
 
-        static string KindName(string className)
-        {
-            switch (className)
-            {
-                case "Attribute": return "attr";
-                case "Dimension": return "dimen";
-                case "Animation": return "anim";
-                case "Boolean": return "bool";
-                default: return className.ToLowerInvariant();
-            }
-        }
-
-        /// <summary>The number of a resource by kind ("id", "layout", ...) and name; 0 when there is none.</summary>
-        public static int GetIdentifier(string kind, string name)
-        {
-            Update();
-            lock (sync)
-                return ids.TryGetValue(kind + "/" + name, out int id) ? id : 0;
-        }
-
         /// <summary>"kind/name" of a number, or null.</summary>
         public static string GetKey(int id)
         {
@@ -209,32 +189,22 @@ namespace Android.Content.Res
         }
 
         /// <summary>
-        /// The number of an XML reference such as "@+id/Name", "@id/Name", "@android:id/Name" or "@layout/Name"
-        /// (kind given by the reference, or by kind for a bare name). An "@+id" that no Resource class declares
-        /// gets a fresh number, as aapt would give it.
+        /// The number of an id reference of a layout, "@+id/Name" or "@id/Name". An "@+id" that no Resource class
+        /// declares gets a fresh number, as aapt would give it.
         /// </summary>
-        public static int Resolve(string reference, string kind)
+        public static int ResolveId(string reference)
         {
-            string body = reference.TrimStart('@', '+');
-            int colon = body.IndexOf(':');
-            if (colon >= 0)
-                body = body.Substring(colon + 1);
-            int slash = body.IndexOf('/');
-            if (slash >= 0)
-            {
-                kind = body.Substring(0, slash);
-                body = body.Substring(slash + 1);
-            }
-            int id = GetIdentifier(kind, body);
-            if (id != 0)
-                return id;
-            if (!reference.StartsWith("@+", StringComparison.Ordinal))
-                throw new Resources.NotFoundException("Resource not found: " + reference);
+            string key = "id/" + reference.Substring(reference.IndexOf('/') + 1);
+            Update();
             lock (sync)
             {
+                if (ids.TryGetValue(key, out int id))
+                    return id;
+                if (!reference.StartsWith("@+", StringComparison.Ordinal))
+                    throw new Resources.NotFoundException("Resource not found: " + reference);
                 id = NextFree();
-                fields[kind + "/" + body] = new List<FieldInfo>();
-                Assign(kind + "/" + body, id);
+                fields[key] = new List<FieldInfo>();
+                Assign(key, id);
                 return id;
             }
         }
@@ -246,7 +216,7 @@ namespace Android.Content.Res
             if (key == null || !key.StartsWith("layout/", StringComparison.Ordinal))
                 throw new Resources.NotFoundException("Resource ID #0x" + id.ToString("x") + " is not a layout");
             string name = key.Substring("layout/".Length);
-            using (Stream stream = OpenResource("Resources/layout/" + name + ".axml") ?? OpenResource("Resources/layout/" + name + ".xml"))
+            using (Stream stream = OpenResource("Resources/layout/" + name + ".axml"))
             {
                 if (stream == null)
                     throw new Resources.NotFoundException("Layout not embedded: Resources/layout/" + name + ".axml");
@@ -290,12 +260,12 @@ namespace Android.Content.Res
                     foreach (string name in assembly.GetManifestResourceNames().Where(n => n.StartsWith("Resources/values/", StringComparison.Ordinal)))
                         using (Stream stream = assembly.GetManifestResourceStream(name))
                             foreach (XElement item in XDocument.Load(stream).Root.Elements())
-                                table[(item.Name.LocalName == "item" ? (string)item.Attribute("type") : item.Name.LocalName) + "/" + (string)item.Attribute("name")] = item.Value;
+                                table[item.Name.LocalName + "/" + (string)item.Attribute("name")] = item.Value;
                 values = table;
             }
             if (!table.TryGetValue(key, out string value))
                 throw new Resources.NotFoundException("Resource not found: " + key);
-            return value.StartsWith("@", StringComparison.Ordinal) ? GetValue(Resolve(value, null)) : value;
+            return value;
         }
 
         /// <summary>

@@ -20,12 +20,6 @@ namespace Android.Content.Res
 
         public DisplayMetrics DisplayMetrics { get; private set; }
 
-        /// <summary>The number of a resource by name and kind ("id", "layout", "drawable", ...); 0 when there is none.</summary>
-        public int GetIdentifier(string name, string defType, string defPackage)
-        {
-            return ResourceTable.GetIdentifier(defType, name);
-        }
-
         public string GetResourceEntryName(int resid)
         {
             string key = Key(resid);

@@ -30,8 +30,7 @@ namespace Android.Content.Res
 
         public string GetString(int index)
         {
-            string value = Value(index);
-            return value != null && value.StartsWith("@string/") ? ResourceTable.GetValue(ResourceTable.Resolve(value, null)) : value;
+            return Value(index);
         }
 
         public void Recycle()

@@ -14,15 +14,5 @@ namespace Android.Graphics.Drawables
     /// </summary>
     public class BitmapDrawable : Drawable
     {
-        public BitmapDrawable()
-        {
-        }
-
-        public BitmapDrawable(Bitmap bitmap)
-        {
-            Bitmap = bitmap;
-        }
-
-        public Bitmap Bitmap { get; private set; }
     }
 }

@@ -13,17 +13,11 @@ namespace Android.Views.Animations
 
         internal void Run()
         {
-            AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+            AnimationEnd?.Invoke(this, new AnimationEndEventArgs());
         }
 
         public class AnimationEndEventArgs : EventArgs
         {
-            public AnimationEndEventArgs(Animation animation)
-            {
-                Animation = animation;
-            }
-
-            public Animation Animation { get; private set; }
         }
     }
 
@@ -37,8 +31,6 @@ namespace Android.Views.Animations
 
     public enum Dimension
     {
-        Absolute = 0,
-        RelativeToSelf = 1,
-        RelativeToParent = 2
+        RelativeToSelf = 1
     }
 }
