@@ -263,6 +263,24 @@ namespace Belrelio.Diagrams.UI.Tests
         }
 
         [Fact]
+        public void FindWithAnInvalidPatternFindsNothing()
+        {
+            DesignerModel designer = StartDesigner();
+            Document document = DocumentWithRectangle();
+            ((RectangleBlock)document.Pages[0].Elements[0]).Text = "Check";
+            DocumentModel model = OpenDocument(designer, document);
+
+            model.FindModel.UseRegularExpressions = true;
+            model.FindModel.Text = "([";
+            model.FindModel.Find();
+            Assert.False(model.FindModel.HasResults);
+
+            model.FindModel.Text = "Ch.ck";
+            model.FindModel.Find();
+            Assert.Same(document.Pages[0].Elements[0], model.FindModel.SelectedResult.Element);
+        }
+
+        [Fact]
         public void AddsAndRemovesALayerShownInTheLayersPane()
         {
             DesignerModel designer = StartDesigner();

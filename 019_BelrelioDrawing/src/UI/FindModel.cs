@@ -105,9 +105,9 @@ namespace Belrelio.Drawing.UI
                 : ParentModel.ViewModel.GetRootElement().Elements.Cast<IDrawingElement>().ToList();
 
             var found = new List<FindResult>();
-            if (!String.IsNullOrEmpty(Text))
+            var regex = String.IsNullOrEmpty(Text) ? null : CreateRegex();
+            if (regex != null)
             {
-                var regex = CreateRegex();
                 // An element matches by its text; the children of groups and layers are searched too.
                 foreach (var element in scope.GetItemsInTree())
                 {
@@ -176,7 +176,15 @@ namespace Belrelio.Drawing.UI
             {
                 pattern = @"\b" + pattern + @"\b";
             }
-            return new Regex(pattern, MatchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
+            try
+            {
+                return new Regex(pattern, MatchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException)
+            {
+                // A pattern that does not parse finds nothing.
+                return null;
+            }
         }
     }
 
