@@ -23,10 +23,11 @@ public partial class StylesPane : UserControl
         if(sender is ListBox list)
         {
             // The style name is written only while the property is enabled, so selection changes
-            // then leave it untouched.
-            if(Model.DocumentModel.StyleNameProperty.IsEnabled)
+            // then leave it untouched; a cleared selection (a theme replaces the list's styles)
+            // writes none.
+            if(Model.DocumentModel.StyleNameProperty.IsEnabled && list.SelectedValue is string name)
             {
-                Model.DocumentModel.StyleNameProperty.Value = list.SelectedValue as string ?? "";
+                Model.DocumentModel.StyleNameProperty.Value = name;
             }
         }
     }

@@ -31,6 +31,23 @@ namespace Belrelio.Diagrams.Tests
         }
 
         [Fact]
+        public async Task AThemeAppliedWhileTheStylesPaneIsShownRecoloursTheStyledShape()
+        {
+            await InWindow(window =>
+            {
+                var shape = (RectangleBlock)SelectFirstShape(window);
+                ShowPane<StylesPane>(window, "leftPaneTabControl", 4);
+                var document = window.Model.DocumentModel;
+                document.StyleNameProperty.Value = "Node 1";
+                var blue = window.Model.Themes.Single(t => t.Name == "Blue");
+                document.ApplyTheme(blue);
+                Dispatcher.UIThread.RunJobs();
+                Assert.Equal("Node 1", shape.StyleName);
+                Assert.Equal(((ElementStyle)blue.GetStyle("Node 1")).Fill, shape.Fill);
+            });
+        }
+
+        [Fact]
         public async Task BoldButtonOfTheShapePaneMakesTheShapesTextBold()
         {
             await InWindow(window =>
