@@ -40,7 +40,7 @@ namespace Belrelio.Diagrams
             set { SetValue(StrokeWidthPropertyKey, value); }
         }
 
-        public static readonly AutomatedPropertyKey StrokePatternPropertyKey = new AutomatedPropertyKey();
+        public static readonly AutomatedPropertyKey StrokePatternPropertyKey = new AutomatedPropertyKey(LinePattern.Solid);
 
         [AutomatedProperty]
         [Styled(typeof(ISupportStroke))]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 using SkiaSharp;
 using Xunit;
 
@@ -69,9 +70,13 @@ namespace Belrelio.Diagrams.UI.Android.Tests
         [Fact]
         public void ExportWritesEachFormatThatTheExportFormOffers()
         {
-            // The formats are the export list's items #11 to #15: PNG, JPEG, PDF, VDX, SVG.
+            // A rectangle with "Hi" in it and a Text tool text "Hello". The formats are the export list's items #11 to #15:
+            // PNG, JPEG, PDF, VDX, SVG.
             string[] names = { "p", "j", "d", "v", "s" };
-            string output = Host("GrapholiteSplashActivity", new[] { "tap ImageView[0]" }.Concat(names.SelectMany((n, i) => new[] {
+            string output = Host("GrapholiteSplashActivity", new[] { "tap ImageView[0]",
+                "tap RectangleToolButton", "drag DiagramView 400 300 600 450", "touch DiagramView 500 375", "type EditText Hi", "answer OK",
+                "tap TextToolButton", "drag DiagramView 700 550 900 620", "touch DiagramView 800 585", "type EditText Hello", "answer OK"
+            }.Concat(names.SelectMany((n, i) => new[] {
                 "tap ExportButton", "tap #" + (11 + i), "tap ExportFileButton", "type EditText " + n, "tap ImageButton" })).ToArray());
             byte[] Read(string file) => File.ReadAllBytes(Path.Combine(Home(), file));
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, Read("p.png").Take(4));
@@ -79,7 +84,8 @@ namespace Belrelio.Diagrams.UI.Android.Tests
             Assert.Equal("%PDF", Encoding.ASCII.GetString(Read("d.pdf"), 0, 4));
             Assert.StartsWith("<?xml", Encoding.UTF8.GetString(Read("v.vdx")).TrimStart('\uFEFF'));
             Assert.Contains("<VisioDocument", Encoding.UTF8.GetString(Read("v.vdx")));
-            Assert.Contains("<svg", Encoding.UTF8.GetString(Read("s.svg")));
+            XNamespace svg = "http://www.w3.org/2000/svg";
+            Assert.Equal(new[] { "Hi", "Hello" }, XDocument.Load(Path.Combine(Home(), "s.svg")).Descendants(svg + "text").Select(t => t.Value));
         }
 
         [Fact]

@@ -224,9 +224,57 @@ namespace Belrelio.Drawing.Svg
             EndXmlElement();
         }
 
+        /// <summary>
+        /// Splits the text into lines to the width of the bounds, places the block of lines by the
+        /// vertical and horizontal alignment and writes one "text" element per line with the font
+        /// and fill. The text format is not written.
+        /// </summary>
         public override void DrawText(string text, Rectangle2D bounds, VAlign vAlign, TextAlign textAlign, Font font, FillPattern textFill, TextFormat? textFormat = null)
         {
-            
+            if (text == "")
+            {
+                return;
+            }
+            bounds = bounds.GetPositiveRectangle();
+            var lines = textMeasure.SplitTextWithTransfers(bounds.Width, text, font);
+            var textSize = textMeasure.GetLinesSize(lines, font);
+            var top = bounds.Top;
+            switch (vAlign)
+            {
+                case VAlign.Middle:
+                    top = bounds.CenterY - textSize.Y / 2;
+                    break;
+                case VAlign.Bottom:
+                    top = bounds.Bottom - textSize.Y;
+                    break;
+            }
+            var x = bounds.Left;
+            var anchor = "start";
+            switch (textAlign)
+            {
+                case TextAlign.Center:
+                    x = bounds.CenterX;
+                    anchor = "middle";
+                    break;
+                case TextAlign.Right:
+                    x = bounds.Right;
+                    anchor = "end";
+                    break;
+            }
+            // The lines share the block height evenly.
+            var lineHeight = textSize.Y / lines.Length;
+            for (int i = 0; i < lines.Length; i++)
+            {
+                StartXmlElement("text");
+                WriteDouble("x", x, 0);
+                // The baseline lies 0.85 of the line height below the line's top.
+                WriteDouble("y", top + (i + 0.85) * lineHeight, 0);
+                WriteString("text-anchor", anchor);
+                SetFont(font);
+                SetFill(textFill, bounds);
+                Element.Val = lines[i];
+                EndXmlElement();
+            }
         }
 
         public override void DrawText(string text, Vector2D position, TextAlign textAlign, Font font, FillPattern fill, TextFormat? textFormat = null)
