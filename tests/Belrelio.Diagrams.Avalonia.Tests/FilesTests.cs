@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
+using Avalonia.Interactivity;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Belrelio.Diagrams.UI;
@@ -20,6 +21,55 @@ namespace Belrelio.Diagrams.Tests
     /// </summary>
     public class FilesTests
     {
+        /// <summary>
+        /// "+" (the file model's New), then a click on the gallery's button that shows the title.
+        /// </summary>
+        private static void OpenFromGallery(MainWindow window, string title)
+        {
+            window.Model.FileModel.New();
+            Button button = null;
+            RunUntil(() => (button = window.GetVisualDescendants().OfType<GalleryControl>().Single().GetVisualDescendants()
+                .OfType<Button>().FirstOrDefault(b => b.IsEffectivelyVisible && Equals(b.Content, title))) != null);
+            button.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+            RunUntil(() => window.Model.DocumentModel.DocumentName == title && !window.Model.AppViewStateModel.State.IsGalleryVisible);
+        }
+
+        [Fact]
+        public async Task GalleryTemplateOpensAsANewDocumentNamedAfterIt()
+        {
+            await InWindow(window =>
+            {
+                OpenFromGallery(window, "Swimlanes");
+                Assert.Equal(2, window.Model.DocumentModels.Count);
+                Assert.Null(window.Model.DocumentModel.FileSource);
+                Assert.Empty(window.Model.DocumentModel.Page.Elements);
+            });
+        }
+
+        [Fact]
+        public async Task OpenedDiagramIsAmongTheGallerysRecentFilesAndOpensFromThere()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                await InWindow(window =>
+                {
+                    var model = window.Model;
+                    File.WriteAllBytes(Path.Combine(folder, "Mine.grl"), model.FileModel.SerializationService.WriteToPackage(model.DocumentModel.Document));
+                    model.AppModel.Commands["Open"].Execute(null);
+                    RunUntil(() => model.DocumentModels.Count == 2);
+                    var closed = model.FileModel.CloseDocument(model.DocumentModel, true);
+                    RunUntil(() => closed.IsCompleted && model.DocumentModels.Count == 1);
+                    OpenFromGallery(window, "Mine");
+                    Assert.Equal(Path.Combine(folder, "Mine.grl"), model.DocumentModel.FileSource.Path);
+                }, new FileAt(Path.Combine(folder, "Mine.grl")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         [Fact]
         public async Task ExportedSvgOpensInANewTabWithItsToolbox()
         {

@@ -153,24 +153,25 @@ namespace Belrelio.Diagrams.Tests
         }
 
         /// <summary>
-        /// The file dialogs answer with one fixed path.
+        /// The file dialogs answer with one fixed path; the local files (the recent list) lie beside it.
         /// </summary>
         internal class FileAt : IFileSystemProvider
         {
             private readonly IFile file;
             public FileAt(string path) { file = new FileSystemProvider.XamlPathFile(path); }
+            private string Local(string fileName) => Path.Combine(Path.GetDirectoryName(file.Path), fileName);
 
             public Task<IFile> ShowSaveDialog(string filters, string fileName, string extension, IFile suggestedFile = null) => Task.FromResult(file);
             public Task<IFile> ShowOpenDialog(string filters) => Task.FromResult(file);
             public Task<IList<IFile>> ShowOpenMultipleDialog(string filters) => throw new NotSupportedException();
-            public Task<IFile> GetLocalFile(string fileName, string folderName = null) => Task.FromResult<IFile>(null);
+            public Task<IFile> GetLocalFile(string fileName, string folderName = null) => Task.FromResult<IFile>(File.Exists(Local(fileName)) ? new FileSystemProvider.XamlPathFile(Local(fileName)) : null);
             public Task<IList<IFile>> GetLocalFiles(string folderName) => Task.FromResult<IList<IFile>>(new List<IFile>());
-            public Task<IFile> CreateLocalFile(string fileName, string folderName = null) => throw new NotSupportedException();
+            public Task<IFile> CreateLocalFile(string fileName, string folderName = null) => Task.FromResult<IFile>(new FileSystemProvider.XamlPathFile(Local(fileName)));
             public Task DeleteLocalFile(string fileName, string folderName = null) => throw new NotSupportedException();
             public Task<IFile> GetResourceFile(string path) => throw new NotSupportedException();
             public Task<byte[]> CapturePicture() => throw new NotSupportedException();
-            public string AddMRUFile(IFile file) => throw new NotSupportedException();
-            public Task<IFile> GetMRUFile(string token) => throw new NotSupportedException();
+            public string AddMRUFile(IFile file) => file.Path;
+            public Task<IFile> GetMRUFile(string token) => Task.FromResult<IFile>(new FileSystemProvider.XamlPathFile(token));
             public Task<IFile> SaveWithDialogHack(string filters, string fileName, string extension, byte[] data) => throw new NotSupportedException();
             public Task<IFile> SaveHack(IFile file, byte[] data) => throw new NotSupportedException();
         }

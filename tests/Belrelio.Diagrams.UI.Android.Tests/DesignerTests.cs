@@ -19,12 +19,13 @@ namespace Belrelio.Diagrams.UI.Android.Tests
         static readonly string[] FlowChartStencils = { "tap ImageView[0]", "tap ShowPanelButton", "tap StencilsButton", "wait 2000" };
 
         [Fact]
-        public void TheGalleryOpensANewFlowChartAndLeavesItemsWithoutADiagramShut()
+        public void TheGalleryOpensANewFlowChartAndATemplateNamedAfterItsItem()
         {
-            // ImageView[10] is the first template, ImageView[25] a sample: no part holds their diagrams.
-            string output = Host("GrapholiteMainActivity", "tap ImageView[10]", "tap ImageView[25]", "tap ImageView[0]", "tree DocumentListView");
+            // ImageView[11] is the Swimlanes template; the gallery comes back through the New button.
+            string output = Host("GrapholiteMainActivity", "tap ImageView[11]", "tap NewButton", "tap ImageView[0]", "tree DocumentListView");
             int designer = output.IndexOf("form Belrelio.Diagrams.UI.DesignerForm", StringComparison.Ordinal);
-            Assert.True(designer > output.IndexOf("> tap ImageView[0]", StringComparison.Ordinal));
+            Assert.True(designer > output.IndexOf("> tap ImageView[11]", StringComparison.Ordinal));
+            Assert.Contains("TextView TextView \"Swimlanes\"", output.Substring(designer));
             Assert.Contains("TextView TextView \"FlowChart\"", output.Substring(designer));
         }
 

@@ -12,8 +12,9 @@ namespace Belrelio.Diagrams;
 
 /// <summary>
 /// The new document gallery beside the designer, shown while the view state's IsGalleryVisible is
-/// set (File, New): the gallery model's groups with a button per item; an item made in code opens
-/// as a new document, as AppWorkspace.InitDoc does.
+/// set (File, New): the recent files, then the gallery model's groups with a button per item; an item
+/// made in code opens as a new document, as AppWorkspace.InitDoc does, a template or sample through the
+/// file model.
 /// </summary>
 public class GalleryControl : UserControl
 {
@@ -53,30 +54,62 @@ public class GalleryControl : UserControl
             })
         };
 
+        var recent = new ItemsControl
+        {
+            ItemTemplate = new FuncDataTemplate<RecentGalleryItem>((item, _) =>
+            {
+                var button = new Button { Margin = new Thickness(4), Content = item?.Title };
+                button.Click += (s, e) => OpenRecent(item);
+                return button;
+            })
+        };
+        recent.Bind(ItemsControl.ItemsSourceProperty, new Binding("RecentItems"));
+        var lists = new StackPanel();
+        lists.Children.Add(new TextBlock { Text = "Recent files", FontSize = 16, FontWeight = FontWeight.Bold, Margin = new Thickness(8, 8, 8, 4) });
+        lists.Children.Add(recent);
+        lists.Children.Add(groups);
+
         var root = new DockPanel();
         DockPanel.SetDock(close, Dock.Top);
         root.Children.Add(close);
-        root.Children.Add(new ScrollViewer { Content = groups });
+        root.Children.Add(new ScrollViewer { Content = lists });
         Content = root;
         this.groups = groups;
+        this.recent = recent;
     }
 
     private readonly ItemsControl groups;
+    private readonly ItemsControl recent;
 
     protected override void OnDataContextChanged(EventArgs e)
     {
         base.OnDataContextChanged(e);
-        groups.ItemsSource = (DataContext as DesignerModel)?.GetChildModel<GalleryModel>().Groups;
+        var gallery = (DataContext as DesignerModel)?.GetChildModel<GalleryModel>();
+        groups.ItemsSource = gallery?.Groups;
+        recent.DataContext = gallery;
     }
 
-    private void Open(GalleryItem item)
+    private async void Open(GalleryItem item)
     {
         var model = DataContext as DesignerModel;
-        if (model == null || item is not CodeGalleryItem<Document> codeItem)
+        if (model == null)
             return;
-        var documentModel = new DocumentModel(model.Container, codeItem.CreateDocument(), item.Title);
-        model.DocumentModels.Add(documentModel);
-        model.DocumentModel = documentModel;
+        if (item is FileGalleryItem fileItem)
+            await model.FileModel.OpenSampleDocument(fileItem.FileUrl, fileItem.Title);
+        else if (item is CodeGalleryItem<Document> codeItem)
+        {
+            var documentModel = new DocumentModel(model.Container, codeItem.CreateDocument(), item.Title);
+            model.DocumentModels.Add(documentModel);
+            model.DocumentModel = documentModel;
+        }
+        else
+            return;
         model.AppViewStateModel.State.IsGalleryVisible = false;
+    }
+
+    private async void OpenRecent(RecentGalleryItem item)
+    {
+        if (DataContext is DesignerModel model)
+            await model.FileModel.OpenRecentDocument(item.Token, item.FileUrl);
     }
 }

@@ -108,9 +108,7 @@ namespace Belrelio.Diagrams.UI
 
 		private async Task OpenTemplateFileInt(string title, string fileName)
 		{
-			// The template and sample diagrams that DesignerForm reads (GalleryDiagrams.<name>.grl) are not shipped:
-			// as the desktop designer does with the same gallery, their items open nothing and the gallery stays.
-			if (!inOpenTemplate && typeof(DesignerForm).Assembly.GetManifestResourceInfo("Belrelio.Diagrams.UI.GalleryDiagrams." + fileName + ".grl") != null)
+			if (!inOpenTemplate)
 			{
 				inOpenTemplate = true;
 				await ExecuteAsync1<string, string>(DesignerModel.LS["Misc_PleaseWait"], OpenTemplateFileIntAsync, title, fileName);
