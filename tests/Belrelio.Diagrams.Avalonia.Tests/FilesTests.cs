@@ -50,19 +50,23 @@ namespace Belrelio.Diagrams.Tests
         public async Task OpenedDiagramIsAmongTheGallerysRecentFilesAndOpensFromThere()
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            string path = Path.Combine(folder, "My plan.grl");
+            var files = new FileAt(path);
             try
             {
                 await InWindow(window =>
                 {
                     var model = window.Model;
-                    File.WriteAllBytes(Path.Combine(folder, "Mine.grl"), model.FileModel.SerializationService.WriteToPackage(model.DocumentModel.Document));
+                    File.WriteAllBytes(path, model.FileModel.SerializationService.WriteToPackage(model.DocumentModel.Document));
+                    // The file as the window's open dialog gives it: its URI escapes the space.
+                    files.Picked = new FileSystemProvider.XamlFile(window.StorageProvider.TryGetFileFromPathAsync(new Uri(path)).Result);
                     model.AppModel.Commands["Open"].Execute(null);
                     RunUntil(() => model.DocumentModels.Count == 2);
                     var closed = model.FileModel.CloseDocument(model.DocumentModel, true);
                     RunUntil(() => closed.IsCompleted && model.DocumentModels.Count == 1);
-                    OpenFromGallery(window, "Mine");
-                    Assert.Equal(Path.Combine(folder, "Mine.grl"), model.DocumentModel.FileSource.Path);
-                }, new FileAt(Path.Combine(folder, "Mine.grl")));
+                    OpenFromGallery(window, "My plan");
+                    Assert.Equal(path, model.DocumentModel.FileSource.Path);
+                }, files);
             }
             finally
             {

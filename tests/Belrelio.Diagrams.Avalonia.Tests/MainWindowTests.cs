@@ -162,7 +162,9 @@ namespace Belrelio.Diagrams.Tests
             private string Local(string fileName) => Path.Combine(Path.GetDirectoryName(file.Path), fileName);
 
             public Task<IFile> ShowSaveDialog(string filters, string fileName, string extension, IFile suggestedFile = null) => Task.FromResult(file);
-            public Task<IFile> ShowOpenDialog(string filters) => Task.FromResult(file);
+            /// <summary>When set, what the open dialog answers instead: a file from the platform's storage provider.</summary>
+            internal IFile Picked { get; set; }
+            public Task<IFile> ShowOpenDialog(string filters) => Task.FromResult(Picked ?? file);
             public Task<IList<IFile>> ShowOpenMultipleDialog(string filters) => throw new NotSupportedException();
             public Task<IFile> GetLocalFile(string fileName, string folderName = null) => Task.FromResult<IFile>(File.Exists(Local(fileName)) ? new FileSystemProvider.XamlPathFile(Local(fileName)) : null);
             public Task<IList<IFile>> GetLocalFiles(string folderName) => Task.FromResult<IList<IFile>>(new List<IFile>());

@@ -14,15 +14,14 @@ namespace Belrelio.Drawing
     public class FileSystemProvider : IFileSystemProvider, IFileSystemProvider_Ex
     {
         /// <summary>
-        /// Wraps a file from the platform storage provider; the path comes from the URI, so it
-        /// stays percent-encoded as the URI holds it.
+        /// Wraps a file from the platform storage provider; the path is the URI's local path.
         /// </summary>
         public class XamlFile : IFile
         {
             public XamlFile(IStorageFile systemFile)
             {
                 SystemFile = systemFile;                
-                Path = systemFile.Path.AbsolutePath;
+                Path = systemFile.Path.LocalPath;
                 DisplayName = System.IO.Path.GetFileNameWithoutExtension(systemFile.Name);
                 FullName = systemFile.Name;                
                 Extension = System.IO.Path.GetExtension(systemFile.Name);
