@@ -537,9 +537,9 @@ namespace Android.Widget
                     case TouchState.ReadyToZoom:
                         if (e.Action == MotionEventActions.Up)
                         {
-                            // Releasing from the pre-zoom state returns to Mouse, so later moves
-                            // and the final Up go to the tool again.
-                            touchState = TouchState.Mouse;
+                            // Releasing from the pre-zoom state returns to None, since the tool
+                            // action was already cancelled.
+                            touchState = TouchState.None;
                         }
                         else if (e.Action == MotionEventActions.Cancel)
                         {
