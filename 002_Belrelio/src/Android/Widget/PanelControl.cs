@@ -149,12 +149,12 @@ namespace Android.Widget
 
 		private bool panelVisible = false;
 		/// <summary>
-		/// Toggles based on the control's own view visibility, while ShowPanel and HidePanel check
-		/// the inner panel frame.
+		/// Toggles based on the inner panel frame's visibility, the same frame ShowPanel and
+		/// HidePanel check.
 		/// </summary>
 		public void ShowHidePanel()
 		{
-			if (View.Visibility == ViewStates.Visible)
+			if (View.FindViewById(Belrelio.Diagrams.UI.Resource.Id.Panel).Visibility == ViewStates.Visible)
 				HidePanel();
 			else
 				ShowPanel();
@@ -429,9 +429,9 @@ namespace Android.Widget
 		{
 			if (changeCount == 0)
 			{
-				changeCount++;
 				DesignerModel.DocumentModel.ChangeTracker.BeginOperation();
 			}
+			changeCount++;
 		}
 
 		/// <summary>
