@@ -133,6 +133,32 @@ namespace Android.Widget
 
 		public Action<ToolboxItemView, Belrelio.Drawing.ToolboxItem> DragItem;
 
+		DesignerModel detachedDesignerModel;
+
+		protected override void OnAttachedToWindow()
+		{
+			base.OnAttachedToWindow();
+
+			if (DesignerModel == null)
+				DesignerModel = detachedDesignerModel;
+			detachedDesignerModel = null;
+			if (textClick != null)
+			{
+				this.categoryLayout.Click -= textClick;
+				this.categoryLayout.Click += textClick;
+			}
+			if (itemClick != null)
+			{
+				this.gridView.ItemClick -= itemClick;
+				this.gridView.ItemClick += itemClick;
+			}
+			if (longClick != null)
+			{
+				this.gridView.ItemLongClick -= longClick;
+				this.gridView.ItemLongClick += longClick;
+			}
+		}
+
 		protected override void OnDetachedFromWindow()
 		{
 			base.OnDetachedFromWindow();
@@ -140,8 +166,8 @@ namespace Android.Widget
 			this.categoryLayout.Click -= textClick;
 			this.gridView.ItemClick -= itemClick;
 			this.gridView.ItemLongClick -= longClick;
-			// The designer model is released on detach, so reattaching and assigning a new Value
-			// would build adapters with a null model.
+			// The designer model is released on detach and restored when the view is attached again.
+			detachedDesignerModel = DesignerModel;
 			DesignerModel = null;
 		}
 
