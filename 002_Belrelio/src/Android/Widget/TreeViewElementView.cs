@@ -126,8 +126,10 @@ namespace Android.Widget
         {
             get
             {
-                // Indent grows 20 dp per outline level, e.g. level 2 gives 40 dp; Element must not
-                // be null here.
+                // Indent grows 20 dp per outline level, e.g. level 2 gives 40 dp; no element gives
+                // no indent.
+                if (Element == null)
+                    return 0;
                 return Element.OutlineLevel * AndroidConvert.Dp(20);
             }
         }
