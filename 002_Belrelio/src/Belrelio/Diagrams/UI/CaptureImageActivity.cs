@@ -33,7 +33,7 @@ namespace Belrelio.Diagrams.UI
 			Intent intent = new Intent("android.media.action.IMAGE_CAPTURE");
 			// The camera app writes its capture to this file path rather than returning it in the
 			// result intent.
-			intent.PutExtra(Android.Provider.MediaStore.ExtraOutput,new Android.Net.Uri.Builder().Scheme("file").AppendPath(fName).Build());
+			intent.PutExtra(Android.Provider.MediaStore.ExtraOutput,Android.Net.Uri.FromFile(new Java.IO.File(fName)));
 			StartActivityForResult(intent,1);
 		}
 
