@@ -84,9 +84,18 @@ namespace Belrelio.Diagrams.UI
             timer = new System.Timers.Timer(1000 * 60 * 3);
             timer.AutoReset = true;
             // Fires on a timer thread every 3 minutes (1000 * 60 * 3 = 180000 ms) and repeats
-            // because AutoReset is true, so open work is written to STATE_FOLDER without user
-            // action. It keeps running until the timer is stopped.
-            timer.Elapsed += (s, e) => DesignerModel.FileModel.SaveState();
+            // because AutoReset is true. The save is posted to the main thread, so open work is
+            // written to STATE_FOLDER without user action. It keeps running until the timer is stopped.
+            timer.Elapsed += (s, e) => new Handler(Looper.MainLooper).Post(() =>
+            {
+                try
+                {
+                    DesignerModel.FileModel.SaveState();
+                }
+                catch
+                {
+                }
+            });
             timer.Start();
             progress = DesignerModel.Container.Resolve<IProgressDialog>();
         }
