@@ -329,6 +329,7 @@ namespace Belrelio.Diagrams.UI
 									new Android.Graphics.Pdf.PdfDocument.PageInfo.Builder(w, h, i).Create();
 					// start a page
 					Android.Graphics.Pdf.PdfDocument.Page page = d.StartPage(pageInfo);
+					page.Canvas.Scale((float)f, (float)f);
 					using (DrawingContext dc = new DrawingContext(page.Canvas))
 					{
 						DiagramProjector.Instance.Draw(p, dc);
