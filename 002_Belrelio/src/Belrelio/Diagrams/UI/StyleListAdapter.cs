@@ -60,9 +60,9 @@ namespace Belrelio.Diagrams.UI
             // The double cast compiles for any T but throws at runtime unless the items are
             // ToolboxItem instances.
             var toolboxItem = (ToolboxItem)(object)this[position];
-            // DesignerModel is dereferenced without a check, so the two-argument constructor must
-            // be used whenever this adapter is shown.
-            if (toolboxItem != null && DesignerModel.DocumentModel != null)
+            // DesignerModel is null when the one-argument constructor is used; themes are then
+            // not applied.
+            if (toolboxItem != null && DesignerModel?.DocumentModel != null)
             {
                 // Reapplies the open document's theme on every row bind, so rows pick up a theme
                 // change when next drawn.
