@@ -243,8 +243,7 @@ namespace Belrelio.Animations
 
         /// <summary>
         /// Scans each timeline from its end and yields its frame at exactly the given time; the
-        /// scan gives up as soon as it meets a later frame, so a matching frame is only found when
-        /// it is the timeline's last frame.
+        /// scan gives up as soon as it meets an earlier frame.
         /// </summary>
         public static IEnumerable<KeyFrame> FindAllKeyFrames(ElementTimeline rootTimeline, int currentTime)
         {
@@ -259,7 +258,7 @@ namespace Belrelio.Animations
                             yield return kft.KeyFrames[i];
                             break;
                         }
-                        if (kft.KeyFrames[i].Time > currentTime)
+                        if (kft.KeyFrames[i].Time < currentTime)
                         {
                             break;
                         }
