@@ -163,10 +163,10 @@ namespace Belrelio.Animations
             }
 
             var gelement = element as ICompositeDrawingElement;
+            var inverseTransform = element is IHasVisualTransform transformed ? transformed.GetVisualTransform().Inverse() : AffineTransform.CreateIdentity();
+            var transformedPoint = inverseTransform.Apply(point);
             if (gelement != null)
             {
-                var inverseTransform = element is IHasVisualTransform transformed ? transformed.GetVisualTransform().Inverse() : AffineTransform.CreateIdentity();
-                var transformedPoint = inverseTransform.Apply(point);
                 if (element is SpriteGroup sprite)
                 {
                     if (sprite.Elements.Count > 0)
@@ -185,9 +185,8 @@ namespace Belrelio.Animations
                     }
                 }
             }
-            // The own visual is tested here against the point as passed in, not the local point
-            // handed to the children.
-            if (HitTest(element.GetVisual(context), point, tolerance, context))
+            // The own visual is tested here against the same local point handed to the children.
+            if (HitTest(element.GetVisual(context), transformedPoint, tolerance, context))
             {
                 foreach (var p in DrawingTreeUtilities.OutwardAll(element))
                 {

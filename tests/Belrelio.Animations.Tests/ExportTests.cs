@@ -45,6 +45,20 @@ namespace Belrelio.Animations.Tests
             Assert.NotEqual(middle, end);
         }
 
+        [Fact]
+        public void AMovedElementIsHitWhereItIsDrawn()
+        {
+            var context = (IHitTestContext)AnimationFixture.CreateContainer().Resolve<IDrawingProcessor>();
+            AnimationFixture.CreateDocument(out var scene, out var square);
+            square.OffsetX = 50;
+
+            // The square spans 10..40 and is drawn 50 to the right, at 60..90.
+            var point = new Vector2D(75, 35);
+            Assert.Same(square, AnimatorProjector.Instance.HitTest(scene, point, 0, context));
+            Assert.Contains(square, AnimatorProjector.Instance.HitTestAll(scene, point, 0, context));
+            Assert.DoesNotContain(square, AnimatorProjector.Instance.HitTestAll(scene, new Vector2D(25, 35), 0, context));
+        }
+
         static AnimatedGifExportFilter CreateGifFilter(out Document document)
         {
             document = AnimationFixture.CreateDocument(out var scene, out _);
