@@ -41,7 +41,7 @@ namespace Belrelio.Animations
                     return named.Name;
                 }
 
-                return "Unnamed " + element.GetType();
+                return element != null ? "Unnamed " + element.GetType() : "Unnamed";
             }
         }
     }
