@@ -58,9 +58,8 @@ namespace Belrelio.Animations.Render
 
         public void Visit(GoToTimeAction action)
         {
-            // Action times are in milliseconds, and the value is divided by 1000 before being
-            // passed to seek.
-            script += GetTimelinePath(action) + ".seek(" + RenderUtilities.ToJS(action.Time / 1000d) + ")";
+            // Action times are in milliseconds, and the value is passed to seek as milliseconds.
+            script += GetTimelinePath(action) + ".seek(" + RenderUtilities.ToJS((double)action.Time) + ")";
         }
 
         private string GetTimelinePath(TimelineAction action)
