@@ -98,6 +98,7 @@ namespace Belrelio.Animations.Render
             {
                 List<string> tweenValues = new List<string>();
                 List<string> tweenAttribs = new List<string>();
+                List<string> tweenJsActions = new List<string>();
 
 
 
@@ -108,7 +109,7 @@ namespace Belrelio.Animations.Render
                     {
                         // A JS action has no property value; its script runs when the group
                         // starts.
-                        tweenValues.Add("onStart : function (){ " + value.JsAction + "; } ");
+                        tweenJsActions.Add(value.JsAction + ";");
                     }
                     //elments identified throw attribs
                     else if (IsAttrProperty(value))
@@ -122,6 +123,11 @@ namespace Belrelio.Animations.Render
                 }
 
 
+
+                if (tweenJsActions.Count > 0)
+                {
+                    tweenValues.Add("onStart : function (){ " + string.Join(" ", tweenJsActions) + " } ");
+                }
 
                 //Discrete easing is not supported by GSAP, it just doesn't set the EASE property, but Discrete animations work regardless
                 if (tweenGroup.TweenType == TweenType.Transition && tweenGroup.Easing != null && !(tweenGroup.Easing is DiscreteEasing))
