@@ -245,7 +245,7 @@ namespace Belrelio.Animations.Render
 						{
 							var fillRef = AddTween($"\"url(#" + animatedFillId + ")\"", null);
 							var id2 = context.GlobalContext.IDGenerator.GetId(drawingElement.GetAncestor<Scene>());
-							fillRef.JsAction = $"document.getElementById('{id}').setAttribute(\"fill\", \"url(#" + animatedFillId + ")\");";
+							fillRef.JsAction = $"document.getElementById('{id}').setAttribute(\"{MapPropertyName(element, propertyName)}\", \"url(#" + animatedFillId + ")\");";
 							if (previousKeyFrame != null)
 							{
 								fillRef.Duration = 0;
