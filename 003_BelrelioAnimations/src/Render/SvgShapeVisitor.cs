@@ -269,8 +269,8 @@ namespace Belrelio.Animations.Render
 
                 b.EndTag();
 
-                // The text is appended as-is, with no escaping done here.
-                b += text;
+                // The text is escaped for markup before it is appended.
+                b += System.Security.SecurityElement.Escape(text);
 
                 b.CloseTag("tspan");
             }
@@ -471,7 +471,7 @@ namespace Belrelio.Animations.Render
             string itemName = context.IDGenerator.GetId(element, element.Name, "");
             if (symbolPathStack.Count == 0) return itemName;
             // Example: inside instances "a" then "b", an element "c" gets the ID "a-b-c".
-            return string.Join("-", symbolPathStack) + "-" + itemName;
+            return string.Join("-", symbolPathStack.Reverse()) + "-" + itemName;
         }
 
         public object Visit(Scene scene, object arg)
