@@ -196,18 +196,17 @@ namespace Belrelio.Animations
 
 
         /// <summary>
-        /// ToDrawingUnits(double) already applies Scale, and the result is multiplied by Scale once
-        /// more, so Scale 2 maps (10,0) to (40,0).
+        /// ToDrawingUnits(double) already applies Scale, so Scale 2 maps (10,0) to (20,0).
         /// </summary>
         public Vector2D ToDrawingUnits(Vector2D vector)
         {
-            return new Vector2D(ToDrawingUnits(vector.X), ToDrawingUnits(vector.Y)) * Scale;
+            return new Vector2D(ToDrawingUnits(vector.X), ToDrawingUnits(vector.Y));
         }
 
         public Rectangle2D ToDrawingUnits(Rectangle2D rect)
         {
-            // Same pattern: Scale is applied twice to location and size.
-            return new Rectangle2D(ToDrawingUnits(rect.Location) * Scale, ToDrawingUnits(rect.Size) * Scale);
+            // Scale is applied once to location and size, through the vector conversion.
+            return new Rectangle2D(ToDrawingUnits(rect.Location), ToDrawingUnits(rect.Size));
         }
 
         public double ToObjectUnits(double lenght)
