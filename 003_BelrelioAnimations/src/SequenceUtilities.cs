@@ -97,7 +97,7 @@ namespace Belrelio.Animations
                             // and portions 0.2 and 0.6, the change runs from prev+200 to prev+600.
                             double startPortion = keyFrame.GetStartTimePortion(index, elementCount), endPortion = keyFrame.GetEndTimePortion(index, elementCount);
                             int offset = keyFrame.Time - prevKeyFrame.Time;
-                            if (prevKeyFrame.GetDesiredValue(i, elementCount) != keyFrame.GetDesiredValue(index, elementCount))
+                            if (prevKeyFrame.GetDesiredValue(index, elementCount) != keyFrame.GetDesiredValue(index, elementCount))
                             {
                                 // A hold keyframe is added at the window start only when the
                                 // window does not begin at the previous keyframe.
