@@ -31,9 +31,9 @@ namespace Belrelio.Animations
         {
             Vector2D pp = element.ToInternalPoint(value) - element.Size / 2 - element.Location;
 
-            // Reverses the getter's offsets so the ratio is measured along the same direction the
-            // handle uses.
-            var angl = Math.Atan2(pp.Y * element.Size.X, pp.X * element.Size.Y) + Math.PI / 2 - 1.5 * Math.PI * 2 / element.Sides;
+            // Takes the parametric angle of the drag so the ratio is measured along the same
+            // direction the pointer lies in.
+            var angl = Math.Atan2(pp.Y * element.Size.X, pp.X * element.Size.Y);
             Vector2D toEllipsePoint = new Vector2D(element.Size.X * Math.Cos(angl), element.Size.Y * Math.Sin(angl)) / 2;
 
             var ratio = pp.Length / toEllipsePoint.Length;
@@ -72,7 +72,7 @@ namespace Belrelio.Animations
         {
             Vector2D pp = element.ToInternalPoint(value) - element.Size / 2 - element.Location;
             // Inverse of the getter, truncated to an int and limited to 3..24 sides.
-            element.Sides = Math.Min(24, Math.Max(3, (int)(pp.Y * 48 / element.Size.Y * 0.9)));
+            element.Sides = Math.Min(24, Math.Max(3, (int)(pp.Y * 48 / (element.Size.Y * 0.9))));
         }
 
         public Vector2D GetNotchControlPoint(Gear element)
