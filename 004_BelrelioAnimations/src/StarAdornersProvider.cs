@@ -35,7 +35,7 @@ namespace Belrelio.Animations
             Vector2D vector = pmm - element.Size / 2.0 - element.Location;
             // Recovers the angle on the ellipse as in the n-gon; the ratio to the full ellipse
             // radius at that angle gives InnerRadius.
-            double radians = Math.Atan2(vector.Y * element.Size.X, vector.X * element.Size.Y) + Math.PI / 2.0 - 1.5 * (2 * Math.PI / element.Sides);
+            double radians = Math.Atan2(vector.Y * element.Size.X, vector.X * element.Size.Y);
             Vector2D vector2 = new Vector2D(
                           element.Size.X * Math.Cos(radians),
                           element.Size.Y * Math.Sin(radians)) / 2.0;
