@@ -186,13 +186,13 @@ namespace Belrelio.Animations
 			RaisePropertyChanged(nameof(Zoom));
 			RaisePropertyChanged(nameof(CenterZoom));
 
-			// The requested scale was clamped, so the origin the caller computed for the requested
+			// The requested scale was clamped, so the horizontal origin the caller computed for the requested
 			// scale is rescaled around the center to match the scale actually applied. Without
 			// this, zooming past a limit would shift the view.
 			if (newZoom.Scale > MaxZoom || newZoom.Scale < MinZoom)
 			{
 				Vector2D diff = (center - newOrigin) * (zoom.Scale / newZoom.Scale);
-				newOrigin = center - diff;
+				newOrigin = new Vector2D((center - diff).X, newOrigin.Y);
 			}
 
 			// The page size must be read after zoom is assigned, because ZoomedTimelineSize
@@ -248,7 +248,7 @@ namespace Belrelio.Animations
 		{
 			// Like ChangeZoom but applies the pan on both axes after the zoom correction.
 			Vector2D offsetDifference = (center - Origin) * (scale / Zoom.Scale);
-			Vector2D newOrigin = center - offsetDifference + pan;
+			Vector2D newOrigin = new Vector2D((center - offsetDifference).X, origin.Y) + pan;
 			Zoom newZoom = new Zoom(scale);
 			SetView(newZoom, newOrigin, center);
 		}
