@@ -48,14 +48,20 @@ namespace Belrelio.Animations.UI
                     if (!recalculation)
                     {
                         recalculation = true;
-                        // Changing one side keeps the aspect ratio: width 300 on a 200x100 source
-                        // gives scale 1.5, height 150 and DPI 144. SourceWidth must be set first,
-                        // otherwise the scale comes out infinite.
-                        Scale = Width / SourceWidth;
-                        Height = (int)(SourceHeight * Scale);
-                        // DPI is kept consistent with the new scale, so scale 1.5 gives 144.
-                        DPI = 96 * Scale;
-                        recalculation = false;
+                        try
+                        {
+                            // Changing one side keeps the aspect ratio: width 300 on a 200x100 source
+                            // gives scale 1.5, height 150 and DPI 144. SourceWidth must be set first,
+                            // otherwise the scale comes out infinite.
+                            Scale = Width / SourceWidth;
+                            Height = (int)(SourceHeight * Scale);
+                            // DPI is kept consistent with the new scale, so scale 1.5 gives 144.
+                            DPI = 96 * Scale;
+                        }
+                        finally
+                        {
+                            recalculation = false;
+                        }
                     }
                     RaisePropertyChanged(nameof(Width));
                 }
@@ -74,10 +80,16 @@ namespace Belrelio.Animations.UI
                     if (!recalculation)
                     {
                         recalculation = true;
-                        Scale = Height / SourceHeight;
-                        Width = (int)(SourceWidth * Scale);
-                        DPI = 96 * Scale;
-                        recalculation = false;
+                        try
+                        {
+                            Scale = Height / SourceHeight;
+                            Width = (int)(SourceWidth * Scale);
+                            DPI = 96 * Scale;
+                        }
+                        finally
+                        {
+                            recalculation = false;
+                        }
                     }
                     RaisePropertyChanged(nameof(Height));
                 }
@@ -96,12 +108,18 @@ namespace Belrelio.Animations.UI
                     if (!recalculation)
                     {
                         recalculation = true;
-                        // Unlike Width and Height, this path does not need a source size, but with
-                        // no source set both sides become 0 and throw.
-                        Scale = DPI / 96;
-                        Height = (int)(SourceHeight * Scale);
-                        Width = (int)(SourceWidth * Scale);
-                        recalculation = false;
+                        try
+                        {
+                            // Unlike Width and Height, this path does not need a source size, but with
+                            // no source set both sides become 0 and throw.
+                            Scale = DPI / 96;
+                            Height = (int)(SourceHeight * Scale);
+                            Width = (int)(SourceWidth * Scale);
+                        }
+                        finally
+                        {
+                            recalculation = false;
+                        }
                     }
                     RaisePropertyChanged(nameof(DPI));
                 }

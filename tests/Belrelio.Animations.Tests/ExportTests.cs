@@ -168,6 +168,24 @@ namespace Belrelio.Animations.Tests
         }
 
         [Fact]
+        public void BitmapSizeFollowsAgainAfterASideTooSmallToScale()
+        {
+            var size = new ExportBitmapSizeParameters();
+            size.SetSource(200, 100);
+
+            // Width 1 gives height 0, which is refused; the next width still sets height and DPI.
+            Assert.Throws<ArgumentOutOfRangeException>(() => size.Width = 1);
+            size.Width = 300;
+            Assert.Equal(150, size.Height);
+            Assert.Equal(144, size.DPI, 6);
+
+            Assert.Throws<ArgumentOutOfRangeException>(() => size.DPI = 0.5);
+            size.DPI = 192;
+            Assert.Equal(400, size.Width);
+            Assert.Equal(200, size.Height);
+        }
+
+        [Fact]
         public void AviWriterTakesOnlyJpegFrames()
         {
             using (var writer = new AviWriter(new MemoryStream(), 10, 10, 24))
