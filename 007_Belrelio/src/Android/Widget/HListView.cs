@@ -133,6 +133,12 @@ namespace Android.Widget
 					{
 						throw new IndexOutOfRangeException();
 					}
+					else
+					{
+						selectedItemPosition = -1;
+						RaisePropertyChanged ("SelectedItemPosition");
+						RaisePropertyChanged ("SelectedElement");
+					}
 				}
 			}
 		}
