@@ -20,7 +20,7 @@ namespace Belrelio.Compression
 
         public bool Compressed
         {
-            get { return entry.CompressedLength == entry.Length; }
+            get { return entry.CompressedLength != entry.Length; }
         }
 
         public long CompressedLength
