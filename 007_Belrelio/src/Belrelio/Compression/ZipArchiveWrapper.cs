@@ -22,7 +22,8 @@ namespace Belrelio.Compression
         }
         IZipArchiveEntry IZipArchive.GetEntry(string entryName)
         {
-            return new ZipArchiveEntryWrapper(zipArchive.GetEntry(entryName));
+            var entry = zipArchive.GetEntry(entryName);
+            return entry == null ? null : new ZipArchiveEntryWrapper(entry);
         }
         public ReadOnlyCollection<IZipArchiveEntry> Entries
         {
