@@ -69,7 +69,7 @@ namespace Belrelio.Core
                     {
                         // Reached also for items that are not MenuItemCommand. In that case item
                         // is null here.
-                        if(item.Command.CanExecute(null))
+                        if(item!=null && item.Command.CanExecute(null))
                             item.Command.Execute(null);
                         // Re-setting the adapter forces every row to redraw, which shows a changed
                         // checked state.
