@@ -33,16 +33,14 @@ namespace Belrelio.Core
         string path = "/";
         string[] fileExtension = new string[0];
         /// <summary>
-        /// The fileExtensions argument is not read here. The adapter starts with the empty
-        /// fileExtension array, so no files are listed until FileExtensions is set.
+        /// The fileExtensions argument is copied into FileExtensions, which lists the directory.
         /// </summary>
         public FileAdapter(string path, List<string> fileExtensions)
             : base(null)
         {
             this.path = path;
-            // This assignment does not trigger a listing, because the value is the same array
-            // instance already held.
-            this.FileExtensions = fileExtension;
+            // This assignment triggers a listing, because the value is a new array instance.
+            this.FileExtensions = fileExtensions.ToArray();
         }
         
         public static Dictionary<string, int> Icons 

@@ -28,7 +28,7 @@ namespace Belrelio.Core
         {
             this.OpenForSave=openForSave;
             
-            // The extensions list passed here is ignored by FileAdapter. Files appear only after
+            // The extensions list passed here is empty, so files appear only after
             // FileExtensions or Extension is set.
             this.fileAdapter = new FileAdapter("/", new List<string>());
             ActionBarVisible = true;
