@@ -44,6 +44,7 @@ namespace Belrelio.Core{
             this.path = path;
             // A null list keeps the empty array, which lists folders only.
             this.fileExtension = fileExtensions != null ? fileExtensions.ToArray() : fileExtension;
+            UpdateFiles();
         }
 
         public int DefaultFileIconId
