@@ -76,6 +76,14 @@ namespace Belrelio.Core.Android.Tests
             Assert.Equal(Path.Combine(folder, "Plan.grl"), picker.FullFileName);
         }
 
+        [Fact]
+        public void FormWithASavedStateMemberStartsWithNoSavedState()
+        {
+            var form = TestApp.Launch(new SavedStateForm());
+            Assert.Equal(FormState.OnStarted, form.FormState);
+            Assert.Equal("Plan", form.Draft);
+        }
+
         // Closing the main form ends its activity, so the next test's launcher makes its own.
         public void Dispose()
         {

@@ -59,6 +59,15 @@ namespace Belrelio.Core.Android.Tests
     {
     }
 
+    /// <summary>
+    /// A form with a member kept in the activity's saved state.
+    /// </summary>
+    public class SavedStateForm : Form
+    {
+        [SaveState]
+        public string Draft { get; set; } = "Plan";
+    }
+
     public enum FillMode
     {
         Solid,

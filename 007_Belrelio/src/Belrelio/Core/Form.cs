@@ -189,7 +189,10 @@ namespace Belrelio.Core
 
             // Restores marked members before controls are created, so each control starts from the
             // restored values.
-            ActivityRestoreState(savedInstanceState);
+            if (savedInstanceState != null)
+            {
+                ActivityRestoreState(savedInstanceState);
+            }
             Activity.Title = Title;
             // The handler binds to the thread running OnActivityCreate; SpecialProgressShow and
             // SpecialProgressHide post to it.
