@@ -33,8 +33,8 @@ namespace Belrelio.Diagrams.AdvancedShapes
         }
         public void SetWidthControlPoint(ArrowShapeSingleCallout element, Vector2D value)
         {
-            // Arrow width is taken from the distance of the internal Y to 0.5.
-            element.AbsoluteArrowWidth = Math.Abs(element.ToInternalCoords(value).Y - 0.5);
+            // Arrow width is taken from the distance of the internal Y to the top edge.
+            element.AbsoluteArrowWidth = Math.Abs(element.ToInternalCoords(value).Y);
         }
 
         public Vector2D GetCapControlPoint(ArrowShapeSingleCallout element)
