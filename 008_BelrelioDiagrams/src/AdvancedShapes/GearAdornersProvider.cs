@@ -33,9 +33,9 @@ namespace Belrelio.Diagrams.AdvancedShapes
 		public void SetRadius2ControlPoint(Gear element, Vector2D value)
 		{
 			Vector2D internalPoint = element.ToInternalCoords(value) - (Vector2D)element.Size / 2.0;
-			// Undoes the offsets added in the getter to recover the handle's raw angle, then
-			// measures the outer ellipse radius in that direction.
-			double newValue = Math.Atan2(internalPoint.Y * element.Size.X, internalPoint.X * element.Size.Y) + System.Math.PI / 2.0 - 3.0 / 2.0 * (2.0 * System.Math.PI / element.Sides);
+			// Recovers the handle's raw angle, then measures the outer ellipse radius in that
+			// direction.
+			double newValue = Math.Atan2(internalPoint.Y * element.Size.X, internalPoint.X * element.Size.Y);
 			Vector2D twistVector = new Vector2D(element.Size.X * System.Math.Cos(newValue), element.Size.Y * System.Math.Sin(newValue)) / 2.0;
 			// Inner radius is the drag distance divided by the outer ellipse radius in that
 			// direction, capped at 1 so the inner circle cannot exceed the outer one.
@@ -72,7 +72,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
 		{
 			Vector2D internalPoint = element.ToInternalCoords(value) - (Vector2D)element.Size / 2.0;
 			// The inverse mapping truncates to an integer and clamps to 3..24 teeth.
-			element.Sides = Math.Min(24, Math.Max(3, (int)(internalPoint.Y * 48.0 / element.Size.Y * 0.9)));
+			element.Sides = Math.Min(24, Math.Max(3, (int)(internalPoint.Y * 48.0 / (element.Size.Y * 0.9))));
 		}
 
 		public Vector2D GetNotchControlPoint(Gear element)
