@@ -195,8 +195,14 @@ namespace Belrelio.Diagrams
 			if( isFlagsStashed )
 			{
 				FlagsUnStash();
+				if( mode == BeziergonToolMode.MoveBeziergon )
+				{
+					foreach( var beziergon in GetBeziergonList() )
+						Container.Resolve<IMoveBehaviour>( beziergon ).EndTransform();
+				}
 				ChangeTracker.EndOperation();
 				ChangeTracker.RollbackTransaction();
+				mode = BeziergonToolMode.None;
 			}
 		}
 
@@ -428,8 +434,8 @@ namespace Belrelio.Diagrams
 					// the two second-level points of the subdivision, stored relative to the point
 					// itself.
 					var xp = new BeziergonPoint { Position = position, PreviousControlPointDisplacement = Po * (1 - t) * (1 - t) + P1 * 2 * t * (1 - t) + P2 * t * t - position, NextControlPointDisplacement = P1 * (1 - t) * (1 - t) + P2 * 2 * t * (1 - t) + P3 * t * t - position };
-					beziergon.Points[index].NextControlPointDisplacement = Po * t + P1 * (1 - t) - Po;
-					beziergon.Points[index + 1].PreviousControlPointDisplacement = P2 * t + P3 * (1 - t) - P3;
+					beziergon.Points[index].NextControlPointDisplacement = Po * (1 - t) + P1 * t - Po;
+					beziergon.Points[index + 1].PreviousControlPointDisplacement = P2 * (1 - t) + P3 * t - P3;
 					beziergon.Points.Insert( index + 1, xp );
 					GetAdornerGroup( beziergon ).SelectPoint( index + 1, replaceSelection: false );
 				}
@@ -851,6 +857,11 @@ namespace Belrelio.Diagrams
 				else
 					ChangeTracker.RollbackTransaction();
 				mode = BeziergonToolMode.None;
+			}
+			else if( isFlagsStashed )
+			{
+				ChangeTracker.EndOperation();
+				ChangeTracker.RollbackTransaction();
 			}
 			// Clearing this without restoring the flags keeps the changes made to ReadyToAddPoint
 			// and newShapeMode during the gesture.
