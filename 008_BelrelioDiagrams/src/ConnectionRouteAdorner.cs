@@ -32,6 +32,7 @@ namespace Belrelio.Diagrams
 					case ConnectionRouteType.Curved:
 						return curvedRouteAdorner;
 
+					case ConnectionRouteType.StraightLine:
 					case ConnectionRouteType.Straight:
 						return straightRouteAdorner;
 
