@@ -27,6 +27,8 @@ namespace Belrelio.Diagrams
         {
             // Both points go through the same model-to-image mapping, so the offset is a fraction
             // of the image size and already undoes the picture's rotation.
+            if (tool.PictureBlock == null)
+                return;
             var start = tool.ToImagePoint(ViewModel.ToModel(StartPoint));
             var offset = tool.ToImagePoint(ViewModel.ToModel(data.Position)) - start;
             var crop = startCrop;
@@ -337,7 +339,8 @@ namespace Belrelio.Diagrams
 
         public override void DrawOverlay(Drawing.IDrawingContext context)
         {            
-            DrawGrid(context);
+            if (PictureBlock != null)
+                DrawGrid(context);
             base.DrawOverlay(context);
         }
 
