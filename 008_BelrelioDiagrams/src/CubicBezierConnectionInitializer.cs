@@ -19,8 +19,10 @@ namespace Belrelio.Diagrams
 		/// <inheritdoc />
 		public override void InitPosition(CubicBezierConnection element, Vector2D startPoint, Vector2D endPoint)
 		{
-			// Only the control points are set here, from the given ends: a third and two thirds
+			// The ends are set to the given points, and the control points a third and two thirds
 			// along the chord, turned +60° and -60°.
+			element.StartPoint = startPoint;
+			element.EndPoint = endPoint;
 			element.ControlPoint1 = startPoint + (endPoint - startPoint).Rotate(Math.PI / 3) / 3;
 			element.ControlPoint2 = startPoint + (endPoint - startPoint).Rotate(-Math.PI / 3) / 3 * 2;
         }
