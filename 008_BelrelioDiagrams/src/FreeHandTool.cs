@@ -66,6 +66,8 @@ namespace Belrelio.Diagrams
 
             NewElement = new FreeHand();
             NewElement.StyleName = "Normal";
+            if (initialization != null)
+                initialization(NewElement);
             NewElement.Points.Add(new FreeHandPoint() { Position = ViewModel.ToModel(data.Position) });
             ViewModel.GetRootElement().Elements.Add(NewElement);
 
