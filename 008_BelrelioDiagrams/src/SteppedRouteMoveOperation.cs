@@ -68,6 +68,7 @@ namespace Belrelio.Diagrams
 			}
 			else
 			{
+				bool isLastPoint = this.Index == route.Points.Count - 1;
 
 				if (this.Index == 0)
 				{
@@ -79,7 +80,7 @@ namespace Belrelio.Diagrams
 
 				// Dragging the last route point adds two points towards the end point in the same
 				// way.
-				if (this.Index == route.Points.Count - 1)
+				if (isLastPoint)
 				{
 					var tryPoint = (this.Connection.EndPoint + customRoutePoint.Point) / 2;
 					var tryVisualPoint = (this.Connection.EndPoint + tryPoint) / 2;
