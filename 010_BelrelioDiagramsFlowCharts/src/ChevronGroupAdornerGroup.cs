@@ -35,8 +35,8 @@ namespace Belrelio.Diagrams.FlowCharts
                 CompositeBlockPartBase el = Chevrons.Elements[i];
                 ChevronGroupPart element = el as ChevronGroupPart;
 
-                // Parts that are not ChevronGroupPart get no handles; element2 is passed on even
-                // when its cast fails and is null.
+                // Parts that are not ChevronGroupPart get no handles; the second handle is only
+                // added when element2 is a ChevronGroupPart.
                 if (element != null && i != Chevrons.Elements.Count - 1)
                 {
                     CompositeBlockPartBase el2 = Chevrons.Elements[i + 1];
@@ -46,11 +46,12 @@ namespace Belrelio.Diagrams.FlowCharts
                     }, (Vector2D value) => {
                         SetClearanceControlPoint(element, value);
                     }, "Portion,ClearancePortion", false));
-                    children.Add(new PointAdorner(this.Container, element2, () => {
-                        return GetClearance2ControlPoint(element, element2);
-                    }, (Vector2D value) => {
-                        SetClearance2ControlPoint(element, element2, value);
-                    }, "Portion,ClearancePortion", false));
+                    if (element2 != null)
+                        children.Add(new PointAdorner(this.Container, element2, () => {
+                            return GetClearance2ControlPoint(element, element2);
+                        }, (Vector2D value) => {
+                            SetClearance2ControlPoint(element, element2, value);
+                        }, "Portion,ClearancePortion", false));
                 }
             }
             return children;
