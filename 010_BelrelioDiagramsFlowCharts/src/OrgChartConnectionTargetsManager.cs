@@ -35,10 +35,9 @@ namespace Belrelio.Diagrams.FlowCharts
                 return false;
             if (Element.Parent is Belrelio.Diagrams.FlowCharts.OrgChartImageGroup && !Belrelio.Diagrams.FlowCharts.OrgChartImageGroup.IsMainElement(Element.Parent as Belrelio.Diagrams.FlowCharts.OrgChartImageGroup, Element))
                 return false;
-            // An image-group member is accepted only if it is the group's main element, regardless
-            // of ports.
-            if (node.Parent is Belrelio.Diagrams.FlowCharts.OrgChartImageGroup)
-                return Belrelio.Diagrams.FlowCharts.OrgChartImageGroup.IsMainElement(node.Parent as Belrelio.Diagrams.FlowCharts.OrgChartImageGroup, node);
+            // An image-group member is accepted only if it is the group's main element.
+            if (node.Parent is Belrelio.Diagrams.FlowCharts.OrgChartImageGroup && !Belrelio.Diagrams.FlowCharts.OrgChartImageGroup.IsMainElement(node.Parent as Belrelio.Diagrams.FlowCharts.OrgChartImageGroup, node))
+                return false;
             if (node.FigurePort == null || Element.FigurePort == null)
                 return false;
             return true;
