@@ -13,10 +13,10 @@ namespace Belrelio.Diagrams.FlowCharts
 		{
 			base.GetAdorners(element, adorners);
 
-			// Both control-point adorners depend on the end points, so they are refreshed when
-			// either end moves.
-			this.AddAdornerPoint(adorners, element, GetFirstControlPoint, SetFirstControlPoint, "StartPoint,EndPoint");
-			this.AddAdornerPoint(adorners, element, GetSecondControlPoint, SetSecondControlPoint, "StartPoint,EndPoint");
+			// Both control-point adorners depend on the end points and their own control point, so they
+			// are refreshed when either end or that control point changes.
+			this.AddAdornerPoint(adorners, element, GetFirstControlPoint, SetFirstControlPoint, "StartPoint,EndPoint,RelativeControlPoint1");
+			this.AddAdornerPoint(adorners, element, GetSecondControlPoint, SetSecondControlPoint, "StartPoint,EndPoint,RelativeControlPoint2");
 			// This adorner lets the text label be dragged along the line.
 			adorners.Add(new ConnectionTextPositionAdorner(Container, element));
 		}
