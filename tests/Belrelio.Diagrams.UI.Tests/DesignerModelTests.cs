@@ -327,6 +327,42 @@ namespace Belrelio.Diagrams.UI.Tests
         }
 
         [Fact]
+        public async Task SavingAUserCategoryThatFailedToLoadKeepsItsStoredItems()
+        {
+            DesignerModel designer = StartDesigner();
+            SerializationService serializer = designer.Container.Resolve<SerializationService>();
+            async Task Store(string name, object value)
+            {
+                using (Stream stream = await (await files.CreateLocalFile(name)).OpenStreamForWriteAsync())
+                    serializer.WriteToPackage(value, stream);
+            }
+            ToolboxGroup headers = new ToolboxGroup();
+            headers.Items.Add(new ToolboxCategory("mine", "Mine") { Source = "mine" });
+            await Store("custom_toolbox", headers);
+            using (Stream stream = await (await files.CreateLocalFile("mine")).OpenStreamForWriteAsync())
+                stream.WriteByte(0);
+
+            // The package cannot be read when the category is first shown.
+            ToolboxModel toolbox = designer.ToolboxModel;
+            await Until(() => toolbox.Items != null && !toolbox.IsBusy);
+            toolbox.CurrentGroup = toolbox.UserDefinedGroup;
+            await Until(() => dialogs.Messages.Count > 0 && !toolbox.IsBusy);
+            Assert.Single(dialogs.Messages);
+
+            // It can be read again by the time the user adds an item and saves.
+            ToolboxCategory stored = new ToolboxCategory("mine", "Mine");
+            stored.Items.Add(new CustomToolboxItem { Caption = "Stored" });
+            await Store("mine", stored);
+            toolbox.CurrentCategory.Items.Add(new CustomToolboxItem { Caption = "Added" });
+            await toolbox.SaveCustomCategory();
+
+            ToolboxCategory saved;
+            using (Stream stream = await (await files.GetLocalFile("mine")).OpenStreamForReadAsync())
+                saved = (ToolboxCategory)serializer.ReadFromPackage(stream);
+            Assert.Equal(new[] { "Added", "Stored" }, saved.Items.Select(i => i.Caption).OrderBy(c => c));
+        }
+
+        [Fact]
         public async Task ClosingAChangedDocumentAsksFirst()
         {
             DesignerModel designer = StartDesigner();

@@ -393,8 +393,9 @@ namespace Belrelio.Diagrams.UI
         }
 
         /// <summary>
-        /// Any failure is swallowed, and IsLoaded stays false, so a later display tries again.
-        /// IsLoaded is set only after the package was read. IsLoading is always reset in finally.
+        /// Any failure is reported, and IsLoaded stays false, so a later display tries again.
+        /// IsLoaded is set only after the package was read, or when no package is stored.
+        /// IsLoading is always reset in finally.
         /// </summary>
         private async Task LoadToolboxCategory(ToolboxCategory category)
         {
@@ -414,11 +415,15 @@ namespace Belrelio.Diagrams.UI
                             category.IsLoaded = true;
                         }
                     }
+                    else
+                    {
+                        category.IsLoaded = true;
+                    }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                await Container.Resolve<IMessageDialog>().ShowMessageAsync(ex.Message);
             }
             finally
             {
@@ -880,6 +885,15 @@ namespace Belrelio.Diagrams.UI
         {
             // The category package is written to a local file named after Source. Each category
             // has its own file, separate from the header file.
+            if (category.IsLoaded == false)
+            {
+                await LoadToolboxCategory(category);
+                if (category.IsLoaded == false)
+                {
+                    return;
+                }
+            }
+
             var file = await Container.Resolve<IFileSystemProvider>().CreateLocalFile(category.Source);
             using (var fs = await file.OpenStreamForWriteAsync())
             {
