@@ -51,7 +51,7 @@ namespace Belrelio.Diagrams
                 if (model == null) continue;
                 // Only changed documents prompt. Choosing Cancel sets e.Cancel, so the windows
                 // stay open.
-                if(model.IsDocumentModified)
+                if(model.IsDocumentModified && !e.Cancel)
                     e.Cancel = MessageBox.Show(LocalizationService.Current.GetString("File", "Modified",
                         "Document is modified. All changes will be lost"), "Grapholite", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel;
             }
