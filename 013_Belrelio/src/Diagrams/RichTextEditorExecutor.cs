@@ -198,9 +198,9 @@ namespace Belrelio.Diagrams
 
             /// <summary>
             /// Flattens the document into one string plus per-run formatting. Only Run inlines
-            /// inside Paragraph blocks are read, so paragraph breaks and other inlines add no
-            /// characters. For example, runs "ab" and "cd" give "abcd", with runs at StartIndex 0
-            /// and 2, each with Lenght 2.
+            /// inside Paragraph blocks are read, each paragraph break adds a new line, and other
+            /// inlines add no characters. For example, runs "ab" and "cd" in one paragraph give
+            /// "abcd", with runs at StartIndex 0 and 2, each with Lenght 2.
             /// </summary>
             private void SetResult()
             {
@@ -211,8 +211,15 @@ namespace Belrelio.Diagrams
                 // the TextFormat returned; null means the whole text uses the default font.
                 var useDefaultFormat = false;
 
+                var isFirstParagraph = true;
                 foreach (var paragraph in this.textBox.Document.Blocks.OfType<Paragraph>())
                 {
+                    if (!isFirstParagraph)
+                    {
+                        textBuilder.Append(System.Environment.NewLine);
+                    }
+                    isFirstParagraph = false;
+
                     foreach (var run in paragraph.Inlines.OfType<Run>())
                     {
                         var textRun = new TextRun
