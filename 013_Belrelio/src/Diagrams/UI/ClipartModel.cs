@@ -176,12 +176,14 @@ namespace Belrelio.Diagrams.UI
             this.TotalIcons = 0;
             this.pageNumber = 0;
             this.IsError = false;
+            this.searchVersion++;
 
             this.SearchCore();
         }
 
         const int pageSize = 30;
         int pageNumber = 0;
+        int searchVersion = 0;
         /// <summary>
         /// pageNumber advances only after a page has loaded, so a failed LoadMore retries the same
         /// page. With Total 75, pages 0 and 1 load 60 icons and HasMoreItems stays true. Page 2
@@ -190,9 +192,14 @@ namespace Belrelio.Diagrams.UI
         async Task SearchCore()
         {
             this.IsBusy = true;
+            int version = this.searchVersion;
             try
             {
                 var result = await this.source.Search(this.SearchText, pageSize, this.pageNumber);
+                if (version != this.searchVersion)
+                {
+                    return;
+                }
                 this.TotalIcons = result.Total;
                 this.AddIcons(result.Icons);
                 this.IsBusy = false;
@@ -205,7 +212,11 @@ namespace Belrelio.Diagrams.UI
             }
             catch
             {
-                // Any exception clears the busy state and sets IsError. Icons that were already
+                if (version != this.searchVersion)
+                {
+                    return;
+                }
+                // Any exception from the current search clears the busy state and sets IsError. Icons that were already
                 // loaded stay in the list.
                 this.IsBusy = false;
                 this.IsError = true;
