@@ -124,6 +124,11 @@ namespace Belrelio.Diagrams.Visio
 
 			//математическая магия
 			a = Math.Abs(a);
+			if (a == 0)
+			{
+				LineTo(x, y);
+				return;
+			}
 			// Despite its name this is the radius for bulge a and chord L: r = a/2 + L²/(8a); with
 			// L=2 and a=1 this gives 0.5+0.5=1.
 			var diameter = (a / 2) + (lineLength*lineLength / 8 / a);
@@ -181,11 +186,11 @@ namespace Belrelio.Diagrams.Visio
 		public void PolylineTo(double x, double y, string a)
 		{
 			var arr = ArrayParse(a);
-			// The string holds x,y pairs; an odd trailing value is ignored, and (x,y) is always
-			// the last point.
-			for (var i = 0; i < arr.Length - 1; i += 2)
+			// The string holds the x and y type flags (0 means a fraction of the shape size), then
+			// x,y pairs; an odd trailing value is ignored, and (x,y) is always the last point.
+			for (var i = 2; i < arr.Length - 1; i += 2)
 			{
-				LineTo(arr[i], arr[i + 1]);
+				LineTo(arr[0] == 0 ? arr[i] * ShapeWidth : arr[i], arr[1] == 0 ? arr[i + 1] * ShapeHeight : arr[i + 1]);
 			}
 			LineTo(x, y);
 		}

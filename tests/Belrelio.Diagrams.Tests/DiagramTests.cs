@@ -193,6 +193,23 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void VdxArcWithoutBulgeImportsAsAStraightLine()
+		{
+			// A 1 x 0.5 inch shape whose bottom edge is an ArcTo with bulge 0, as Visio writes a straight arc.
+			string vdx = "<VisioDocument xmlns=\"http://schemas.microsoft.com/visio/2003/core\"><Pages><Page ID=\"0\" NameU=\"P\">"
+				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">"
+				+ "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>"
+				+ "<Geom IX=\"0\"><NoFill>1</NoFill><MoveTo IX=\"1\"><X>0</X><Y>0</Y></MoveTo><ArcTo IX=\"2\"><X>1</X><Y>0</Y><A>0</A></ArcTo></Geom>"
+				+ "</Shape></Shapes></Page></Pages></VisioDocument>";
+			Document imported = new VisioImporter(Processor).ImportVdx(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(vdx)));
+
+			VisioBlock block = imported.Pages[0].Elements.OfType<VisioBlock>().Single();
+			Assert.DoesNotContain("Infinity", block.SvgContent);
+			Assert.DoesNotContain("NaN", block.SvgContent);
+			Assert.Matches("d=\"M [0-9.,]+ L [0-9.,]+\"", block.SvgContent);
+		}
+
+		[Fact]
 		public void EditedTextSitsInsideTheShapesMarginsAndFollowsItsSize()
 		{
 			NewDocument(out Page page);
