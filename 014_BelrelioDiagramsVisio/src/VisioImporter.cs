@@ -128,8 +128,9 @@ namespace Belrelio.Diagrams.Visio
                     xmlWriter.WriteAttributeString("baseProfile", "full");
                     xmlWriter.WriteAttributeString("xmlns", "xlink", null, "http://www.w3.org/1999/xlink");
                     xmlWriter.WriteAttributeString("xmlns", "ev", null, "http://www.w3.org/2001/xml-events");
-                    xmlWriter.WriteAttributeString("width", SvgDrawingContext.GetFormatDouble(shape.Width ?? 0));
-                    xmlWriter.WriteAttributeString("height", SvgDrawingContext.GetFormatDouble(shape.Height ?? 0));
+                    var svgSize = converter.ConvertVector(shape.Size);
+                    xmlWriter.WriteAttributeString("width", SvgDrawingContext.GetFormatDouble(svgSize.X));
+                    xmlWriter.WriteAttributeString("height", SvgDrawingContext.GetFormatDouble(svgSize.Y));
                     var context = new SvgDrawingContext(xmlWriter, new ImageAnalyzerProvider(), textMeasure, null, new DefaultHyperlinkFormatter(), InpaceImageMode.EmbededBase64) { ShowStyle = false };
 
                     ConvertShapeToSvg(context, shape, document, converter, media);
