@@ -42,8 +42,8 @@ namespace Android.Widget
 				{
 					case MotionEventActions.Down: view.ScrollEnabled = false; return false;
 					case MotionEventActions.Up: view.ScrollEnabled = true; return false;
-					// Cancel leaves scrolling disabled and claims the gesture for this view.
-					case MotionEventActions.Cancel: view.ScrollEnabled = false; return true;
+					// Cancel ends the gesture like Up and turns scrolling back on.
+					case MotionEventActions.Cancel: view.ScrollEnabled = true; return false;
 				}
 			}
 
