@@ -228,7 +228,10 @@ namespace Android.Widget
 				{
 					angle = value;
 					if (Mode == ColorPickerMode.Gradient)
-						Fill = new LinearFill(startColor, endColor, Angle);
+					{
+						fill = new LinearFill(startColor, endColor, Angle);
+						this.RaisePropertyChanged("Fill");
+					}
 					this.RaisePropertyChanged("Angle");
 				}
 			}
