@@ -90,6 +90,18 @@ namespace Belrelio.Drawing.Android.Tests
 			AssertColor(0xFFFF0000, bitmap.GetPixel(30, 10));
 		}
 
+		/// <summary>A multi-step gradient runs across its own shape, also when the shape does not start at the origin.</summary>
+		[Fact]
+		public void MultiStepGradientSpansAShapeAwayFromTheOrigin()
+		{
+			var fill = new MultiStepLinearFill { StartPoint = new Vector2D(0, 0), EndPoint = new Vector2D(1, 0) };
+			fill.Stops.Add(new GradientFillStop(Color.FromArgb(255, 255, 0, 0), 0));
+			fill.Stops.Add(new GradientFillStop(Color.FromArgb(255, 0, 0, 255), 1));
+			Bitmap bitmap = Draw(200, 20, context => context.DrawRectangle(new Vector2D(100, 0), new Vector2D(100, 20), 0, fill, null));
+			AssertColor(0xFFFF0000, bitmap.GetPixel(101, 10), 16);
+			AssertColor(0xFF0000FF, bitmap.GetPixel(198, 10), 16);
+		}
+
 		/// <summary>An image that cannot be decoded is left undrawn, with no hit area, and the context still disposes.</summary>
 		[Fact]
 		public void UndecodableImageIsSkipped()

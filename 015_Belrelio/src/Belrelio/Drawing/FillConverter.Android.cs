@@ -54,13 +54,12 @@ public class FillConverter : IFillPatternVisitor
       positions[i] = (float)fill.Stops[i].Offset;
     }
 
-    // Unlike the two-colour case, the points here are scaled component-wise by the box corners
-    // with no offset added.
+    // As in the two-colour case, the points are fractions of the box, offset by its start corner.
     var fillShader = new AB.LinearGradient(
-      (float)(fill.StartPoint.X * startPoint.X),
-      (float)(fill.StartPoint.Y * startPoint.Y),
-      (float)(fill.EndPoint.X * endPoint.X),
-      (float)(fill.EndPoint.Y * endPoint.Y), colors, positions, AB.Shader.TileMode.Clamp);
+      (float)(startPoint.X + fill.StartPoint.X * (endPoint.X - startPoint.X)),
+      (float)(startPoint.Y + fill.StartPoint.Y * (endPoint.Y - startPoint.Y)),
+      (float)(startPoint.X + fill.EndPoint.X * (endPoint.X - startPoint.X)),
+      (float)(startPoint.Y + fill.EndPoint.Y * (endPoint.Y - startPoint.Y)), colors, positions, AB.Shader.TileMode.Clamp);
     paint.SetShader(fillShader);
   }
 
