@@ -16,6 +16,7 @@ namespace Belrelio.Drawing.Connections
         private Adorner hitAdorner;
 
         private AimAdorner aimAdorner;
+        private Predicate<ConnectionPort> aimValidPort;
 
         /// <summary>
         /// Half side, in view units, of the square hit-tested around the pointer.
@@ -100,12 +101,13 @@ namespace Belrelio.Drawing.Connections
                 this.CreateConnectAdorners(hitElement);
             }
 
+            aimValidPort = validPort;
             UpdateAimPoint(drawingPoint);
         }
 
         private void UpdateAimPoint(Vector2D drawingPoint)
         {
-            ConnectionPoint connectionPoint = GetNearestConnectionPoint(drawingPoint);
+            ConnectionPoint connectionPoint = GetNearestConnectionPoint(drawingPoint, aimValidPort);
             if (connectionPoint != null)
             {
                 if (aimAdorner == null)
