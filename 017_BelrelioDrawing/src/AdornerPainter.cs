@@ -65,7 +65,7 @@ namespace Belrelio.Drawing
             string s = AdornerPainter.FormatDouble(GeometryUtilities.ConvertToDegrees(-snapedDelta), false, 4) + "°";
             // The current ray is rebuilt at the snapped angle, keeping the real distance, so the
             // drawn ray matches the number shown.
-            Vector2D snapedCurrentPoint = pivot + Vector2D.FromPolar((currentPoint - pivot).Length, -snapedDelta);
+            Vector2D snapedCurrentPoint = pivot + Vector2D.FromPolar((currentPoint - pivot).Length, startAngle + Math.PI - snapedDelta);
             context.DrawLine(pivot, startPoint, linePen);
             context.DrawLine(pivot, snapedCurrentPoint, linePen);
             // The label sits 40 units from the pivot along the bisector of the swept angle. The +π
@@ -175,7 +175,7 @@ namespace Belrelio.Drawing
 
             // The offset is perpendicular to the segment, so the dimension line runs parallel to
             // the segment.
-            Vector2D displacement = -Vector2D.FromPolar(viewModel.SizeToModel(20d), angle + Math.PI / 2.0);
+            Vector2D displacement = -Vector2D.FromPolar(20d, angle + Math.PI / 2.0);
             DrawDimLine(context, p0 + displacement, p2 + displacement, true, true);
             // The length label sits twice as far out as the dimension line, so it stays clear of
             // it.
