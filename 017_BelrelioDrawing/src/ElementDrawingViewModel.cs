@@ -223,11 +223,11 @@ namespace Belrelio.Drawing
         /// <summary>
         /// When the page plus twice the margin fits in the client area on this axis, it is
         /// centered. Otherwise the origin is clamped so that at most a margin of blank space shows
-        /// on either side. WholePage uses the large Margin, other modes use MinMargin.
+        /// on either side. WholePage uses MinMargin, other modes use the large Margin.
         /// </summary>
         void CoerceOrigin(Vector2D pageSize, Vector2D clientSize, Direction d)
         {
-            double margin = zoom.Mode == ZoomMode.WholePage ? Margin[d] : MinMargin[d];
+            double margin = zoom.Mode == ZoomMode.WholePage ? MinMargin[d] : Margin[d];
             if (pageSize[d] + margin * 2 <= clientSize[d])
             {
                 // Example: client 800 and page 600 give an origin of 100.
