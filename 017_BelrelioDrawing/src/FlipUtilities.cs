@@ -64,11 +64,11 @@ namespace Belrelio.Drawing
         public static void FlipRotatedShape(Direction direction, double rotation,
             Action<double> rotate, Action<Direction> flip)
         {
-            // Shapes with no rotation, or a negative one, are only flipped.
-            if (rotation > 1e-9)
+            // Shapes with no rotation are only flipped.
+            if (Math.Abs(rotation) > 1e-9)
             {
                 double addRotate = 0;
-                double rot = rotation % 360;
+                double rot = ((rotation % 360) + 360) % 360;
                 // For angles near horizontal, the rotation is reversed before flipping. For angles
                 // between 90 and 270, the flip axis is swapped and the rotation is offset by 90.
                 // For example, a rotation of 120 gives an extra rotation of -60.
