@@ -65,6 +65,8 @@ namespace Belrelio.Drawing
 
 		public void PointerDown(MouseData data)
 		{
+			if (Model.Fill == null)
+				return;
 			IsPressed = true;
 			IsMoved = false;
 			StartPosition = data.Position;
