@@ -62,7 +62,7 @@ namespace Belrelio.Drawing
 			get
 			{
 				// Falls back to mouse sizing when no view model or view is available yet.
-				return ViewService?.ViewModel?.DrawingView.PointerType ?? MousePointerType.Mouse;
+				return ViewService?.ViewModel?.DrawingView?.PointerType ?? MousePointerType.Mouse;
 			}
 		}
 
