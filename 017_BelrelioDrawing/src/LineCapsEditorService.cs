@@ -273,7 +273,14 @@ namespace Belrelio.Drawing
                             // The whole file is read into one array sized from the stream length,
                             // which limits the image to what fits in an int.
                             var data = new byte[stream.Length];
-                            stream.Read(data, 0, (int)stream.Length);
+                            var offset = 0;
+                            while (offset < data.Length)
+                            {
+                                var read = stream.Read(data, offset, data.Length - offset);
+                                if (read <= 0)
+                                    break;
+                                offset += read;
+                            }
 
                             // The current size and ratio are carried over into the new image cap.
                             this.Editor.Property.Value = new ImageLineCap()
