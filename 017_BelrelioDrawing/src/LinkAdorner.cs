@@ -55,7 +55,7 @@ namespace Belrelio.Drawing
 		{
 			if (HasLink() || HasElement())
 			{
-				string text = GetText();
+				string text = GetText() ?? string.Empty;
 				// Text longer than 12 characters is cut to 12 plus an ellipsis.
 				if (text.Length > 12)
 				{
