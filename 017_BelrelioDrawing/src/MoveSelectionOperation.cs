@@ -48,7 +48,7 @@ namespace Belrelio.Drawing
                     // Keeps the current selection when the grabbed element or one of its ancestors
                     // is already selected, so a group is moved as a whole.
                     case SelectAction.AlreadySelected:
-                        if(!this.IsParentSelected(this.toSelect))
+                        if(!this.SelectionService.Selection.Contains(this.toSelect) && !this.IsParentSelected(this.toSelect))
                             this.SelectionService.Select(this.toSelect, SelectionMode.Replace);
                         break;
                     case SelectAction.SelectByXor:

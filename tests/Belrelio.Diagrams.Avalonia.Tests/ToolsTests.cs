@@ -5,6 +5,7 @@ using Avalonia.Headless;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Belrelio.Diagrams.UI;
+using Belrelio.Drawing;
 using Xunit;
 using static Belrelio.Diagrams.Tests.MainWindowTests;
 
@@ -48,6 +49,35 @@ namespace Belrelio.Diagrams.Tests
                 document.Insert(toolbox.Items[0]);
                 Assert.Single(document.SelectionService.Selection);
                 Assert.Same(document.Page.Elements[document.Page.Elements.Count - 1], document.SelectionService.Selection[0]);
+            });
+        }
+
+        [Fact]
+        public async Task DragOfOneOfTwoSelectedShapesMovesBoth()
+        {
+            await InWindow(window =>
+            {
+                var document = window.Model.DocumentModel;
+                document.SelectAll();
+                var shapes = document.SelectionService.Selection.Cast<IDrawingElement>().ToList();
+                Assert.Equal(2, shapes.Count);
+                var before = shapes.Select(s => s.GetBoundingBox().Location).ToList();
+
+                // A mouse drag that grabs the first shape by its centre.
+                var surface = window.GetVisualDescendants().OfType<ViewSurface>().First(s => s.IsEffectivelyVisible);
+                Vector2D grab = document.ViewModel.ToView(shapes[0].GetBoundingBox().Center);
+                Point At(double dx, double dy) => surface.TranslatePoint(new Point(grab.X + dx, grab.Y + dy), window).Value;
+                window.MouseDown(At(0, 0), Avalonia.Input.MouseButton.Left);
+                for (int i = 1; i <= 10; i++)
+                    window.MouseMove(At(i * 4, i * 3));
+                window.MouseUp(At(40, 30), Avalonia.Input.MouseButton.Left);
+                Dispatcher.UIThread.RunJobs();
+
+                Assert.Equal(2, document.SelectionService.Selection.Count);
+                Vector2D moved = shapes[0].GetBoundingBox().Location - before[0];
+                Assert.True(moved.Length > 10, $"moved by {moved}");
+                Vector2D other = shapes[1].GetBoundingBox().Location - before[1];
+                Assert.True((other - moved).Length < 1e-6, $"first moved by {moved}, second by {other}");
             });
         }
     }
