@@ -41,7 +41,7 @@ namespace Belrelio.Drawing
 
                     this.Tool.InitNewElement();
 
-                    this.startPoint = data.Position;
+                    this.startPoint = this.startPos;
                     this.endPoint = data.Position;
 
                     this.Tool.ViewModel.GetRootElement().Elements.Add(this.Tool.NewElement);
