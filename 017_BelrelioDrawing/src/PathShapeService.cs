@@ -371,8 +371,8 @@ namespace Belrelio.Drawing
             point.Mode = current.Mode == PathPointMode.Segment ? PathPointMode.Segment : PathPointMode.Independent;
             // The neighbouring handles are rescaled as the linear interpolation at t, with the
             // result expressed relative to each neighbour's own position.
-            prev.NextControlOffset = prevPoint * t + prevControl * (1 - t) - prevPoint;
-            current.PreviousControlOffset = curveControl * t + curvePoint * (1 - t) - curvePoint;
+            prev.NextControlOffset = prevPoint * (1 - t) + prevControl * t - prevPoint;
+            current.PreviousControlOffset = curveControl * (1 - t) + curvePoint * t - curvePoint;
             // The insert comes after all reads, so prev and current still refer to the original
             // neighbours.
             figure.Points.Insert(index, point);
