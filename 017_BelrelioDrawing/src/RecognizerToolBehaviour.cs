@@ -70,11 +70,14 @@ namespace Belrelio.Drawing
         }
 
         /// <summary>
-        /// The ink service started in Prepare is not stopped here.
+        /// The ink service started in Prepare is stopped here and its inks are discarded.
         /// </summary>
         public override void Cancel(MouseData data)
         {
             Tool.ViewModel.AdornerGroup.Adorners.Remove(adorner);
+
+            if (inkService != null)
+                inkService.Stop();
         }
     }
 }
