@@ -133,7 +133,10 @@ namespace Belrelio.Drawing
 		public override void DrawOverlay(IDrawingContext context)
 		{
 			// transaction is only set while a resize is in progress.
-			transaction.DrawOverlay(context);
+			if (transaction != null)
+			{
+				transaction.DrawOverlay(context);
+			}
 		}
 
 		public static void CreateResizeAdorners(IList<Adorner> adorners, IDrawingElement element, IContainer container, IMoveBehaviour moveBehaviour = null)
