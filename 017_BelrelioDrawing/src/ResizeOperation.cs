@@ -100,7 +100,14 @@ namespace Belrelio.Drawing
                 {
                     Vector2D vector = bounds.Size.MultiplyComponents(this.resizePoint.ControlPoint - this.resizePoint.PivotPoint);
                     vector = vector.Rotate(bounds.Rotation.ConvertToRadians());
-                    var m = Math.Max(d.X / vector.X, d.Y / vector.Y);
+                    // An axis component near zero gives no usable ratio, so only the other axis is used.
+                    double m;
+                    if (Math.Abs(vector.X) <= 0.000000001)
+                        m = Math.Abs(vector.Y) <= 0.000000001 ? 0.0 : d.Y / vector.Y;
+                    else if (Math.Abs(vector.Y) <= 0.000000001)
+                        m = d.X / vector.X;
+                    else
+                        m = Math.Max(d.X / vector.X, d.Y / vector.Y);
                     d = vector * m;
                 }
             }
