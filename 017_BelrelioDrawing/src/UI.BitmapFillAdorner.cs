@@ -232,6 +232,9 @@ namespace Belrelio.Drawing
 		private bool HitTestPoint (ControlPoint controlPoint, Vector2D point)
 		{
 			BitmapFill fill = GetFill ();
+			if (fill == null) {
+				return false;
+			}
 			// A hit is any point closer than Radius to the handle's position in view coordinates.
 			return (ViewModel.ToView (controlPoint.GetPoint (FillService, fill)) - point).Length < Radius;
 		}
