@@ -219,11 +219,16 @@ namespace Belrelio.Drawing
                     // The element must also be an IRootDrawingElement to supply Bounds.
                     var bounds = (element as IRootDrawingElement).Bounds;
 
-                    // Fits the bounds inside the canvas. A near-zero axis gives 0. Example: canvas
+                    // Fits the bounds inside the canvas. A near-zero axis gives 0 and is left out of
+                    // the fit; if both are, the scale is 1. Example: canvas
                     // 200x100 and bounds 50x50 give scaleX 4, scaleY 2, scale 2.
                     double scaleX = Math.Abs(bounds.Size.X) > 1e-9 ? rtSize.X / bounds.Size.X : 0;
                     double scaleY = Math.Abs(bounds.Size.Y) > 1e-9 ? rtSize.Y / bounds.Size.Y : 0;
-                    double scale = Math.Min(scaleX, scaleY);
+                    double scale = scaleX == 0 ? scaleY : scaleY == 0 ? scaleX : Math.Min(scaleX, scaleY);
+                    if (scale == 0)
+                    {
+                        scale = 1;
+                    }
 
                     // The offset is in element units, applied before the scale. Same example:
                     // (100,50)/2 - (25,25) = (25,0), which becomes 50 px after scaling and centres
