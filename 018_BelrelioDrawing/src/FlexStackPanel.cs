@@ -153,7 +153,7 @@ namespace Belrelio.Drawing
 
             // For example, a final width of 300 with children of 100px, Auto (desired 50), 1* and
             // 3* leaves 150, so the star children get 37.5 and 112.5.
-            var starResidue = GetPrimary(finalSize) - absoluteAll;
+            var starResidue = Math.Max(0, GetPrimary(finalSize) - absoluteAll);
 
             double usedPrimary = 0;
 
