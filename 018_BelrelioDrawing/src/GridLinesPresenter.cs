@@ -56,6 +56,10 @@ namespace Belrelio.Drawing
             double step;
             double start;
             double spacing = this.GridSpacing;
+            if (spacing <= 0)
+            {
+                return;
+            }
 
             // Small spacings are multiplied by 5 until they reach at least 5, so lines cannot
             // crowd. For example 0.3 becomes 1.5, then 7.5.
