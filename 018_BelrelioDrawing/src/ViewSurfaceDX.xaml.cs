@@ -510,7 +510,7 @@ namespace Belrelio.Drawing
             // The flag ignores repeated DragEnter events. DragOver, DragLeave and Drop act only
             // after an enter has been accepted, and the overlay layer is visible between enter and
             // leave or drop.
-            if (!dragged)
+            if (!dragged && HasTool)
             {
                 e.Effects = DragDropEffects.Copy;
                 dragged = true;
