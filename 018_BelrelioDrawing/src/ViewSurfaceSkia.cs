@@ -189,6 +189,8 @@ namespace Belrelio.Drawing
         private void ViewSurface_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             UpdateClientSize();
+            isSceneInvalid = true;
+            isOverlayInvalid = true;
             mainCanvas.InvalidateVisual();
             adornerCanvas.InvalidateVisual();
         }
@@ -241,10 +243,12 @@ namespace Belrelio.Drawing
         {
             if (scene)
             {
+                isSceneInvalid = true;
                 mainCanvas.InvalidateVisual();
             }
             if (overlay)
             {
+                isOverlayInvalid = true;
                 adornerCanvas.InvalidateVisual();
             }
         }
@@ -529,7 +533,7 @@ namespace Belrelio.Drawing
         }
 
         /// <summary>
-        /// Invalidates only layers whose flags are set, then clears each flag.
+        /// Invalidates only layers whose flags are set; the paint handlers clear each flag.
         /// </summary>
         public void RedrawView()
         {
@@ -537,13 +541,11 @@ namespace Belrelio.Drawing
             {
                 viewService.Update();
                 mainCanvas.InvalidateVisual();
-                isSceneInvalid = false;
             }
 
             if (isOverlayInvalid)
             {
                 adornerCanvas.InvalidateVisual();
-                isOverlayInvalid = false;
             }
         }
 
@@ -634,7 +636,7 @@ namespace Belrelio.Drawing
         /// </summary>
         private void hitTestLayer_DragEnter(object sender, DragEventArgs e)
         {
-            if (dragged == false)
+            if (dragged == false && HasTool)
             {
                 e.Effects = DragDropEffects.Copy;
                 dragged = true;
@@ -758,8 +760,10 @@ namespace Belrelio.Drawing
                     context.EndTransform();
                 }
                 context.EndDraw();
+                isSceneInvalid = false;
                 // The overlay is drawn after the scene so it stays on top of the newly painted
                 // content.
+                isOverlayInvalid = true;
                 adornerCanvas.InvalidateVisual();
             }
         }
@@ -779,6 +783,7 @@ namespace Belrelio.Drawing
                     adornerContext.EndTransform();
                 }
                 adornerContext.EndDraw();
+                isOverlayInvalid = false;
             }
         }
     }
