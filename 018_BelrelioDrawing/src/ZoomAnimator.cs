@@ -185,6 +185,8 @@ namespace Belrelio.Drawing
 
 					translateTransform.X = actualOrigin.X;
 					translateTransform.Y = actualOrigin.Y;
+					scaleTransform.ScaleX = actualScale;
+					scaleTransform.ScaleY = actualScale;
 			}
 		}
 
@@ -206,10 +208,10 @@ namespace Belrelio.Drawing
 				var transitionDurationMilliseconds = 200;
 				d = new Duration(TimeSpan.FromMilliseconds(transitionDurationMilliseconds));
 			}
-			CreateDoubleTimeline(d, transform, storyboard, prevOrigin.X, actualOrigin.X, "TranslateX");
-			CreateDoubleTimeline(d, transform, storyboard, prevOrigin.Y, actualOrigin.Y, "TranslateY");
-			CreateDoubleTimeline(d, transform, storyboard, prevScale, actualScale, "ScaleY");
-			CreateDoubleTimeline(d, transform, storyboard, prevScale, actualScale, "ScaleX");
+			CreateDoubleTimeline(d, translateTransform, storyboard, prevOrigin.X, actualOrigin.X, "X");
+			CreateDoubleTimeline(d, translateTransform, storyboard, prevOrigin.Y, actualOrigin.Y, "Y");
+			CreateDoubleTimeline(d, scaleTransform, storyboard, prevScale, actualScale, "ScaleY");
+			CreateDoubleTimeline(d, scaleTransform, storyboard, prevScale, actualScale, "ScaleX");
 			// When finished, run again if changes arrived meanwhile, otherwise settle on the final
 			// values directly.
 			storyboard.Completed += (object sender, EventArgs e) =>
