@@ -161,7 +161,7 @@ namespace Belrelio.Drawing
             }
 
             // A collapsed parent hides the whole subtree even when the element itself is visible.
-            currentCanvas.Visibility = element.IsVisible && !isCollapsed ? Visibility.Visible : Visibility.Collapsed;
+            canvas.Visibility = element.IsVisible && !isCollapsed ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
