@@ -28,9 +28,9 @@ namespace Belrelio
         {
             if (needComma)
                 writer.Write(Delimiter);
-            // Only values containing the delimiter are quoted, with inner quotes doubled, e.g.
+            // Only values containing the delimiter, a quote or a line break are quoted, with inner quotes doubled, e.g.
             // a;"b becomes "a;""b".
-            if (value.Contains(Delimiter))
+            if (value.Contains(Delimiter) || value.Contains("\"") || value.Contains("\n") || value.Contains("\r"))
             {
                 value = value.Replace("\"", "\"\"");
                 value = "\"" + value + "\"";
