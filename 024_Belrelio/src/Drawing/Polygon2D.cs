@@ -57,8 +57,9 @@ public sealed class Polygon2D
         double d = 0;
         // Walks segments in order; distance 5 on (0,0),(4,0),(4,4) lands on the second segment at
         // (4,1).
-        for (int i = IsClosed ? 0 : 1; i < points.Length; i++)
+        for (int k = 1; k < (IsClosed ? points.Length + 1 : points.Length); k++)
         {
+            int i = k % points.Length;
             int prev = GetPreviousIndex(i);
             double lineLenght = (points[i] - points[prev]).Length;
             if (distance < d + lineLenght)
@@ -70,8 +71,9 @@ public sealed class Polygon2D
             d += lineLenght;
         }
 
-        // Distances at or past the total length clamp to the last point.
-        return points[^1];
+        // Distances at or past the total length clamp to the walk's end: the last point, or the
+        // first point for closed shapes.
+        return IsClosed ? points[0] : points[^1];
     }
 
     public Vector2D GetNearestPoint(Vector2D point)
@@ -134,7 +136,7 @@ public sealed class Polygon2D
                 {
                     d = dist;
                     pnt = proj;
-                    index = i;
+                    index = i == 0 ? points.Length : i;
                 }
             }
         }
