@@ -77,7 +77,7 @@ namespace Belrelio
                 var v2 = Vector2D.FromPolar(1, ConvertToRadians(angle2));
 
                 double prod = v1 * v2;
-                return ConvertToDegrees(Math.Acos(prod));
+                return ConvertToDegrees(Math.Acos(MathUtilities.Clamp(prod, -1, 1)));
             }
 
             /// <summary>
@@ -368,7 +368,7 @@ namespace Belrelio
             {
                 double delta = 1.0 / (stepCount + 1);
                 return Rectangle2D.BuildByPoints(
-                    Enumerable.Range(0, stepCount).Select((index) => GetQuadraticBezierPoint(start, control, end, delta * index)).ToArray()
+                    Enumerable.Range(0, stepCount + 2).Select((index) => GetQuadraticBezierPoint(start, control, end, delta * index)).ToArray()
                     );
             }
 
@@ -379,7 +379,7 @@ namespace Belrelio
             {
                 double delta = 1.0 / (stepCount + 1);
                 return Rectangle2D.BuildByPoints(
-                    Enumerable.Range(0, stepCount).Select((index) => GetCubicBezierPoint(start, control1, control2, end, delta * index)).ToArray()
+                    Enumerable.Range(0, stepCount + 2).Select((index) => GetCubicBezierPoint(start, control1, control2, end, delta * index)).ToArray()
                     );
             }
 
@@ -787,8 +787,8 @@ namespace Belrelio
                 return new System.Windows.Media.MatrixTransform()
                          {
                              Matrix = new System.Windows.Media.Matrix(
-                                 affineTransform.M00, affineTransform.M01,
-                                 affineTransform.M10, affineTransform.M11,
+                                 affineTransform.M00, affineTransform.M10,
+                                 affineTransform.M01, affineTransform.M11,
                                  affineTransform.M02, affineTransform.M12)
                          };
             }

@@ -105,6 +105,15 @@ namespace Belrelio.Tests
 		}
 
 		[Fact]
+		public void CubicBezierBoundingBoxReachesTheEndPoint()
+		{
+			var box = GeometryUtilities.GetCubicBezierBoundingBox(new Vector2D(0, 0), new Vector2D(0, 0), new Vector2D(10, 10), new Vector2D(10, 10));
+
+			Assert.Equal(10, box.Width, 9);
+			Assert.Equal(10, box.Height, 9);
+		}
+
+		[Fact]
 		public void ContainerResolvesServicesAndFallsBackToParent()
 		{
 			var parent = new Container();
