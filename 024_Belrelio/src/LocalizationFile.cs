@@ -124,8 +124,12 @@ namespace Belrelio
 
               // Moves onto the text node inside String; an empty String gives the end tag's empty
               // value.
-              reader.Read();
-              var value = reader.Value;
+              var value = "";
+              if (!reader.IsEmptyElement)
+              {
+                reader.Read();
+                value = reader.Value;
+              }
 
               section[stringName] = value;
             }
