@@ -28,9 +28,9 @@ namespace Belrelio
             {
                 MethodCallExpression methodCall = expression as MethodCallExpression;
                 // Only the method name and the type of the object it is called on are compared, so
-                // any overload with that name matches. A static call has a null Object and throws
-                // here.
-                if (this.MethodName == methodCall.Method.Name && this.ValueType == methodCall.Object.Type)
+                // any overload with that name matches. A static call has a null Object and does not
+                // match.
+                if (this.MethodName == methodCall.Method.Name && methodCall.Object != null && this.ValueType == methodCall.Object.Type)
                 {
                     return true;
                 }
