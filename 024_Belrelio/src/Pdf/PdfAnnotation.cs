@@ -35,7 +35,7 @@ namespace Belrelio.Pdf
                 this.PdfFile.FormatDouble(this.PdfFile.To72(this.Bounds.Y)),
                 this.PdfFile.FormatDouble(this.PdfFile.To72(this.Bounds.BottomRight.X)),
                 this.PdfFile.FormatDouble(this.PdfFile.To72(this.Bounds.BottomRight.Y)),
-                builder.Uri.ToString()
+                builder.Uri.ToString().Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")
                 ));
         }
     }
