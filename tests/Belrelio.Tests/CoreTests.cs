@@ -33,6 +33,19 @@ namespace Belrelio.Tests
 
 	public class Circle : Shape { }
 
+	[StoredClass("Tests.Record")]
+	public class Record
+	{
+		[StoredProperty]
+		public byte[] Data { get; set; }
+
+		[StoredProperty]
+		public Record Next { get; set; }
+
+		[StoredProperty]
+		public string Name { get; set; }
+	}
+
 	[DispatchInterface(Key = typeof(Shape), SupportInheritance = true, IsStateful = true)]
 	public interface IDescriber
 	{
@@ -102,6 +115,24 @@ namespace Belrelio.Tests
 			Assert.Equal(10.0, ((Shape)serializer.Deserialize(XmlReader.Create(new StringReader(xml)))).Width);
 			Assert.Throws<SerializationException>(() =>
 				serializer.Deserialize(XmlReader.Create(new StringReader(xml.Replace("Tests.Shape", "Tests.Unknown")))));
+		}
+
+		static Serializer CreateRecordSerializer()
+		{
+			var metadata = new SerializationMetadata();
+			metadata.AddType(typeof(Record));
+			return new Serializer(metadata);
+		}
+
+		[Fact]
+		public void EmptyByteArrayKeepsTheFollowingProperties()
+		{
+			var serializer = CreateRecordSerializer();
+			var xml = Write(serializer, new Record { Data = new byte[0], Next = new Record { Name = "after" } });
+			var copy = (Record)serializer.Deserialize(XmlReader.Create(new StringReader(xml)));
+
+			Assert.Empty(copy.Data);
+			Assert.Equal("after", copy.Next.Name);
 		}
 
 		[Fact]

@@ -14,6 +14,10 @@ namespace Belrelio.Serialization
 			// The "lenght" attribute spelling must match what Serialize writes. The value is
 			// parsed, and invalid input throws, but it is not checked against the data.
 			var lenght = Xml.XmlConvert.ToInt32 (reader.GetAttribute ("lenght"));
+			if (reader.IsEmptyElement) {
+				target = new byte[0];
+				return;
+			}
 			// Moves onto the text node that holds the base64 content.
 			reader.Read ();
 
