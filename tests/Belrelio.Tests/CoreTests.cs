@@ -145,6 +145,17 @@ namespace Belrelio.Tests
 		}
 
 		[Fact]
+		public void UnknownChildElementIsSkippedWhole()
+		{
+			var serializer = CreateRecordSerializer();
+			var xml = Write(serializer, new Record { Next = new Record { Name = "after" } });
+			xml = xml.Replace("<Next ", "<Removed>old value</Removed><Next ");
+			var copy = (Record)serializer.Deserialize(XmlReader.Create(new StringReader(xml)));
+
+			Assert.Equal("after", copy.Next.Name);
+		}
+
+		[Fact]
 		public void ContainerResolvesServicesAndFallsBackToParent()
 		{
 			var parent = new Container();

@@ -262,6 +262,14 @@ namespace Belrelio.Serialization
 							serializer.Deserialize(ref oldValue, reader, serializationType, context);
 							setValue(prop, oldValue);
 						}
+						else if (!reader.IsEmptyElement)
+						{
+							// Unknown child: read up to its own end element.
+							int depth = reader.Depth;
+							while (reader.Read() && !(reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth))
+							{
+							}
+						}
 					}
 				}
 			}
