@@ -233,8 +233,8 @@ namespace Belrelio.Serialization
 						if (prop != null)
 						{
 							// For a writable property, the child's type attribute picks the
-							// concrete type. A read-only property is filled in place using its
-							// declared type.
+							// concrete type; a collection has none and uses its declared type. A
+							// read-only property is filled in place using its declared type.
 							bool canWrite = prop.CanWrite || IsImmutable();
 							Type serializationType = null;
 							string typeName = null;
@@ -242,7 +242,7 @@ namespace Belrelio.Serialization
 							if (canWrite)
 							{
 								typeName = reader.GetAttribute(typeAttributeName);
-								serializationType = context.GetTypeByName(typeName);
+								serializationType = typeName != null ? context.GetTypeByName(typeName) : prop.PropertyType;
 							}
 							else
 							{

@@ -32,7 +32,9 @@ namespace Belrelio.Serialization
 
         public override void Deserialize(ref object target, XmlReader reader, Type type, ISerializationContext context)
         {
-            // The list is filled in place: the caller must pass an existing IList in target.
+            // The list is filled in place; when target is null a new instance of type is created.
+            if (target == null)
+                target = Activator.CreateInstance(type);
             IList list = target as IList;
             reader.MoveToElement();
 
