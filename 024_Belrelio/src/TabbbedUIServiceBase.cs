@@ -373,6 +373,7 @@ namespace Belrelio
       {
         model.Deactivate();
         win.Close();
+        windows.Remove(model);
       }
       else
       {
