@@ -13,7 +13,7 @@ namespace Belrelio
             {
                 return true;
             }
-            return base.CanConvertTo(type);
+            return base.CanConvertTo(context, type);
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
@@ -29,7 +29,7 @@ namespace Belrelio
                     return v.ToString(culture);
                 }
             }
-            return base.ConvertTo(value, destinationType);
+            return base.ConvertTo(context, culture, value, destinationType);
         }
 
 
