@@ -13,7 +13,7 @@ namespace Belrelio.Diagrams.FloorPlans
     {
         public static readonly AutomatedPropertyKey KindPropertyKey = new AutomatedPropertyKey();
         [UpdatesVisuals]
-        [AutomatedProperty(DefaultValue = FloorPlanAngleDimensionKind.InnerSide, IsNotNull = true)]
+        [AutomatedProperty(DefaultValue = FloorPlanLinearDimensionKind.InnerSide, IsNotNull = true)]
         public FloorPlanLinearDimensionKind Kind
         {
             get { return (FloorPlanLinearDimensionKind)GetValue(KindPropertyKey); }
