@@ -98,8 +98,9 @@ namespace Belrelio.Drawing
             ColorUtils.colors.Add("lightcyan", ColorUtils.GetColorFromName("#e0ffff"));
             ColorUtils.colors.Add("lightgoldenrodyellow", ColorUtils.GetColorFromName("#fafad2"));
             ColorUtils.colors.Add("lightgreen", ColorUtils.GetColorFromName("#90ee90"));
-            // Only the "grey" spelling of this name is registered, so "lightgray" misses the table
-            // and falls through to the parsing branches, which end in black.
+            // Both spellings of this name are registered, so "lightgray" and "lightgrey" give the
+            // same color.
+            ColorUtils.colors.Add("lightgray", ColorUtils.GetColorFromName("#d3d3d3"));
             ColorUtils.colors.Add("lightgrey", ColorUtils.GetColorFromName("#d3d3d3"));
             ColorUtils.colors.Add("lightpink", ColorUtils.GetColorFromName("#ffb6c1"));
             ColorUtils.colors.Add("lightsalmon", ColorUtils.GetColorFromName("#ffa07a"));
@@ -190,6 +191,7 @@ namespace Belrelio.Drawing
             // Lower-casing makes both the name lookup and the "rgb(" prefix test case-insensitive.
             // Hex digits are accepted in either case anyway.
             name = name.ToLower();
+            byte a, r, g, b;
             if (colors.ContainsKey(name))
             {
                 return colors[name];
@@ -202,11 +204,12 @@ namespace Belrelio.Drawing
                 name = name.Substring(4, name.Length - 5);
                 var rgbExpr = name.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 // Each part is screened with IsHexDigit but then parsed as a decimal byte. A part
-                // that passes the screen but is not a decimal number from 0 to 255 makes
-                // byte.Parse throw instead of falling through.
-                if (rgbExpr.Length == 3 && rgbExpr[0].All(Uri.IsHexDigit) && rgbExpr[1].All(Uri.IsHexDigit) && rgbExpr[2].All(Uri.IsHexDigit))
+                // that passes the screen but is not a decimal number from 0 to 255 makes the
+                // parse fail, and the input falls through.
+                if (rgbExpr.Length == 3 && rgbExpr[0].All(Uri.IsHexDigit) && rgbExpr[1].All(Uri.IsHexDigit) && rgbExpr[2].All(Uri.IsHexDigit)
+                    && byte.TryParse(rgbExpr[0], out r) && byte.TryParse(rgbExpr[1], out g) && byte.TryParse(rgbExpr[2], out b))
                 {
-                    return Color.FromArgb(255, byte.Parse(rgbExpr[0]), byte.Parse(rgbExpr[1]), byte.Parse(rgbExpr[2]));
+                    return Color.FromArgb(255, r, g, b);
                 }
             }
             //#FFFFFF
@@ -248,16 +251,18 @@ namespace Belrelio.Drawing
             // Four values are taken as A, R, G, B in that order, separated by commas and/or
             // spaces. Empty entries from repeated separators are dropped, so "255, 0 0 255" still
             // gives four parts. Values are parsed as decimal bytes.
-            if (argbValues.Length == 4 && argbValues[0].All(Uri.IsHexDigit) && argbValues[1].All(Uri.IsHexDigit) && argbValues[2].All(Uri.IsHexDigit) && argbValues[3].All(Uri.IsHexDigit))
+            if (argbValues.Length == 4 && argbValues[0].All(Uri.IsHexDigit) && argbValues[1].All(Uri.IsHexDigit) && argbValues[2].All(Uri.IsHexDigit) && argbValues[3].All(Uri.IsHexDigit)
+                && byte.TryParse(argbValues[0], out a) && byte.TryParse(argbValues[1], out r) && byte.TryParse(argbValues[2], out g) && byte.TryParse(argbValues[3], out b))
             {
-                return Color.FromArgb(byte.Parse(argbValues[0]), byte.Parse(argbValues[1]), byte.Parse(argbValues[2]), byte.Parse(argbValues[3]));
+                return Color.FromArgb(a, r, g, b);
             }
             //255 255 255
-            if (argbValues.Length == 3 && argbValues[0].All(Uri.IsHexDigit) && argbValues[1].All(Uri.IsHexDigit) && argbValues[2].All(Uri.IsHexDigit))
+            if (argbValues.Length == 3 && argbValues[0].All(Uri.IsHexDigit) && argbValues[1].All(Uri.IsHexDigit) && argbValues[2].All(Uri.IsHexDigit)
+                && byte.TryParse(argbValues[0], out r) && byte.TryParse(argbValues[1], out g) && byte.TryParse(argbValues[2], out b))
             {
                 // Three values are R, G, B with full opacity. For example, "255 128 0" gives an
                 // opaque orange.
-                return Color.FromArgb(255, byte.Parse(argbValues[0]), byte.Parse(argbValues[1]), byte.Parse(argbValues[2]));
+                return Color.FromArgb(255, r, g, b);
             }
             // Any text no branch accepts yields black rather than an error.
             return Colors.Black;
