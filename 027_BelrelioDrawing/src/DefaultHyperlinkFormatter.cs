@@ -9,7 +9,9 @@ namespace Belrelio.Drawing
 			var hasUrl = element as ISupportHyperlink;
 			if (hasUrl != null && !hasUrl.Hyperlink.IsEmpty) {
 				var url = hasUrl.Hyperlink.Url;
-				if (!url.Contains ("://") && !url.Contains ("javascript:")) {
+				if (!url.Contains ("://") && !url.Contains ("javascript:")
+				    && !url.StartsWith ("mailto:", System.StringComparison.OrdinalIgnoreCase)
+				    && !url.StartsWith ("tel:", System.StringComparison.OrdinalIgnoreCase)) {
 					url = "http://" + url;
 				}
 
