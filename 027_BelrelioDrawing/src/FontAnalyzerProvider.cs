@@ -7,7 +7,11 @@ namespace Belrelio.Drawing
 	{
 		public Vector2D GetMultilineBlockSize(Vector2D boundsSize, string lines, Font font)
 		{
-			var w = new System.Windows.Media.FormattedText(lines, CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, new System.Windows.Media.Typeface(font.FontFamily), font.FontSize,
+			var typeface = new System.Windows.Media.Typeface(new System.Windows.Media.FontFamily(font.FontFamily),
+				font.IsItalic ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal,
+				font.IsBold ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal,
+				System.Windows.FontStretches.Normal);
+			var w = new System.Windows.Media.FormattedText(lines, CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, typeface, font.FontSize,
 				System.Windows.Media.Brushes.Black);
 			return new Vector2D(w.Width, w.Height);
 		}
