@@ -5,8 +5,8 @@ using System.Windows.Shapes;
 namespace Belrelio.Drawing
 {
 	/// <summary>
-	/// Attached property that copies its geometry into a Path's Data when the Path loads, rather
-	/// than when the property is set.
+	/// Attached property that copies its geometry into a Path's Data when the Path loads, or
+	/// straight away when the property is set on a Path that is already in the visual tree.
 	/// </summary>
 	public class GeometryWorkaround
 	{
@@ -37,6 +37,10 @@ namespace Belrelio.Drawing
 			if (e.NewValue != null)
 			{
 				path.Loaded += path_Loaded;
+				if (VisualTreeHelper.GetParent(path) != null)
+				{
+					path.Data = (Geometry) e.NewValue;
+				}
 			}
 		}
 
