@@ -133,8 +133,8 @@ namespace Belrelio.Drawing
 		{
 			while (byteReader.ReadByte() == 0xff) {
 				byte marker = byteReader.ReadByte();
-				short chunkLength = byteReader.ReadReverseInt16();
-				if (marker == 0xc0) {
+				int chunkLength = (ushort)byteReader.ReadReverseInt16();
+				if (marker >= 0xc0 && marker <= 0xcf && marker != 0xc4 && marker != 0xc8 && marker != 0xcc) {
 					byteReader.ReadByte();
 					int height = byteReader.ReadReverseInt16();
 					int width = byteReader.ReadReverseInt16();
