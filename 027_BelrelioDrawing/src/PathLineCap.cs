@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Belrelio.Serialization;
 
 namespace Belrelio.Drawing
@@ -72,7 +73,7 @@ namespace Belrelio.Drawing
 		private Vector2D GetPoint(string s, AffineTransform transform)
 		{
 			var split = s.Split(',');
-			var point = new Vector2D(double.Parse(split[0]), double.Parse(split[1]));
+			var point = new Vector2D(double.Parse(split[0], CultureInfo.InvariantCulture), double.Parse(split[1], CultureInfo.InvariantCulture));
 			return transform.Apply(point);
 		}
 
