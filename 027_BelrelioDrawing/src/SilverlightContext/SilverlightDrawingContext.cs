@@ -114,7 +114,7 @@ namespace Belrelio.Drawing.SilverlightContext
 
             // Visibility is applied even to a composite, so a hidden group collapses its whole
             // subtree.
-            currentCanvas.Visibility = element.IsVisible ? Visibility.Visible : Visibility.Collapsed;
+            canvas.Visibility = element.IsVisible ? Visibility.Visible : Visibility.Collapsed;
         }
 
         internal void UpdateComposite(ICompositeDrawingElement element)
