@@ -144,7 +144,7 @@ namespace Belrelio.Drawing
                     }
                 }
             }
-            currentCanvas.Visibility = (element.IsVisible && !isCollapsed) ? Visibility.Visible : Visibility.Collapsed;
+            canvas.Visibility = (element.IsVisible && !isCollapsed) ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
