@@ -107,9 +107,9 @@ namespace Belrelio.Drawing.Svg
 
             var centerInPercents = fill.Center * 100;
             var focalInPercents = fill.Focal * 100;
-            // The radius is not multiplied by 100, unlike center and focal, yet it gets a "%"
+            // The radius is multiplied by 100, like center and focal, before it gets a "%"
             // suffix.
-            var radiusInPercents = fill.Radius;
+            var radiusInPercents = fill.Radius * 100;
 
             xmlWriter.WriteStartElement("radialGradient");
             // The id keeps the "linearGradient" prefix even for radial gradients, so references
