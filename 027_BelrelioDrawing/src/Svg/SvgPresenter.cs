@@ -863,11 +863,16 @@ namespace Belrelio.Drawing.Svg
                             }
 
                             break;
-                        // The arc reads seven numbers with no bounds check before them. Flags go
+                        // The arc reads seven numbers and is dropped when fewer remain. Flags go
                         // through IntParse, so any text other than an integer counts as 0.
                         case "a":
                         case "A":
                             {
+                                if (split.Skip(i).Where(t => t != ",").Take(7).Count() < 7)
+                                {
+                                    break;
+                                }
+
                                 double rx = this.DoubleParse(split[i++]);
                                 if (split[i] == ",")
                                 {
@@ -1410,7 +1415,7 @@ namespace Belrelio.Drawing.Svg
                         // Only the node directly after the start tag is read as content. Text
                         // inside a nested element, or text after one, is not picked up.
                         case "text":
-                            if (reader.Read() && reader.NodeType == XmlNodeType.Text)
+                            if (!isEmpty && reader.Read() && reader.NodeType == XmlNodeType.Text)
                             {
                                 args[textKey] = reader.Value;
                             }
@@ -1437,9 +1442,9 @@ namespace Belrelio.Drawing.Svg
                                     innerContext.PushOpacity(opacity);
                                 });
 
-                                // The group's transform and opacity are removed before the
+                                // The group's transform, opacity and style are removed before the
                                 // arguments are inherited. Otherwise every child would apply them
-                                // a second time through DrawTransformWrapper.
+                                // a second time through DrawTransformWrapper or StyleCorrect.
                                 if (args.ContainsKey("transform"))
                                 {
                                     args.Remove("transform");
@@ -1448,6 +1453,11 @@ namespace Belrelio.Drawing.Svg
                                 if (args.ContainsKey("opacity"))
                                 {
                                     args.Remove("opacity");
+                                }
+
+                                if (args.ContainsKey("style"))
+                                {
+                                    args.Remove("style");
                                 }
 
                                 argStack.Push(args);
