@@ -96,7 +96,7 @@ namespace Belrelio.Drawing
             var focus = fill.Focal * 100;
             var radius = fill.Radius;
             xmlWriter.WriteStartElement("radialGradient");
-            WriteAttributeString("id", "linearGradient" + fillNumber);
+            WriteAttributeString("id", "radialGradient" + fillNumber);
             WriteAttributeString("cx", GetFormatDouble(center.X) + "%");
             WriteAttributeString("cy", GetFormatDouble(center.Y) + "%");
             WriteAttributeString("fx", GetFormatDouble(focus.X) + "%");
