@@ -118,6 +118,7 @@ namespace Belrelio.Drawing
             });
 
             mode = PresenterMode.Normal;
+            PresenterMode maskParentMode = PresenterMode.Normal;
             defsObjects = new Dictionary<string, Action<Dictionary<string, string>>>();
 
             ReadXml(svg, argStack, (XmlReader reader, string element, Dictionary<string, string> args, bool isEmpty) =>
@@ -128,6 +129,7 @@ namespace Belrelio.Drawing
                         mode = PresenterMode.Defs;
                         break;
                     case "mask":
+                        maskParentMode = mode;
                         mode = PresenterMode.Ignore;
                         break;
                     case "rect":
@@ -193,7 +195,7 @@ namespace Belrelio.Drawing
                         mode = PresenterMode.Normal;
                         break;
                     case "mask":
-                        mode = PresenterMode.Normal;
+                        mode = maskParentMode;
                         break;
                     case "g":
                         actionList.Add((IDrawingContext innerContext) =>
@@ -694,10 +696,12 @@ namespace Belrelio.Drawing
                             }
 
                             curPos = pg.StartPoint = new Vector2D(px1, py1);
+                            cur = cur == curLow ? "l" : "L";
                             break;
                         case "Z":
                         case "z":
                             pg.IsClosed = true;
+                            curPos = pg.StartPoint;
                             break;
                         case "l":
                         case "L":
@@ -825,6 +829,8 @@ namespace Belrelio.Drawing
                             break;
                         case "a":
                         case "A":
+                            if (split.Skip(pointer).Count(s => s != ",") < 7)
+                                break;
                             double r1 = DoubleParse(split[pointer++]);
                             if (split[pointer] == ",")
                                 pointer++;
