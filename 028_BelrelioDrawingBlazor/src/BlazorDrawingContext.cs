@@ -204,7 +204,7 @@ namespace Belrelio.Drawing.Blazor
             // numbers.
             builder.AddAttribute(Seq, "style", "");
 
-            string style = $"display: flex; justify-content: center; align-content: center; align-items: center; " +
+            string style = $"display: flex; justify-content: {JustifyCss(textAlign)}; align-content: center; align-items: {AlignItemsCss(vAlign)}; " +
                 $"width : {F(bounds.Width)}px; height: {F(bounds.Height)}px; " + 
                 $"color:{GetFillHtml(textFill)}; font-family : '{font.FontFamily}'; font-size: {F(font.FontSize)}px; font-weight: {FontWeight(font)}; font-style: {FontStyle(font)}; text-align: {TextAlignCss(textAlign)}; vertical-align: {VAlignCss(vAlign)}; ";
 
@@ -215,6 +215,26 @@ namespace Belrelio.Drawing.Blazor
             builder.CloseElement();
             builder.CloseElement();
             builder.CloseElement();
+        }
+
+        private static string JustifyCss(TextAlign textAlign)
+        {
+            return textAlign switch
+            {
+                TextAlign.Left => "flex-start",
+                TextAlign.Right => "flex-end",
+                _ => "center",
+            };
+        }
+
+        private static string AlignItemsCss(VAlign vAlign)
+        {
+            return vAlign switch
+            {
+                VAlign.Top => "flex-start",
+                VAlign.Bottom => "flex-end",
+                _ => "center",
+            };
         }
 
         private static string VAlignCss(VAlign vAlign)
