@@ -70,7 +70,7 @@ namespace Belrelio.Drawing.Blazor
         {
             var serializationService = MainModel.Container.Resolve<SerializationService>();
 
-            using (FileStream fs = new FileStream(path, FileMode.Open))
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 var doc = (Document)serializationService.ReadFromPackage(fs);
                 var ret = new DocumentModel(MainModel.Container, doc, "");
