@@ -85,6 +85,10 @@ namespace Belrelio.Drawing.Blazor
         public void Dispose()
         {
             SvgScene.Updated -= SvgScene_Updated;
+            if (element != null)
+            {
+                element.Invalidated -= Element_Invalidated;
+            }
         }
     }
 }
