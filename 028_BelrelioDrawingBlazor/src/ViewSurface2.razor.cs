@@ -423,6 +423,8 @@ namespace Belrelio.Drawing.Blazor
       if (mainInvalidate || adornerInvalidate)
       {
         MainPaint();
+        if (adornerInvalidate && !SvgAdorners && !SkiaMode)
+          AdornerPaint();
         mainInvalidate = false;
         adornerInvalidate = false;
       }
