@@ -219,9 +219,17 @@ namespace Belrelio.Drawing
 				string name = "stream" + id;
 				var stream = this.package.ReadFile(name);
 				byte[] data = new byte[stream.Length];
-				// The result of Read is not checked, so the whole blob is assumed to arrive in a
-				// single call.
-				stream.Read(data, 0, (int)stream.Length);
+				// Read is repeated until the whole blob has arrived or the entry ends.
+				int offset = 0;
+				while (offset < data.Length)
+				{
+					int read = stream.Read(data, offset, data.Length - offset);
+					if (read <= 0)
+					{
+						break;
+					}
+					offset += read;
+				}
 				return data;
 			}
 		}
