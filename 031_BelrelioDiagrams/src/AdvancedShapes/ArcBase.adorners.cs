@@ -24,14 +24,14 @@ public class ArcBaseAdornersProvider : AdornersProvider<ArcBase>
 			element,
 			GetStartControlPoint,
 			SetStartControlPoint,
-			"Location,Size,Rotation,StartPoint");
+			"Location,Size,Rotation,StartAngle");
 
 		this.AddAdornerPoint(
 			adorners,
 			element,
 			GetEndControlPoint,
 			SetEndControlPoint,
-			"Location,Size,Rotation,EndPoint");
+			"Location,Size,Rotation,EndAngle");
 	}
 
 	///<inheritdoc cref="ArcBase.StartPoint"/>
