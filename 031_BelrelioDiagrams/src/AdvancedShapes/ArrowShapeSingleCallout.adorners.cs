@@ -66,9 +66,9 @@ public class ArrowShapeSingleCalloutAdornersProvider : AdornersProvider<ArrowSha
 	/// <inheritdoc cref="ArrowShapeSingleCallout.RelativeArrowWidth" />
 	public void SetWidthControlPoint(ArrowShapeSingleCallout element, Vector2D value)
 	{
-		// The width is the distance of the internal Y from 0.5, so drags above or below the mid
-		// line give the same value.
-		element.AbsoluteArrowWidth = Math.Abs(element.ToInternalCoords(value).Y - 0.5);
+		// The width is the inset of the internal Y from the nearer horizontal edge, so drags above
+		// or below the mid line give the same value.
+		element.AbsoluteArrowWidth = element.Size.Y / 2.0 - Math.Abs(element.ToInternalCoords(value).Y - element.Size.Y / 2.0);
 	}
 
 	///<inheritdoc cref="ArrowShapeSingleCallout.AbsoluteArrowCap"/>
