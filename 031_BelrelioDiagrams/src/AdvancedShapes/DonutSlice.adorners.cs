@@ -24,7 +24,7 @@ public class DnutSliceAdornersProvider : AdornersProvider<DonutSlice>
 			element,
 			GetControlPoint,
 			SetControlPoint,
-			"Location,Size,Rotation");
+			"Location,Size,Rotation,Width");
 	}
 
 	///<inheritdoc cref="DonutSlice.Width"/>
