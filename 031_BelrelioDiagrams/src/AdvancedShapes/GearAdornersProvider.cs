@@ -47,8 +47,8 @@ public class GearAdornersProvider : AdornersProvider<Gear>
         // Work relative to the box center, which matches the ellipse center used by the getter.
         Vector2D point = element.ToInternalCoords(value) - element.Size / 2;
         // Multiplying Y by Size.X and X by Size.Y undoes the ellipse stretch before Atan2. This
-        // recovers the parametric angle, minus the same offsets the getter added.
-        double angle = Math.Atan2(point.Y * element.Size.X, point.X * element.Size.Y) + Math.PI / 2 - 1.5 * Math.PI * 2 / element.Sides;
+        // recovers the parametric angle of the handle.
+        double angle = Math.Atan2(point.Y * element.Size.X, point.X * element.Size.Y);
         Vector2D mul = new(element.Size.X * Math.Cos(angle), element.Size.Y * Math.Sin(angle));
         mul = mul / 2;
         // Ratio of drag distance to the ellipse radius at that angle. It is capped at 1 so the
@@ -129,7 +129,7 @@ public class GearAdornersProvider : AdornersProvider<Gear>
         double startangle = element.StartAngle.ConvertToRadians();
         // Abs makes a drag to either side of the mark give the same width. The result is then
         // normalised by π/Sides and clamped to 0..1.
-        double offset = Math.Abs(endangle - startangle);
+        double offset = Math.Abs(Math.IEEERemainder(endangle - startangle, Math.PI * 2));
         element.NotchWidth = MathUtilities.Clamp(offset * element.Sides / Math.PI, 0d, 1d);
     }
     /// <summary>
@@ -156,7 +156,7 @@ public class GearAdornersProvider : AdornersProvider<Gear>
         Vector2D point = element.ToInternalCoords(value) - element.Size / 2;
         double endangle = Math.Atan2(point.Y * element.Size.X, point.X * element.Size.Y) + Math.PI / 2 - 2.5 * Math.PI * 2 / element.Sides;
         double startangle = element.StartAngle.ConvertToRadians();
-        double offset = Math.Abs(endangle - startangle);
+        double offset = Math.Abs(Math.IEEERemainder(endangle - startangle, Math.PI * 2));
         // Width is normalised by π/Sides and clamped to 0..1, mirroring the notch handle.
         element.StepWidth = MathUtilities.Clamp(offset * element.Sides / Math.PI, 0d, 1d);
     }
