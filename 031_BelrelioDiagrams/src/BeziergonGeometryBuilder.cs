@@ -60,8 +60,8 @@ namespace Belrelio.Diagrams
 				var last = b.Points.Last();
 				// Open but filled: handles a third of the way along the closing chord make the
 				// closing edge straight.
-				first.NextControlPointDisplacement = (last.Position - first.Position) / 3;
-				last.PreviousControlPointDisplacement = (first.Position - last.Position) / 3;
+				first.PreviousControlPointDisplacement = (last.Position - first.Position) / 3;
+				last.NextControlPointDisplacement = (first.Position - last.Position) / 3;
 			}
 			for (int i = 0; i < b.Points.Count - 1; i++)
 			{
