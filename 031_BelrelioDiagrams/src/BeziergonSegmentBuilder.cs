@@ -44,9 +44,11 @@ namespace Belrelio.Diagrams
             if (center.Length < 1e-9 || arcSegment.Size.X * arcSegment.Size.Y < 1e-9)
                 return;
 			AffineTransform tr = DrawingUtilities.BuildTransformToCanonicalEllipse(start, arcSegment);
-            double start1 = tr.Apply(start).Angle;
-            double end1 = tr.Apply(arcSegment.EndPoint).Angle;
             double a = arcSegment.Size.X, b = arcSegment.Size.Y;
+            Vector2D canonicalStart = tr.Apply(start);
+            Vector2D canonicalEnd = tr.Apply(arcSegment.EndPoint);
+            double start1 = new Vector2D(canonicalStart.X / a, canonicalStart.Y / b).Angle;
+            double end1 = new Vector2D(canonicalEnd.X / a, canonicalEnd.Y / b).Angle;
             // A large arc is split at its angular midpoint into two small arcs, because the
             // single-span approximation below only holds for spans under half a turn.
             if (arcSegment.IsLargeArc)

@@ -283,5 +283,21 @@ namespace Belrelio.Diagrams.Tests
 			Assert.Equal(new Rectangle2D(Vector2D.Empty, page.Size), readPage.Bounds);
 			Assert.NotNull(read.Theme);
 		}
+
+		[Fact]
+		public void ArcOfAnInsertedSvgEllipseStaysOnTheEllipse()
+		{
+			// A quarter-turn arc of the ellipse centred at (110, 60) with radii 100 and 50, from
+			// parameter 0.3 to 1.2, read as the designer's InsertSvg reads a file.
+			const string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"300\" height=\"200\">" +
+				"<path d=\"M 205.534 74.776 A 100 50 0 0 1 146.236 106.602\" fill=\"none\" stroke=\"black\"/></svg>";
+			var context = new BeziergonDrawingContext(Processor);
+			new SvgPresenter().Draw(context, svg);
+
+			var points = Assert.IsType<Beziergon>(Assert.Single(context.ResultElements)).Points;
+			// The middle of the curve is the point of the ellipse at parameter 0.75.
+			var middle = (points[0].Position + points[0].GetNextControlPoint() * 3 + points[1].GetPreviousControlPoint() * 3 + points[1].Position) / 8;
+			Assert.True((middle - new Vector2D(110 + 100 * Math.Cos(0.75), 60 + 50 * Math.Sin(0.75))).Length < 0.1, middle.ToString());
+		}
 	}
 }
