@@ -543,7 +543,7 @@ public class ArrowCyclePart : CyclePartBase
             this.AddAdornerPoint(adorners, element,
                 e => GetRadiusDisplacementControlPoint(e),
                 (e, v) => SetRadiusDisplacementControlPoint(e, v),
-                "Center,Radius,StartAngle,Clearance");
+                "Center,Radius,StartAngle,RadiusDisplacement,Clearance");
 
             this.AddAdornerPoint(adorners, element,
                 e => GetCapDisplacementControlPoint(e),
