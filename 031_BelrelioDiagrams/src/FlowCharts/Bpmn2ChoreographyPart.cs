@@ -41,7 +41,7 @@ namespace Belrelio.Diagrams.FlowCharts
         /// <summary>
         /// Gets or sets image inside rectangle for the Bpmn 2.0 Activity icons.
         /// </summary>
-        [AutomatedProperty(DefaultValue = BpmnActivityType.Task, IsNotNull = true)]
+        [AutomatedProperty(DefaultValue = Bpmn2ActivityMarker.Empty, IsNotNull = true)]
         [UpdatesVisuals]
         public Bpmn2ActivityMarker Bpmn2ActivityMarker
         {
