@@ -45,7 +45,7 @@ namespace Belrelio.Diagrams.FlowCharts
 			{
 				RecalcMathFields();
 
-				if (Kind == EllipseCycleKind.Common)
+				if (Kind != EllipseCycleKind.Backward && Kind != EllipseCycleKind.DoubleSide)
 				{
 					return back - dir2 * ArrowWidth / 2;
 				}
