@@ -16,7 +16,7 @@ namespace Belrelio.Diagrams.FlowCharts
 			// A third of the smaller side, never below 2, so the keyword stays readable on small
 			// shapes.
 			var fontsize = Math.Max(Math.Min(Size.X, Size.Y) / 3, 2);
-			context.DrawText(Keyword, new Rectangle2D(Vector2D.Empty, Size), VAlign.Bottom, TextAlign.Center, new Font(FontFamily, fontsize, false, false, false, false), Stroke, FillPattern.Transparent, TextFormat);
+			context.DrawText(Keyword, new Rectangle2D(Vector2D.Empty, Size), VAlign.Center, TextAlign.Center, new Font(FontFamily, fontsize, false, false, false, false), Stroke, FillPattern.Transparent, TextFormat);
 		}
 	}
 }
