@@ -10,8 +10,8 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             // Slant is a quarter of the shorter side; 100x40 gives 10.
             double displacement = Math.Min(Size.Y / 4, Size.X / 4);
-            // The parallelogram reaches past the bounds by the slant on both sides.
-            Vector2D[] vertices = { new Vector2D(displacement, 0), new Vector2D(Size.X + displacement, 0), new Vector2D(Size.X - displacement, Size.Y), new Vector2D(-displacement, Size.Y) };
+            // The parallelogram stays within the bounds, slanted by the displacement.
+            Vector2D[] vertices = { new Vector2D(displacement, 0), new Vector2D(Size.X, 0), new Vector2D(Size.X - displacement, Size.Y), new Vector2D(0, Size.Y) };
             this.DrawPolygon(context, vertices);
         }
     }
