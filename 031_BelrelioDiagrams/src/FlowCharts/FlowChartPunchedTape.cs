@@ -29,7 +29,7 @@ public class FlowChartPunchedTape : TextBlockBase
         var d = Displacement;
 
         // Both edges are shifted down by d/2 so the wave crests stay within 0..Size.Y.
-        var geometry = new DrawingPathGeometry(new Vector2D(0, d));
+        var geometry = new DrawingPathGeometry(new Vector2D(0, d / 2));
         geometry.AddLine(new Vector2D(0, d / 2 + Size.Y - d));
         geometry.AddQuadraticBezier(
                 new Vector2D(Size.X / 4, d / 2 + Size.Y),
