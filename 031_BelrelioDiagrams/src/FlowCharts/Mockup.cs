@@ -264,7 +264,7 @@ namespace Belrelio.Diagrams.FlowCharts
                     var size = new Vector2D(Orientation, sizes[i], Size[Orientation2]);
                     // Drawing stops at the first element that would run past the shape's end, and
                     // everything after it is skipped.
-                    if (start + sizes[i] > Size[Orientation])
+                    if (start + sizes[i] - Size[Orientation] > 1e-9)
                     {
                         break;
                     }
