@@ -101,10 +101,9 @@ namespace Belrelio.Diagrams.FlowCharts {
                 context.DrawRectangle(Location, Size, 0, GetMainFill(), Pen);
             }
             string text = Text;
-            // The text is not trimmed here, so a space written after a '>' is still drawn as part
-            // of the text.
+            // Spaces after a '>' are trimmed here as in CalcOffset, so "> > a" is drawn as "a".
             while (text.StartsWith(">")) {
-                text = text.Substring(1);
+                text = text.Substring(1).Trim();
             }
             var rect = GetTextRectangle();
             // Left icons are shifted right by the same indent as the text, so icon and text stay
