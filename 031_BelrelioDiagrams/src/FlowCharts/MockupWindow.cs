@@ -38,9 +38,9 @@ namespace Belrelio.Diagrams.FlowCharts
                 isStartText = false;
             }
 
-            // Only Arbitrarily placement uses a bounded rectangle; the other branch anchors the
+            // Non-Arbitrarily placements use a bounded rectangle; the Arbitrarily branch anchors the
             // text at a point and always aligns it left.
-            if (element.TextPlacement == TextPlacement.Arbitrarily)
+            if (element.TextPlacement != TextPlacement.Arbitrarily)
             {
                 var textRect = element.ActualTextMargins.ApplyMargins(new Rectangle2D(Vector2D.Empty, element.Size));
                 editor.EditText(
