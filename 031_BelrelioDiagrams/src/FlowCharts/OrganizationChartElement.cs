@@ -351,9 +351,11 @@ namespace Belrelio.Diagrams.FlowCharts
                 // hitNode passed ValidHitNode, so its port is non-null unless it was accepted as a
                 // main image-group element.
                 var port = hitNode.FigurePort;
-
-                var connectionPortPainter = new ConnectionPortPainter( ViewModel, context, port );
-                port.Visit( connectionPortPainter );
+                if (port != null)
+                {
+                    var connectionPortPainter = new ConnectionPortPainter( ViewModel, context, port );
+                    port.Visit( connectionPortPainter );
+                }
             }
         }
     }
