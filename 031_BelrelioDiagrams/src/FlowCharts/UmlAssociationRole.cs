@@ -124,7 +124,7 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             // The middle point depends only on the endpoints and Displacement, so it is recomputed
             // here before the base class handles the change.
-            if (propertyName is ("StartPoint" or "EndPoint"))
+            if (propertyName is ("StartPoint" or "EndPoint" or "Displacement"))
             {
                 CalculateMiddlePoint();
             }
