@@ -30,11 +30,11 @@ public abstract class PathShape : VisualElement, ISupportFill, IPathShape
     }
 
     /// <summary>
-    /// Figure edits trigger a repaint and cache reset through Invalidate.
+    /// Figure edits trigger a repaint and cache reset through InvalidateWithGeometry.
     /// </summary>
     private void Figures_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
     {
-        Invalidate(InvalidateMode.RequestParent | InvalidateMode.ResetCache);
+        InvalidateWithGeometry();
     }
 
     [StoredProperty]

@@ -299,5 +299,24 @@ namespace Belrelio.Diagrams.Tests
 			var middle = (points[0].Position + points[0].GetNextControlPoint() * 3 + points[1].GetPreviousControlPoint() * 3 + points[1].Position) / 8;
 			Assert.True((middle - new Vector2D(110 + 100 * Math.Cos(0.75), 60 + 50 * Math.Sin(0.75))).Length < 0.1, middle.ToString());
 		}
+
+		[Fact]
+		public void FigureRemovedFromADrawnPathShapeLeavesItsGeometry()
+		{
+			var shape = new PathShapeBlock();
+			foreach (double x in new[] { 0d, 200d })
+			{
+				var figure = new PathShapeFigure();
+				figure.Points.Add(new PathShapePoint { Position = new Vector2D(x, 0), Mode = PathPointMode.Linear });
+				figure.Points.Add(new PathShapePoint { Position = new Vector2D(x + 100, 100), Mode = PathPointMode.Linear });
+				shape.Figures.Add(figure);
+			}
+			Assert.IsType<DrawingGeometryGroup>(shape.CreateGeometry());
+
+			// As deleting the last points of a figure removes it.
+			shape.Figures.RemoveAt(1);
+
+			Assert.IsType<DrawingPathGeometry>(shape.CreateGeometry());
+		}
 	}
 }
