@@ -524,6 +524,10 @@ namespace Belrelio.Diagrams
 				if (TextOnPath)
 				{
 					var path = CreateGeometryCore();
+					if (path != null && !Transform.IsIdentity())
+					{
+						path = TransformGeometryBuider.Transform(Transform, path);
+					}
 					// Text on the path ignores alignment, margins and displacement and always
 					// starts at the path's beginning.
 					context.DrawTextOnPath(Text, path, TextAlign.Left, this.GetFont(), TextFill, TextBackground, TextFormat);
@@ -593,7 +597,7 @@ namespace Belrelio.Diagrams
 		{
 			// The bounds are read inside the lambda, so the port always follows the shape's
 			// current box and rotation.
-			return new RectangleFigurePort(this, figurePortName, () => new LogicalBounds(GetBoundingBox().Location, GetBoundingBox().Size, Rotation));
+			return new RectangleFigurePort(this, figurePortName, () => GetLogicalBounds());
 		}
 
 		protected override void RegisterPorts()

@@ -318,5 +318,29 @@ namespace Belrelio.Diagrams.Tests
 
 			Assert.IsType<DrawingPathGeometry>(shape.CreateGeometry());
 		}
+
+		[Fact]
+		public void ConnectorOnTheFigureOfARotatedPathShapeStaysAtItsCentre()
+		{
+			NewDocument(out Page page);
+			var shape = new PathShapeBlock { IsClosed = true, StyleName = "Node" };
+			var figure = new PathShapeFigure();
+			foreach (var corner in new[] { new Vector2D(150, 150), new Vector2D(250, 150), new Vector2D(250, 250), new Vector2D(150, 250) })
+				figure.Points.Add(new PathShapePoint { Position = corner, Mode = PathPointMode.Linear });
+			shape.Figures.Add(figure);
+			page.Elements.Add(shape);
+			var process = new FlowChartProcess { Location = new Vector2D(500, 170), Size = new Vector2D(100, 60), StyleName = "Node" };
+			page.Elements.Add(process);
+			var connection = new Connection();
+			page.Elements.Add(connection);
+			ConnectionHelper.Connect(shape.FigurePort, connection.StartPort);
+			ConnectionHelper.Connect(process.LeftPort, connection.EndPort);
+
+			// Turned by 45 degrees about its centre, as the rotate adorner does it.
+			container.Resolve<ITransformer>(shape).Rotate(new Vector2D(200, 200), Math.PI / 4);
+			page.LayoutManager.Update();
+
+			Assert.True((connection.StartPoint - new Vector2D(200, 200)).Length < 1e-6, connection.StartPoint.ToString());
+		}
 	}
 }
