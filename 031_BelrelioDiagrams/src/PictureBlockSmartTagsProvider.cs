@@ -61,7 +61,9 @@ public class PictureBlockSmartTagsProvider : SmartTagsProvider<PictureBlock>
                 {
                     // Reads the whole file into memory in one buffer sized from the stream length.
                     var block2 = new byte[sr.Length];
-                    sr.Read(block2, 0, (int)sr.Length);
+                    int offset = 0, read;
+                    while (offset < block2.Length && (read = sr.Read(block2, offset, block2.Length - offset)) > 0)
+                        offset += read;
                     // The picture is replaced only after the read succeeds; a failure keeps the
                     // old image.
                     block.ImageStream = block2;
