@@ -229,11 +229,12 @@ namespace Belrelio
 			foreach (UIElement ui in this.Children)
 			{
 				// Children are measured with a large fixed bound so their natural size is known;
-				// the panel then asks for all the space it is offered.
+				// the panel then asks for all the space it is offered, or none along an unbounded axis.
 				ui.Measure(new Size(10000, 10000));
 			}
 
-		    return availableSize;
+		    return new Size(double.IsInfinity(availableSize.Width) ? 0 : availableSize.Width,
+		        double.IsInfinity(availableSize.Height) ? 0 : availableSize.Height);
 		}
 
 		protected override Size ArrangeOverride(Size finalSize)
