@@ -159,8 +159,8 @@ namespace Belrelio.Drawing.UI
         [Command]
         public void Export()
         {
-            // The product is taken in Int32, so very large sizes can overflow and pass this check.
-            if (Width * Height > 61867356)
+            // The product is taken in Int64, so very large sizes cannot overflow this check.
+            if ((Int64)Width * Height > 61867356)
             {
                 UI.ShowMessage("The size of image is too big.");
                 return;
