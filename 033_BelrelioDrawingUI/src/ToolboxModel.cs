@@ -192,6 +192,7 @@ namespace Belrelio.Drawing.UI
                     // Items depends on search mode, so bindings to it must refresh whenever the
                     // mode flips.
                     this.RaisePropertyChanged("Items");
+                    this.RaisePropertyChanged("HasMultipleCategories");
                 }
             }
         }
