@@ -68,7 +68,7 @@ namespace Belrelio.Diagrams.FlowCharts
 			// unchanged.
 			context.DrawGeometry(GetRoundBorderGeometry(true), IsGray ? new SolidFill(System.Windows.Media.Colors.DarkGray) : Fill, this.GetPen());
 			// маркер
-			if (Bpmn2ActivityMarker != Bpmn2ActivityMarker.None)
+			if (Bpmn2ActivityMarker != Bpmn2ActivityMarker.Empty)
 			{
 				// A temporary activity, never added to the diagram, is built only to reuse its
 				// marker drawing at this part's size.
