@@ -129,8 +129,8 @@ namespace Belrelio.Diagrams.FlowCharts
 			var r = imageSize / 2;
 			var angleDegrees = 340;
 			var angle = GeometryUtilities.ConvertToRadians(angleDegrees);
-			// Angles are shifted by 5π/2 so that 340 degrees is measured clockwise from the bottom
-			// of the circle, in screen coordinates with y pointing down.
+			// Angles are shifted by 5π/2 so that 340 degrees is measured counterclockwise from the
+			// bottom of the circle, in screen coordinates with y pointing down.
 			var endX = centerX + r * Math.Cos(5 * Math.PI / 2 - angle);
 			var endY = centerY + r * Math.Sin(5 * Math.PI / 2 - angle);
 
@@ -140,7 +140,7 @@ namespace Belrelio.Diagrams.FlowCharts
 
 			// Sweeps 20 degrees short of a full circle from the bottom point, leaving the gap
 			// where the arrowhead is drawn at the end point.
-			arc.AddArc(new Vector2D(r, r), 360 - angleDegrees, true, DrawingSweepDirection.Clockwise, new Vector2D(endX, endY));
+			arc.AddArc(new Vector2D(r, r), 360 - angleDegrees, true, DrawingSweepDirection.Counterclockwise, new Vector2D(endX, endY));
 
 			this.DrawGeometry(context, arc);
 
