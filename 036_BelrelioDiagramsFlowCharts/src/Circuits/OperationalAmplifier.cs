@@ -57,8 +57,8 @@ namespace Belrelio.Diagrams.FlowCharts.Circuits
             base.RegisterPorts();
             // Supply ports are on the top and bottom edges at x = 0, where the lines drawn in
             // DrawElement reach from the triangle edge.
-            RegisterPort(ins1PortName, new Vector2D(0, -ElementSize.Y/2), 90);
-            RegisterPort(ins2PortName, new Vector2D(0, ElementSize.Y/2), 270);
+            RegisterPort(ins1PortName, new Vector2D(0, -ElementSize.Y/2), 270);
+            RegisterPort(ins2PortName, new Vector2D(0, ElementSize.Y/2), 90);
         }
 
         protected override void DrawElement(IDrawingContext context, Drawing.Pen pen)
