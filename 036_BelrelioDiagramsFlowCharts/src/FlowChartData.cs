@@ -11,14 +11,14 @@ namespace Belrelio.Diagrams.FlowCharts
 		{
 			// The slant is a quarter of the shorter side; on a 100x40 shape it is 10.
 			double displacement = Math.Min(Size.Y / 4, Size.X / 4);
-			// The top edge is shifted right and the bottom edge left, so the parallelogram goes
-			// past both sides of the box.
+			// The top edge is shifted right and the bottom edge left, so the parallelogram stays
+			// within the box.
 			Vector2D[] vertices =
 			{
 				new Vector2D(displacement, 0),
-				new Vector2D(Size.X + displacement, 0),
+				new Vector2D(Size.X, 0),
 				new Vector2D(Size.X - displacement, Size.Y),
-				new Vector2D(-displacement, Size.Y)
+				new Vector2D(0, Size.Y)
 			};
 			context.DrawPolygon(this, vertices);
 		}
