@@ -33,7 +33,7 @@ namespace Belrelio.Diagrams.FlowCharts
 
 			// The two extra arcs draw the front half of the top rim, so the top shows as a full
 			// ellipse.
-			geo.AddArc(dp, 180, GeometrySegmentType.Bow, ArcOrientation.Up, p4);
+			geo.AddArc(dp, 180, GeometrySegmentType.Bow, ArcOrientation.Down, p4);
 			geo.AddArc(dp, 180, GeometrySegmentType.Bow, ArcOrientation.Up, p1);
 
 			context.DrawGeometry(this, geo);
