@@ -23,7 +23,7 @@ namespace Belrelio.Diagrams.FlowCharts
         protected override void DrawContent(IDrawingContext context)
         {
             double y = Displacement;
-            var geometry = new DrawingPathGeometry(new Vector2D(0, y));
+            var geometry = new DrawingPathGeometry(new Vector2D(0, y/2));
             // Top and bottom edges are waves of height y centred y/2 below the top and y/2 above
             // the bottom, so the curves stay inside the bounds.
             geometry.AddLine(new Vector2D(0, y/2 + Size.Y - y));
