@@ -195,8 +195,8 @@ namespace Belrelio.Diagrams.FlowCharts
 
 		private void Prepare(List<string> labels)
 		{
-			// With no labels, layerCount and layerSize keep their previous values.
-			var n = realLayerCount = labels.Count;
+			// With no labels, layerSize keeps its previous values.
+			var n = layerCount = realLayerCount = labels.Count;
 			
 			if(n > 0)
 			{
