@@ -113,7 +113,7 @@ namespace Belrelio.Diagrams.FlowCharts
             // The path starts at the centre and runs out to the start of the arc, closing a pie
             // slice.
             geometry.AddLine(Size / 2 + Vector2D.FromPolar(radius,fromAngle));
-            geometry.AddArc(Size/2,0, isLargeArc,direction,Size / 2 + Vector2D.FromPolar(radius, toAngle));
+            geometry.AddArc(new Vector2D(radius, radius),0, isLargeArc,direction,Size / 2 + Vector2D.FromPolar(radius, toAngle));
             DrawingExtensions.DrawGeometry(this, context, geometry,fill);
 		}
     }
