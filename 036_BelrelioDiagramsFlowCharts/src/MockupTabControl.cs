@@ -54,8 +54,8 @@ namespace Belrelio.Diagrams.FlowCharts
 
         /// <summary>
         /// Lays out only the tabs that fit, then aligns the strip per TextAlignment (Top/Bottom) or
-        /// VerticalAlignment (Left/Right) and draws panel and tabs. With no labels, Max throws on
-        /// the empty sequence.
+        /// VerticalAlignment (Left/Right) and draws panel and tabs. With no labels, the largest
+        /// caption size counts as zero and only the panel is drawn.
         /// </summary>
         protected override void DrawContent(IDrawingContext context)
         {
@@ -70,7 +70,7 @@ namespace Belrelio.Diagrams.FlowCharts
                 case MockupTabControlKind.Top:
                 case MockupTabControlKind.Bottom:
                     // Tab strip height is the tallest caption, never more than the shape height.
-                    var height = Math.Min(labels.Max(s=>fontAnalyzerService.GetMultilineBlockSize(s,font).Y), Size.Y);
+                    var height = Math.Min(labels.Select(s=>fontAnalyzerService.GetMultilineBlockSize(s,font).Y).DefaultIfEmpty().Max(), Size.Y);
 
                     // Counts how many leading tabs fit; a tab that would reach the right edge
                     // stops the loop, so later tabs are not drawn even if shorter.
@@ -123,7 +123,7 @@ namespace Belrelio.Diagrams.FlowCharts
                     // by up to three indents but not past a third of the shape width. If the
                     // caption already exceeds a third, the clamp range is inverted and the result
                     // depends on MathUtilities.Clamp.
-                    var width1 = Math.Min(labels.Max(s => fontAnalyzerService.GetMultilineBlockSize(s, font).X), Size.X);
+                    var width1 = Math.Min(labels.Select(s => fontAnalyzerService.GetMultilineBlockSize(s, font).X).DefaultIfEmpty().Max(), Size.X);
                     width1 += MathUtilities.Clamp(3*HorizontalCaptionIndent,0,Size.X/3-width1);
                     var crop1 = 0;
                     var dx1 = VerticalCaptionIndent*2;
