@@ -140,9 +140,9 @@ namespace Belrelio.Diagrams.FlowCharts
 		#endregion Drawing
 		protected override void OnPropertyChanged(PropertyChangedEventArgs args)
 		{
-			// The middle point is recomputed only when an end moves, not when Displacement
+			// The middle point is recomputed when an end moves or when Displacement
 			// changes.
-			if (args.PropertyName == "StartPoint" || args.PropertyName == "EndPoint")
+			if (args.PropertyName == "StartPoint" || args.PropertyName == "EndPoint" || args.PropertyName == "Displacement")
 			{
 				CalculateMiddlePoint();
 			}
