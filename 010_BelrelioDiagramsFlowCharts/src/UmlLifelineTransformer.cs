@@ -10,7 +10,8 @@ namespace Belrelio.Diagrams.FlowCharts
 
 		public override LogicalBounds GetLogicalBounds()
 		{
-			Rectangle2D boundingBox = Element.GetBoundingBox();
+			// The ends only, not the control points, since SetLogicalBounds puts the ends on the corners.
+			Rectangle2D boundingBox = new Rectangle2D(Element.StartPoint, Element.EndPoint - Element.StartPoint).GetPositiveRectangle();
 			return new LogicalBounds(
 				boundingBox.Location,
 				boundingBox.Size,
