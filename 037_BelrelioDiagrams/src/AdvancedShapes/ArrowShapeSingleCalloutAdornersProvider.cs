@@ -42,9 +42,9 @@ namespace Belrelio.Diagrams.AdvancedShapes
 
 		public void SetWidthControlPoint(ArrowShapeSingleCallout element, Vector2D value)
 		{
-			// Width is the vertical distance from 0.5 and the absolute value makes dragging above
-			// or below equivalent.
-			element.AbsoluteArrowWidth = Math.Abs(element.ToInternalCoords(value).Y - 0.5);
+			// Width is the inset from the nearer horizontal edge, so dragging above or below the
+			// centre line is equivalent.
+			element.AbsoluteArrowWidth = element.Size.Y/2 - Math.Abs(element.ToInternalCoords(value).Y - element.Size.Y/2);
 		}
 
 		public Vector2D GetCapControlPoint(ArrowShapeSingleCallout element)
