@@ -39,7 +39,7 @@ public class StarAdornersProvider : AdornersProvider<Star>
         Vector2D point = element.ToInternalCoords(value) - element.Size / 2;
 
         // Cross-scaling by Size undoes the ellipse stretch so Atan2 yields the parametric angle.
-        double angle = Math.Atan2(point.Y * element.Size.X, point.X * element.Size.Y) + Math.PI / 2 - 1.5 * Math.PI * 2 / element.Sides;
+        double angle = Math.Atan2(point.Y * element.Size.X, point.X * element.Size.Y);
         Vector2D mul = new(element.Size.X * Math.Cos(angle), element.Size.Y * Math.Sin(angle));
         mul = mul / 2;
         // Drag distance over the rim radius at that angle, capped at 1 so the inner radius stays
