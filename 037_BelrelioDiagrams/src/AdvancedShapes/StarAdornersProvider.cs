@@ -34,7 +34,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
             // circle terms.
             double td = Math.Atan2(v.Y * element.Size.X, v.X * element.Size.Y);
 
-            double angle = td + Math.PI / 2 - 3 / 2.0 * (2 * Math.PI / element.Sides);
+            double angle = td;
 
             var shift = new Vector2D(element.Size.X * Math.Cos(angle), element.Size.Y * Math.Sin(angle)) / 2;
 
