@@ -79,13 +79,18 @@ namespace Belrelio.Drawing.UI
                     {
                         recalculation = true;
 
-                        // Height follows the aspect ratio; on a 800 x 600 source, width 400 gives
-                        // scale 0.5, height 300 and DPI 48.
-                        Scale = Width / SourceWidth;
-                        Height = (Int32)(SourceHeight * Scale);
-                        DPI = 96 * Scale;
-
-                        recalculation = false;
+                        try
+                        {
+                            // Height follows the aspect ratio; on a 800 x 600 source, width 400 gives
+                            // scale 0.5, height 300 and DPI 48.
+                            Scale = Width / SourceWidth;
+                            Height = (Int32)(SourceHeight * Scale);
+                            DPI = 96 * Scale;
+                        }
+                        finally
+                        {
+                            recalculation = false;
+                        }
                     }
 
                     RaisePropertyChanged("Width");
@@ -111,13 +116,18 @@ namespace Belrelio.Drawing.UI
                     {
                         recalculation = true;
 
-                        // Mirrors Width: on a 800 x 600 source, height 1200 gives scale 2, width
-                        // 1600 and DPI 192.
-                        Scale = Height / SourceHeight;
-                        Width = (Int32)(SourceWidth * Scale);
-                        DPI = 96 * Scale;
-
-                        recalculation = false;
+                        try
+                        {
+                            // Mirrors Width: on a 800 x 600 source, height 1200 gives scale 2, width
+                            // 1600 and DPI 192.
+                            Scale = Height / SourceHeight;
+                            Width = (Int32)(SourceWidth * Scale);
+                            DPI = 96 * Scale;
+                        }
+                        finally
+                        {
+                            recalculation = false;
+                        }
                     }
 
                     RaisePropertyChanged("Height");
@@ -143,12 +153,17 @@ namespace Belrelio.Drawing.UI
                     {
                         recalculation = true;
 
-                        // 96 DPI is scale 1, so 144 DPI on a 800 x 600 source gives 1200 x 900.
-                        Scale = DPI / 96;
-                        Height = (Int32)(SourceHeight * Scale);
-                        Width = (Int32)(SourceWidth * Scale);
-
-                        recalculation = false;
+                        try
+                        {
+                            // 96 DPI is scale 1, so 144 DPI on a 800 x 600 source gives 1200 x 900.
+                            Scale = DPI / 96;
+                            Height = (Int32)(SourceHeight * Scale);
+                            Width = (Int32)(SourceWidth * Scale);
+                        }
+                        finally
+                        {
+                            recalculation = false;
+                        }
                     }
 
                     RaisePropertyChanged("DPI");
