@@ -327,8 +327,8 @@ namespace Belrelio.Diagrams
 					};
 
 					// Changing two points adjacent to new point
-					beziergon.Points[index].NextControlPointDisplacement = a * t + b * (1 - t) - a;
-					beziergon.Points[index + 1].PreviousControlPointDisplacement = c * t + d * (1 - t) - d;
+					beziergon.Points[index].NextControlPointDisplacement = a * (1 - t) + b * t - a;
+					beziergon.Points[index + 1].PreviousControlPointDisplacement = c * (1 - t) + d * t - d;
 					// The neighbour handles are changed before the insert, while index + 1 still
 					// refers to the old next point.
 					beziergon.Points.Insert(index + 1, p);
@@ -656,8 +656,8 @@ namespace Belrelio.Diagrams
 					}
 				}
 				// With one open shape selected, a press only appends a point when add-point mode
-				// is on. Otherwise the press just starts a transaction that PointMoveEnd later
-				// rolls back.
+				// is on. Otherwise the press changes nothing and its transaction is rolled back
+				// below.
 				if (!needCreateObject && !readyToAddPoint)
 					addPoint = false;
 				if (addPoint)
@@ -676,8 +676,13 @@ namespace Belrelio.Diagrams
 				// index is set
 				mode = BeziergonToolMode.MovePoints;
 			endPos = pos;
-			// Every path through here opens both a transaction and an operation. PointMoveEnd
-			// closes them only when mode is not None.
+			// PointMoveEnd closes the transaction and operation only when mode is not None, so a
+			// press that moves nothing leaves none open.
+			if (mode == BeziergonToolMode.None)
+			{
+				ChangeTracker.RollbackTransaction();
+				return;
+			}
 			ChangeTracker.BeginOperation();
 		}
 
