@@ -137,7 +137,8 @@ namespace Belrelio.Diagrams
 
         public override void DrawOverlay(IDrawingContext context)
         {
-            this.DrawGrid(context);
+            if (this.PictureBlock != null)
+                this.DrawGrid(context);
             base.DrawOverlay(context);
         }
 

@@ -244,6 +244,26 @@ namespace Belrelio.Diagrams.UI.Tests
         }
 
         [Fact]
+        public void TheCropToolDrawsWhenThePictureIsNoLongerSelected()
+        {
+            DesignerModel designer = StartDesigner();
+            // The drawing processor that the desktop designer registers and the crop tool measures images with.
+            SkiaDrawingContext processor = ((Container)designer.Container).RegisterInstance<SkiaDrawingContext>(typeof(IDrawingProcessor), new SkiaDrawingContext(StringMeasureMode.SkiaText));
+            Document document = DocumentWithRectangle();
+            document.Pages[0].Elements.Add(new PictureBlock { Location = new Vector2D(300, 100), Size = new Vector2D(80, 60) });
+            DocumentModel model = OpenDocument(designer, document);
+            model.SelectionService.Select(model.Page.Elements[1], SelectionMode.Add);
+
+            // The picture's Crop smart tag, then Delete: the crop tool stays on with nothing selected.
+            model.CropPicture();
+            Assert.Same(model.CropImageTool, model.Tool);
+            model.Commands["Delete"].Execute(null);
+            Assert.Null(model.SelectionService.PrimarySelection);
+
+            model.Tool.DrawOverlay(new VisualDrawingContext(processor));
+        }
+
+        [Fact]
         public void FindSelectsTheShapeWithTheText()
         {
             DesignerModel designer = StartDesigner();
