@@ -12,10 +12,12 @@ namespace Belrelio.Diagrams
         }
 
         /// <summary>
-        /// Only the control points are set here; the end points are not assigned.
+        /// The end points are set to the given points, and the control points from them.
         /// </summary>
         public override void InitPosition(CubicBezierConnection element, Vector2D startPoint, Vector2D endPoint)
         {
+            element.StartPoint = startPoint;
+            element.EndPoint = endPoint;
             element.ControlPoint1 = startPoint + (endPoint - startPoint).Rotate(Math.PI / 3) / 3;
             element.ControlPoint2 = startPoint + (endPoint - startPoint).Rotate(-Math.PI / 3) / 3 * 2;
         }
