@@ -18,8 +18,9 @@ namespace Belrelio.Diagrams
 		/// <inheritdoc/>
 		public override void InitPosition(QuadraticBezierConnection element, Vector2D startPoint, Vector2D endPoint)
 		{
-			// Only the control point is set here, so StartPoint and EndPoint must already be
-			// placed before this is called.
+			// The ends are set to the given points, and the control point from them.
+			element.StartPoint = startPoint;
+			element.EndPoint = endPoint;
 			element.ControlPoint = startPoint + (endPoint - startPoint).Rotate(Math.PI / 3) / 2;
 		}
 
