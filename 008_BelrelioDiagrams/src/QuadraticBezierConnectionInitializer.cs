@@ -18,7 +18,10 @@ namespace Belrelio.Diagrams
         /// <inheritdoc />
         public override void InitPosition(QuadraticBezierConnection element, Vector2D startPoint, Vector2D endPoint)
         {
-            // Only the control point is set here: half the chord, turned 60° from the start.
+            // The ends are set to the given points, and the control point half the chord,
+            // turned 60° from the start.
+            element.StartPoint = startPoint;
+            element.EndPoint = endPoint;
             element.ControlPoint = startPoint + (endPoint - startPoint).Rotate(Math.PI / 3) / 2;
         }
 
