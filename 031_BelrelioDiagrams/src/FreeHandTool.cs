@@ -54,6 +54,8 @@ namespace Belrelio.Diagrams
 			this.NewElement = new FreeHand();
 
 			this.NewElement.StyleName = "Normal";
+			if (this.initialization != null)
+				this.initialization(this.NewElement);
 			// The stroke starts with the press point, so Points is never empty while Creating.
 			this.NewElement.Points.Add(new FreeHandPoint() { Position = this.ViewSurface.View.ToModel(data.Position) });
 			this.ViewSurface.View.GetRootElement().Elements.Add(this.NewElement);
