@@ -47,6 +47,8 @@ namespace Belrelio.Diagrams
             ChangeTracker.BeginTransaction();
             NewElement = new FreeHand();
             NewElement.StyleName = "Normal";
+            if (initialization != null)
+                initialization(NewElement);
             // The press point is converted to model coordinates so the stroke stays consistent
             // under zoom and scroll.
             NewElement.Points.Add(new FreeHandPoint { Position = ViewSurface.View.ToModel(data.Position) });
