@@ -142,6 +142,7 @@ namespace Belrelio.Diagrams
             }
             else
             {
+                bool isLastPoint = Index == route.Points.Count - 1;
                 // Dragging the first segment adds two bridging points before it, with alternating
                 // orientations, so the route can step back to the start point.
                 if (Index == 0 )
@@ -153,7 +154,7 @@ namespace Belrelio.Diagrams
                 }
                 // Dragging the last segment adds two bridging points at the end in the same way.
                 // If the route has only one point, both bridges are added.
-                if (Index == route.Points.Count - 1)
+                if (isLastPoint)
                 {
                     Vector2D tp1 = (Connection.EndPoint + cp.Point) / 2;
                     Vector2D tp2 = (Connection.EndPoint + tp1) / 2;
