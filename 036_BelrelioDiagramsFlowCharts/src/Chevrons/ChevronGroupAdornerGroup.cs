@@ -42,14 +42,14 @@ namespace Belrelio.Diagrams.FlowCharts.Chevrons
 				{
 				CompositeBlockPartBase element = Chevrons.Elements[index];
 				ChevronGroupPart part = element as ChevronGroupPart;
-				// The next element is read before the type check, so part2 is null when that
-				// element is not a ChevronGroupPart.
+				// The second handle is added only when the next element is a ChevronGroupPart.
 				if (part != null && index != Chevrons.Elements.Count - 1)
 					{
 					CompositeBlockPartBase element2 = Chevrons.Elements[index + 1];
 					ChevronGroupPart part2 = element2 as ChevronGroupPart;
 					adorners.Add(new PointAdorner(Container, part, () => GetClearanceControlPoint(part), value => SetClearanceControlPoint(part, value), "Portion,ClearancePortion", false, PointAdornerStyle.Force, InvalidateMode.ObjectInvalidate));
-					adorners.Add(new PointAdorner(Container, part2, () => GetClearance2ControlPoint(part, part2), value => SetClearance2ControlPoint(part, part2, value), "Portion,ClearancePortion", false, PointAdornerStyle.Force, InvalidateMode.ObjectInvalidate));
+					if (part2 != null)
+						adorners.Add(new PointAdorner(Container, part2, () => GetClearance2ControlPoint(part, part2), value => SetClearance2ControlPoint(part, part2, value), "Portion,ClearancePortion", false, PointAdornerStyle.Force, InvalidateMode.ObjectInvalidate));
 					}
 				}
 			return adorners;
