@@ -29,7 +29,7 @@ namespace Belrelio.Diagrams.FlowCharts
 			for (int i = 0; i < Chevrons.Elements.Count; i++) {
 				CompositeBlockPartBase item = Chevrons.Elements[i];
 				// The last element is skipped because it has no following part; a following
-				// element that is not a ChevronGroupPart gives a null part2.
+				// element that is not a ChevronGroupPart gets no second handle.
 				if (item is ChevronGroupPart && i != Chevrons.Elements.Count - 1) {
 					var part = (ChevronGroupPart)item;
 					CompositeBlockPartBase item2 = Chevrons.Elements[i + 1];
@@ -41,12 +41,13 @@ namespace Belrelio.Diagrams.FlowCharts
 						false, PointAdornerStyle.Delta, InvalidateMode.None
 						));
 					
-					result.Add(new Drawing.PointAdorner(Container, part2,
-						() => GetClearance2ControlPoint(part, part2),
-						(value) => SetClearance2ControlPoint(part, part2, value),
-						"Portion,ClearancePortion",
-						false, PointAdornerStyle.Delta, InvalidateMode.None
-						));
+					if (part2 != null)
+						result.Add(new Drawing.PointAdorner(Container, part2,
+							() => GetClearance2ControlPoint(part, part2),
+							(value) => SetClearance2ControlPoint(part, part2, value),
+							"Portion,ClearancePortion",
+							false, PointAdornerStyle.Delta, InvalidateMode.None
+							));
 				}
 			}
 			return result;
