@@ -73,11 +73,9 @@ namespace Belrelio.Diagrams.FlowCharts
             {
                 return false;
             }
-            if ((hitObject.Parent is OrgChartImageGroup))
+            if ((hitObject.Parent is OrgChartImageGroup) && (!OrgChartImageGroup.IsMainElement(hitObject.Parent as OrgChartImageGroup, hitObject)))
             {
-               // A main element of an image group is accepted at this point, before the port check
-               // runs.
-               return OrgChartImageGroup.IsMainElement(hitObject.Parent as OrgChartImageGroup, hitObject);  
+               return false;
             }
             if ((hitObject.FigurePort == null) || (this.Element.FigurePort == null))
             {
