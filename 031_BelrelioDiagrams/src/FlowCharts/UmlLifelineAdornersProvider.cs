@@ -14,15 +14,15 @@ namespace Belrelio.Diagrams.FlowCharts
     {
       base.GetAdorners(element, adorners);
 
-      // Both control point handles are redrawn when either end moves.
+      // Each control point handle is redrawn when either end or its own control point changes.
       this.AddAdornerPoint(adorners, element,
         this.GetFirstControlPoint,
         this.SetFirstControlPoint,
-        "StartPoint,EndPoint");
+        "StartPoint,EndPoint,RelativeControlPoint1");
       this.AddAdornerPoint(adorners, element,
         this.GetSecondControlPoint,
         this.SetSecondControlPoint,
-        "StartPoint,EndPoint");
+        "StartPoint,EndPoint,RelativeControlPoint2");
 
       // Adds a handle for dragging the text position.
       adorners.Add(new ConnectionTextPositionAdorner(Container, element));
