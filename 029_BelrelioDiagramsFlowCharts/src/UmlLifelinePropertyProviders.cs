@@ -20,9 +20,9 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             base.GetAdorners(element, adorners);
             // The last argument lists the element properties that refresh this handle, so it
-            // follows moves of either end point.
-            this.AddAdornerPoint(adorners, element, this.GetFirstControlPoint, this.SetFirstControlPoint, "StartPoint,EndPoint");
-            this.AddAdornerPoint(adorners, element, this.GetSecondControlPoint, this.SetSecondControlPoint, "StartPoint,EndPoint");
+            // follows moves of either end point and of its own control point.
+            this.AddAdornerPoint(adorners, element, this.GetFirstControlPoint, this.SetFirstControlPoint, "StartPoint,EndPoint,RelativeControlPoint1");
+            this.AddAdornerPoint(adorners, element, this.GetSecondControlPoint, this.SetSecondControlPoint, "StartPoint,EndPoint,RelativeControlPoint2");
 
             // The caption handle is shown only while the lifeline has text; listing "Text" as a
             // trigger makes it reappear or hide when the text changes.
