@@ -8,11 +8,7 @@ namespace Belrelio.Diagrams.FloorPlans
     [StoredClass("FloorPlans.AngleDimension")]
     public class FloorPlanAngleDimension : FloorPlanDimensionBase
     {
-        /// <summary>
-        /// The default comes from FloorPlanAngleDimensionKind but is stored and read as
-        /// FloorPlanLinearDimensionKind.
-        /// </summary>
-        [AutomatedProperty(DefaultValue = FloorPlanAngleDimensionKind.InnerSide, IsNotNull = true)]
+        [AutomatedProperty(DefaultValue = FloorPlanLinearDimensionKind.InnerSide, IsNotNull = true)]
         [UpdatesVisuals]
         public FloorPlanLinearDimensionKind Kind
         {
