@@ -267,6 +267,22 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void LifelineBoundsHoldItsBentLineAndResizeKeepsItsEnds()
+		{
+			NewDocument(out Page page);
+			// The default control points bend the line 20 to the side: (30,20) and (60,20).
+			var lifeline = new UmlLifeline { StartPoint = new Vector2D(0, 0), EndPoint = new Vector2D(90, 0) };
+			page.Elements.Add(lifeline);
+
+			Assert.Equal(new Rectangle2D(0, 0, 90, 20), lifeline.GetBoundingBox());
+			// Set back as the resize adorner does it: the ends stay where they were.
+			var transformer = container.Resolve<ITransformer>(lifeline);
+			transformer.SetLogicalBounds(transformer.GetLogicalBounds());
+			Assert.Equal(new Vector2D(0, 0), lifeline.StartPoint);
+			Assert.Equal(new Vector2D(90, 0), lifeline.EndPoint);
+		}
+
+		[Fact]
 		public void EmptyPageSavesAndReadsBackEmpty()
 		{
 			var document = NewDocument(out Page page);

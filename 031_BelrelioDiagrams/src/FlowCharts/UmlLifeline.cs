@@ -78,11 +78,11 @@ namespace Belrelio.Diagrams.FlowCharts
         }
 
         /// <summary>
-        /// Spans only the two endpoints; the control points are not included.
+        /// Spans the two endpoints and both control points, so the whole drawn polyline is inside.
         /// </summary>
         public override Rectangle2D GetBoundingBox()
         {
-            return new Rectangle2D(StartPoint, EndPoint - StartPoint).GetPositiveRectangle();
+            return GeometryUtilities.CalculateBounds(new[] { StartPoint, AbsoluteContolPoint1, AbsoluteContolPoint2, EndPoint });
         }
 
         public void CalculateMiddlePoint()

@@ -7,8 +7,8 @@ namespace Belrelio.Diagrams.FlowCharts
   {
     public override LogicalBounds GetLogicalBounds()
     {
-      // Bounds come from the drawn bounding box, not from the end points.
-      Rectangle2D box = Element.GetBoundingBox();
+      // Bounds come from the end points only, since SetLogicalBounds puts them on the corners.
+      Rectangle2D box = new Rectangle2D(Element.StartPoint, Element.EndPoint - Element.StartPoint).GetPositiveRectangle();
       return new LogicalBounds(box.Location, box.Size);
     }
 
