@@ -1,4 +1,5 @@
 using Belrelio.Diagrams.FlowCharts;
+using Belrelio.Diagrams.FlowCharts.Circuits;
 using Belrelio.Drawing;
 using Belrelio.Drawing.Connections;
 using Belrelio.Drawing.Skia;
@@ -41,6 +42,25 @@ namespace Belrelio.Diagrams.Tests
 			var inside = (onCurve + (p[0] * 0.75 + p[3] * 0.25)) / 2;
 			Assert.NotEqual(SKColors.White, bitmap.GetPixel((int)p[0].X + 2, (int)p[0].Y));
 			Assert.Equal(SKColors.White, bitmap.GetPixel((int)inside.X, (int)inside.Y));
+		}
+
+		/// <summary>A wire on the upper supply port of an amplifier leaves the symbol upward, not down into it.</summary>
+		[Fact]
+		public void WireOnAmplifierSupplyPortLeavesTheSymbol()
+		{
+			var document = new Document { DocumentType = new FlowChartDocumentType(), Theme = ThemeBuilder.BuildDefaultTheme() };
+			var page = new Page { Name = "Page 1", PaperSize = PaperSize.A4, CanGrow = true };
+			document.Pages.Add(page);
+			var amplifier = new OperationalAmplifierWithSupply { Position = new Vector2D(200, 200) };
+			page.Elements.Add(amplifier);
+			var wire = new Connection { RouteType = ConnectionRouteType.Rectangular, StyleName = "Connection", EndPoint = new Vector2D(300, 100) };
+			page.Elements.Add(wire);
+			ConnectionHelper.Connect(amplifier.GetPort("ins1"), wire.StartPort);
+			page.LayoutManager.Update();
+
+			// The first bend is above the port, on the way to the end above.
+			var p = wire.Points;
+			Assert.True(p[1].Y < p[0].Y);
 		}
 	}
 }

@@ -14,8 +14,8 @@ public class OperationalAmplifierWithSupply : OperationalAmplifierBase
         base.RegisterPorts();
         // ElementSize.Y / 2 is 10, matching the leads drawn from y = ±10 to ±5 where the
         // triangle's slanted sides cross x = 0.
-        RegisterPort(ins1PortName, new Vector2D(0, -ElementSize.Y / 2), 90);
-        RegisterPort(ins2PortName, new Vector2D(0, ElementSize.Y / 2), 270);
+        RegisterPort(ins1PortName, new Vector2D(0, -ElementSize.Y / 2), 270);
+        RegisterPort(ins2PortName, new Vector2D(0, ElementSize.Y / 2), 90);
     }
 
     protected override void DrawElement(IDrawingContext context, Pen pen)
