@@ -59,7 +59,7 @@ namespace Belrelio.Diagrams.FlowCharts {
                 direction = DrawingSweepDirection.Clockwise;
             }
             geometry.AddLine((Size / 2) + Vector2D.FromPolar(radius, fromAngle));
-            geometry.AddArc(Size / 2, 0, isLarge, direction, (Size / 2) + Vector2D.FromPolar(radius, toAngle));
+            geometry.AddArc(new Vector2D(radius, radius), 0, isLarge, direction, (Size / 2) + Vector2D.FromPolar(radius, toAngle));
             this.DrawGeometry(context, geometry, fill);
         }
 
