@@ -13,8 +13,8 @@ namespace Belrelio.Diagrams.AdvancedShapes
 
 			// Each handle is registered with a comma-separated list of property names; the handle
 			// position is recomputed when any of those properties change.
-			this.AddAdornerPoint(adorners, element, this.GetStartControlPoint, this.SetStartControlPoint, "Location,Size,Rotation,StartPoint");
-			this.AddAdornerPoint(adorners, element, this.GetEndControlPoint, this.SetEndControlPoint, "Location,Size,Rotation,EndPoint");
+			this.AddAdornerPoint(adorners, element, this.GetStartControlPoint, this.SetStartControlPoint, "Location,Size,Rotation,StartAngle");
+			this.AddAdornerPoint(adorners, element, this.GetEndControlPoint, this.SetEndControlPoint, "Location,Size,Rotation,EndAngle");
 		}
 
 		public Vector2D GetStartControlPoint(ArcBase element)
