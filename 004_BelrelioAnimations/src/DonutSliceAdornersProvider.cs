@@ -11,7 +11,7 @@ namespace Belrelio.Animations
         {
             base.GetAdorners(element, adorners);
             // The string lists properties whose change should refresh this handle's position.
-            this.AddAdornerPoint(adorners, element, GetControlPoint, SetControlPoint, "Location,Size,Rotation");
+            this.AddAdornerPoint(adorners, element, GetControlPoint, SetControlPoint, "Location,Size,Rotation,InnerRadius");
         }
 
         /// <summary>
