@@ -16,7 +16,7 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             base.GetAdorners(element, adorners);
             this.AddAdornerPoint(adorners, element, this.GetRadiusDisplacementControlPoint, this.SetRadiusDisplacementControlPoint,
-                                 "Center,Radius,StartAngle,Clearance");
+                                 "Center,Radius,StartAngle,RadiusDisplacement,Clearance");
             this.AddAdornerPoint(adorners, element, this.GetCapDisplacementControlPoint,
                                  this.SetCapDisplacementControlPoint,
                                  "Center,Radius,StartAngle,RadiusDisplacement,CapDisplacement,Clearance");
