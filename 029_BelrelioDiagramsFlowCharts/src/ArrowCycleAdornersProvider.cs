@@ -13,7 +13,7 @@ namespace Belrelio.Diagrams.FlowCharts
 			base.GetAdorners(element, adorners);
 
 			// The comma lists name the properties whose change should refresh each handle.
-			this.AddAdornerPoint(adorners, element, GetRadiusDisplacementControlPoint, SetRadiusDisplacementControlPoint, "Center,Radius,StartAngle,Clearance");
+			this.AddAdornerPoint(adorners, element, GetRadiusDisplacementControlPoint, SetRadiusDisplacementControlPoint, "Center,Radius,StartAngle,RadiusDisplacement,Clearance");
 
 			this.AddAdornerPoint(adorners, element, GetCapDisplacementControlPoint, SetCapDisplacementControlPoint, "Center,Radius,StartAngle,RadiusDisplacement,CapDisplacement,Clearance");
 
