@@ -140,7 +140,7 @@ namespace Belrelio.Diagrams.FlowCharts
             switch (imageType)
             {
                 case BpmnEventImageType.Plain:
-                    return circleType != BpmnEventCircleType.ThrowingIntermediate;
+                    return circleType != BpmnEventCircleType.CatchingIntermediate;
                 case BpmnEventImageType.Message:
                 case BpmnEventImageType.Signal:
                 case BpmnEventImageType.Multiple:
