@@ -72,7 +72,7 @@ namespace Belrelio.Diagrams.FlowCharts
 				var location = new Vector2D(Orientation, element, 0);
 				var size = new Vector2D(Orientation, sizes[i], Size[Orientation2]);
 				// Drawing stops at the first item that would go past the shape's length.
-				if (element + sizes[i] > Size[Orientation])
+				if (element + sizes[i] - Size[Orientation] > 1e-9)
 					return;
 				DrawElement(context, i, labels[i], location, size);
 				element += sizes[i];
