@@ -122,7 +122,7 @@ namespace Belrelio.Diagrams.FlowCharts {
 			}
 			var text = Text;
 			while (text.StartsWith(">")) {
-				text = text.Substring(1);
+				text = text.Substring(1).Trim();
 			}
 			var textRectangle = GetTextRectangle();
 			DrawLeft(context, CalcOffset());
