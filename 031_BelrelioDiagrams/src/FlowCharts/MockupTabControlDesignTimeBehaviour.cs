@@ -26,9 +26,9 @@ namespace Belrelio.Diagrams.FlowCharts
                 isStartText = false;
             }
 
-            // Arbitrarily placement edits inside the margin-reduced element rectangle; other
-            // placements edit at a point.
-            if (element.TextPlacement == TextPlacement.Arbitrarily)
+            // Non-Arbitrarily placements edit inside the margin-reduced element rectangle;
+            // Arbitrarily placement edits at a point.
+            if (element.TextPlacement != TextPlacement.Arbitrarily)
             {
                 var textRect = element.ActualTextMargins.ApplyMargins(new Rectangle2D(Vector2D.Empty, element.Size));
                 editor.EditText(
