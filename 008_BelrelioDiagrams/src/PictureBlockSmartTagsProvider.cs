@@ -87,7 +87,9 @@ public class PictureBlockSmartTagsProvider : SmartTagsProvider<PictureBlock>
 					// The whole stream is read into a single buffer, so its length must fit in an
 					// int.
 					byte[] array = new byte[stream.Length];
-					stream.Read(array, 0, (int)stream.Length);
+					int offset = 0, read;
+					while (offset < array.Length && (read = stream.Read(array, offset, array.Length - offset)) > 0)
+						offset += read;
 					block.ImageStream = array;
 				}
 				catch (Exception ex2)
