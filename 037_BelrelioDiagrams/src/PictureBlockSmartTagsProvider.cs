@@ -34,9 +34,11 @@ namespace Belrelio.Diagrams
 			{
 				using (Stream imageStream = dialog.File.OpenRead())
 				{
-					// The whole file is read into memory; its length is cast to int for the read.
+					// The whole file is read into memory, in as many reads as the stream needs.
 					var bytes = new byte[imageStream.Length];
-					imageStream.Read(bytes, 0, (int)imageStream.Length);
+					int offset = 0, read;
+					while (offset < bytes.Length && (read = imageStream.Read(bytes, offset, bytes.Length - offset)) > 0)
+						offset += read;
 					element.ImageStream = bytes;
 				}
 			}
