@@ -91,8 +91,8 @@ namespace Belrelio.Drawing
                 return;
 
             var affineTransform = DrawingUtilities.BuildTransformToCanonicalEllipse(currentPoint, arcSegment);
-            var startAngle = affineTransform.Apply(currentPoint).Angle;
-            var endAngle = affineTransform.Apply(arcSegment.EndPoint).Angle;
+            var startAngle = affineTransform.Apply(currentPoint).DivideComponents(arcSegment.Size).Angle;
+            var endAngle = affineTransform.Apply(arcSegment.EndPoint).DivideComponents(arcSegment.Size).Angle;
             double a = arcSegment.Size.X;
             double b = arcSegment.Size.Y;
             // A large arc is split at its angular midpoint into two small arcs, because the
