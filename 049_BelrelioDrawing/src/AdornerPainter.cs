@@ -53,7 +53,7 @@ namespace Belrelio.Drawing
             string text = FormatDouble(GeometryUtilities.ConvertToDegrees(-snapRelativeAngle), false, 4) + "°";
             // The second ray is rebuilt from the snapped angle, so the drawn line matches the
             // number shown rather than the cursor.
-            var snapCurPt = pivot + Vector2D.FromPolar((currentPoint - pivot).Length, -snapRelativeAngle);
+            var snapCurPt = pivot + Vector2D.FromPolar((currentPoint - pivot).Length, curArc + Math.PI - snapRelativeAngle);
             context.DrawLine(pivot, startPoint, linePen);
             context.DrawLine(pivot, snapCurPt, linePen);
             // The label sits 40 px out along the bisector of the swept angle.
@@ -126,9 +126,8 @@ namespace Belrelio.Drawing
             string text = FormatDouble(Math.Abs(GeometryUtilities.ConvertToDegrees(phi)), false, 4) + "°";
             DrawText(context, ox + Vector2D.FromPolar(40, phi / 2), text, font);
 
-            // Offsets the dimension line perpendicular to the segment; its length is
-            // SizeToModel(20) but is added to view points.
-            var sh = -Vector2D.FromPolar(viewModel.SizeToModel(20), phi + Math.PI / 2);
+            // Offsets the dimension line 20 view units perpendicular to the segment.
+            var sh = -Vector2D.FromPolar(20, phi + Math.PI / 2);
             DrawDimLine(context, ox + sh, oy + sh);
             DrawText(context, (ox + oy) / 2 + 2 * sh, FormatDouble((endPoint - startPoint).Length * scale, unit), font);
 
