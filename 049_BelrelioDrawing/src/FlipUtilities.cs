@@ -50,11 +50,11 @@ namespace Belrelio.Drawing
 
         public static void FlipRotatedShape(Direction direction, double rotation, Action<double> rotate, Action<Direction> flip)
         {
-            // Rotations at or below 1e-9 degrees count as none and only flip.
-            if (rotation > 1e-09)
+            // Rotations within 1e-9 degrees of zero count as none and only flip.
+            if (Math.Abs(rotation) > 1e-09)
             {
                 double delta = 0;
-                double angle = (rotation % 360);
+                double angle = ((rotation % 360) + 360) % 360;
                 // Near horizontal angles undo twice the rotation; between 90 and 270 the axes
                 // swap, so the flip goes along the perpendicular direction.
                 if (angle < 90 || angle > 270)

@@ -198,6 +198,17 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void FlipOfAShapeRotatedTheOtherWayTurnsItAsThePositiveAngleDoes()
+		{
+			double turned = 0;
+			Direction flipped = Direction.Vertical;
+			// A horizontal mirror turns -30 degrees into 30: a turn of 60 (modulo a full turn), then the flip.
+			FlipUtilities.FlipRotatedShape(Direction.Horizontal, -30, a => turned += a, d => flipped = d);
+			Assert.Equal(60, ((turned % 360) + 360) % 360, 6);
+			Assert.Equal(Direction.Horizontal, flipped);
+		}
+
+		[Fact]
 		public void ChangeUndoesAndRedoes()
 		{
 			var (document, tracker) = NewTrackedDocument();
