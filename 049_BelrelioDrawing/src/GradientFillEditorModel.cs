@@ -332,6 +332,11 @@ namespace Belrelio.Drawing
         /// <inheritdoc/>
         public void PointerDown(MouseData data)
         {
+            if (Model.Fill == null)
+            {
+                return;
+            }
+
             IsPressed = true;
             IsMoved = false;
 
