@@ -300,7 +300,7 @@ namespace Belrelio.Drawing
                             // Buffer covers the whole stream length, so this needs a seekable
                             // stream under 2 GB.
                             byte[] data = new byte[stream.Length];
-                            stream.Read(data, 0, (int)stream.Length);
+                            stream.ReadExactly(data);
 
                             // Image cap keeps the size and ratio of the cap it replaces.
                             Editor.Property.Value = new ImageLineCap
