@@ -325,8 +325,8 @@ namespace Belrelio.Drawing
 			point.NextControlOffset = d0 * (1 - t) * (1 - t) + d1 * 2 * t * (1 - t) + p1 * t * t - position;
 			// Independent mode lets the new point keep the two unequal handles the split produces.
 			point.Mode = nextPoint.Mode == PathPointMode.Segment ? PathPointMode.Segment : PathPointMode.Independent;
-			prevPoint.NextControlOffset = p0 * t + d0 * (1 - t) - p0;
-			nextPoint.PreviousControlOffset = d1 * t + p1 * (1 - t) - p1;
+			prevPoint.NextControlOffset = p0 * (1 - t) + d0 * t - p0;
+			nextPoint.PreviousControlOffset = d1 * (1 - t) + p1 * t - p1;
 			// Inserted last so prevPoint and nextPoint above still refer to the original
 			// neighbours.
 			figure.Points.Insert(index, point);

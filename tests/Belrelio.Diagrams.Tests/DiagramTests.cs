@@ -358,5 +358,28 @@ namespace Belrelio.Diagrams.Tests
 
 			Assert.True((connection.StartPoint - new Vector2D(200, 200)).Length < 1e-6, connection.StartPoint.ToString());
 		}
+
+		[Fact]
+		public void PointAddedOnACurveKeepsTheCurvesShape()
+		{
+			container.RegisterInstance<SelectionService>(typeof(SelectionService), new SelectionService());
+			var service = new PathShapeService(container, () => new PathShapeBlock());
+			var shape = new PathShapeBlock();
+			var figure = shape.CreateFigure();
+			shape.Figures.Add((PathShapeFigure)figure);
+			figure.Points.Add(new PathShapePoint { Mode = PathPointMode.Independent, Position = new Vector2D(0, 0), NextControlOffset = new Vector2D(0, 100) });
+			figure.Points.Add(new PathShapePoint { Mode = PathPointMode.Independent, Position = new Vector2D(100, 0), PreviousControlOffset = new Vector2D(0, 100) });
+			Vector2D At(double t) => GeometryUtilities.GetCubicBezierPoint(new Vector2D(0, 0), new Vector2D(0, 100), new Vector2D(100, 100), new Vector2D(100, 0), t);
+
+			// A click a quarter of the way along the curve, as MovePathCurveOperation adds a point.
+			var added = service.AddPointAt(figure, At(0.25), 1);
+
+			// The first part's middle is the original curve's point at an eighth, the second part's at five eighths.
+			IPathShapePoint first = figure.Points[0], last = figure.Points[2];
+			Vector2D firstMiddle = GeometryUtilities.GetCubicBezierPoint(first.Position, first.GetNextControlPoint(), added.GetPreviousControlPoint(), added.Position, 0.5);
+			Vector2D lastMiddle = GeometryUtilities.GetCubicBezierPoint(added.Position, added.GetNextControlPoint(), last.GetPreviousControlPoint(), last.Position, 0.5);
+			Assert.True((firstMiddle - At(0.125)).Length < 1e-6, $"first part's middle {firstMiddle}, curve {At(0.125)}");
+			Assert.True((lastMiddle - At(0.625)).Length < 1e-6, $"second part's middle {lastMiddle}, curve {At(0.625)}");
+		}
 	}
 }
