@@ -90,7 +90,14 @@ namespace Belrelio.Drawing
                     var size = bounds.Size;
                     var v = size.MultiplyComponents(this.resizePoint.ControlPoint - this.resizePoint.PivotPoint);
                     v = v.Rotate(bounds.Rotation.ConvertToRadians());
-                    var p = Math.Max(delt.X / v.X, delt.Y / v.Y);
+                    // An axis component near zero gives no usable ratio, so only the other axis is used.
+                    double p;
+                    if (Math.Abs(v.X) <= 1e-9)
+                        p = Math.Abs(v.Y) <= 1e-9 ? 0 : delt.Y / v.Y;
+                    else if (Math.Abs(v.Y) <= 1e-9)
+                        p = delt.X / v.X;
+                    else
+                        p = Math.Max(delt.X / v.X, delt.Y / v.Y);
                     delt = v * p;
                 }
 
