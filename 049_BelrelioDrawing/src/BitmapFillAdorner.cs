@@ -144,6 +144,11 @@ namespace Belrelio.Drawing
         private bool HitTestPoint(ControlPoint controlPoint, Vector2D point)
         {
             var fill = GetFill();
+            if (fill == null)
+            {
+                return false;
+            }
+
             var p = ViewModel.ToView(controlPoint.GetPoint(FillService, fill));
 
             // The hit distance is measured in view units, so the 10-unit radius does not change
