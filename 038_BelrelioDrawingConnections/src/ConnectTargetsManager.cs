@@ -198,16 +198,16 @@ namespace Belrelio.Drawing.Connections
 
 			// Runs on every move, even when the element is unchanged, so the aim point follows the
 			// cursor.
-			UpdateAimPoint(drawingPoint);
+			UpdateAimPoint(drawingPoint, validPort);
 		}
 
 		/// <summary>
 		/// Updates aim point
 		/// </summary>
 		/// <param name="drawingPoint">Point</param>
-		private void UpdateAimPoint(Vector2D drawingPoint)
+		private void UpdateAimPoint(Vector2D drawingPoint, Predicate<ConnectionPort> validPort)
 		{
-			ConnectionPoint nearestPoint = GetNearestConnectionPoint(drawingPoint);
+			ConnectionPoint nearestPoint = GetNearestConnectionPoint(drawingPoint, validPort);
 
 			if (nearestPoint != null)
 			{
