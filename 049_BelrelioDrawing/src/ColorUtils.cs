@@ -87,6 +87,7 @@ namespace Belrelio.Drawing
             colors.Add("lightcyan", GetColorFromName("#e0ffff"));
             colors.Add("lightgoldenrodyellow", GetColorFromName("#fafad2"));
             colors.Add("lightgreen", GetColorFromName("#90ee90"));
+            colors.Add("lightgray", GetColorFromName("#d3d3d3"));
             colors.Add("lightgrey", GetColorFromName("#d3d3d3"));
             colors.Add("lightpink", GetColorFromName("#ffb6c1"));
             colors.Add("lightsalmon", GetColorFromName("#ffa07a"));
@@ -178,18 +179,20 @@ namespace Belrelio.Drawing
 
             // ToLower uses the current culture.
             name = name.ToLower();
+            byte a, r, g, b;
             if (colors.ContainsKey(name))
                 return colors[name];
 
             if (name.StartsWith("rgb(") && name.EndsWith(")"))
             {
-                // Strips "rgb(" and ")". Components are parsed as decimal bytes, so values above
-                // 255 throw OverflowException.
+                // Strips "rgb(" and ")". Components are parsed as decimal bytes; a value above
+                // 255 or with a hex letter fails the parse and falls through.
                 name = name.Substring(4, name.Length - 5);
                 var elements = name.Split(new []{ ',' }, System.StringSplitOptions.RemoveEmptyEntries);
-                if (elements.Length == 3 && IsHexDigit(elements[0]) && IsHexDigit(elements[1]) && IsHexDigit(elements[2]))
+                if (elements.Length == 3 && IsHexDigit(elements[0]) && IsHexDigit(elements[1]) && IsHexDigit(elements[2])
+                    && byte.TryParse(elements[0], out r) && byte.TryParse(elements[1], out g) && byte.TryParse(elements[2], out b))
                 {
-                    return Color.FromArgb(255, byte.Parse(elements[0]), byte.Parse(elements[1]), byte.Parse(elements[2]));
+                    return Color.FromArgb(255, r, g, b);
                 }
             }
 
@@ -219,10 +222,12 @@ namespace Belrelio.Drawing
             // Four numbers are alpha, red, green, blue, and three are opaque RGB. Both parse as
             // decimal bytes.
             var elems = name.Split(new []{ ',', ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
-            if (elems.Length == 4 && IsHexDigit(elems[0]) && IsHexDigit(elems[1]) && IsHexDigit(elems[2]) && IsHexDigit(elems[3]))
-                return Color.FromArgb(byte.Parse(elems[0]), byte.Parse(elems[1]), byte.Parse(elems[2]), byte.Parse(elems[3]));
-            if (elems.Length == 3 && IsHexDigit(elems[0]) && IsHexDigit(elems[1]) && IsHexDigit(elems[2]))
-                return Color.FromArgb(255, byte.Parse(elems[0]), byte.Parse(elems[1]), byte.Parse(elems[2]));
+            if (elems.Length == 4 && IsHexDigit(elems[0]) && IsHexDigit(elems[1]) && IsHexDigit(elems[2]) && IsHexDigit(elems[3])
+                && byte.TryParse(elems[0], out a) && byte.TryParse(elems[1], out r) && byte.TryParse(elems[2], out g) && byte.TryParse(elems[3], out b))
+                return Color.FromArgb(a, r, g, b);
+            if (elems.Length == 3 && IsHexDigit(elems[0]) && IsHexDigit(elems[1]) && IsHexDigit(elems[2])
+                && byte.TryParse(elems[0], out r) && byte.TryParse(elems[1], out g) && byte.TryParse(elems[2], out b))
+                return Color.FromArgb(255, r, g, b);
             return Color.Black;
         }
     }
