@@ -89,6 +89,7 @@ public static class ColorUtilities
         colors.Add("lightcyan", GetColorFromName("#e0ffff"));
         colors.Add("lightgoldenrodyellow", GetColorFromName("#fafad2"));
         colors.Add("lightgreen", GetColorFromName("#90ee90"));
+        colors.Add("lightgray", GetColorFromName("#d3d3d3"));
         colors.Add("lightgrey", GetColorFromName("#d3d3d3"));
         colors.Add("lightpink", GetColorFromName("#ffb6c1"));
         colors.Add("lightsalmon", GetColorFromName("#ffa07a"));
@@ -176,6 +177,7 @@ public static class ColorUtilities
         }
         // Lower-casing makes both the name lookup and the "rgb(" prefix test case-insensitive.
         name = name.ToLower();
+        byte a, r, g, b;
         if (colors.ContainsKey(name))
         {
             return colors[name];
@@ -189,17 +191,17 @@ public static class ColorUtilities
             // "1,2,3".
             name = name.Substring(4, name.Length - 5);
             string[] rgb = name.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            // The parts are parsed as decimal bytes, so a part above 255 or containing a hex
+            // letter fails the parse and falls through.
             if (rgb.Length == 3 &&
                 IsHexDigit(rgb[0]) &&
                 IsHexDigit(rgb[1]) &&
-                IsHexDigit(rgb[2]))
+                IsHexDigit(rgb[2]) &&
+                byte.TryParse(rgb[0], out r) &&
+                byte.TryParse(rgb[1], out g) &&
+                byte.TryParse(rgb[2], out b))
             {
-                // The parts are parsed as decimal bytes, so a part above 255 or containing a hex
-                // letter makes byte.Parse throw instead of returning black.
-                return Color.FromArgb(255,
-                    byte.Parse(rgb[0]),
-                    byte.Parse(rgb[1]),
-                    byte.Parse(rgb[2]));
+                return Color.FromArgb(255, r, g, b);
             }
         }
         // Any number of leading '#' characters is removed, so "ff0000" and "#ff0000" give the same
@@ -239,18 +241,25 @@ public static class ColorUtilities
             && IsHexDigit(rgba[0])
             && IsHexDigit(rgba[1])
             && IsHexDigit(rgba[2])
-            && IsHexDigit(rgba[3]))
+            && IsHexDigit(rgba[3])
+            && byte.TryParse(rgba[0], out a)
+            && byte.TryParse(rgba[1], out r)
+            && byte.TryParse(rgba[2], out g)
+            && byte.TryParse(rgba[3], out b))
         {
             // Four numbers are read with alpha first, in the same order as the eight-digit hex
             // form.
-            return Color.FromArgb(byte.Parse(rgba[0]), byte.Parse(rgba[1]), byte.Parse(rgba[2]), byte.Parse(rgba[3]));
+            return Color.FromArgb(a, r, g, b);
         }
         if (rgba.Length == 3
             && IsHexDigit(rgba[0])
             && IsHexDigit(rgba[1])
-            && IsHexDigit(rgba[2]))
+            && IsHexDigit(rgba[2])
+            && byte.TryParse(rgba[0], out r)
+            && byte.TryParse(rgba[1], out g)
+            && byte.TryParse(rgba[2], out b))
         {
-            return Color.FromArgb(255, byte.Parse(rgba[0]), byte.Parse(rgba[1]), byte.Parse(rgba[2]));
+            return Color.FromArgb(255, r, g, b);
         }
         return Color.Black;
     }

@@ -275,5 +275,14 @@ namespace Belrelio.Drawing.Tests
 			Assert.Equal(50, document.Box.X);
 			Assert.Equal(30, document.Box.Width);
 		}
+
+		[Fact]
+		public void ColorNamesTakeBothGraySpellingsAndNumbersAbove255GiveBlack()
+		{
+			Assert.Equal(Color.FromArgb(255, 0xd3, 0xd3, 0xd3), ColorUtilities.GetColorFromName("lightgray"));
+			Assert.Equal(ColorUtilities.GetColorFromName("lightgrey"), ColorUtilities.GetColorFromName("LightGray"));
+			Assert.Equal(Color.Black, ColorUtilities.GetColorFromName("rgb(300,0,0)"));
+			Assert.Equal(Color.Black, ColorUtilities.GetColorFromName("255 300 0"));
+		}
 	}
 }
