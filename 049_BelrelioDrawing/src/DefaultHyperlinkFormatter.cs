@@ -15,7 +15,9 @@ namespace Belrelio.Drawing
             if (e != null && !e.Hyperlink.IsEmpty)
             {
                 string url = e.Hyperlink.Url;
-                if (!url.Contains("://") && !url.Contains("javascript:"))
+                if (!url.Contains("://") && !url.Contains("javascript:")
+                    && !url.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase)
+                    && !url.StartsWith("tel:", StringComparison.OrdinalIgnoreCase))
                 {
                     url = "http://" + url;
                 }
