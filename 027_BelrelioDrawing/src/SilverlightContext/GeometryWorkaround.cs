@@ -7,8 +7,8 @@ using System.Windows.Shapes;
 namespace Belrelio.Drawing.SilverlightContext
 {
     /// <summary>
-    /// Attached property that holds a geometry and copies it into the Path's Data only when that
-    /// Path raises Loaded.
+    /// Attached property that holds a geometry and copies it into the Path's Data when that Path
+    /// raises Loaded, or straight away when the Path is already in the visual tree.
     /// </summary>
     public class GeometryWorkaround
     {
@@ -38,6 +38,10 @@ namespace Belrelio.Drawing.SilverlightContext
             if (e.NewValue != null)
             {
                 path.Loaded += path_Loaded;
+                if (VisualTreeHelper.GetParent(path) != null)
+                {
+                    path.Data = (Geometry) e.NewValue;
+                }
             }
         }
         /// <summary>
