@@ -76,13 +76,13 @@ public class ImageAnalyzerProvider : IImageAnalyzerProvider {
 
     private static Vector2D DecodeJpeg(ByteReader byteReader)
     {
-        // Walks the marker segments until the C0 frame header, which holds the height before the
-        // width.
+        // Walks the marker segments until a frame header (C0 to CF except C4, C8 and CC, so
+        // progressive and other frames count too), which holds the height before the width.
         while (byteReader.ReadByte() == 0xFF) {
             byte marker = byteReader.ReadByte();
             int chunkLength = byteReader.ReadReverseInt16();
 
-            if (marker == 0xc0) {
+            if (marker >= 0xc0 && marker <= 0xcf && marker != 0xc4 && marker != 0xc8 && marker != 0xcc) {
                 byteReader.ReadByte();
                 int height = byteReader.ReadReverseInt16();
                 int width = byteReader.ReadReverseInt16();

@@ -284,5 +284,17 @@ namespace Belrelio.Drawing.Tests
 			Assert.Equal(Color.Black, ColorUtilities.GetColorFromName("rgb(300,0,0)"));
 			Assert.Equal(Color.Black, ColorUtilities.GetColorFromName("255 300 0"));
 		}
+
+		[Fact]
+		public void ProgressiveJpegReportsItsSize()
+		{
+			// SOI, a JFIF APP0 segment, then a progressive frame header (C2): 8 bits, height 32, width 64.
+			var jpeg = new List<byte> { 0xFF, 0xD8, 0xFF, 0xE0, 0x00, 0x10 };
+			jpeg.AddRange(Encoding.ASCII.GetBytes("JFIF\0"));
+			jpeg.AddRange(new byte[] { 1, 1, 0, 0, 1, 0, 1, 0, 0 });
+			jpeg.AddRange(new byte[] { 0xFF, 0xC2, 0x00, 0x0B, 0x08, 0x00, 0x20, 0x00, 0x40, 0x01, 0x01, 0x11, 0x00 });
+
+			Assert.Equal(new Vector2D(64, 32), new ImageAnalyzerProvider().GetImageSize(new ImageData(jpeg.ToArray())));
+		}
 	}
 }
