@@ -1,5 +1,6 @@
 namespace Belrelio.Drawing
 {
+    using System.Globalization;
     using Belrelio.Serialization;
 
     /// <summary>
@@ -117,9 +118,9 @@ namespace Belrelio.Drawing
         private Vector2D GetPoint(string s, AffineTransform transform)
         {
             // The input must be "x,y" with no spaces, because Draw splits tokens on spaces.
-            // double.Parse uses the current culture.
+            // Numbers are read with the invariant culture, so "." is the decimal separator.
             string[] parts = s.Split(',');
-            Vector2D point = new Vector2D(double.Parse(parts[0]), double.Parse(parts[1]));
+            Vector2D point = new Vector2D(double.Parse(parts[0], CultureInfo.InvariantCulture), double.Parse(parts[1], CultureInfo.InvariantCulture));
             return transform.Apply(point);
         }
 
