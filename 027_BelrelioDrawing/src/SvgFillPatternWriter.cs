@@ -94,14 +94,14 @@ namespace Belrelio.Drawing
         {
             var center = fill.Center * 100;
             var focus = fill.Focal * 100;
-            var radius = fill.Radius;
+            var radius = fill.Radius * 100;
             xmlWriter.WriteStartElement("radialGradient");
             WriteAttributeString("id", "radialGradient" + fillNumber);
             WriteAttributeString("cx", GetFormatDouble(center.X) + "%");
             WriteAttributeString("cy", GetFormatDouble(center.Y) + "%");
             WriteAttributeString("fx", GetFormatDouble(focus.X) + "%");
             WriteAttributeString("fy", GetFormatDouble(focus.Y) + "%");
-            // The radius is written unscaled with a "%" suffix.
+            // The radius is scaled by 100 like the points and written with a "%" suffix.
             WriteAttributeString("r", GetFormatDouble(radius) + "%");
             WriteAttributeString("spreadMethod", "pad");
             foreach (var stop in fill.Stops)
