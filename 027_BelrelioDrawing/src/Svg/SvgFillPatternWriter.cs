@@ -112,9 +112,8 @@ namespace Belrelio.Drawing.Svg
             var radiusInPercents = fill.Radius * 100;
 
             xmlWriter.WriteStartElement("radialGradient");
-            // The id keeps the "linearGradient" prefix even for radial gradients, so references
-            // look it up under that name.
-            WriteAttributeString("id", "linearGradient" + fillNumber);
+            // The id has the "radialGradient" prefix that SvgFillPatternConverter refers to.
+            WriteAttributeString("id", "radialGradient" + fillNumber);
             WriteAttributeString("cx", GetFormatDouble(centerInPercents.X) + "%");
             WriteAttributeString("cy", GetFormatDouble(centerInPercents.Y) + "%");
             WriteAttributeString("fx", GetFormatDouble(focalInPercents.X) + "%");
