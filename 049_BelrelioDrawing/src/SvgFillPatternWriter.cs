@@ -98,7 +98,7 @@ namespace Belrelio.Drawing
 		{
 			var center = fill.Center * 100;
 			var focal = fill.Center * 100;
-			var radius = fill.Radius;
+			var radius = fill.Radius * 100;
 
 			this.xmlWriter.WriteStartElement("radialGradient");
 
@@ -107,7 +107,7 @@ namespace Belrelio.Drawing
 			this.WriteAttributeString("cy", GetFormatDouble(center.Y) + "%");
 			this.WriteAttributeString("fx", GetFormatDouble(focal.X) + "%");
 			this.WriteAttributeString("fy", GetFormatDouble(focal.Y) + "%");
-			// The radius gets "%" with no scaling by 100, unlike the center and focal point.
+			// The radius is scaled by 100 like the center and focal point before it gets "%".
 			this.WriteAttributeString("r", GetFormatDouble(radius) + "%");
 			this.WriteAttributeString("spreadMethod", "pad");
 
