@@ -157,7 +157,7 @@ namespace Belrelio.Drawing
                         DrawSvgImage(args);
                         break;
                     case "text":
-                        if (reader.Read() && reader.NodeType == XmlNodeType.Text)
+                        if (!isEmpty && reader.Read() && reader.NodeType == XmlNodeType.Text)
                             args[textKey] = reader.Value;
                         DrawSvgText(args);
                         break;
@@ -181,6 +181,8 @@ namespace Belrelio.Drawing
                                 args.Remove("transform");
                             if (args.ContainsKey("opacity"))
                                 args.Remove("opacity");
+                            if (args.ContainsKey("style"))
+                                args.Remove("style");
 
                             argStack.Push(args);
                         }
