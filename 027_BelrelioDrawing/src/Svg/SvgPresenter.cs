@@ -645,12 +645,14 @@ namespace Belrelio.Drawing.Svg
                                 }
 
                                 startPoint = geometry.StartPoint = new Vector2D(x, y);
+                                item = item == lowerItem ? "l" : "L";
                             }
 
                             break;
                         case "Z":
                         case "z":
                             geometry.IsClosed = true;
+                            startPoint = geometry.StartPoint;
                             break;
                         case "l":
                         case "L":
