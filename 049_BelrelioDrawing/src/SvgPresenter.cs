@@ -256,6 +256,7 @@ namespace Belrelio.Drawing
             // The mode and the defs table are reset for every newly parsed document, so a use
             // element can only reach definitions from the same text.
             mode = PresenterMode.Normal;
+            PresenterMode maskParentMode = PresenterMode.Normal;
             defsObjects = new Dictionary<string, Action<Dictionary<string, string>>>();
             ReadXml(svg,
                 argStack,
@@ -268,6 +269,7 @@ namespace Belrelio.Drawing
                             break;
 
                         case "mask":
+                            maskParentMode = mode;
                             mode = PresenterMode.Ignore;
                             break;
 
@@ -307,7 +309,7 @@ namespace Belrelio.Drawing
                             {
                                 // Only the text node directly after the opening tag is used as the
                                 // string to draw.
-                                if (reader.Read() && reader.NodeType == XmlNodeType.Text)
+                                if (!isEmpty && reader.Read() && reader.NodeType == XmlNodeType.Text)
                                 {
                                     args[textKey] = reader.Value;
                                 }
@@ -335,13 +337,15 @@ namespace Belrelio.Drawing
                                 });
 
                                 // The group's transform and opacity are already applied by the
-                                // action above. They are removed before the arguments are
-                                // inherited, so that DrawTransformWrapper does not apply them a
-                                // second time to every child.
+                                // action above. They and the style are removed before the
+                                // arguments are inherited, so that DrawTransformWrapper or
+                                // StyleCorrect does not apply them a second time to every child.
                                 if (args.ContainsKey("transform"))
                                     args.Remove("transform");
                                 if (args.ContainsKey("opacity"))
                                     args.Remove("opacity");
+                                if (args.ContainsKey("style"))
+                                    args.Remove("style");
 
                                 argStack.Push(args);
                             }
@@ -357,7 +361,7 @@ namespace Belrelio.Drawing
                             break;
 
                         case "mask":
-                            mode = PresenterMode.Normal;
+                            mode = maskParentMode;
                             break;
 
 
@@ -989,12 +993,14 @@ namespace Belrelio.Drawing
 
                                 //Сохраняем значения
                                 drawingPathGeometry.StartPoint = vectorCoord = new Vector2D(x, y);
-
+                                // Further coordinate pairs after a moveto are implicit linetos.
+                                action = action == checkA ? "l" : "L";
                             }
                             break;
                         case "Z":
                         case "z":
                             drawingPathGeometry.IsClosed = true;
+                            vectorCoord = drawingPathGeometry.StartPoint;
                             break;
 
                         case "L":
@@ -1170,6 +1176,9 @@ namespace Belrelio.Drawing
                         case "A":
                         case "a":
                             {
+                                // An arc with fewer than seven numbers left is dropped.
+                                if (split.Skip(pointer).Count(t => t != ",") < 7) break;
+
                                 //Значения
                                 double rx = DoubleParse(split[pointer++]);
                                 if (split[pointer] == ",") pointer++;

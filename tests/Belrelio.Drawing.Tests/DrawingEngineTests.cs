@@ -286,6 +286,19 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void SvgPathMovetoWithFurtherPairsDrawsLines()
+		{
+			// An imported picture is drawn through the presenter into the element's visual.
+			var recorder = new VisualDrawingContext(Processor);
+			new SvgPresenter().Draw(recorder, "<svg xmlns=\"http://www.w3.org/2000/svg\"><path d=\"M 10 10 50 10 50 40 z\" fill=\"red\"/></svg>");
+			XDocument svg = ExportSvg(recorder.Result);
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			string d = svg.Descendants(ns + "path").Single().Attribute("d").Value;
+			Assert.Equal(1, d.Count(c => c == 'M'));
+			Assert.Equal(2, d.Count(c => c == 'L'));
+		}
+
+		[Fact]
 		public void ProgressiveJpegReportsItsSize()
 		{
 			// SOI, a JFIF APP0 segment, then a progressive frame header (C2): 8 bits, height 32, width 64.
