@@ -54,7 +54,7 @@ namespace Belrelio.Drawing.Pdf
                 catch { }
 
                 // Border [0 0 0] hides the frame, and C gives the annotation color as blue.
-                writer.WriteLine($"/Subtype/Link/Rect[{PdfFile.FormatVector(Bounds.Location)} {PdfFile.FormatVector(Bounds.BottomRight)}]/A<</S/URI/URI({uri.Uri.ToString()})>>/Border[0 0 0]/C[0 0 1]");
+                writer.WriteLine($"/Subtype/Link/Rect[{PdfFile.FormatVector(Bounds.Location)} {PdfFile.FormatVector(Bounds.BottomRight)}]/A<</S/URI/URI({uri.Uri.ToString().Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")})>>/Border[0 0 0]/C[0 0 1]");
             }
             else
             {
