@@ -11,8 +11,12 @@ namespace Belrelio.Serialization
             // The length attribute is parsed, so it must be present and numeric, but the decoded
             // buffer size comes from the text alone.
             var lenght = XmlConvert.ToInt32(reader.GetAttribute("lenght"));
-            // Moves onto the text node holding the base64 content; an empty element leaves no text
-            // to decode.
+            if (reader.IsEmptyElement)
+            {
+                target = new byte[0];
+                return;
+            }
+            // Moves onto the text node holding the base64 content.
             reader.Read();
             var buffer = Convert.FromBase64String(reader.Value);
             target = buffer;
