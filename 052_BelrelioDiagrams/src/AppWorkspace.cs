@@ -113,7 +113,7 @@ namespace Belrelio.Diagrams
     public DocumentModel LoadDoc(string path)
     {
       var ser = MainModel.Container.Resolve<SerializationService>();
-      using (FileStream fs = new FileStream(path, FileMode.Open))
+      using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
       {
         var doc = (Document)ser.ReadFromPackage(fs);
         DocumentModel doc1 = new DocumentModel(MainModel.Container, doc, "");
