@@ -50,7 +50,7 @@ namespace Belrelio.Animations.UI
                 DocumentModel model = (wnd as FrameworkElement).Tag as DocumentModel;
                 if (model == null) continue;
                 // Only changed documents ask; Cancel keeps the windows open.
-                if (model.IsDocumentModified)
+                if (model.IsDocumentModified && !e.Cancel)
                     e.Cancel = MessageBox.Show(LocalizationService.Current.GetString("File", "Modified",
                         "Document is modified. All changes will be lost"), "Animator", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel;
             }
