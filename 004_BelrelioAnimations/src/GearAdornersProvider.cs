@@ -92,7 +92,7 @@ namespace Belrelio.Animations
             var start = element.StartAngle.ConvertToRadians();
             // Width is the absolute gap from StartAngle, so dragging either way gives a positive
             // value.
-            var angle4 = Math.Abs(angle3 - start);
+            var angle4 = Math.Abs(Math.IEEERemainder(angle3 - start, Math.PI * 2));
             // Dividing by pi/Sides turns the angle into a fraction of half a step, clamped to
             // 0..1.
             element.NotchWidth = (angle4 * element.Sides / Math.PI).Clamp(0, 1);
@@ -113,7 +113,7 @@ namespace Belrelio.Animations
             Vector2D pp = element.ToInternalPoint(value) - element.Size / 2 - element.Location;
             var angle3 = Math.Atan2(pp.Y * element.Size.X, pp.X * element.Size.Y) + Math.PI / 2 - Math.PI * 2 / element.Sides * 2.5;
             var start = element.StartAngle.ConvertToRadians();
-            var angle4 = Math.Abs(angle3 - start);
+            var angle4 = Math.Abs(Math.IEEERemainder(angle3 - start, Math.PI * 2));
             // As with the notch: the angle gap becomes a 0..1 fraction of half a side-step.
             element.StepWidth = (angle4 * element.Sides / Math.PI).Clamp(0, 1);
         }

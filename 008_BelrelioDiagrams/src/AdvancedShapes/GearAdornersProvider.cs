@@ -94,7 +94,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
 			double startRadians = GeometryUtilities.ConvertToRadians(element.StartAngle);
 			// The handle's offset from StartAngle, converted back into a fraction of half a period
 			// and clamped to 0..1.
-			double valueRadians = Math.Abs(newValue - startRadians);
+			double valueRadians = Math.Abs(Math.IEEERemainder(newValue - startRadians, Math.PI * 2));
 			element.NotchWidth = MathUtilities.Clamp(valueRadians * element.Sides / Math.PI, 0.0, 1.0);
 		}
 
@@ -114,7 +114,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
 			Vector2D internalPoint = element.ToInternalCoords(value) - (Vector2D)element.Size / 2.0;
 			double newValue = Math.Atan2(internalPoint.Y * element.Size.X, internalPoint.X * element.Size.Y) + System.Math.PI / 2.0 - 2.5 * (2.0 * System.Math.PI / element.Sides);
 			double startRadians = GeometryUtilities.ConvertToRadians(element.StartAngle);
-			double valueRadians = Math.Abs(newValue - startRadians);
+			double valueRadians = Math.Abs(Math.IEEERemainder(newValue - startRadians, Math.PI * 2));
 			element.StepWidth = MathUtilities.Clamp(valueRadians * element.Sides / Math.PI, 0.0, 1.0);
 		}
 	}
