@@ -41,7 +41,7 @@ namespace Belrelio.Diagrams.FlowCharts
 		/// <summary>
 		/// Маркер активности
 		/// </summary>
-		[AutomatedProperty(DefaultValue = BpmnActivityType.Task, IsNotNull = true)]
+		[AutomatedProperty(DefaultValue = Bpmn2ActivityMarker.Empty, IsNotNull = true)]
 		[UpdatesVisuals]
 		public Bpmn2ActivityMarker Bpmn2ActivityMarker
 		{
