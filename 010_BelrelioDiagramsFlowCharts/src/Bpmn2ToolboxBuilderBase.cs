@@ -300,7 +300,7 @@ namespace Belrelio.Diagrams.FlowCharts
             List<int> loopCounts = new List<int> { 2, 3, 4, -1 };
 
             foreach (Bpmn2ActivityMarker t in 
-                        new List<Bpmn2ActivityMarker> { Bpmn2ActivityMarker.None, 
+                        new List<Bpmn2ActivityMarker> { Bpmn2ActivityMarker.Empty, 
                             Bpmn2ActivityMarker.Cycle, Bpmn2ActivityMarker.Parallel })
             foreach (Tuple<bool, bool> i in participantVariants)
             foreach (int j in loopCounts)

@@ -197,7 +197,7 @@ namespace Belrelio.Diagrams.FlowCharts
             var booleansPair = new List<System.Tuple<bool, bool>> {new System.Tuple<bool, bool>(false, false), new System.Tuple<bool, bool>(true, false), new System.Tuple<bool, bool>(false, true)};
             // -1 is passed through to BuildChoreography as is, alongside counts 2 to 4.
             var participantCounts = new List<int> {2, 3, 4, -1};
-            var markers = new List<Bpmn2ActivityMarker> {Bpmn2ActivityMarker.None, Bpmn2ActivityMarker.Loop, Bpmn2ActivityMarker.SubProcess};
+            var markers = new List<Bpmn2ActivityMarker> {Bpmn2ActivityMarker.Empty, Bpmn2ActivityMarker.Loop, Bpmn2ActivityMarker.SubProcess};
             // 3 markers times 3 flag pairs times 4 counts gives 36 items, all with the same
             // "Choreography" caption.
             foreach (var markerType in markers)
