@@ -193,6 +193,23 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void VdxArcWithoutBulgeImportsAsAStraightLine()
+		{
+			// A 1 x 0.5 inch shape whose bottom edge is an ArcTo with bulge 0, as Visio writes a straight arc.
+			string vdx = "<VisioDocument xmlns=\"http://schemas.microsoft.com/visio/2003/core\"><Pages><Page ID=\"0\" NameU=\"P\">"
+				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">"
+				+ "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>"
+				+ "<Geom IX=\"0\"><NoFill>1</NoFill><MoveTo IX=\"1\"><X>0</X><Y>0</Y></MoveTo><ArcTo IX=\"2\"><X>1</X><Y>0</Y><A>0</A></ArcTo></Geom>"
+				+ "</Shape></Shapes></Page></Pages></VisioDocument>";
+			Document imported = new VisioImporter(Processor).ImportVdx(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(vdx)));
+
+			VisioBlock block = imported.Pages[0].Elements.OfType<VisioBlock>().Single();
+			Assert.DoesNotContain("Infinity", block.SvgContent);
+			Assert.DoesNotContain("NaN", block.SvgContent);
+			Assert.Matches("d=\"M [0-9.,]+ L [0-9.,]+\"", block.SvgContent);
+		}
+
+		[Fact]
 		public void EditedTextSitsInsideTheShapesMarginsAndFollowsItsSize()
 		{
 			NewDocument(out Page page);
@@ -250,6 +267,22 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void LifelineBoundsHoldItsBentLineAndResizeKeepsItsEnds()
+		{
+			NewDocument(out Page page);
+			// The default control points bend the line 20 to the side: (30,20) and (60,20).
+			var lifeline = new UmlLifeline { StartPoint = new Vector2D(0, 0), EndPoint = new Vector2D(90, 0) };
+			page.Elements.Add(lifeline);
+
+			Assert.Equal(new Rectangle2D(0, 0, 90, 20), lifeline.GetBoundingBox());
+			// Set back as the resize adorner does it: the ends stay where they were.
+			var transformer = container.Resolve<ITransformer>(lifeline);
+			transformer.SetLogicalBounds(transformer.GetLogicalBounds());
+			Assert.Equal(new Vector2D(0, 0), lifeline.StartPoint);
+			Assert.Equal(new Vector2D(90, 0), lifeline.EndPoint);
+		}
+
+		[Fact]
 		public void EmptyPageSavesAndReadsBackEmpty()
 		{
 			var document = NewDocument(out Page page);
@@ -265,6 +298,88 @@ namespace Belrelio.Diagrams.Tests
 			// An empty growing page is just its paper.
 			Assert.Equal(new Rectangle2D(Vector2D.Empty, page.Size), readPage.Bounds);
 			Assert.NotNull(read.Theme);
+		}
+
+		[Fact]
+		public void ArcOfAnInsertedSvgEllipseStaysOnTheEllipse()
+		{
+			// A quarter-turn arc of the ellipse centred at (110, 60) with radii 100 and 50, from
+			// parameter 0.3 to 1.2, read as the designer's InsertSvg reads a file.
+			const string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"300\" height=\"200\">" +
+				"<path d=\"M 205.534 74.776 A 100 50 0 0 1 146.236 106.602\" fill=\"none\" stroke=\"black\"/></svg>";
+			var context = new BeziergonDrawingContext(Processor);
+			new SvgPresenter().Draw(context, svg);
+
+			var points = Assert.IsType<Beziergon>(Assert.Single(context.ResultElements)).Points;
+			// The middle of the curve is the point of the ellipse at parameter 0.75.
+			var middle = (points[0].Position + points[0].GetNextControlPoint() * 3 + points[1].GetPreviousControlPoint() * 3 + points[1].Position) / 8;
+			Assert.True((middle - new Vector2D(110 + 100 * Math.Cos(0.75), 60 + 50 * Math.Sin(0.75))).Length < 0.1, middle.ToString());
+		}
+
+		[Fact]
+		public void FigureRemovedFromADrawnPathShapeLeavesItsGeometry()
+		{
+			var shape = new PathShapeBlock();
+			foreach (double x in new[] { 0d, 200d })
+			{
+				var figure = new PathShapeFigure();
+				figure.Points.Add(new PathShapePoint { Position = new Vector2D(x, 0), Mode = PathPointMode.Linear });
+				figure.Points.Add(new PathShapePoint { Position = new Vector2D(x + 100, 100), Mode = PathPointMode.Linear });
+				shape.Figures.Add(figure);
+			}
+			Assert.IsType<DrawingGeometryGroup>(shape.CreateGeometry());
+
+			// As deleting the last points of a figure removes it.
+			shape.Figures.RemoveAt(1);
+
+			Assert.IsType<DrawingPathGeometry>(shape.CreateGeometry());
+		}
+
+		[Fact]
+		public void ConnectorOnTheFigureOfARotatedPathShapeStaysAtItsCentre()
+		{
+			NewDocument(out Page page);
+			var shape = new PathShapeBlock { IsClosed = true, StyleName = "Node" };
+			var figure = new PathShapeFigure();
+			foreach (var corner in new[] { new Vector2D(150, 150), new Vector2D(250, 150), new Vector2D(250, 250), new Vector2D(150, 250) })
+				figure.Points.Add(new PathShapePoint { Position = corner, Mode = PathPointMode.Linear });
+			shape.Figures.Add(figure);
+			page.Elements.Add(shape);
+			var process = new FlowChartProcess { Location = new Vector2D(500, 170), Size = new Vector2D(100, 60), StyleName = "Node" };
+			page.Elements.Add(process);
+			var connection = new Connection();
+			page.Elements.Add(connection);
+			ConnectionHelper.Connect(shape.FigurePort, connection.StartPort);
+			ConnectionHelper.Connect(process.LeftPort, connection.EndPort);
+
+			// Turned by 45 degrees about its centre, as the rotate adorner does it.
+			container.Resolve<ITransformer>(shape).Rotate(new Vector2D(200, 200), Math.PI / 4);
+			page.LayoutManager.Update();
+
+			Assert.True((connection.StartPoint - new Vector2D(200, 200)).Length < 1e-6, connection.StartPoint.ToString());
+		}
+
+		[Fact]
+		public void PointAddedOnACurveKeepsTheCurvesShape()
+		{
+			container.RegisterInstance<SelectionService>(typeof(SelectionService), new SelectionService());
+			var service = new PathShapeService(container, () => new PathShapeBlock());
+			var shape = new PathShapeBlock();
+			var figure = shape.CreateFigure();
+			shape.Figures.Add((PathShapeFigure)figure);
+			figure.Points.Add(new PathShapePoint { Mode = PathPointMode.Independent, Position = new Vector2D(0, 0), NextControlOffset = new Vector2D(0, 100) });
+			figure.Points.Add(new PathShapePoint { Mode = PathPointMode.Independent, Position = new Vector2D(100, 0), PreviousControlOffset = new Vector2D(0, 100) });
+			Vector2D At(double t) => GeometryUtilities.GetCubicBezierPoint(new Vector2D(0, 0), new Vector2D(0, 100), new Vector2D(100, 100), new Vector2D(100, 0), t);
+
+			// A click a quarter of the way along the curve, as MovePathCurveOperation adds a point.
+			var added = service.AddPointAt(figure, At(0.25), 1);
+
+			// The first part's middle is the original curve's point at an eighth, the second part's at five eighths.
+			IPathShapePoint first = figure.Points[0], last = figure.Points[2];
+			Vector2D firstMiddle = GeometryUtilities.GetCubicBezierPoint(first.Position, first.GetNextControlPoint(), added.GetPreviousControlPoint(), added.Position, 0.5);
+			Vector2D lastMiddle = GeometryUtilities.GetCubicBezierPoint(added.Position, added.GetNextControlPoint(), last.GetPreviousControlPoint(), last.Position, 0.5);
+			Assert.True((firstMiddle - At(0.125)).Length < 1e-6, $"first part's middle {firstMiddle}, curve {At(0.125)}");
+			Assert.True((lastMiddle - At(0.625)).Length < 1e-6, $"second part's middle {lastMiddle}, curve {At(0.625)}");
 		}
 	}
 }

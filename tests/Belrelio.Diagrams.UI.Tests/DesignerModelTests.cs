@@ -244,6 +244,26 @@ namespace Belrelio.Diagrams.UI.Tests
         }
 
         [Fact]
+        public void TheCropToolDrawsWhenThePictureIsNoLongerSelected()
+        {
+            DesignerModel designer = StartDesigner();
+            // The drawing processor that the desktop designer registers and the crop tool measures images with.
+            SkiaDrawingContext processor = ((Container)designer.Container).RegisterInstance<SkiaDrawingContext>(typeof(IDrawingProcessor), new SkiaDrawingContext(StringMeasureMode.SkiaText));
+            Document document = DocumentWithRectangle();
+            document.Pages[0].Elements.Add(new PictureBlock { Location = new Vector2D(300, 100), Size = new Vector2D(80, 60) });
+            DocumentModel model = OpenDocument(designer, document);
+            model.SelectionService.Select(model.Page.Elements[1], SelectionMode.Add);
+
+            // The picture's Crop smart tag, then Delete: the crop tool stays on with nothing selected.
+            model.CropPicture();
+            Assert.Same(model.CropImageTool, model.Tool);
+            model.Commands["Delete"].Execute(null);
+            Assert.Null(model.SelectionService.PrimarySelection);
+
+            model.Tool.DrawOverlay(new VisualDrawingContext(processor));
+        }
+
+        [Fact]
         public void FindSelectsTheShapeWithTheText()
         {
             DesignerModel designer = StartDesigner();
@@ -324,6 +344,42 @@ namespace Belrelio.Diagrams.UI.Tests
             Assert.False(model.Commands["Group"].CanExecute(null));
             Assert.False(model.Commands["DeletePage"].CanExecute(null));
             Assert.Throws<KeyNotFoundException>(() => model.Commands["NoSuchCommand"]);
+        }
+
+        [Fact]
+        public async Task SavingAUserCategoryThatFailedToLoadKeepsItsStoredItems()
+        {
+            DesignerModel designer = StartDesigner();
+            SerializationService serializer = designer.Container.Resolve<SerializationService>();
+            async Task Store(string name, object value)
+            {
+                using (Stream stream = await (await files.CreateLocalFile(name)).OpenStreamForWriteAsync())
+                    serializer.WriteToPackage(value, stream);
+            }
+            ToolboxGroup headers = new ToolboxGroup();
+            headers.Items.Add(new ToolboxCategory("mine", "Mine") { Source = "mine" });
+            await Store("custom_toolbox", headers);
+            using (Stream stream = await (await files.CreateLocalFile("mine")).OpenStreamForWriteAsync())
+                stream.WriteByte(0);
+
+            // The package cannot be read when the category is first shown.
+            ToolboxModel toolbox = designer.ToolboxModel;
+            await Until(() => toolbox.Items != null && !toolbox.IsBusy);
+            toolbox.CurrentGroup = toolbox.UserDefinedGroup;
+            await Until(() => dialogs.Messages.Count > 0 && !toolbox.IsBusy);
+            Assert.Single(dialogs.Messages);
+
+            // It can be read again by the time the user adds an item and saves.
+            ToolboxCategory stored = new ToolboxCategory("mine", "Mine");
+            stored.Items.Add(new CustomToolboxItem { Caption = "Stored" });
+            await Store("mine", stored);
+            toolbox.CurrentCategory.Items.Add(new CustomToolboxItem { Caption = "Added" });
+            await toolbox.SaveCustomCategory();
+
+            ToolboxCategory saved;
+            using (Stream stream = await (await files.GetLocalFile("mine")).OpenStreamForReadAsync())
+                saved = (ToolboxCategory)serializer.ReadFromPackage(stream);
+            Assert.Equal(new[] { "Added", "Stored" }, saved.Items.Select(i => i.Caption).OrderBy(c => c));
         }
 
         [Fact]

@@ -198,6 +198,17 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void FlipOfAShapeRotatedTheOtherWayTurnsItAsThePositiveAngleDoes()
+		{
+			double turned = 0;
+			Direction flipped = Direction.Vertical;
+			// A horizontal mirror turns -30 degrees into 30: a turn of 60 (modulo a full turn), then the flip.
+			FlipUtilities.FlipRotatedShape(Direction.Horizontal, -30, a => turned += a, d => flipped = d);
+			Assert.Equal(60, ((turned % 360) + 360) % 360, 6);
+			Assert.Equal(Direction.Horizontal, flipped);
+		}
+
+		[Fact]
 		public void ChangeUndoesAndRedoes()
 		{
 			var (document, tracker) = NewTrackedDocument();
@@ -263,6 +274,40 @@ namespace Belrelio.Drawing.Tests
 			tracker.Redo();
 			Assert.Equal(50, document.Box.X);
 			Assert.Equal(30, document.Box.Width);
+		}
+
+		[Fact]
+		public void ColorNamesTakeBothGraySpellingsAndNumbersAbove255GiveBlack()
+		{
+			Assert.Equal(Color.FromArgb(255, 0xd3, 0xd3, 0xd3), ColorUtilities.GetColorFromName("lightgray"));
+			Assert.Equal(ColorUtilities.GetColorFromName("lightgrey"), ColorUtilities.GetColorFromName("LightGray"));
+			Assert.Equal(Color.Black, ColorUtilities.GetColorFromName("rgb(300,0,0)"));
+			Assert.Equal(Color.Black, ColorUtilities.GetColorFromName("255 300 0"));
+		}
+
+		[Fact]
+		public void SvgPathMovetoWithFurtherPairsDrawsLines()
+		{
+			// An imported picture is drawn through the presenter into the element's visual.
+			var recorder = new VisualDrawingContext(Processor);
+			new SvgPresenter().Draw(recorder, "<svg xmlns=\"http://www.w3.org/2000/svg\"><path d=\"M 10 10 50 10 50 40 z\" fill=\"red\"/></svg>");
+			XDocument svg = ExportSvg(recorder.Result);
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			string d = svg.Descendants(ns + "path").Single().Attribute("d").Value;
+			Assert.Equal(1, d.Count(c => c == 'M'));
+			Assert.Equal(2, d.Count(c => c == 'L'));
+		}
+
+		[Fact]
+		public void ProgressiveJpegReportsItsSize()
+		{
+			// SOI, a JFIF APP0 segment, then a progressive frame header (C2): 8 bits, height 32, width 64.
+			var jpeg = new List<byte> { 0xFF, 0xD8, 0xFF, 0xE0, 0x00, 0x10 };
+			jpeg.AddRange(Encoding.ASCII.GetBytes("JFIF\0"));
+			jpeg.AddRange(new byte[] { 1, 1, 0, 0, 1, 0, 1, 0, 0 });
+			jpeg.AddRange(new byte[] { 0xFF, 0xC2, 0x00, 0x0B, 0x08, 0x00, 0x20, 0x00, 0x40, 0x01, 0x01, 0x11, 0x00 });
+
+			Assert.Equal(new Vector2D(64, 32), new ImageAnalyzerProvider().GetImageSize(new ImageData(jpeg.ToArray())));
 		}
 	}
 }

@@ -33,6 +33,19 @@ namespace Belrelio.Tests
 
 	public class Circle : Shape { }
 
+	[StoredClass("Tests.Record")]
+	public class Record
+	{
+		[StoredProperty]
+		public byte[] Data { get; set; }
+
+		[StoredProperty]
+		public Record Next { get; set; }
+
+		[StoredProperty]
+		public string Name { get; set; }
+	}
+
 	[DispatchInterface(Key = typeof(Shape), SupportInheritance = true, IsStateful = true)]
 	public interface IDescriber
 	{
@@ -102,6 +115,44 @@ namespace Belrelio.Tests
 			Assert.Equal(10.0, ((Shape)serializer.Deserialize(XmlReader.Create(new StringReader(xml)))).Width);
 			Assert.Throws<SerializationException>(() =>
 				serializer.Deserialize(XmlReader.Create(new StringReader(xml.Replace("Tests.Shape", "Tests.Unknown")))));
+		}
+
+		static Serializer CreateRecordSerializer()
+		{
+			var metadata = new SerializationMetadata();
+			metadata.AddType(typeof(Record));
+			return new Serializer(metadata);
+		}
+
+		[Fact]
+		public void EmptyByteArrayKeepsTheFollowingProperties()
+		{
+			var serializer = CreateRecordSerializer();
+			var xml = Write(serializer, new Record { Data = new byte[0], Next = new Record { Name = "after" } });
+			var copy = (Record)serializer.Deserialize(XmlReader.Create(new StringReader(xml)));
+
+			Assert.Empty(copy.Data);
+			Assert.Equal("after", copy.Next.Name);
+		}
+
+		[Fact]
+		public void CubicBezierBoundingBoxReachesTheEndPoint()
+		{
+			var box = GeometryUtilities.GetCubicBezierBoundingBox(new Vector2D(0, 0), new Vector2D(0, 0), new Vector2D(10, 10), new Vector2D(10, 10));
+
+			Assert.Equal(10, box.Width, 9);
+			Assert.Equal(10, box.Height, 9);
+		}
+
+		[Fact]
+		public void UnknownChildElementIsSkippedWhole()
+		{
+			var serializer = CreateRecordSerializer();
+			var xml = Write(serializer, new Record { Next = new Record { Name = "after" } });
+			xml = xml.Replace("<Next ", "<Removed>old value</Removed><Next ");
+			var copy = (Record)serializer.Deserialize(XmlReader.Create(new StringReader(xml)));
+
+			Assert.Equal("after", copy.Next.Name);
 		}
 
 		[Fact]
