@@ -49,13 +49,7 @@ namespace Belrelio.Diagrams.FlowCharts
         public override Rectangle2D GetBoundingBox()
         {
             // The box spans the endpoints and both control points, whose hull contains the curve.
-            var c1 = BezierControlPoint1;
-            var c2 = BezierControlPoint2;
-            double minX = Math.Min(Math.Min(StartPoint.X, EndPoint.X), Math.Min(c1.X, c2.X));
-            double minY = Math.Min(Math.Min(StartPoint.Y, EndPoint.Y), Math.Min(c1.Y, c2.Y));
-            double maxX = Math.Max(Math.Max(StartPoint.X, EndPoint.X), Math.Max(c1.X, c2.X));
-            double maxY = Math.Max(Math.Max(StartPoint.Y, EndPoint.Y), Math.Max(c1.Y, c2.Y));
-            return new Rectangle2D(new Vector2D(minX, minY), new Vector2D(maxX - minX, maxY - minY)).GetPositiveRectangle();
+            return GeometryUtilities.CalculateBounds(new[] { StartPoint, BezierControlPoint1, BezierControlPoint2, EndPoint });
         }
 
         public void CalculateMiddlePoint()

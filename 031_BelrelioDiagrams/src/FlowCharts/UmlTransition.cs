@@ -64,14 +64,7 @@ namespace Belrelio.Diagrams.FlowCharts
         public override Rectangle2D GetBoundingBox()
         {
             // The bounds cover the end points and both control points, which enclose the whole curve.
-            var control1 = BezierControlPoint1;
-            var control2 = BezierControlPoint2;
-            double minX = Math.Min(Math.Min(StartPoint.X, EndPoint.X), Math.Min(control1.X, control2.X));
-            double minY = Math.Min(Math.Min(StartPoint.Y, EndPoint.Y), Math.Min(control1.Y, control2.Y));
-            double maxX = Math.Max(Math.Max(StartPoint.X, EndPoint.X), Math.Max(control1.X, control2.X));
-            double maxY = Math.Max(Math.Max(StartPoint.Y, EndPoint.Y), Math.Max(control1.Y, control2.Y));
-            var min = new Vector2D(minX, minY);
-            return new Rectangle2D(min, new Vector2D(maxX, maxY) - min).GetPositiveRectangle();
+            return GeometryUtilities.CalculateBounds(new[] { StartPoint, BezierControlPoint1, BezierControlPoint2, EndPoint });
         }
 
         public void CalculateMiddlePoint()
