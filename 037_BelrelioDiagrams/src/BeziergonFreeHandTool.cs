@@ -144,6 +144,12 @@ namespace Belrelio.Diagrams
             // the key.
             if (data.Key == Key.Escape && this.NextTool != null)
             {
+                if (Creating)
+                {
+                    Creating = false;
+                    ChangeTracker.EndOperation();
+                    ChangeTracker.RollbackTransaction();
+                }
                 Container.Resolve<IViewService>().Tool = this.NextTool;
             }
             else
