@@ -54,6 +54,8 @@ namespace Belrelio.Diagrams
         {
             // Uses the same 60-degree, half-chord rule as SetLogicalBounds, so drawn and resized
             // connections bend alike.
+            element.StartPoint = startPoint;
+            element.EndPoint = endPoint;
             element.ControlPoint = startPoint + (endPoint - startPoint).Rotate(Math.PI / 3) / 2;
         }
 
