@@ -147,8 +147,8 @@ namespace Belrelio.Export
 
             using (var drawingContext = drawingVisual.RenderOpen())
             {
-                // Scaling the drawing by Scale makes the page fill the enlarged bitmap exactly.
-                drawingContext.PushTransform(new ScaleTransform(Scale, Scale));
+                // Scaling the drawing by Scale, corrected for the bitmap DPI, makes the page fill the enlarged bitmap exactly.
+                drawingContext.PushTransform(new ScaleTransform(Scale * DefaultDpi / DpiX, Scale * DefaultDpi / DpiY));
                 drawingContext.DrawRectangle(visualBrush, null, new Rect(new Point(0, 0), new Point(width, hight)));
             }
 
