@@ -293,9 +293,9 @@ namespace Belrelio.Diagrams
             // exporters treat it as the top of the path.
             pid = "Empty";
 
-            // Only the first parent is recorded; a node with several parents appears once, under
-            // whichever parent reached it first.
-            var parent = OrgChartHelper.GetParents(element).FirstOrDefault();
+            // Only one parent is recorded; a node with several parents appears once, under
+            // whichever parent reached it first, which is its most recently visited parent.
+            var parent = OrgChartHelper.GetParents(element).Where(p => hash.ContainsKey(p)).OrderByDescending(p => hash[p]).FirstOrDefault();
             if (parent != null && hash.ContainsKey(parent))
             {
                 pid = "ID" + hash[parent];
