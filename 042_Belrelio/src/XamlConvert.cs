@@ -93,6 +93,8 @@ namespace Belrelio
 			modalStack.Push(window);
 			// The returned task is complete only after the dialog has closed.
 			window.ShowDialog();
+			if (modalStack.Count > 0 && modalStack.Peek() == window)
+				modalStack.Pop();
 			return System.Threading.Tasks.Task.FromResult(1);
 		}
 
