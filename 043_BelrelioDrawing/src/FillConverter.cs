@@ -118,7 +118,7 @@ namespace Belrelio.Drawing
         }
 
         /// <summary>
-        /// A transparent solid fill still sets opaque black rather than leaving the previous color.
+        /// A transparent solid fill sets fully transparent black rather than leaving the previous color.
         /// </summary>
         public void Visit(SolidFill fill)
         {
@@ -128,7 +128,7 @@ namespace Belrelio.Drawing
             }
             else
             {
-                paint.Color = new SKColor(0, 0, 0, 255);
+                paint.Color = new SKColor(0, 0, 0, 0);
             }
         }
 
