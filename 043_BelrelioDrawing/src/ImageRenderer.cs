@@ -19,17 +19,18 @@ namespace Belrelio.Drawing
         
         public void RenderImageSync(Action<IDrawingContext> draw, Stream stream, BitmapFormat format, double dpi, int width, int height, bool isTransparent)
         {
-            // The opaque flag is the inverse of isTransparent, yet the background below is opaque
-            // white either way.
+            // The opaque flag is the inverse of isTransparent, matching the background painted
+            // below.
             using (SKBitmap bitmap = new SKBitmap(width, height, !isTransparent))
             using (SKCanvas canvas = new SKCanvas(bitmap))
              {
                 using (SKPaint paint = new SKPaint
                 {
-                    Color = isTransparent ? SKColors.White.WithAlpha(255)  : SKColors.White,
+                    Color = isTransparent ? SKColors.White.WithAlpha(0)  : SKColors.White,
+                    BlendMode = SKBlendMode.Src,
                 })
                 {
-                    // The whole bitmap is painted before drawing so uncovered pixels are white.
+                    // The whole bitmap is painted before drawing so uncovered pixels are white, or clear when transparent.
                     canvas.DrawRect(new SKRect(0, 0, width, height), paint);
                 }
 
