@@ -97,7 +97,7 @@ namespace Belrelio.Drawing.Skia
         {
             if (!FillPattern.IsFillTransparent(fill))
                 paint.Color = fill.Color.AsSKColor(opacity);
-            else paint.Color = new SKColor(0, 0, 0, 255);
+            else paint.Color = new SKColor(0, 0, 0, 0);
         }
 
         public void Visit(HatchFill hatchFill)
