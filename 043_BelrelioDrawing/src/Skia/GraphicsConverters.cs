@@ -68,6 +68,14 @@ namespace Belrelio.Drawing.Skia
                                     cur = points[2].AsVector2D();
                                     break;
                                 }
+                            case SKPathVerb.Conic:
+                                {
+                                    SKPoint[] quads = SKPath.ConvertConicToQuads(points[0], points[1], points[2], iterator.ConicWeight(), 2);
+                                    for (int i = 1; i + 1 < quads.Length; i += 2)
+                                        path.AddQuadraticBezier(quads[i].AsVector2D(), quads[i + 1].AsVector2D());
+                                    cur = points[2].AsVector2D();
+                                    break;
+                                }
                             case SKPathVerb.Close:
                                 {
                                     path.IsClosed = true;
