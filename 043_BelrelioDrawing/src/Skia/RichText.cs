@@ -51,7 +51,7 @@ namespace Belrelio.Drawing.Skia
                                 if (i != parts.Length - 1)
                                     runs.Add(new NewLineFontRun(GetFont(run)));
                             }
-                            else
+                            else if (i != parts.Length - 1)
                                 runs.Add(new NewLineFontRun(GetFont(run)));
                         }
                     }
