@@ -559,6 +559,11 @@ namespace Belrelio.Drawing.Connections
 
 			net.Stir();
 
+			if (n == 0)
+			{
+				return;
+			}
+
 			var center = graph.CalcCenterPoint();
 
 			// The vertex closest to the graph centre keeps its real coordinates; all columns and
