@@ -202,12 +202,16 @@ namespace Belrelio.Drawing.Connections
         }
       }
 
-      int ind1 = random.Next(0, ColumnsCount);
-      int ind2 = random.Next(0, ColumnsCount);
-      int ind1y = random.Next(0, RowsCount);
-      int ind2y = ind1y;
-      if (AllowChangeRow)
-        ind2y = random.Next(0, RowsCount);
+      int ind1, ind2, ind1y, ind2y;
+      lock (random)
+      {
+        ind1 = random.Next(0, ColumnsCount);
+        ind2 = random.Next(0, ColumnsCount);
+        ind1y = random.Next(0, RowsCount);
+        ind2y = ind1y;
+        if (AllowChangeRow)
+          ind2y = random.Next(0, RowsCount);
+      }
 
       int t = destination.field[ind1, ind1y];
       destination.field[ind1, ind1y] = destination.field[ind2, ind2y];
@@ -234,7 +238,8 @@ namespace Belrelio.Drawing.Connections
       LayoutInstance currentLayout = new LayoutInstance { field = new int[ColumnsCount, RowsCount] };
       LayoutInstance newLayout = new LayoutInstance { field = new int[ColumnsCount, RowsCount] };
 
-      CreateInitLayout(currentLayout);
+      lock (random)
+        CreateInitLayout(currentLayout);
       for (double t = 1.0; t > 0; t -= 0.0005)
       {
         MutateLayout(currentLayout, newLayout);
@@ -249,7 +254,8 @@ namespace Belrelio.Drawing.Connections
         {
           double p = Math.Exp(-(newLayout.f - currentLayout.f)/t);
           // random is shared by all parallel passes, and System.Random is not thread-safe.
-          moveNext = random.NextDouble() < p;
+          lock (random)
+            moveNext = random.NextDouble() < p;
         }
 
         if (moveNext)
