@@ -89,16 +89,22 @@ namespace Belrelio.Drawing.Connections
       {
         List<INode> layer = layers[i];
 
-        pos[subDir] = topLeft[subDir] + (maxSub - layerSubSize[i])/2;
+        pos[subDir] = topLeft[subDir] + (maxSub - layerSubSize[i])/2*mainSign;
         foreach (INode node in layer)
         {
           ITransformer transformer = container.Resolve<ITransformer>(node);
           Rectangle2D bounds = transformer.GetLogicalBounds().GetBoundingBox();
-          var lb = new LogicalBounds(pos, bounds.Size, 0);
+          Vector2D nodePos = pos;
+          if (mainSign < 0)
+          {
+            nodePos[mainDir] -= bounds.Size[mainDir];
+            nodePos[subDir] -= bounds.Size[subDir];
+          }
+          var lb = new LogicalBounds(nodePos, bounds.Size, 0);
           transformer.SetLogicalBounds(lb);
 
-          // Each node's bounds are set at pos as the top-left, so with a negative sign the box
-          // extends back toward the previous position.
+          // With a negative sign pos marks the bottom-right corner, so the box is moved back by
+          // its size and extends toward the previous position.
           pos[subDir] += (lb.Size[subDir] + Spacing)*mainSign;
         }
         pos[mainDir] += (maxMain[i] + Spacing)*mainSign;
