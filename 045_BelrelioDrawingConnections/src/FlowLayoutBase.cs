@@ -188,7 +188,7 @@ namespace Belrelio.Drawing.Connections
             layer.Add(Nodes[i]);
             for (int j = 0; j < Nodes.Count; j++)
             {
-              if (HasConnectionFrom(i, j))
+              if (HasConnectionFrom(i, j) && incon[j] > 0)
               {
                 // Lowering a later node to 0 inside this pass only takes effect in the next round,
                 // because the -1 check is already done.
