@@ -142,7 +142,7 @@ namespace Belrelio.Drawing.Connections
             INode node = Nodes[ind];
             ITransformer transformer = container.Resolve<ITransformer>(node);
             Rectangle2D bounds = transformer.GetLogicalBounds().GetBoundingBox();
-            var lb = new LogicalBounds(elementPos, bounds.Size, 0);
+            var lb = new LogicalBounds(elementPos - (mainSign == -1 ? new Vector2D(mainDir, bounds.Size[mainDir], 0) : Vector2D.Empty), bounds.Size, 0);
 
             // In grid mode, each node is centred in its cell; for a reverse flow the origin is
             // shifted back by the row size, so boxes grow away from the start edge.
