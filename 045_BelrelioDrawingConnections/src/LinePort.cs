@@ -85,7 +85,7 @@ namespace Belrelio.Drawing.Connections
             {
                 // Points run from 0 to 1 inclusive; with 32 requested the step is 1/31, so the
                 // last one lands on the end point.
-                yield return new LinePortParameter(i * 1.0 / (desiredListSize - 1));
+                yield return new LinePortParameter(i * 1.0 / Math.Max(listSize - 1, 1));
             }
         }
 
