@@ -53,7 +53,7 @@ namespace Belrelio.Drawing.Connections
 
                         // Advance only after the fourth slot, so a last group with fewer than four
                         // children needs no step.
-                        basePosition = basePosition + new Vector2D(PrimeDirection, columnWidth + Spacing[PrimeDirection], 0);
+                        basePosition = basePosition + new Vector2D(PrimeDirection, PrimeSign * (columnWidth + Spacing[PrimeDirection]), 0);
                         break;
                 }
             }
