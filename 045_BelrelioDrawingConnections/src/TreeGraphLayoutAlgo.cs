@@ -171,7 +171,7 @@ namespace Belrelio.Drawing.Connections
 
         private int GetEdgeType(Vertex v1, Vertex v2)
         {
-            return GeometryUtilities.GetRectangleAngleInDegrees(GeometryUtilities.ConvertToDegrees((v2.Point - v1.Point).Angle)) / 90;
+            return GeometryUtilities.GetRectangleAngleInDegrees(GeometryUtilities.ConvertToDegrees(-(v2.Point - v1.Point).Angle)) / 90;
         }
 
         private void TopSortDfs(int u)
