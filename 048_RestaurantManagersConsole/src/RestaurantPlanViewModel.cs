@@ -34,9 +34,9 @@ namespace RestaurantManagersConsole
             
         public void ChangeSelection(Element element)
         {
-            // Elements with an empty hyperlink URL are ignored, so clicking them keeps the current
-            // selection and style.
-            if (element.Hyperlink != null && element.Hyperlink.Url == "")
+            // Elements without a hyperlink or with an empty hyperlink URL are ignored, so clicking
+            // them keeps the current selection and style.
+            if (element.Hyperlink == null || element.Hyperlink.Url == "")
                 return;
 
             if (_selectedElement != null)
