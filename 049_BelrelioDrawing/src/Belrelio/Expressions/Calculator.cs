@@ -166,10 +166,17 @@ namespace Belrelio.Expressions
             {
                 percentStack.Push((double)arg1);
             }
-            var arg2 = minusOperator.Arg2.Evaluate(site, this);
-            if (arg1.GetType() == typeof(double))
+            object arg2;
+            try
             {
-                percentStack.Pop();
+                arg2 = minusOperator.Arg2.Evaluate(site, this);
+            }
+            finally
+            {
+                if (arg1.GetType() == typeof(double))
+                {
+                    percentStack.Pop();
+                }
             }
             // The vector operation applies only when both sides are vectors. A mixed pair goes to
             // the double conversion.
@@ -215,10 +222,17 @@ namespace Belrelio.Expressions
             {
                 percentStack.Push((double)arg1);
             }
-            var arg2 = plusOperator.Arg2.Evaluate(site, this);
-            if (arg1.GetType() == typeof(double))
+            object arg2;
+            try
             {
-                percentStack.Pop();
+                arg2 = plusOperator.Arg2.Evaluate(site, this);
+            }
+            finally
+            {
+                if (arg1.GetType() == typeof(double))
+                {
+                    percentStack.Pop();
+                }
             }
             if (arg1.GetType() == typeof (Vector2D) && arg2.GetType() == typeof (Vector2D))
             {
