@@ -59,7 +59,12 @@ namespace Belrelio.Drawing
                             // which limits the size.
                             var byteArray = new byte[stream.Length];
 
-                            stream.Read(byteArray, 0, (int)stream.Length);
+                            var offset = 0;
+                            int read;
+                            while (offset < byteArray.Length && (read = stream.Read(byteArray, offset, byteArray.Length - offset)) > 0)
+                            {
+                                offset += read;
+                            }
 
                             var oldFill = Fill;
                             var newFill = new BitmapFill
