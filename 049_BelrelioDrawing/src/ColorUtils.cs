@@ -202,7 +202,7 @@ namespace Belrelio.Drawing
             var length = name.Length;
             if (length == 6 || length == 8)
             {
-                if (IsHexDigit(name))
+                if (Regex.IsMatch(name, @"\A[0-9a-fA-F]+\z"))
                 {
                     // Eight digits are read as pairs in alpha, red, green, blue order.
                     if (length == 8)
