@@ -30,15 +30,20 @@ namespace Belrelio.Drawing.Connections
             rects = new Rectangle2D[n];
             rectUnion = Rectangle2D.Empty;
             DeepResort();
+            bool anyTree = false;
             for (int i = 0; i <n; i++)
             {
                 // Every unvisited vertex in topological order roots a new tree, placed below the
                 // trees already built.
                 if (!was[topSort[i]])
                 {
-                    vl[topSort[i]].Point = FindFreePosition();
+                    var pos = FindFreePosition();
+                    if (anyTree)
+                        pos = new Vector2D(direction, pos[direction], pos[direction2] + vl[topSort[i]].Size[direction2] / 2 + args.SecondDirectionIndent);
+                    vl[topSort[i]].Point = pos;
                     Build(topSort[i], args);
                     rectUnion |= rects[topSort[i]];
+                    anyTree = true;
                 }
             }
 
