@@ -84,7 +84,10 @@ namespace Belrelio.Drawing.Connections
             ChangeTracker.BeginTransaction();
 
             // The old attachment is removed inside the transaction, so cancelling restores it.
-            ConnectionHelper.DisconnectFromMaster(Port);
+            if (!Element.IsLocked)
+            {
+                ConnectionHelper.DisconnectFromMaster(Port);
+            }
 
             ChangeTracker.BeginOperation();
         }
@@ -113,7 +116,7 @@ namespace Belrelio.Drawing.Connections
         {
             Vector2D point = ViewModel.ToModel(data.Position);
 
-            if (connectMode)
+            if (connectMode && !Element.IsLocked)
             {
                 manager.TryConnect(Port, point, validPort);
 
@@ -184,16 +187,14 @@ namespace Belrelio.Drawing.Connections
 
                         AffineTransform transform;
 
-                        // The opposite point lies off the line. The frame maps p1 to the negative
-                        // x-axis, p2 to the positive x-axis, and the opposite point onto the
-                        // y-axis, at their distances from the foot of the perpendicular.
+                        // The opposite point lies off the line. The frame maps p1 and p2 onto the
+                        // x-axis at their signed distances from the foot of the perpendicular,
+                        // and the opposite point onto the y-axis at its distance from the foot.
                         if (vector.Length > 1E-9)
                         {
-                            vector = projection - p1;
-                            Vector2D pr1 = new Vector2D(-vector.Length, 0);
-
-                            vector = projection - p2;
-                            Vector2D pr2 = new Vector2D(vector.Length, 0);
+                            vector = (p2 - p1).GetNormalized();
+                            Vector2D pr1 = new Vector2D(Vector2D.DotProduct(p1 - projection, vector), 0);
+                            Vector2D pr2 = new Vector2D(Vector2D.DotProduct(p2 - projection, vector), 0);
 
                             vector = mirrorPoint - projection;
                             Vector2D pr3 = new Vector2D(0, vector.Length);
