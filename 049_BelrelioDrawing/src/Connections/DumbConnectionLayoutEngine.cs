@@ -172,6 +172,9 @@ namespace Belrelio.Drawing.Connections {
             // 1. Custom route points
             // 2. End point
 
+            if(startPort == null || endPort == null) {
+                return null;
+            }
             var path = new Vector2D[connection.CustomRoutePointsCount + 2];
             path[0] = startPort.BasePoint;
             path[path.Length - 1] = endPort.Point;
