@@ -97,17 +97,24 @@ namespace Belrelio.Drawing.Connections
 
                 // Shorter layers are offset by half their difference from the longest, so all of
                 // them line up on one centre.
-                curLayerPos[subDirection] = start[subDirection] + (maxSize - layerSubSize[i]) / 2;
+                curLayerPos[subDirection] = start[subDirection] + (maxSize - layerSubSize[i]) / 2 * mainDirectionSign;
 
                 foreach (var node in layer)
                 {
                     var transformer = container.Resolve<ITransformer>(node);
                     var logicalBounds = transformer.GetLogicalBounds().GetBoundingBox();
 
+                    var origin = curLayerPos;
+                    if (mainDirectionSign < 0)
+                    {
+                        origin[mainDirection] -= logicalBounds.Size[mainDirection];
+                        origin[subDirection] -= logicalBounds.Size[subDirection];
+                    }
+
                     // Each node gets the current point as its new origin with zero rotation,
-                    // keeping its size.
+                    // keeping its size; in a reversed flow the point is its far corner instead.
                     transformer
-                        .SetLogicalBounds(new LogicalBounds(curLayerPos, 
+                        .SetLogicalBounds(new LogicalBounds(origin, 
                         logicalBounds.Size, 0));
 
                     curLayerPos[subDirection] += (logicalBounds.Size[subDirection] + Spacing) * mainDirectionSign;
