@@ -73,10 +73,13 @@ namespace Belrelio.Drawing.Connections
                                     // Targets outside the collected nodes are ignored.
                                     if (index != -1)
                                     {
-                                        // Duplicate connections set the matrix to 1 only once but
-                                        // still add to the in-count, so the two can differ.
-                                        connectionMatrix[i, index] = 1;
-                                        inConnectionCount[index]++;
+                                        // Duplicate connections set the matrix to 1 only once and
+                                        // add to the in-count only once, so the two agree.
+                                        if (connectionMatrix[i, index] == 0)
+                                        {
+                                            connectionMatrix[i, index] = 1;
+                                            inConnectionCount[index]++;
+                                        }
                                     }
 
                                 }
@@ -190,7 +193,7 @@ namespace Belrelio.Drawing.Connections
                 {
                     for (int i = 0; i < Nodes.Count; i++)
                     {
-                        if (tempInConnections[i] != -2)
+                        if (tempInConnections[i] >= 0)
                         {
                             tempInConnections[i] = -1;
                             break;
