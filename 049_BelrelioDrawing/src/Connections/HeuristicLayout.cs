@@ -150,7 +150,9 @@ public abstract class HeuristicLayout : FlowLayoutBase
                     var transformer = container.Resolve<ITransformer>(node);
                     var bounds = transformer.GetLogicalBounds().
                         GetBoundingBox();
-                    var newBounds = new LogicalBounds(curUpperLeft, bounds.Size, 0.0);
+                    var newBounds = new LogicalBounds(curUpperLeft
+                        - (func == -1 ? new Vector2D(direction, rowHeights[row], 0) : Vector2D.Empty),
+                        bounds.Size, 0.0);
                     if (!Centered)
                     {
                         // In grid mode the element is centred in its cell. For a reversed flow the
