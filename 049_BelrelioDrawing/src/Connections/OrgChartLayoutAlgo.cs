@@ -200,7 +200,7 @@ namespace Belrelio.Drawing.Connections
                 {
                     case 0:
                         {
-                            var x = OrgChartDirectionHelper.GetPointOnBounds(parentRect, LayoutDirection)[PrimeDirection] + Spacing[PrimeDirection];
+                            var x = OrgChartDirectionHelper.GetPointOnBounds(parentRect, LayoutDirection)[PrimeDirection] + PrimeSign * Spacing[PrimeDirection];
                             var y = OrgChartDirectionHelper.GetPointOnBounds(parentRect, LayoutDirection)[SecondDirection] - SecondSign *
                                 (parentRect.Size[SecondDirection] / 2 + Spacing[SecondDirection] +
                                 Data[oi[i]].Size[SecondDirection] / 2);
@@ -209,7 +209,7 @@ namespace Belrelio.Drawing.Connections
                         }
                     case 1:
                         {
-                            var x = OrgChartDirectionHelper.GetPointOnBounds(parentRect, LayoutDirection)[PrimeDirection] + Spacing[PrimeDirection];
+                            var x = OrgChartDirectionHelper.GetPointOnBounds(parentRect, LayoutDirection)[PrimeDirection] + PrimeSign * Spacing[PrimeDirection];
                             var y = OrgChartDirectionHelper.GetPointOnBounds(parentRect, LayoutDirection)[SecondDirection] + SecondSign *
                                 (parentRect.Size[SecondDirection] / 2 + Spacing[SecondDirection] +
                                 Data[oi[i]].Size[SecondDirection] / 2);
