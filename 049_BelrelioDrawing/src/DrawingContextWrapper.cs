@@ -61,10 +61,10 @@ public abstract class DrawingContextWrapper : IDrawingContext, ITextMeasure {
     }
 
     /// <summary>
-    /// The size argument is not passed on; the inner measurement is the one taken without a size.
+    /// The size argument is passed on to the inner measurement.
     /// </summary>
     public virtual Vector2D MeasureText(string text, Font font, Vector2D size, TextFormat textFormat = null) {
-        return InnerContext.MeasureText(text, font, textFormat);
+        return InnerContext.MeasureText(text, font, size, textFormat);
     }
 
     public virtual void StartOpacityLayer(double opacity, Shadow shadow) {
