@@ -11,9 +11,13 @@ namespace Belrelio.Drawing
 	public class DrawingPathGeometry : DrawingGeometry
 	{
 		/// <summary>
-		/// Built lazily by GetPolygon; it is not cleared when StartPoint or Segments change later.
+		/// Built lazily by GetPolygon; it is rebuilt when StartPoint, IsClosed or the segment list changes.
 		/// </summary>
 		private Polygon2D polygon;
+		private Vector2D polygonStartPoint;
+		private List<DrawingSegment> polygonSegments;
+		private int polygonSegmentCount;
+		private bool polygonIsClosed;
 		/// <summary>
 		/// A span is subdivided only while its end points are more than about 1.32 units apart,
 		/// because 1.32 squared is about 1.75.
@@ -148,9 +152,14 @@ namespace Belrelio.Drawing
 
 		public Polygon2D GetPolygon()
 		{
-			if (this.polygon == null)
+			if (this.polygon == null || !object.Equals(this.StartPoint, this.polygonStartPoint) || this.Segments != this.polygonSegments
+				|| this.Segments.Count != this.polygonSegmentCount || this.IsClosed != this.polygonIsClosed)
 			{
 				this.polygon = this.CalculatePolygon();
+				this.polygonStartPoint = this.StartPoint;
+				this.polygonSegments = this.Segments;
+				this.polygonSegmentCount = this.Segments.Count;
+				this.polygonIsClosed = this.IsClosed;
 			}
 
 			return this.polygon;
