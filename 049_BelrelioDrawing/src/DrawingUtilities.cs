@@ -71,6 +71,9 @@ public static class DrawingUtilities {
                 return points;
         }
 
+        if (lastPointIndex != points.Count - 1)
+            pointIndexsToKeep.Add(lastPointIndex);
+
         // The first and the last points are in pointIndexsToKeep.
 
         DouglasPeuckerReduction(points, firstPointIndex, lastPointIndex, tolerance, ref pointIndexsToKeep);
