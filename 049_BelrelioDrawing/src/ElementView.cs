@@ -281,9 +281,11 @@ namespace Belrelio.Drawing
         /// </summary>
         public override void ChangeZoom(Vector2D center, double scale)
         {
-            var offset = (center - Origin)*(scale/Zoom.Scale);
-            Origin = center - offset;
+            var oldOrigin = Origin;
+            var oldScale = Zoom.Scale;
             Zoom = new Zoom(scale);
+            var offset = (center - oldOrigin)*(Zoom.Scale/oldScale);
+            Origin = center - offset;
         }
 
         public override object HitTest(Vector2D point)
