@@ -21,9 +21,9 @@ namespace Belrelio.Drawing
         public static int CreateNewStop(GradientFillBase fill, Vector2D point, Vector2D startPoint, Vector2D endPoint)
         {
             var offset = CalculateOffset(point, startPoint, endPoint);
-            // If no stop lies beyond the offset, index stays 0, so the new stop goes first and
-            // takes the first stop's colour.
-            int index = 0;
+            // If no stop lies beyond the offset, index stays at the end, so the new stop goes last and
+            // takes the last stop's colour.
+            int index = fill.Stops.Count;
             for (int i = 0; i < fill.Stops.Count; i++)
             {
                 if (fill.Stops[i].Offset > offset)
@@ -35,9 +35,9 @@ namespace Belrelio.Drawing
             Color color = Color.Black;
             // Stops at either end are copied rather than interpolated, since there is no neighbour
             // on the other side to blend with.
-            if (index == 0 || index == fill.Stops.Count - 1)
+            if (index == 0 || index == fill.Stops.Count)
             {
-                color = fill.Stops[index].Color;
+                color = fill.Stops[index == 0 ? 0 : index - 1].Color;
             }
             else
             {
