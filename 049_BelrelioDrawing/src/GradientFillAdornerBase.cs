@@ -80,9 +80,9 @@ namespace Belrelio.Drawing
         private void CreateNewStop(Vector2D point)
         {
             double offset = CalculateOffset(point);
-            // If no stop has a larger offset, the index stays at 1 and the new stop is inserted
-            // before the second stop.
-            int index = 1;
+            // If no stop has a larger offset, the index stays at the stop count and the new stop
+            // is added after the last stop.
+            int index = editedFill.Stops.Count;
 
             for (int i = 0; i < editedFill.Stops.Count; i++)
             {
@@ -93,9 +93,11 @@ namespace Belrelio.Drawing
                 }
             }
 
-            // The colour is found from the two neighbouring stops before the fill is cloned,
+            // The colour is found from the neighbouring stops before the fill is cloned,
             // because the clone takes the new stop at this index.
-            var color = CalculateColor(editedFill.Stops[index - 1].Offset, editedFill.Stops[index].Offset, offset, editedFill.Stops[index - 1].Color, editedFill.Stops[index].Color);
+            var color = index == 0 ? editedFill.Stops[0].Color
+                : index == editedFill.Stops.Count ? editedFill.Stops[index - 1].Color
+                : CalculateColor(editedFill.Stops[index - 1].Offset, editedFill.Stops[index].Offset, offset, editedFill.Stops[index - 1].Color, editedFill.Stops[index].Color);
             editedFill = editedFill.GetTypedClone();
             editedFill.Stops.Insert(index, new GradientFillStop(color, offset));
 
