@@ -19,7 +19,10 @@ public class GridPresenter {
         var anotherDirection = Vector2D.PerpendicularDirection(direction);
         var gridSpacing = GridSpacing * Scale;
         // Doubles the spacing until lines are at least 10 units apart after scaling. A zero or
-        // negative spacing never gets there, so the loop never ends.
+        // negative spacing draws no lines.
+        if (gridSpacing <= 0) {
+            return;
+        }
         while (gridSpacing < 10) {
             gridSpacing *= 2;
         }
