@@ -49,7 +49,7 @@ public class CubicBezierConverter : DrawingSegmentBuilder
 
 		// Standard degree elevation: each cubic control lies two thirds of the way from an end
 		// toward the quadratic control, giving the same curve exactly.
-		resultSegments.Add( new( start + (2d / 3d) * (control - start), end - (2d / 3d) * (control - end), end ) );
+		resultSegments.Add( new( start + (2d / 3d) * (control - start), end + (2d / 3d) * (control - end), end ) );
 	}
 
 	public override void BuildCubicBezier(DrawingCubicBezierSegment cubicBezierSegment)
