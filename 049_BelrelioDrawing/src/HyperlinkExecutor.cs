@@ -32,8 +32,8 @@ namespace Belrelio.Drawing
             {
                 NavigationButton button = new NavigationButton();
                 button.NavigateUri = uri;
-                // The Self target maps to "_blank" and every other target to an empty name.
-                button.TargetName = hyperlink.Target == HyperlinkTarget.Self ? "_blank" : "";
+                // The Blank target maps to "_blank" and every other target to an empty name.
+                button.TargetName = hyperlink.Target == HyperlinkTarget.Blank ? "_blank" : "";
                 button.PerformClick();
             }
         }
