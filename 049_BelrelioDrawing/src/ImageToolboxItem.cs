@@ -31,9 +31,15 @@ namespace Belrelio.Drawing
                     // Tracking is suspended so that swapping in the image and resizing leave no
                     // undo entries. It is resumed afterwards on the same path.
                     chTracker.SupressTracking();
-                    picture.ImageStream = res;
-                    SizeCorrection(container, picture);
-                    chTracker.ResumeTracking();
+                    try
+                    {
+                        picture.ImageStream = res;
+                        SizeCorrection(container, picture);
+                    }
+                    finally
+                    {
+                        chTracker.ResumeTracking();
+                    }
                 },
                 exc =>
                 {
