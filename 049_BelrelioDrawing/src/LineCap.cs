@@ -19,7 +19,7 @@ public abstract class LineCap : Sealable
     /// <summary>
     /// Standart cap.
     /// </summary>
-    public static readonly LineCap Empty = new SymbolLineCap(LineCapSymbol.None, false, smallSize);
+    public static readonly LineCap Empty = new SymbolLineCap(LineCapSymbol.None, false, smallSize).Seal();
     /// <summary>
     /// Predefined caps are sealed, so shared instances cannot be changed through the Size or Ratio
     /// setters.
