@@ -29,11 +29,12 @@ namespace Belrelio.Drawing
 
         public override void Draw(IDrawingContext context)
         {
-            // A clip needs the extended context interface. The cast gives null when the context
-            // does not implement it.
-            if (this.ClipGeometry != null)
+            // A clip needs the extended context interface. When the context does not implement it,
+            // the layer is drawn without the clip.
+            var contextEx = context as IDrawingContext_Ex;
+            if (this.ClipGeometry != null && contextEx != null)
             {
-                (context as IDrawingContext_Ex).StartOpacityLayer(this.Opacity, this.Shadow, this.ClipGeometry);
+                contextEx.StartOpacityLayer(this.Opacity, this.Shadow, this.ClipGeometry);
             }
             else
             {
