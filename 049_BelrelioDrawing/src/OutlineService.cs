@@ -277,7 +277,7 @@ public class OutlineService : Observable
 
     /// <summary>
     /// A drop target must be a composite element that is neither one of the dragged elements nor
-    /// their ancestor, and every dragged element must accept it as a parent.
+    /// their descendant, and every dragged element must accept it as a parent.
     /// </summary>
     private bool CanBeDropped(IDrawingElement? parent, IEnumerable<IElementOutline> dragOutlines)
     {
