@@ -230,7 +230,7 @@ public static class PathShapeUtilities
             }
             if (points.Count > 1)
             {
-                if (points[0].Mode == PathPointMode.Segment)
+                if (points[^1].Mode == PathPointMode.Segment)
                 {
                     geometry.AddLine(SymPoint(points[^1].Position, center, symmetryAngle, symmetry, j, false));
                 }
