@@ -265,8 +265,6 @@ namespace Belrelio.Drawing.Pdf
                 var runText = text.Substring(run.StartCharIndex, Math.Min(run.Lenght, text.Length - run.StartCharIndex));
                 var runFont = GetRunFont(font, format, run.StartCharIndex);
                 var pdfFont = ContentPage.GetFontForText(runFont, runText);
-                // GetFontForText lists a font only on the page that first uses it.
-                ContentPage.Page.Fonts.Add(pdfFont);
                 if (pdfFont != currentFont || runFont.FontSize != currentSize)
                 {
                     content.WriteLine($"/Font{pdfFont.Num} {PdfFile.FormatDouble(runFont.FontSize)} Tf");

@@ -12,7 +12,7 @@ namespace Belrelio.Drawing.Pdf
     {
         private PdfPageContent pageContent;
         /// <summary>
-        /// Filled by PdfPageContent.GetFontForText only when a font is first created in the file.
+        /// Filled by PdfPageContent.GetFontForText for every font the page's text uses.
         /// </summary>
         public HashSet<PdfFont> Fonts = new HashSet<PdfFont>();
         private HashSet<PdfGState> gStates = new HashSet<PdfGState>();

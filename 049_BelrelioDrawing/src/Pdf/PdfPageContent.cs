@@ -29,11 +29,10 @@ namespace Belrelio.Drawing.Pdf
             {
                 var fo = new PdfFont(PdfFile, font);
                 PdfFile.Fonts.Add(fontName, fo);
-                // A font is added to the page that first requests it; later pages reusing the same
-                // name are not added here.
-                Page.Fonts.Add(fo);
             }
             var resFont = PdfFile.Fonts[fontName];
+            // A font is listed on every page that requests it.
+            Page.Fonts.Add(resFont);
             resFont.AddText(text);
             return resFont;
         }
