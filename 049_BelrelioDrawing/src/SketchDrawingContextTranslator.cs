@@ -101,7 +101,7 @@ namespace Belrelio.Drawing
 			var pList = new List<Vector2D> { start };
 			var point = start;
 			var totalLength = 0.0;
-			for (var i = 1; i < pointCount - 1; i++)
+			for (var i = 1; i < pointCount; i++)
 			{
 				// Each step is 1 ± SegmentVariance of the nominal step; with variance 0.6 it
 				// ranges from 0.4 to 1.6.
