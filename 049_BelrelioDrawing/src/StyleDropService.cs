@@ -54,6 +54,7 @@ namespace Belrelio.Drawing
             {
                 changeTracker.RollbackTransaction();
                 style = null;
+                currentElement = null;
             }
         }
 
@@ -96,6 +97,7 @@ namespace Belrelio.Drawing
             {
                 changeTracker.CommitTransaction();
                 style = null;
+                currentElement = null;
             }
         }
 
