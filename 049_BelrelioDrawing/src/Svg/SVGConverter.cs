@@ -512,8 +512,8 @@ public class SVGConverter
                 break;
         }
         pos =transform.Apply(pos);
-        // The drawing context must also implement ITextMeasure here, or the cast throws.
-        var boundingBox = new Rectangle2D(pos, ((ITextMeasure)drawingContext).MeasureText(text, font));
+        // The box uses the size already measured with the text measurer.
+        var boundingBox = new Rectangle2D(pos, textSize);
         drawingContext.DrawText(text,pos,TextAlign.Left,font,FillFromStyle(style,boundingBox));
     }
 
@@ -815,9 +815,9 @@ public class SVGConverter
                         if (op == "t")
                         {
                             p2 += lastPoint;
-                            // For the first relative pair of a t command, the control point is the
-                            // current point itself and is not mirrored.
-                            if (par == 0)
+                            // For the first relative pair of a t command with no quadratic before
+                            // it, the control point is the current point itself and is not mirrored.
+                            if (par == 0 && !qAlready)
                             {
                                 c1 = lastPoint;
                             }
@@ -1046,7 +1046,7 @@ public class SVGConverter
 
     public AffineTransform ParseTransform(string text)
     {
-        string[] trans = text.Split(new char[] { ')' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] trans = text.Trim(' ', '\t', '\n', '\r').Split(new char[] { ')' }, StringSplitOptions.RemoveEmptyEntries);
         AffineTransform transform= AffineTransform.CreateIdentity();
         foreach (var t in trans)
         {
@@ -1497,7 +1497,7 @@ public class SVGConverter
                     if (units[i] == "%")
                     {
                         //relative in percent
-                        scale = unitScale[i] * range;
+                        scale = isRelative ? unitScale[i] : unitScale[i] * range;
                         break;
                     }
                     else if (units[i] == "ex")
