@@ -521,6 +521,10 @@ namespace Belrelio.Drawing.Svg
             {
                 st.AppendFormat("stroke:{0};", Style.Stroke);
             }
+            if (style.StrokeOpacity != Style.StrokeOpacity || allProps)
+            {
+                st.AppendFormat("stroke-opacity:{0};", XmlWriterHelper.DoubleToString(Style.StrokeOpacity));
+            }
             if (style.StrokeLineCap != Style.StrokeLineCap || allProps)
             {
                 st.AppendFormat("stroke-linecap:{0};", Style.StrokeLineCap.ToString().ToLower());
