@@ -83,6 +83,9 @@ namespace Belrelio.Drawing
             // before the add.
             if (Position != Units.Count - 1)
             {
+                // The saved state lies in the dropped tail and can no longer be reached.
+                if (ModifiedPosition > Position)
+                    ModifiedPosition = -2;
                 Units.RemoveRange(Position + 1, Units.Count - Position - 1);   
             }
 
