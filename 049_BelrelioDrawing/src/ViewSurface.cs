@@ -337,6 +337,8 @@ namespace Belrelio.Drawing
         /// </summary>
         void hitTestLayer_Drop(object sender, DragEventArgs e)
         {
+            if (Tool == null)
+                return;
             Point point = e.GetPosition(viewLayer);
             IDropService dropService = Tool.Container.Resolve<IDropService>();
             dropService.DropFromSystem(e.Data, point);
@@ -513,6 +515,7 @@ namespace Belrelio.Drawing
                 viewLayer.Clip = new RectangleGeometry() {
                     Rect = new Rect(0, 0, viewLayer.ActualWidth, viewLayer.ActualHeight)        
                 };
+                if (adornersLayer != null)
                 adornersLayer.Clip = new RectangleGeometry() {
                     Rect = new Rect(0, 0, adornersLayer.ActualWidth, adornersLayer.ActualHeight)        
                 };
