@@ -219,9 +219,9 @@ namespace Belrelio.Diagrams
         {
             if (e.DataTransfer.Contains(outlineFormat))
             {
-                // This uses e.Source, not sender as DragOver does, so the drop target is whatever
-                // control the event started on, and its DataContext may be null or not an outline.
-                var control = e.Source as Control;
+                // This uses sender, as DragOver does, so the drop target is the row the handler
+                // is attached to, matching the marker shown during DragOver.
+                var control = sender as Control;
                 if (control is not null)
                 {
                     IElementOutline? outline = control.DataContext as IElementOutline;
