@@ -28,9 +28,9 @@ public partial class ThemeColors : UserControl
 
         var template = new FuncDataTemplate<DrawingPanelViewModelBase>((viewmodel, provider) =>
         {
-            // The root object comes from the service provider. If it is missing or is not a
+            // The root object is the view model being templated. If it is missing or is not a
             // ThemePropertiesViewModel, the template yields null and nothing is shown.
-            object? rootObject = ((provider as IServiceProvider)?.GetService(typeof(IRootObjectProvider)) as IRootObjectProvider)?.RootObject;
+            object? rootObject = viewmodel;
 
             if (rootObject is BindableColorsViewModel.ThemePropertiesViewModel root)
             {
