@@ -71,13 +71,31 @@ namespace Belrelio
             }
 
             // Dialogs then close only through CloseModal or a non-button result.
-            dialog.Closing += (o, args) => args.Cancel = args.Result == SpecialResult;
+            dialog.Closing += (o, args) =>
+                              {
+                                  args.Cancel = args.Result == SpecialResult;
+                                  if (!args.Cancel)
+                                      RemoveFromStack (dialog);
+                              };
 
             
             // CloseModal hides the most recently shown dialog, so dialogs must be closed in
             // reverse order of opening.
             _modalStack.Push (dialog);
             return dialog.ShowAsync (true);
+        }
+
+        private void RemoveFromStack (FATaskDialog dialog)
+        {
+            var rest = new Stack<FATaskDialog> ();
+            while (_modalStack.Count > 0)
+            {
+                var top = _modalStack.Pop ();
+                if (top != dialog)
+                    rest.Push (top);
+            }
+            while (rest.Count > 0)
+                _modalStack.Push (rest.Pop ());
         }
 
         public void GoBack ()
