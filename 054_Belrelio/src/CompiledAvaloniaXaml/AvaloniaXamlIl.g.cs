@@ -342,7 +342,7 @@ namespace CompiledAvaloniaXaml {
                 context.ProvideTargetProperty = XamlIlHelpers.me();
                 global::Avalonia.Data.IBinding value9 = markupExtension9.ProvideValue(param10);
                 context.ProvideTargetProperty = null;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension markupExtension10 = new Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension(((object)(value9)));
+                global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension markupExtension10 = new Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension(((object)("SystemAccentColorDark2")));
                 XamlIlContext.Context<Avalonia.Controls.ResourceDictionary> param11 = context;
                 context.ProvideTargetProperty = XamlIlHelpers.me();
                 global::Avalonia.Data.IBinding value10 = markupExtension10.ProvideValue(param11);
