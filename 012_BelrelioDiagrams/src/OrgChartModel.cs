@@ -292,9 +292,9 @@ namespace Belrelio.Diagrams
             self = "ID" + index;
 
             parent = "Empty";
-            // Only the first parent is recorded; it is "Empty" when that parent has not been
-            // numbered yet.
-            var p = OrgChartHelper.GetParents(element).FirstOrDefault();
+            // Only one parent is recorded: the most recently numbered one, which is the parent the
+            // walk came from; it is "Empty" when no parent has been numbered yet.
+            var p = OrgChartHelper.GetParents(element).Where(q => hash.ContainsKey(q)).OrderByDescending(q => hash[q]).FirstOrDefault();
             if (p != null && hash.ContainsKey(p)) parent = "ID" + hash[p];
 
             text = ElementToString(element);
