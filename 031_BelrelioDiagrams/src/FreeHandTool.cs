@@ -120,6 +120,12 @@ namespace Belrelio.Diagrams
 			// Escape leaves for NextTool only when one is set; otherwise the base handling runs.
 			if (data.Key == System.Windows.Input.Key.Escape && this.NextTool != null)
 			{
+				if (this.Creating)
+				{
+					this.Creating = false;
+					this.ChangeTracker.EndOperation();
+					this.ChangeTracker.RollbackTransaction();
+				}
 				this.Container.Resolve<IViewService>().Tool = this.NextTool;
 				return;
 			}
