@@ -112,6 +112,12 @@ namespace Belrelio.Diagrams
             // applies.
             if (data.Key== Key.Escape && NextTool != null)
             {
+                if (Creating)
+                {
+                    Creating = false;
+                    ChangeTracker.EndOperation();
+                    ChangeTracker.RollbackTransaction();
+                }
                 Container.Resolve<IViewService>().Tool = NextTool;
                 return;
             }
