@@ -144,6 +144,12 @@ namespace Belrelio.Diagrams
         {
             if (data.Key == Key.Escape && NextTool != null)	// escape switches to the next tool
             {
+                if (Creating)
+                {
+                    Creating = false;
+                    ChangeTracker.EndOperation();
+                    ChangeTracker.RollbackTransaction();
+                }
                 ViewService.Tool = NextTool;
             }
             else
