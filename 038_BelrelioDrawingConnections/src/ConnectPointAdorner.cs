@@ -39,7 +39,8 @@ namespace Belrelio.Drawing.Connections {
             lineElement = Element as ILineElement;
             manager = new ConnectTargetsManager(Container, Element);
             ChangeTracker.BeginTransaction();
-            ConnectionHelper.DisconnectFromMaster(Port);
+            if(!Element.IsLocked)
+                ConnectionHelper.DisconnectFromMaster(Port);
             ChangeTracker.BeginOperation();
         }
         public override void MouseMove(MouseData data) {
@@ -59,9 +60,11 @@ namespace Belrelio.Drawing.Connections {
             base.MouseUp(data);
             if(pressed) {
                 pressed = false;
-                Vector2D position = View.ToModel(data.Position);
-                manager.TryConnect(Port, position);
-                ConnectPointSnap();
+                if(!Element.IsLocked) {
+                    Vector2D position = View.ToModel(data.Position);
+                    manager.TryConnect(Port, position);
+                    ConnectPointSnap();
+                }
                 ChangeTracker.EndOperation();
                 ChangeTracker.CommitTransaction();
                 manager.RemoveConnectAdorners();
