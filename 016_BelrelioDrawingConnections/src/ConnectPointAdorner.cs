@@ -39,7 +39,8 @@ namespace Belrelio.Drawing.Connections
             ChangeTracker.BeginTransaction();
 
             // The dragged end is detached first so it can move freely and reconnect.
-            ConnectionHelper.DisconnectFromMaster(Port);
+            if (!Element.IsLocked)
+                ConnectionHelper.DisconnectFromMaster(Port);
             ChangeTracker.BeginOperation();
         }
 
@@ -67,11 +68,14 @@ namespace Belrelio.Drawing.Connections
             if (IsPressed)
             {
                 IsPressed = false;
-                Vector2D effectivePoint = EffectivePoint(data.Position);
+                if (!Element.IsLocked)
+                {
+                    Vector2D effectivePoint = EffectivePoint(data.Position);
 
-                manager.TryConnect(Port, effectivePoint);
+                    manager.TryConnect(Port, effectivePoint);
 
-                ConnectPointSnap();
+                    ConnectPointSnap();
+                }
 
                 ChangeTracker.EndOperation();
                 ChangeTracker.CommitTransaction();
@@ -129,10 +133,9 @@ namespace Belrelio.Drawing.Connections
                         // the x axis and the opposite point on the y axis.
                         if (len2 > 1E-9)
                         {
-                            len = (pt - p1).Length;
-                            var p4 = new Vector2D(-len, 0);
-                            len = (pt - p2).Length;
-                            var p5 = new Vector2D(len, 0);
+                            var u = (p2 - p1).GetNormalized();
+                            var p4 = new Vector2D(Vector2D.DotProduct(p1 - pt, u), 0);
+                            var p5 = new Vector2D(Vector2D.DotProduct(p2 - pt, u), 0);
                             var p6 = new Vector2D(0, len2);
 
                             t = AffineTransform.CreateByPoints(p1, p2, p3, p4, p5, p6);
