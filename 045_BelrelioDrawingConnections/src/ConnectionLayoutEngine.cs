@@ -253,6 +253,7 @@ namespace Belrelio.Drawing.Connections
       connectionList.Clear();
       ports.Clear();
       autolayoutPathList.Clear();
+      ignoreForConnections.Clear();
       xSet.Clear();
       ySet.Clear();
 
