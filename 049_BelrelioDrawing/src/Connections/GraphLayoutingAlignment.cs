@@ -456,9 +456,10 @@ namespace Belrelio.Drawing.Connections
                 y += args.Step;
             }
 
-            // A run with no vertices never places anything, so vl[minDiffV] below fails on the
-            // empty lists.
             net.Stir();
+
+            if (n == 0)
+                return;
 
             Vector2D center = graph.CalcCenterPoint();
 
