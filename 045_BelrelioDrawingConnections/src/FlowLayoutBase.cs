@@ -42,8 +42,7 @@ namespace Belrelio.Drawing.Connections
 
     /// <summary>
     /// Marks i to j when a connection starts on node i and ends on node j. Duplicate links between
-    /// the same pair still set the cell to 1, but each increments inConnectionCount, so in-counts
-    /// can exceed matrix entries.
+    /// the same pair set the cell and increment inConnectionCount only once, so the two agree.
     /// </summary>
     protected void BuildConnectionMatrix()
     {
@@ -66,7 +65,7 @@ namespace Belrelio.Drawing.Connections
                 if (anotherNode != null)
                 {
                   int index = Nodes.IndexOf(anotherNode);
-                  if (index != -1)
+                  if (index != -1 && connectionMatrix[i, index] == 0)
                   {
                     connectionMatrix[i, index] = 1;
                     inConnectionCount[index]++;
