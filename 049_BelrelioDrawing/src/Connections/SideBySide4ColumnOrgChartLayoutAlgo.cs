@@ -45,7 +45,7 @@ class SideBySide4ColumnOrgChartLayoutAlgo : OrgChartLayoutAlgo {
                     var pivotPosition = startAnchor + new Vector2D(PrimeDirection, PrimeSign * size / 2, SecondSign * (Spacing[SecondDirection] * 2 + Data[order[i - 2]].Size[SecondDirection]));
                     SetLayoutPosition(Data[order[i]], pivotPosition, default_port2);
                     
-                    startAnchor += new Vector2D(PrimeDirection, size + Spacing[PrimeDirection], 0);
+                    startAnchor += new Vector2D(PrimeDirection, PrimeSign * (size + Spacing[PrimeDirection]), 0);
                     break;
                 }
             }
