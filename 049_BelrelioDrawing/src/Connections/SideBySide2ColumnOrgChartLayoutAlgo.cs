@@ -34,7 +34,7 @@ class SideBySide2ColumnOrgChartLayoutAlgo : OrgChartLayoutAlgo {
                     SetLayoutPosition(Data[i], pivotPosition, default_port2);
                     
                     // Only the second child of a pair moves on to the next row.
-                    startAnchor += new Vector2D(PrimeDirection, size + Spacing[PrimeDirection], 0);
+                    startAnchor += new Vector2D(PrimeDirection, PrimeSign * (size + Spacing[PrimeDirection]), 0);
                     break;
                 }
             }
