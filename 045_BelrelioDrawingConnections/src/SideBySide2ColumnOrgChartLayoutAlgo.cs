@@ -34,7 +34,7 @@ namespace Belrelio.Drawing.Connections
                             this.SetLayoutPosition(this.Data[i], layoutPointNodeB, secondRotateDirection);
                             // Only the second child of a pair advances the anchor, by the row
                             // height plus spacing.
-                            layoutPoint += new Vector2D(PrimeDirection, rowHeight + Spacing[PrimeDirection], 0.0);
+                            layoutPoint += new Vector2D(PrimeDirection, PrimeSign * (rowHeight + Spacing[PrimeDirection]), 0.0);
                         }
                         break;
                 }
