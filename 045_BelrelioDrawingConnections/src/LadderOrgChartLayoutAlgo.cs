@@ -28,7 +28,7 @@ namespace Belrelio.Drawing.Connections
                         SetLayoutPosition(Data[ord[i]], new Vector2D(
                             PrimeDirection,
                             OrgChartDirectionHelper.GetPointOnBounds(prev, LayoutDirection)[PrimeDirection]
-                                + Spacing[PrimeDirection],
+                                + PrimeSign * Spacing[PrimeDirection],
                             OrgChartDirectionHelper.GetPointOnBounds(prev, LayoutDirection)[SecondDirection]
                                 - SecondSign * (prev.Size[SecondDirection] / 2 + Spacing[SecondDirection]
                                     + Data[ord[i]].Size[SecondDirection] / 2)), InvertLayoutDirection);
@@ -37,7 +37,7 @@ namespace Belrelio.Drawing.Connections
                         SetLayoutPosition(Data[ord[i]], new Vector2D(
                             PrimeDirection,
                             OrgChartDirectionHelper.GetPointOnBounds(prev, LayoutDirection)[PrimeDirection]
-                                + Spacing[PrimeDirection],
+                                + PrimeSign * Spacing[PrimeDirection],
                             OrgChartDirectionHelper.GetPointOnBounds(prev, LayoutDirection)[SecondDirection]
                                 + SecondSign * (prev.Size[SecondDirection] / 2 + Spacing[SecondDirection]
                                     + Data[ord[i]].Size[SecondDirection] / 2)), InvertLayoutDirection);
