@@ -190,7 +190,7 @@ namespace Belrelio.Drawing.Connections
         private int GetEdgeType(Vertex v1, Vertex v2)
         {
             return GeometryUtilities.GetRectangleAngleInDegrees(GeometryUtilities.ConvertToDegrees(
-                (v2.Point - v1.Point).Angle)) / 90;
+                -(v2.Point - v1.Point).Angle)) / 90;
         }
         
         /// <summary>
