@@ -37,15 +37,23 @@ namespace Belrelio.Drawing.Connections
 			// skipped.
 			DeepResort();
 
+			bool anyTree = false;
 			for (int i = 0; i < n; i++)
 			{
 				if (!was[topSort[i]])
 				{
 					// Each new tree starts past the union of earlier trees along the second axis.
-					vl[topSort[i]].Point = FindFreePosition();
+					var pos = FindFreePosition();
+					if (anyTree)
+					{
+						pos = new Vector2D(direction, pos[direction],
+							pos[direction2] + vl[topSort[i]].Size[direction2] / 2.0 + args.SecondDirectionIndent);
+					}
+					vl[topSort[i]].Point = pos;
 					Build(topSort[i], args);
 
 					rectUnion |= rects[topSort[i]];
+					anyTree = true;
 				}
 			}
 		} 
