@@ -381,5 +381,44 @@ namespace Belrelio.Diagrams.Tests
 			Assert.True((firstMiddle - At(0.125)).Length < 1e-6, $"first part's middle {firstMiddle}, curve {At(0.125)}");
 			Assert.True((lastMiddle - At(0.625)).Length < 1e-6, $"second part's middle {lastMiddle}, curve {At(0.625)}");
 		}
+
+		[Fact]
+		public void OrgChartGrowingUpwardKeepsItsRowsApart()
+		{
+			// A boss with five children, laid out as the org chart engine does; the boxes, the boss first.
+			List<Rectangle2D> LayOut(OrgChartLayoutKind kind, OrgChartLayoutDirection direction)
+			{
+				NewDocument(out Page page);
+				var boss = new FlowChartProcess { Location = new Vector2D(500, 800), Size = new Vector2D(120, 60) };
+				page.Elements.Add(boss);
+				var properties = container.Resolve<IOrgChartProperties>(boss);
+				properties.Kind = kind;
+				properties.LayoutDirection = direction;
+				var shapes = new List<Element> { boss };
+				for (int i = 0; i < 5; i++)
+				{
+					var child = new FlowChartProcess { Location = new Vector2D(150 * i, 0), Size = new Vector2D(120, 60) };
+					var connection = new Connection();
+					page.Elements.Add(child);
+					page.Elements.Add(connection);
+					ConnectionHelper.Connect(boss.LeftPort, connection.StartPort);
+					ConnectionHelper.Connect(child.RightPort, connection.EndPort);
+					shapes.Add(child);
+				}
+				OrgChartLayoutEngine.Instance.Layout(container, boss);
+				return shapes.Select(s => s.GetBoundingBox()).ToList();
+			}
+
+			foreach (var kind in new[] { OrgChartLayoutKind.Ladder, OrgChartLayoutKind.SideBySide2Column, OrgChartLayoutKind.SideBySide4Column })
+			{
+				var up = LayOut(kind, OrgChartLayoutDirection.Top);
+				for (int i = 0; i < up.Count; i++)
+					for (int j = i + 1; j < up.Count; j++)
+						Assert.False(up[i].IntersectsWith(up[j]), $"{kind}: {up[i]} and {up[j]}");
+				// The rows go as far up as they go down under a boss that opens downward.
+				var down = LayOut(kind, OrgChartLayoutDirection.Bottom);
+				Assert.Equal(Rectangle2D.UnionAll(down.Skip(1)).Height, Rectangle2D.UnionAll(up.Skip(1)).Height, 6);
+			}
+		}
 	}
 }

@@ -55,6 +55,8 @@ namespace Belrelio.Drawing.Tests
 	class TestNodeTransformer : Transformer<TestNode>
 	{
 		public override void Move(Vector2D delta) => Element.Bounds = new Rectangle2D(Element.Bounds.Location + delta, Element.Bounds.Size);
+		public override LogicalBounds GetLogicalBounds() => new LogicalBounds(Element.Bounds.Location, Element.Bounds.Size, 0);
+		public override void SetLogicalBounds(LogicalBounds bounds) => Element.Bounds = new Rectangle2D(bounds.Location, bounds.Size);
 	}
 
 	class TestLink : TestElement, ISupportConnectionLayout
@@ -166,6 +168,74 @@ namespace Belrelio.Drawing.Tests
 			Assert.NotEqual(a.Bounds.CenterY, b.Bounds.CenterY, 6);
 			Assert.False(a.Bounds.IntersectsWith(b.Bounds) || a.Bounds.IntersectsWith(c.Bounds) || b.Bounds.IntersectsWith(c.Bounds),
 				$"A {a.Bounds}, B {b.Bounds}, C {c.Bounds}");
+		}
+
+		/// <summary>A container that moves test nodes, as the layouts need it.</summary>
+		static Container NodeContainer()
+		{
+			var container = new Container();
+			container.Register(typeof(ITransformer));
+			container.RegisterImplementation(typeof(TestNode), typeof(ITransformer), typeof(TestNodeTransformer));
+			return container;
+		}
+
+		static void Link(TestNode from, TestNode to)
+		{
+			var link = new TestLink();
+			ConnectionHelper.Connect(from.FigurePort, link.StartPort);
+			ConnectionHelper.Connect(to.FigurePort, link.EndPort);
+		}
+
+		[Fact]
+		public void FlowLayoutSortTakesEveryNodeOnceAndCountsParallelLinksOnce()
+		{
+			// Two separate two-node cycles: each is broken once, and every node lands in one layer.
+			TestNode a = new TestNode(0, 0), b = new TestNode(0, 0), c = new TestNode(0, 0), d = new TestNode(0, 0);
+			Link(a, b); Link(b, a); Link(c, d); Link(d, c);
+			var layout = new FlowLayout();
+			layout.Init(new IDrawingElement[] { a, b, c, d });
+			var sorted = layout.TopologicSort().SelectMany(layer => layer).ToList();
+			Assert.Equal(4, sorted.Count);
+			Assert.Equal(new HashSet<INode> { a, b, c, d }, sorted.ToHashSet());
+
+			// E links to F twice and G to H once: F and H share the second layer.
+			TestNode e = new TestNode(0, 0), f = new TestNode(0, 0), g = new TestNode(0, 0), h = new TestNode(0, 0);
+			Link(e, f); Link(e, f); Link(g, h);
+			layout.Init(new IDrawingElement[] { e, f, g, h });
+			var layers = layout.TopologicSort();
+			Assert.Equal(2, layers.Count);
+			Assert.Equal(new INode[] { f, h }, layers[1]);
+		}
+
+		[Fact]
+		public void CentredRightToLeftFlowLayoutStaysCentredOnThePage()
+		{
+			TestNode a = new TestNode(0, 0), b = new TestNode(200, 0);
+			Link(a, b);
+			var layout = new AnnealingFlowLayout { PassCount = 1, Centered = true, FlowDirection = FlowLayoutDirection.RightToLeft };
+			Assert.True(layout.Init(new IDrawingElement[] { a, b }));
+			layout.FindLayout();
+			layout.Apply(NodeContainer(), new Vector2D(1000, 1000));
+
+			// A's row is the first, on the right; both rows lie on the grid centred on the page.
+			Assert.True(b.Bounds.Right < a.Bounds.Left, $"A {a.Bounds}, B {b.Bounds}");
+			Assert.Equal(500, (a.Bounds | b.Bounds).CenterX, 6);
+		}
+
+		[Fact]
+		public void CompactTreeLayoutPutsSeparateTreesApart()
+		{
+			TestNode a = new TestNode(0, 0), b = new TestNode(0, 0);
+			GraphLayoutEngine.CompactTreeLayout(new IDrawingElement[] { a, b }, NodeContainer());
+			Assert.False(a.Bounds.IntersectsWith(b.Bounds), $"A {a.Bounds}, B {b.Bounds}");
+		}
+
+		[Fact]
+		public void AlignmentLayoutOfOnlyALinkLeavesItAlone()
+		{
+			// A link is no vertex, so the graph has none.
+			var link = new TestLink();
+			Assert.Null(Record.Exception(() => GraphLayoutEngine.AlignmentLayout(new IDrawingElement[] { link }, NodeContainer())));
 		}
 
 		[Fact]
