@@ -124,5 +124,23 @@ namespace Belrelio.Diagrams.Tests
                 RunUntil(() => window.GetVisualDescendants().OfType<Control>().Any(c => c is LoginControl || c is ProfileControl));
             });
         }
+
+        [Fact]
+        public async Task LogInFormClosesAfterItsRecoverFormWasClosedByTheUser()
+        {
+            await InWindow(window =>
+            {
+                var navigation = window.Model.Container.Resolve<IUINavigationService>();
+                navigation.ShowModal(new LoginModel(window.Model.Container));
+                navigation.ShowModal(new RecoverPasswordModel(window.Model.Container));
+                RunUntil(() => window.GetVisualDescendants().OfType<RecoverControl>().Any());
+                // The recover form closed as its close key does, not through CloseModal.
+                window.GetVisualDescendants().OfType<FATaskDialog>().Single(d => d.Content is RecoverControl).Hide();
+                RunUntil(() => !window.GetVisualDescendants().OfType<RecoverControl>().Any());
+                // The log-in form's Cancel.
+                navigation.CloseModal();
+                RunUntil(() => !window.GetVisualDescendants().OfType<LoginControl>().Any());
+            });
+        }
     }
 }

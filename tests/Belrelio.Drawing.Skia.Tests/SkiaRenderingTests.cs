@@ -101,6 +101,18 @@ namespace Belrelio.Drawing.Skia.Tests
 		}
 
 		[Fact]
+		public void RunEndingInABreakGivesNoBlankLine()
+		{
+			// "Hello\r" in bold, then "Hello": two lines, as the same text in one run.
+			SkiaDrawingContext measure = new SkiaDrawingContext(StringMeasureMode.SkiaText);
+			TextFormat format = new TextFormat();
+			format.Runs.Add(new TextRun() { FontFamily = TextFont.FontFamily, FontSize = TextFont.FontSize, IsBold = true, StartIndex = 0, Lenght = 6 });
+			format.Runs.Add(new TextRun() { FontFamily = TextFont.FontFamily, FontSize = TextFont.FontSize, StartIndex = 6, Lenght = 5 });
+			double twoLines = measure.MeasureText("Hello\rHello", TextFont).Y;
+			Assert.InRange(measure.MeasureText("Hello\rHello", TextFont, format).Y, twoLines - 1, twoLines + 1);
+		}
+
+		[Fact]
 		public void ProcessorCombinesAndMeasuresGeometry()
 		{
 			IDrawingProcessor processor = new SkiaDrawingContext(StringMeasureMode.SkiaText);
