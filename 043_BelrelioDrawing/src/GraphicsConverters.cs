@@ -75,6 +75,15 @@ namespace Belrelio.Drawing
                             lastPoint = points[2].AsVector2D();
 
                             break;
+                        case SKPathVerb.Conic:
+
+                            SKPoint[] quads = SKPath.ConvertConicToQuads(points[0], points[1], points[2], iterator.ConicWeight(), 2);
+                            for (int i = 1; i + 1 < quads.Length; i += 2)
+                                pathGeometry.AddQuadraticBezier(quads[i].AsVector2D(), quads[i + 1].AsVector2D());
+
+                            lastPoint = points[2].AsVector2D();
+
+                            break;
                         case SKPathVerb.Close:
 
                             pathGeometry.IsClosed = true;
