@@ -60,7 +60,12 @@ namespace Belrelio.Drawing
                         using (var stream = await file.OpenStreamForReadAsync())
                         {
                             var data = new byte[stream.Length];
-                            stream.Read(data, 0, (int)stream.Length);
+                            var offset = 0;
+                            int read;
+                            while (offset < data.Length && (read = stream.Read(data, offset, data.Length - offset)) > 0)
+                            {
+                                offset += read;
+                            }
 
                             var oldFill = this.Fill;
                             var newFill = new BitmapFill
