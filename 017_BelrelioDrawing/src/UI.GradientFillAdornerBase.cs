@@ -65,8 +65,8 @@ namespace Belrelio.Drawing
 			double offset = CalculateOffset (point);
 
 			// The new stop goes before the first existing stop whose offset is larger than the
-			// pointer's offset.
-			int before = 1;
+			// pointer's offset, or after the last stop when there is none.
+			int before = editedFill.Stops.Count;
 
 			for (int i = 0; i < editedFill.Stops.Count; i++) {
 				if (editedFill.Stops [i].Offset > offset) {
@@ -75,7 +75,9 @@ namespace Belrelio.Drawing
 				}
 			}
 
-			Color color = CalculateColor (editedFill.Stops [before - 1].Offset,
+			Color color = before == 0 ? editedFill.Stops [0].Color
+				: before == editedFill.Stops.Count ? editedFill.Stops [before - 1].Color
+				: CalculateColor (editedFill.Stops [before - 1].Offset,
 				              editedFill.Stops [before].Offset, offset, editedFill.Stops [before - 1].Color, editedFill.Stops [before].Color);
 
 			// The new stop is inserted into a clone, so the fill seen by the service changes only
