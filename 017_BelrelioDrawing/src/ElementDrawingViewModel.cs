@@ -504,7 +504,9 @@ namespace Belrelio.Drawing
 
             // Spacing is multiplied by 5 until lines are at least 10 px apart. This keeps the
             // every-5th major line pattern aligned with the model grid. A non-positive spacing
-            // never terminates.
+            // draws no lines.
+            if (step <= 0)
+                return;
             while (step < 10)
                 step *= 5;
 
