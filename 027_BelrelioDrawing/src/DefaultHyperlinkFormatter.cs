@@ -31,7 +31,7 @@ namespace Belrelio.Drawing
 		{
 			var hasUrl = element as ISupportHyperlink;
 			if (hasUrl != null) {
-				return hasUrl.Hyperlink.Target == HyperlinkTarget.Self ? "_self" : "_blank";
+				return hasUrl.Hyperlink.Target == HyperlinkTarget.Current ? "_self" : "_blank";
 			} else {
 				return "_self";
 			}
