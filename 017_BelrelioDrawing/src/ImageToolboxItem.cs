@@ -37,9 +37,15 @@ namespace Belrelio.Drawing
             var tracker = container.Resolve<ChangeTracker>();
             var data = await loader.LoadImage(ImageName + ".png");
             tracker.SupressTracking();
-            picture.ImageStream = data;
-            SizeCorrection(container, picture);
-            tracker.ResumeTracking();
+            try
+            {
+                picture.ImageStream = data;
+                SizeCorrection(container, picture);
+            }
+            finally
+            {
+                tracker.ResumeTracking();
+            }
         }
 
         private void SizeCorrection(IContainer container, IPictureElement picture)
