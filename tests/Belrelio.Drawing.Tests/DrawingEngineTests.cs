@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Belrelio;
 using Belrelio.Drawing;
@@ -378,6 +379,74 @@ namespace Belrelio.Drawing.Tests
 			jpeg.AddRange(new byte[] { 0xFF, 0xC2, 0x00, 0x0B, 0x08, 0x00, 0x20, 0x00, 0x40, 0x01, 0x01, 0x11, 0x00 });
 
 			Assert.Equal(new Vector2D(64, 32), new ImageAnalyzerProvider().GetImageSize(new ImageData(jpeg.ToArray())));
+		}
+
+		[Fact]
+		public void FailedOperandLeavesNoPercentBaseBehind()
+		{
+			// The right operand throws after 200 became the base of a following percent.
+			Assert.Throws<CalculateException>(() => new Expression("200 + nosuchfunction(1)").Evaluate<double>());
+			Assert.Throws<CalculateException>(() => new Expression("200 - nosuchfunction(1)").Evaluate<double>());
+			Assert.Equal(0.1, new Expression("10%").Evaluate<double>(), 9);
+		}
+
+		[Fact]
+		public void GridWithoutSpacingDrawsNothing()
+		{
+			var recorder = new VisualDrawingContext(Processor);
+			var page = new Rectangle2D(0, 0, 100, 100);
+			// The spacing is still its default zero.
+			var drawing = Task.Run(() => new GridPresenter().DrawGrid(page, page, Vector2D.Empty, recorder, Color.Transparent));
+			Assert.True(drawing.Wait(TimeSpan.FromSeconds(10)));
+		}
+
+		[Fact]
+		public void PathBoundsFollowAnAddedSegment()
+		{
+			var path = new DrawingPathGeometry(new Vector2D(0, 0), false);
+			path.AddLine(new Vector2D(10, 10));
+			Assert.Equal(new Rectangle2D(0, 0, 10, 10), path.BoundingBox);
+
+			path.AddLine(new Vector2D(50, 10));
+			Assert.Equal(new Rectangle2D(0, 0, 50, 10), path.BoundingBox);
+		}
+
+		[Fact]
+		public void MisspelledColorNameGivesBlack()
+		{
+			Assert.Equal(Color.Black, ColorUtils.GetColorFromName("greeen"));
+		}
+
+		[Fact]
+		public void NewGradientStopKeepsOffsetOrderAndBlendsItsNeighbours()
+		{
+			var fill = new MultiStepLinearFill();
+			fill.Stops.Add(new GradientFillStop(Color.FromArgb(255, 255, 0, 0), 0));
+			fill.Stops.Add(new GradientFillStop(Color.FromArgb(255, 0, 0, 255), 0.5));
+			Vector2D start = new Vector2D(0, 0), end = new Vector2D(100, 0);
+
+			// Between the two stops: the colour is blended from both.
+			Assert.Equal(1, FillUtilities.CreateNewStop(fill, new Vector2D(25, 0), start, end));
+			Assert.Equal(Color.FromArgb(255, 127, 0, 127), fill.Stops[1].Color);
+			// Past the last stop: the new stop goes last, in the last stop's colour.
+			Assert.Equal(3, FillUtilities.CreateNewStop(fill, new Vector2D(75, 0), start, end));
+			Assert.Equal(Color.FromArgb(255, 0, 0, 255), fill.Stops[3].Color);
+		}
+
+		[Fact]
+		public void HitTestFollowsQuadraticCurvesAndEvenOddRings()
+		{
+			// The curve from (0,0) about (50,100) to (100,0) passes through (50,50).
+			var curve = new DrawingPathGeometry(new Vector2D(0, 0), false, false);
+			curve.AddQuadraticBezier(new Vector2D(50, 100), new Vector2D(100, 0));
+			Assert.True(global::HitTestHelper.HitGeometryTester.HitTest(new Rectangle2D(49, 49, 2, 2), curve));
+
+			// A ring: a square with a square hole.
+			var ring = new DrawingGeometryGroup(DrawingFillRule.EvenOdd);
+			ring.SubGeometrys.Add(new DrawingRectangleGeometry(new Vector2D(0, 0), new Vector2D(100, 100)));
+			ring.SubGeometrys.Add(new DrawingRectangleGeometry(new Vector2D(25, 25), new Vector2D(50, 50)));
+			Assert.True(global::HitTestHelper.HitGeometryTester.HitTest(new Rectangle2D(20, 40, 10, 10), ring));
+			Assert.False(global::HitTestHelper.HitGeometryTester.HitTest(new Rectangle2D(45, 45, 10, 10), ring));
 		}
 	}
 }
