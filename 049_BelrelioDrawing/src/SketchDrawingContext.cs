@@ -115,7 +115,7 @@ namespace Belrelio.Drawing
             double stepCoefSum = 0;
             // Step lengths vary by up to SegmentVariance either way; once the accumulated steps
             // would pass the end, the remaining points are dropped so the line never overshoots.
-            for (int i = 1; i < pointCount - 1; i++)
+            for (int i = 1; i < pointCount; i++)
             {
                 double stepCoef = 1 + (NextDouble(-1, 1) * SegmentVariance);
                 stepCoefSum += stepCoef;
