@@ -97,7 +97,7 @@ namespace Belrelio.Drawing
 			List<Vector2D> result = new List<Vector2D> {start};
 			Vector2D currPoint = start;
 			double currLength = 0;
-			for (int i = 1; i < pointCount - 1; i++)
+			for (int i = 1; i < pointCount; i++)
 			{
 				// Each step covers between 1 - SegmentVariance and 1 + SegmentVariance steps of
 				// dirVector, so the gaps between points vary.
