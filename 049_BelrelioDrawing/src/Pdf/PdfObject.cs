@@ -46,9 +46,9 @@ namespace Belrelio.Drawing.Pdf
                         Content.BaseStream.Position = 0;
                         Content.BaseStream.CopyTo(deflateStream);
                     }
-                    // The length adds 2 for the zlib header bytes written below, which are not in
-                    // memoryStream.
-                    writer.WriteLine($"/Length {memoryStream.Length + 2} /Filter /FlateDecode>>");
+                    // The length adds 2 for the zlib header bytes and 4 for the Adler-32 trailer
+                    // written below, which are not in memoryStream.
+                    writer.WriteLine($"/Length {memoryStream.Length + 6} /Filter /FlateDecode>>");
                     writer.WriteLine("stream");
                     // The text writer is flushed before raw bytes go to its base stream, so
                     // buffered text stays in order ahead of them.
@@ -57,6 +57,10 @@ namespace Belrelio.Drawing.Pdf
                     writer.BaseStream.WriteByte(0xda);
                     memoryStream.Position = 0;
                     memoryStream.CopyTo(writer.BaseStream);
+                    // The zlib format ends with a big-endian Adler-32 checksum of the uncompressed data.
+                    uint adlerA = 1, adlerB = 0;
+                    foreach (var value in ((MemoryStream)Content.BaseStream).ToArray()) { adlerA = (adlerA + value) % 65521; adlerB = (adlerB + adlerA) % 65521; }
+                    writer.BaseStream.Write(new[] { (byte)(adlerB >> 8), (byte)adlerB, (byte)(adlerA >> 8), (byte)adlerA }, 0, 4);
                 }
                 else
                 {
