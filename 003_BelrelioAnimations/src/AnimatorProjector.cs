@@ -58,7 +58,11 @@ namespace Belrelio.Animations
                     // the end closes it, so both tests must stay identical.
                     if (cgelement.Opacity != 1.0 || clip != null)
                     {
-                        (context as IDrawingContext_Ex).StartOpacityLayer(cgelement.Opacity, null, clip?.GetClipGeometry());
+                        // A context without the extended interface draws the layer without the clip.
+                        if (context is IDrawingContext_Ex contextEx)
+                            contextEx.StartOpacityLayer(cgelement.Opacity, null, clip?.GetClipGeometry());
+                        else
+                            context.StartOpacityLayer(cgelement.Opacity, null);
                     }
                     // A sprite draws only its current Frame, never all its elements; an empty
                     // sprite draws no children at all.
