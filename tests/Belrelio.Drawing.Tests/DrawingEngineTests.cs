@@ -300,6 +300,17 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void NewChangeAfterUndoingPastTheSavedStateLeavesTheDocumentModified()
+		{
+			var (document, tracker) = NewTrackedDocument();
+			document.Box.X = 50;
+			tracker.MarkSaved();
+			tracker.Undo();
+			document.Box.X = 70;
+			Assert.True(tracker.IsModified);
+		}
+
+		[Fact]
 		public void BadExpressionIsInvalidAndThrows()
 		{
 			var expression = new Expression("2*(3+");
@@ -367,6 +378,49 @@ namespace Belrelio.Drawing.Tests
 			string d = svg.Descendants(ns + "path").Single().Attribute("d").Value;
 			Assert.Equal(1, d.Count(c => c == 'M'));
 			Assert.Equal(2, d.Count(c => c == 'L'));
+		}
+
+		static IEnumerable<Visual> AllVisuals(Visual visual) =>
+			visual is CompositeVisualBase composite ? composite.Children.SelectMany(AllVisuals).Prepend(visual) : new[] { visual };
+
+		[Fact]
+		public void SvgImportReadsPercentGradientEndsAndTransformsWithTrailingSpace()
+		{
+			var recorder = new VisualDrawingContext(Processor);
+			SVGConverter.Convert("<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"100\" height=\"50\">"
+				+ "<defs><linearGradient id=\"g\" x1=\"0%\" x2=\"100%\"><stop offset=\"0\" stop-color=\"red\"/><stop offset=\"1\" stop-color=\"blue\"/></linearGradient></defs>"
+				+ "<rect x=\"10\" y=\"10\" width=\"50\" height=\"20\" fill=\"url(#g)\" transform=\"translate(5,0) \"/></svg>", recorder, Processor);
+			// The end at 100% lies on the right edge of the box: 1 as a fraction of its width.
+			var fill = (MultiStepLinearFill)AllVisuals(recorder.Result).OfType<RectangleVisual>().Single().Fill;
+			Assert.Equal(0, fill.StartPoint.X, 6);
+			Assert.Equal(1, fill.EndPoint.X, 6);
+		}
+
+		[Fact]
+		public void SvgExportKeepsStrokeOpacityAndDrawsClippedLayers()
+		{
+			var clip = new DrawingRectangleGeometry { Location = new Vector2D(0, 0), Size = new Vector2D(50, 50) };
+			var pen = new Pen(new SolidFill(Color.FromArgb(51, 0, 0, 255)), 2);
+			XDocument svg = ExportSvg(new OpacityLayerVisual(new Visual[] { new RectangleVisual(new Vector2D(10, 10), new Vector2D(80, 40), 0, FillPattern.Red, pen) }, 0.5, null, clip));
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			Assert.Contains("stroke-opacity:0.2;", svg.Descendants(ns + "rect").Single().Attribute("style").Value);
+		}
+
+		[Fact]
+		public void PdfSoftMaskStreamEndsWithTheChecksumOfItsData()
+		{
+			var bitmap = new SkiaSharp.SKBitmap(4, 2);
+			bitmap.Erase(new SkiaSharp.SKColor(255, 0, 0, 100));
+			var image = new ImageData(bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray());
+			string pdf = ExportPdf(new ImageVisual(image, new Vector2D(10, 10), new Vector2D(40, 20)));
+
+			int start = pdf.IndexOf("stream\n", pdf.IndexOf("/ColorSpace /DeviceGray")) + "stream\n".Length;
+			string mask = pdf.Substring(start, pdf.IndexOf("\nendstream", start) - start);
+			// The zlib writer of .NET ends its data with the same Adler-32 checksum.
+			var expected = new MemoryStream();
+			using (var zlib = new System.IO.Compression.ZLibStream(expected, System.IO.Compression.CompressionLevel.Optimal, true))
+				zlib.Write(Processor.ExtractAlphaChannel(image));
+			Assert.Equal(Encoding.Latin1.GetString(expected.ToArray()[^4..]), mask[^4..]);
 		}
 
 		[Fact]
