@@ -214,7 +214,7 @@ public static class ColorUtilities
             case 8:
             case 6:
             case 3:
-                if (IsHexDigit(name))
+                if (Regex.IsMatch(name, @"\A[0-9a-fA-F]+\z"))
                 {
                     if (name.Length == 8)
                     {
@@ -225,11 +225,11 @@ public static class ColorUtilities
                     {
                         return Color.FromArgb(255, byte.Parse(name.Substring(0, 2), System.Globalization.NumberStyles.HexNumber), byte.Parse(name.Substring(2, 2), System.Globalization.NumberStyles.HexNumber), byte.Parse(name.Substring(4, 2), System.Globalization.NumberStyles.HexNumber));
                     }
-                    // For three digits each one becomes the high nibble of its channel, so "#f80"
-                    // gives 0xF0, 0x80, 0x00.
+                    // For three digits each one is repeated to fill its channel, so "#f80"
+                    // gives 0xFF, 0x88, 0x00.
                     if (name.Length == 3)
                     {
-                        return Color.FromArgb(255, byte.Parse(name.Substring(0, 1) + "0", System.Globalization.NumberStyles.HexNumber), byte.Parse(name.Substring(1, 1) + "0", System.Globalization.NumberStyles.HexNumber), byte.Parse(name.Substring(2, 1) + "0", System.Globalization.NumberStyles.HexNumber));
+                        return Color.FromArgb(255, byte.Parse(name.Substring(0, 1) + name.Substring(0, 1), System.Globalization.NumberStyles.HexNumber), byte.Parse(name.Substring(1, 1) + name.Substring(1, 1), System.Globalization.NumberStyles.HexNumber), byte.Parse(name.Substring(2, 1) + name.Substring(2, 1), System.Globalization.NumberStyles.HexNumber));
                     }
                 }
                 break;
