@@ -1481,8 +1481,14 @@ namespace Belrelio.Drawing
                     {
                         // Definitions are keyed with a leading "#", so they match an xlink:href
                         // value such as "#a" directly.
-                        defsObjects["#" + args["id"]] = (outerArgs) =>
+                        // Several elements under one id, such as the children of a group that
+                        // inherit its id, are all drawn in document order.
+                        string defKey = "#" + args["id"];
+                        defsObjects.TryGetValue(defKey, out var previousDef);
+                        defsObjects[defKey] = (outerArgs) =>
                         {
+                            if (previousDef != null)
+                                previousDef(CloneArgs(outerArgs));
                             // The use element's own arguments take precedence, and the definition
                             // only fills keys the use element lacks. For example, x and y on the
                             // use element replace the definition's x and y rather than offsetting
