@@ -191,7 +191,7 @@ namespace Belrelio.Drawing
                         // arc
                         geometry.AddArc(
                             this.GetPoint(tokens[i++], AffineTransform.CreateIdentity()) * this.Size / 100, // radii
-                            double.Parse(tokens[i++]), // rotation
+                            double.Parse(tokens[i++], CultureInfo.InvariantCulture), // rotation
                             int.Parse(tokens[i++]), // large-arc
                             int.Parse(tokens[i++]), // sweep
                             this.GetPoint(tokens[i++], transform)); // destination
