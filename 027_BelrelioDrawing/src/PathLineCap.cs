@@ -117,7 +117,7 @@ namespace Belrelio.Drawing
 				{
 					// Arc radii are lengths, so they are only scaled by Size/100: Size 20 turns
 					// radius 50 into 10.
-					geometry.AddArc(GetPoint(split[i++], AffineTransform.CreateIdentity()) * Size/100.0, double.Parse(split[i++]), int.Parse(split[i++]),
+					geometry.AddArc(GetPoint(split[i++], AffineTransform.CreateIdentity()) * Size/100.0, double.Parse(split[i++], CultureInfo.InvariantCulture), int.Parse(split[i++]),
 						int.Parse(split[i++]), GetPoint(split[i++], transform));
 				}
 			}
