@@ -1066,8 +1066,15 @@ namespace Belrelio.Drawing
                     break;
                 case PresenterMode.Defs:
                     if (args.ContainsKey("id"))
+                    {
+                        // Several elements under one id, such as the children of a group that
+                        // inherit its id, are all drawn in document order.
+                        Action<Dictionary<string, string>> previousDef;
+                        defsObjects.TryGetValue("#" + args["id"], out previousDef);
                         defsObjects["#" + args["id"]] = (Dictionary<string, string> outerArgs) =>
                         {
+                            if (previousDef != null)
+                                previousDef(CloneArgs(outerArgs));
                             foreach (var kvp in innerArgs)
                                 if (!outerArgs.ContainsKey(kvp.Key))
                                     outerArgs[kvp.Key] = kvp.Value;
@@ -1075,6 +1082,7 @@ namespace Belrelio.Drawing
                             if (owner != null)
                                 owner(outerArgs);
                         };
+                    }
                     break;
                 case PresenterMode.Ignore:
                     break;
