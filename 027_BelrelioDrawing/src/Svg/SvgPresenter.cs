@@ -1217,8 +1217,17 @@ namespace Belrelio.Drawing.Svg
                 // The caller's "use" arguments take priority. Stored values only fill keys the
                 // caller does not have. The merged set is then passed back to the element's own
                 // Draw method, which runs outside defs mode and adds a normal drawing step.
+                // Several elements under one id, such as the children of a group that inherit
+                // its id, are all drawn in document order.
+                Action<Dictionary<string, string>> previousDef;
+                this.defsObjects.TryGetValue("#" + args["id"], out previousDef);
                 this.defsObjects["#" + args["id"]] = delegate(Dictionary<string, string> outerArgs)
                 {
+                    if (previousDef != null)
+                    {
+                        previousDef(this.CloneArgs(outerArgs));
+                    }
+
                     foreach (var pair in innerArgs)
                     {
                         if (!outerArgs.ContainsKey(pair.Key))
