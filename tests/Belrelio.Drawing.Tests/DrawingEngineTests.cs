@@ -368,6 +368,24 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void ShortHexColorRepeatsEachDigitAndOtherWordsGiveBlack()
+		{
+			Assert.Equal(Color.FromArgb(255, 0xff, 0x88, 0x00), ColorUtilities.GetColorFromName("#f80"));
+			Assert.Equal(Color.Black, ColorUtilities.GetColorFromName("fog"));
+		}
+
+		[Fact]
+		public void SvgUseOfAGroupInDefsDrawsAllItsChildren()
+		{
+			var recorder = new VisualDrawingContext(Processor);
+			new SvgPresenter().Draw(recorder, "<svg xmlns=\"http://www.w3.org/2000/svg\" xmlns:xlink=\"http://www.w3.org/1999/xlink\"><defs><g id=\"a\">"
+				+ "<path d=\"M 10 10 L 50 10\" stroke=\"red\"/><path d=\"M 10 40 L 50 40\" stroke=\"blue\"/></g></defs><use xlink:href=\"#a\"/></svg>");
+			XDocument svg = ExportSvg(recorder.Result);
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			Assert.Equal(2, svg.Descendants(ns + "path").Count());
+		}
+
+		[Fact]
 		public void SvgPathMovetoWithFurtherPairsDrawsLines()
 		{
 			// An imported picture is drawn through the presenter into the element's visual.
