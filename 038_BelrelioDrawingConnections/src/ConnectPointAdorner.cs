@@ -39,7 +39,8 @@ namespace Belrelio.Drawing.Connections {
             lineElement = Element as ILineElement;
             manager = new ConnectTargetsManager(Container, Element);
             ChangeTracker.BeginTransaction();
-            ConnectionHelper.DisconnectFromMaster(Port);
+            if(!Element.IsLocked)
+                ConnectionHelper.DisconnectFromMaster(Port);
             ChangeTracker.BeginOperation();
         }
         public override void MouseMove(MouseData data) {
@@ -59,9 +60,11 @@ namespace Belrelio.Drawing.Connections {
             base.MouseUp(data);
             if(pressed) {
                 pressed = false;
-                Vector2D position = View.ToModel(data.Position);
-                manager.TryConnect(Port, position);
-                ConnectPointSnap();
+                if(!Element.IsLocked) {
+                    Vector2D position = View.ToModel(data.Position);
+                    manager.TryConnect(Port, position);
+                    ConnectPointSnap();
+                }
                 ChangeTracker.EndOperation();
                 ChangeTracker.CommitTransaction();
                 manager.RemoveConnectAdorners();
@@ -106,9 +109,9 @@ namespace Belrelio.Drawing.Connections {
                     // axis, keeping the snap relative to where the link comes from.
                     if(oppositeIP.Length > 1e-9) {
                         Vector2D fromStart = linePoint - start;
-                        Vector2D oldStart = new Vector2D(-fromStart.Length, 0.0);
+                        Vector2D oldStart = new Vector2D(-SignedAlong(fromStart, end - start), 0.0);
                         Vector2D fromEnd = linePoint - end;
-                        Vector2D oldEnd = new Vector2D(fromEnd.Length, 0.0);
+                        Vector2D oldEnd = new Vector2D(-SignedAlong(fromEnd, end - start), 0.0);
                         Vector2D oldOpposite = new Vector2D(0.0, (opposite - linePoint).Length);
                         transform = AffineTransform.CreateByPoints(start, end, opposite, oldStart, oldEnd, oldOpposite);
                     } else {
@@ -129,6 +132,9 @@ namespace Belrelio.Drawing.Connections {
                     ConnectionHelper.Connect(new ConnectionPoint(linePort, newParameter), new ConnectionPoint(Port, null));
                 }
             }
+        }
+        private static double SignedAlong(Vector2D v, Vector2D dir) {
+            return (v + dir).Length < (v - dir).Length ? -v.Length : v.Length;
         }
 
         #endregion

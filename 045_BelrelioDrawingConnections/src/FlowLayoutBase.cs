@@ -42,8 +42,7 @@ namespace Belrelio.Drawing.Connections
 
     /// <summary>
     /// Marks i to j when a connection starts on node i and ends on node j. Duplicate links between
-    /// the same pair still set the cell to 1, but each increments inConnectionCount, so in-counts
-    /// can exceed matrix entries.
+    /// the same pair set the cell and increment inConnectionCount only once, so the two agree.
     /// </summary>
     protected void BuildConnectionMatrix()
     {
@@ -66,7 +65,7 @@ namespace Belrelio.Drawing.Connections
                 if (anotherNode != null)
                 {
                   int index = Nodes.IndexOf(anotherNode);
-                  if (index != -1)
+                  if (index != -1 && connectionMatrix[i, index] == 0)
                   {
                     connectionMatrix[i, index] = 1;
                     inConnectionCount[index]++;
@@ -188,7 +187,7 @@ namespace Belrelio.Drawing.Connections
             layer.Add(Nodes[i]);
             for (int j = 0; j < Nodes.Count; j++)
             {
-              if (HasConnectionFrom(i, j))
+              if (HasConnectionFrom(i, j) && incon[j] > 0)
               {
                 // Lowering a later node to 0 inside this pass only takes effect in the next round,
                 // because the -1 check is already done.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Belrelio;
 using Belrelio.Drawing;
@@ -55,6 +56,8 @@ namespace Belrelio.Drawing.Tests
 	class TestNodeTransformer : Transformer<TestNode>
 	{
 		public override void Move(Vector2D delta) => Element.Bounds = new Rectangle2D(Element.Bounds.Location + delta, Element.Bounds.Size);
+		public override LogicalBounds GetLogicalBounds() => new LogicalBounds(Element.Bounds.Location, Element.Bounds.Size, 0);
+		public override void SetLogicalBounds(LogicalBounds bounds) => Element.Bounds = new Rectangle2D(bounds.Location, bounds.Size);
 	}
 
 	class TestLink : TestElement, ISupportConnectionLayout
@@ -168,6 +171,74 @@ namespace Belrelio.Drawing.Tests
 				$"A {a.Bounds}, B {b.Bounds}, C {c.Bounds}");
 		}
 
+		/// <summary>A container that moves test nodes, as the layouts need it.</summary>
+		static Container NodeContainer()
+		{
+			var container = new Container();
+			container.Register(typeof(ITransformer));
+			container.RegisterImplementation(typeof(TestNode), typeof(ITransformer), typeof(TestNodeTransformer));
+			return container;
+		}
+
+		static void Link(TestNode from, TestNode to)
+		{
+			var link = new TestLink();
+			ConnectionHelper.Connect(from.FigurePort, link.StartPort);
+			ConnectionHelper.Connect(to.FigurePort, link.EndPort);
+		}
+
+		[Fact]
+		public void FlowLayoutSortTakesEveryNodeOnceAndCountsParallelLinksOnce()
+		{
+			// Two separate two-node cycles: each is broken once, and every node lands in one layer.
+			TestNode a = new TestNode(0, 0), b = new TestNode(0, 0), c = new TestNode(0, 0), d = new TestNode(0, 0);
+			Link(a, b); Link(b, a); Link(c, d); Link(d, c);
+			var layout = new FlowLayout();
+			layout.Init(new IDrawingElement[] { a, b, c, d });
+			var sorted = layout.TopologicSort().SelectMany(layer => layer).ToList();
+			Assert.Equal(4, sorted.Count);
+			Assert.Equal(new HashSet<INode> { a, b, c, d }, sorted.ToHashSet());
+
+			// E links to F twice and G to H once: F and H share the second layer.
+			TestNode e = new TestNode(0, 0), f = new TestNode(0, 0), g = new TestNode(0, 0), h = new TestNode(0, 0);
+			Link(e, f); Link(e, f); Link(g, h);
+			layout.Init(new IDrawingElement[] { e, f, g, h });
+			var layers = layout.TopologicSort();
+			Assert.Equal(2, layers.Count);
+			Assert.Equal(new INode[] { f, h }, layers[1]);
+		}
+
+		[Fact]
+		public void CentredRightToLeftFlowLayoutStaysCentredOnThePage()
+		{
+			TestNode a = new TestNode(0, 0), b = new TestNode(200, 0);
+			Link(a, b);
+			var layout = new AnnealingFlowLayout { PassCount = 1, Centered = true, FlowDirection = FlowLayoutDirection.RightToLeft };
+			Assert.True(layout.Init(new IDrawingElement[] { a, b }));
+			layout.FindLayout();
+			layout.Apply(NodeContainer(), new Vector2D(1000, 1000));
+
+			// A's row is the first, on the right; both rows lie on the grid centred on the page.
+			Assert.True(b.Bounds.Right < a.Bounds.Left, $"A {a.Bounds}, B {b.Bounds}");
+			Assert.Equal(500, (a.Bounds | b.Bounds).CenterX, 6);
+		}
+
+		[Fact]
+		public void CompactTreeLayoutPutsSeparateTreesApart()
+		{
+			TestNode a = new TestNode(0, 0), b = new TestNode(0, 0);
+			GraphLayoutEngine.CompactTreeLayout(new IDrawingElement[] { a, b }, NodeContainer());
+			Assert.False(a.Bounds.IntersectsWith(b.Bounds), $"A {a.Bounds}, B {b.Bounds}");
+		}
+
+		[Fact]
+		public void AlignmentLayoutOfOnlyALinkLeavesItAlone()
+		{
+			// A link is no vertex, so the graph has none.
+			var link = new TestLink();
+			Assert.Null(Record.Exception(() => GraphLayoutEngine.AlignmentLayout(new IDrawingElement[] { link }, NodeContainer())));
+		}
+
 		[Fact]
 		public void DrawingExportsToPdfAndSvgWithItsShapes()
 		{
@@ -229,6 +300,17 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void NewChangeAfterUndoingPastTheSavedStateLeavesTheDocumentModified()
+		{
+			var (document, tracker) = NewTrackedDocument();
+			document.Box.X = 50;
+			tracker.MarkSaved();
+			tracker.Undo();
+			document.Box.X = 70;
+			Assert.True(tracker.IsModified);
+		}
+
+		[Fact]
 		public void BadExpressionIsInvalidAndThrows()
 		{
 			var expression = new Expression("2*(3+");
@@ -286,6 +368,24 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void ShortHexColorRepeatsEachDigitAndOtherWordsGiveBlack()
+		{
+			Assert.Equal(Color.FromArgb(255, 0xff, 0x88, 0x00), ColorUtilities.GetColorFromName("#f80"));
+			Assert.Equal(Color.Black, ColorUtilities.GetColorFromName("fog"));
+		}
+
+		[Fact]
+		public void SvgUseOfAGroupInDefsDrawsAllItsChildren()
+		{
+			var recorder = new VisualDrawingContext(Processor);
+			new SvgPresenter().Draw(recorder, "<svg xmlns=\"http://www.w3.org/2000/svg\" xmlns:xlink=\"http://www.w3.org/1999/xlink\"><defs><g id=\"a\">"
+				+ "<path d=\"M 10 10 L 50 10\" stroke=\"red\"/><path d=\"M 10 40 L 50 40\" stroke=\"blue\"/></g></defs><use xlink:href=\"#a\"/></svg>");
+			XDocument svg = ExportSvg(recorder.Result);
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			Assert.Equal(2, svg.Descendants(ns + "path").Count());
+		}
+
+		[Fact]
 		public void SvgPathMovetoWithFurtherPairsDrawsLines()
 		{
 			// An imported picture is drawn through the presenter into the element's visual.
@@ -298,6 +398,49 @@ namespace Belrelio.Drawing.Tests
 			Assert.Equal(2, d.Count(c => c == 'L'));
 		}
 
+		static IEnumerable<Visual> AllVisuals(Visual visual) =>
+			visual is CompositeVisualBase composite ? composite.Children.SelectMany(AllVisuals).Prepend(visual) : new[] { visual };
+
+		[Fact]
+		public void SvgImportReadsPercentGradientEndsAndTransformsWithTrailingSpace()
+		{
+			var recorder = new VisualDrawingContext(Processor);
+			SVGConverter.Convert("<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"100\" height=\"50\">"
+				+ "<defs><linearGradient id=\"g\" x1=\"0%\" x2=\"100%\"><stop offset=\"0\" stop-color=\"red\"/><stop offset=\"1\" stop-color=\"blue\"/></linearGradient></defs>"
+				+ "<rect x=\"10\" y=\"10\" width=\"50\" height=\"20\" fill=\"url(#g)\" transform=\"translate(5,0) \"/></svg>", recorder, Processor);
+			// The end at 100% lies on the right edge of the box: 1 as a fraction of its width.
+			var fill = (MultiStepLinearFill)AllVisuals(recorder.Result).OfType<RectangleVisual>().Single().Fill;
+			Assert.Equal(0, fill.StartPoint.X, 6);
+			Assert.Equal(1, fill.EndPoint.X, 6);
+		}
+
+		[Fact]
+		public void SvgExportKeepsStrokeOpacityAndDrawsClippedLayers()
+		{
+			var clip = new DrawingRectangleGeometry { Location = new Vector2D(0, 0), Size = new Vector2D(50, 50) };
+			var pen = new Pen(new SolidFill(Color.FromArgb(51, 0, 0, 255)), 2);
+			XDocument svg = ExportSvg(new OpacityLayerVisual(new Visual[] { new RectangleVisual(new Vector2D(10, 10), new Vector2D(80, 40), 0, FillPattern.Red, pen) }, 0.5, null, clip));
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			Assert.Contains("stroke-opacity:0.2;", svg.Descendants(ns + "rect").Single().Attribute("style").Value);
+		}
+
+		[Fact]
+		public void PdfSoftMaskStreamEndsWithTheChecksumOfItsData()
+		{
+			var bitmap = new SkiaSharp.SKBitmap(4, 2);
+			bitmap.Erase(new SkiaSharp.SKColor(255, 0, 0, 100));
+			var image = new ImageData(bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray());
+			string pdf = ExportPdf(new ImageVisual(image, new Vector2D(10, 10), new Vector2D(40, 20)));
+
+			int start = pdf.IndexOf("stream\n", pdf.IndexOf("/ColorSpace /DeviceGray")) + "stream\n".Length;
+			string mask = pdf.Substring(start, pdf.IndexOf("\nendstream", start) - start);
+			// The zlib writer of .NET ends its data with the same Adler-32 checksum.
+			var expected = new MemoryStream();
+			using (var zlib = new System.IO.Compression.ZLibStream(expected, System.IO.Compression.CompressionLevel.Optimal, true))
+				zlib.Write(Processor.ExtractAlphaChannel(image));
+			Assert.Equal(Encoding.Latin1.GetString(expected.ToArray()[^4..]), mask[^4..]);
+		}
+
 		[Fact]
 		public void ProgressiveJpegReportsItsSize()
 		{
@@ -308,6 +451,74 @@ namespace Belrelio.Drawing.Tests
 			jpeg.AddRange(new byte[] { 0xFF, 0xC2, 0x00, 0x0B, 0x08, 0x00, 0x20, 0x00, 0x40, 0x01, 0x01, 0x11, 0x00 });
 
 			Assert.Equal(new Vector2D(64, 32), new ImageAnalyzerProvider().GetImageSize(new ImageData(jpeg.ToArray())));
+		}
+
+		[Fact]
+		public void FailedOperandLeavesNoPercentBaseBehind()
+		{
+			// The right operand throws after 200 became the base of a following percent.
+			Assert.Throws<CalculateException>(() => new Expression("200 + nosuchfunction(1)").Evaluate<double>());
+			Assert.Throws<CalculateException>(() => new Expression("200 - nosuchfunction(1)").Evaluate<double>());
+			Assert.Equal(0.1, new Expression("10%").Evaluate<double>(), 9);
+		}
+
+		[Fact]
+		public void GridWithoutSpacingDrawsNothing()
+		{
+			var recorder = new VisualDrawingContext(Processor);
+			var page = new Rectangle2D(0, 0, 100, 100);
+			// The spacing is still its default zero.
+			var drawing = Task.Run(() => new GridPresenter().DrawGrid(page, page, Vector2D.Empty, recorder, Color.Transparent));
+			Assert.True(drawing.Wait(TimeSpan.FromSeconds(10)));
+		}
+
+		[Fact]
+		public void PathBoundsFollowAnAddedSegment()
+		{
+			var path = new DrawingPathGeometry(new Vector2D(0, 0), false);
+			path.AddLine(new Vector2D(10, 10));
+			Assert.Equal(new Rectangle2D(0, 0, 10, 10), path.BoundingBox);
+
+			path.AddLine(new Vector2D(50, 10));
+			Assert.Equal(new Rectangle2D(0, 0, 50, 10), path.BoundingBox);
+		}
+
+		[Fact]
+		public void MisspelledColorNameGivesBlack()
+		{
+			Assert.Equal(Color.Black, ColorUtils.GetColorFromName("greeen"));
+		}
+
+		[Fact]
+		public void NewGradientStopKeepsOffsetOrderAndBlendsItsNeighbours()
+		{
+			var fill = new MultiStepLinearFill();
+			fill.Stops.Add(new GradientFillStop(Color.FromArgb(255, 255, 0, 0), 0));
+			fill.Stops.Add(new GradientFillStop(Color.FromArgb(255, 0, 0, 255), 0.5));
+			Vector2D start = new Vector2D(0, 0), end = new Vector2D(100, 0);
+
+			// Between the two stops: the colour is blended from both.
+			Assert.Equal(1, FillUtilities.CreateNewStop(fill, new Vector2D(25, 0), start, end));
+			Assert.Equal(Color.FromArgb(255, 127, 0, 127), fill.Stops[1].Color);
+			// Past the last stop: the new stop goes last, in the last stop's colour.
+			Assert.Equal(3, FillUtilities.CreateNewStop(fill, new Vector2D(75, 0), start, end));
+			Assert.Equal(Color.FromArgb(255, 0, 0, 255), fill.Stops[3].Color);
+		}
+
+		[Fact]
+		public void HitTestFollowsQuadraticCurvesAndEvenOddRings()
+		{
+			// The curve from (0,0) about (50,100) to (100,0) passes through (50,50).
+			var curve = new DrawingPathGeometry(new Vector2D(0, 0), false, false);
+			curve.AddQuadraticBezier(new Vector2D(50, 100), new Vector2D(100, 0));
+			Assert.True(global::HitTestHelper.HitGeometryTester.HitTest(new Rectangle2D(49, 49, 2, 2), curve));
+
+			// A ring: a square with a square hole.
+			var ring = new DrawingGeometryGroup(DrawingFillRule.EvenOdd);
+			ring.SubGeometrys.Add(new DrawingRectangleGeometry(new Vector2D(0, 0), new Vector2D(100, 100)));
+			ring.SubGeometrys.Add(new DrawingRectangleGeometry(new Vector2D(25, 25), new Vector2D(50, 50)));
+			Assert.True(global::HitTestHelper.HitGeometryTester.HitTest(new Rectangle2D(20, 40, 10, 10), ring));
+			Assert.False(global::HitTestHelper.HitGeometryTester.HitTest(new Rectangle2D(45, 45, 10, 10), ring));
 		}
 	}
 }
