@@ -37,10 +37,7 @@ namespace Belrelio.Drawing.Pdf
             Content.BaseStream.WriteByte(0x78);
             Content.BaseStream.WriteByte(0xda);
             Content.BaseStream.Write(memoryStream.ToArray(), 0, (int)memoryStream.Length);
-            // The zlib format ends with a big-endian Adler-32 checksum of the uncompressed data.
-            uint adlerA = 1, adlerB = 0;
-            foreach (var value in Image.ImageStream) { adlerA = (adlerA + value) % 65521; adlerB = (adlerB + adlerA) % 65521; }
-            Content.BaseStream.Write(new[] { (byte)(adlerB >> 8), (byte)adlerB, (byte)(adlerA >> 8), (byte)adlerA }, 0, 4);
+            WriteAdler32(Content.BaseStream, Image.ImageStream);
             // Runs after the dictionary entries and after the compressed bytes are in Content, so
             // the base writer sees a non-empty stream.
             base.WriteBody(writer);

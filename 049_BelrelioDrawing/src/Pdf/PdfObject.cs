@@ -57,10 +57,7 @@ namespace Belrelio.Drawing.Pdf
                     writer.BaseStream.WriteByte(0xda);
                     memoryStream.Position = 0;
                     memoryStream.CopyTo(writer.BaseStream);
-                    // The zlib format ends with a big-endian Adler-32 checksum of the uncompressed data.
-                    uint adlerA = 1, adlerB = 0;
-                    foreach (var value in ((MemoryStream)Content.BaseStream).ToArray()) { adlerA = (adlerA + value) % 65521; adlerB = (adlerB + adlerA) % 65521; }
-                    writer.BaseStream.Write(new[] { (byte)(adlerB >> 8), (byte)adlerB, (byte)(adlerA >> 8), (byte)adlerA }, 0, 4);
+                    WriteAdler32(writer.BaseStream, ((MemoryStream)Content.BaseStream).ToArray());
                 }
                 else
                 {
@@ -81,6 +78,20 @@ namespace Belrelio.Drawing.Pdf
             }
             writer.WriteLine("endobj");
             writer.Flush();
+        }
+
+        /// <summary>
+        /// The zlib format ends with a big-endian Adler-32 checksum of the uncompressed data.
+        /// </summary>
+        protected static void WriteAdler32(Stream stream, byte[] data)
+        {
+            uint adlerA = 1, adlerB = 0;
+            foreach (var value in data)
+            {
+                adlerA = (adlerA + value) % 65521;
+                adlerB = (adlerB + adlerA) % 65521;
+            }
+            stream.Write(new[] { (byte)(adlerB >> 8), (byte)adlerB, (byte)(adlerA >> 8), (byte)adlerA }, 0, 4);
         }
     }
 }
