@@ -59,16 +59,7 @@ namespace System.IO
 		public static byte[] ReadBytes(this Stream stream, int length)
 		{
 			var buffer = new byte[length];
-			int offset = 0;
-			while (offset < length)
-			{
-				int read = stream.Read(buffer, offset, length - offset);
-				if (read <= 0)
-				{
-					throw new EndOfStreamException();
-				}
-				offset += read;
-			}
+			stream.ReadExactly(buffer);
 			return buffer;
 		}
 
