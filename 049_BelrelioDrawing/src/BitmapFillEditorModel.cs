@@ -59,12 +59,7 @@ namespace Belrelio.Drawing
                             // which limits the size.
                             var byteArray = new byte[stream.Length];
 
-                            var offset = 0;
-                            int read;
-                            while (offset < byteArray.Length && (read = stream.Read(byteArray, offset, byteArray.Length - offset)) > 0)
-                            {
-                                offset += read;
-                            }
+                            stream.ReadAtLeast(byteArray, byteArray.Length, throwOnEndOfStream: false);
 
                             var oldFill = Fill;
                             var newFill = new BitmapFill
