@@ -152,7 +152,7 @@ namespace Belrelio.Drawing
 
 		public Polygon2D GetPolygon()
 		{
-			if (this.polygon == null || !object.Equals(this.StartPoint, this.polygonStartPoint) || this.Segments != this.polygonSegments
+			if (this.polygon == null || this.StartPoint != this.polygonStartPoint || this.Segments != this.polygonSegments
 				|| this.Segments.Count != this.polygonSegmentCount || this.IsClosed != this.polygonIsClosed)
 			{
 				this.polygon = this.CalculatePolygon();
