@@ -515,10 +515,11 @@ namespace Belrelio.Drawing
                 viewLayer.Clip = new RectangleGeometry() {
                     Rect = new Rect(0, 0, viewLayer.ActualWidth, viewLayer.ActualHeight)        
                 };
-                if (adornersLayer != null)
-                adornersLayer.Clip = new RectangleGeometry() {
-                    Rect = new Rect(0, 0, adornersLayer.ActualWidth, adornersLayer.ActualHeight)        
-                };
+                if (adornersLayer != null) {
+                    adornersLayer.Clip = new RectangleGeometry() {
+                        Rect = new Rect(0, 0, adornersLayer.ActualWidth, adornersLayer.ActualHeight)        
+                    };
+                }
             }
         }
     }
