@@ -73,11 +73,7 @@ namespace Belrelio.Diagrams.FlowCharts
         public override Rectangle2D GetBoundingBox()
         {
             // Covers the ends and both control points, so the whole drawn polyline is inside.
-            var p1 = AbsoluteContolPoint1;
-            var p2 = AbsoluteContolPoint2;
-            var min = new Vector2D (Math.Min(Math.Min(StartPoint.X, EndPoint.X), Math.Min(p1.X, p2.X)), Math.Min(Math.Min(StartPoint.Y, EndPoint.Y), Math.Min(p1.Y, p2.Y)));
-            var max = new Vector2D (Math.Max(Math.Max(StartPoint.X, EndPoint.X), Math.Max(p1.X, p2.X)), Math.Max(Math.Max(StartPoint.Y, EndPoint.Y), Math.Max(p1.Y, p2.Y)));
-            return new Rectangle2D (min, max - min).GetPositiveRectangle();
+            return GeometryUtilities.CalculateBounds(new[] { StartPoint, AbsoluteContolPoint1, AbsoluteContolPoint2, EndPoint });
         }
 
         public void CalculateMiddlePoint()
