@@ -523,11 +523,7 @@ namespace Belrelio.Diagrams
 
 				if (TextOnPath)
 				{
-					var path = CreateGeometryCore();
-					if (path != null && !Transform.IsIdentity())
-					{
-						path = TransformGeometryBuider.Transform(Transform, path);
-					}
+					var path = CreateGeometry();
 					// Text on the path ignores alignment, margins and displacement and always
 					// starts at the path's beginning.
 					context.DrawTextOnPath(Text, path, TextAlign.Left, this.GetFont(), TextFill, TextBackground, TextFormat);
