@@ -32,9 +32,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
             var v = element.ToInternalCoords(value) - element.Size / 2;
             // Scaling each axis by the other's size undoes the ellipse stretch, so the angle is in
             // circle terms.
-            double td = Math.Atan2(v.Y * element.Size.X, v.X * element.Size.Y);
-
-            double angle = td;
+            double angle = Math.Atan2(v.Y * element.Size.X, v.X * element.Size.Y);
 
             var shift = new Vector2D(element.Size.X * Math.Cos(angle), element.Size.Y * Math.Sin(angle)) / 2;
 
