@@ -202,7 +202,6 @@ namespace Belrelio.Diagrams.FlowCharts
 			{
 				var font = GetFont();
 				var analyzer = new FontAnalyzerProvider();
-				layerCount = n;
 
 				layerSize = new double[n];
 
