@@ -295,7 +295,7 @@ namespace Belrelio.Diagrams
             // Only one parent is recorded: the most recently numbered one, which is the parent the
             // walk came from; it is "Empty" when no parent has been numbered yet.
             var p = OrgChartHelper.GetParents(element).Where(q => hash.ContainsKey(q)).OrderByDescending(q => hash[q]).FirstOrDefault();
-            if (p != null && hash.ContainsKey(p)) parent = "ID" + hash[p];
+            if (p != null) parent = "ID" + hash[p];
 
             text = ElementToString(element);
 

@@ -296,7 +296,7 @@ namespace Belrelio.Diagrams
             // Only one parent is recorded; a node with several parents appears once, under
             // whichever parent reached it first, which is its most recently visited parent.
             var parent = OrgChartHelper.GetParents(element).Where(p => hash.ContainsKey(p)).OrderByDescending(p => hash[p]).FirstOrDefault();
-            if (parent != null && hash.ContainsKey(parent))
+            if (parent != null)
             {
                 pid = "ID" + hash[parent];
             }
