@@ -75,7 +75,7 @@ namespace Belrelio.Diagrams.FlowCharts
             }
             if ((hitObject.Parent is OrgChartImageGroup) && (!OrgChartImageGroup.IsMainElement(hitObject.Parent as OrgChartImageGroup, hitObject)))
             {
-               return false;
+                return false;
             }
             if ((hitObject.FigurePort == null) || (this.Element.FigurePort == null))
             {
