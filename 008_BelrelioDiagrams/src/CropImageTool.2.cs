@@ -25,10 +25,10 @@ namespace Belrelio.Diagrams
 
         protected override void OnProceedOperation(Drawing.MouseData data)
         {
-            // Both points go through the same model-to-image mapping, so the offset is a fraction
-            // of the image size and already undoes the picture's rotation.
             if (tool.PictureBlock == null)
                 return;
+            // Both points go through the same model-to-image mapping, so the offset is a fraction
+            // of the image size and already undoes the picture's rotation.
             var start = tool.ToImagePoint(ViewModel.ToModel(StartPoint));
             var offset = tool.ToImagePoint(ViewModel.ToModel(data.Position)) - start;
             var crop = startCrop;

@@ -22,10 +22,10 @@ namespace Belrelio.Diagrams
 
         protected override void OnProceedOperation(MouseData data)
         {
-            // Both points are converted from the start each move, so the delta is measured from
-            // the drag start, not the previous event.
             if (this.tool.PictureBlock == null)
                 return;
+            // Both points are converted from the start each move, so the delta is measured from
+            // the drag start, not the previous event.
             var imageMousePoint = tool.ToImagePoint(this.ViewModel.ToModel(this.StartPoint));
             var imageMousePoint2 = tool.ToImagePoint(this.ViewModel.ToModel(data.Position));
             var imageDelta = imageMousePoint2 - imageMousePoint;
