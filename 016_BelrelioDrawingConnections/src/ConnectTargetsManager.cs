@@ -16,7 +16,6 @@ namespace Belrelio.Drawing.Connections
         private Adorner hitAdorner;
 
         private AimAdorner aimAdorner;
-        private Predicate<ConnectionPort> aimValidPort;
 
         /// <summary>
         /// Half side, in view units, of the square hit-tested around the pointer.
@@ -101,13 +100,12 @@ namespace Belrelio.Drawing.Connections
                 this.CreateConnectAdorners(hitElement);
             }
 
-            aimValidPort = validPort;
-            UpdateAimPoint(drawingPoint);
+            UpdateAimPoint(drawingPoint, validPort);
         }
 
-        private void UpdateAimPoint(Vector2D drawingPoint)
+        private void UpdateAimPoint(Vector2D drawingPoint, Predicate<ConnectionPort> validPort)
         {
-            ConnectionPoint connectionPoint = GetNearestConnectionPoint(drawingPoint, aimValidPort);
+            ConnectionPoint connectionPoint = GetNearestConnectionPoint(drawingPoint, validPort);
             if (connectionPoint != null)
             {
                 if (aimAdorner == null)
