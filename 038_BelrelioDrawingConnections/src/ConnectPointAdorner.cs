@@ -108,10 +108,11 @@ namespace Belrelio.Drawing.Connections {
                     // The frame maps the line onto the x axis with the opposite point on the y
                     // axis, keeping the snap relative to where the link comes from.
                     if(oppositeIP.Length > 1e-9) {
+                        Vector2D direction = (end - start).GetNormalized();
                         Vector2D fromStart = linePoint - start;
-                        Vector2D oldStart = new Vector2D(-SignedAlong(fromStart, end - start), 0.0);
+                        Vector2D oldStart = new Vector2D(-Vector2D.DotProduct(fromStart, direction), 0.0);
                         Vector2D fromEnd = linePoint - end;
-                        Vector2D oldEnd = new Vector2D(-SignedAlong(fromEnd, end - start), 0.0);
+                        Vector2D oldEnd = new Vector2D(-Vector2D.DotProduct(fromEnd, direction), 0.0);
                         Vector2D oldOpposite = new Vector2D(0.0, (opposite - linePoint).Length);
                         transform = AffineTransform.CreateByPoints(start, end, opposite, oldStart, oldEnd, oldOpposite);
                     } else {
@@ -132,9 +133,6 @@ namespace Belrelio.Drawing.Connections {
                     ConnectionHelper.Connect(new ConnectionPoint(linePort, newParameter), new ConnectionPoint(Port, null));
                 }
             }
-        }
-        private static double SignedAlong(Vector2D v, Vector2D dir) {
-            return (v + dir).Length < (v - dir).Length ? -v.Length : v.Length;
         }
 
         #endregion
