@@ -30,12 +30,12 @@ namespace Belrelio.Pdf
             }
             // The rectangle is converted from 96 dpi units to 72-per-inch points. The border is
             // hidden, with a blue highlight colour.
-            writer.WriteLine(string.Format("<</Subtype/Link/Rect[{0} {1} {2} {3}]/A<</S/URI/URI({4})>>/Border[0 0 0]/C[0 0 1]>>",
+            writer.WriteLine(string.Format("<</Subtype/Link/Rect[{0} {1} {2} {3}]/A<</S/URI/URI{4}>>/Border[0 0 0]/C[0 0 1]>>",
                 this.PdfFile.FormatDouble(this.PdfFile.To72(this.Bounds.X)),
                 this.PdfFile.FormatDouble(this.PdfFile.To72(this.Bounds.Y)),
                 this.PdfFile.FormatDouble(this.PdfFile.To72(this.Bounds.BottomRight.X)),
                 this.PdfFile.FormatDouble(this.PdfFile.To72(this.Bounds.BottomRight.Y)),
-                builder.Uri.ToString().Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")
+                this.PdfFile.ConvertString(builder.Uri.ToString())
                 ));
         }
     }

@@ -107,7 +107,7 @@ namespace Belrelio.Pdf
             }
         }
 
-        private string ConvertString(string source)
+        internal string ConvertString(string source)
         {
             // Backslashes are escaped first so the escapes added for parentheses are not doubled.
             return "(" + source.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ")";
