@@ -1,4 +1,3 @@
-using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 
@@ -10,7 +9,6 @@ using Avalonia.Controls.Presenters;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Layout;
-using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 
 namespace Belrelio.UI.Avalonia.Resources.DrawingPanelViews;
@@ -28,11 +26,9 @@ public partial class ThemeColors : UserControl
 
         var template = new FuncDataTemplate<DrawingPanelViewModelBase>((viewmodel, provider) =>
         {
-            // The root object is the view model being templated. If it is missing or is not a
-            // ThemePropertiesViewModel, the template yields null and nothing is shown.
-            object? rootObject = viewmodel;
-
-            if (rootObject is BindableColorsViewModel.ThemePropertiesViewModel root)
+            // If the view model being templated is missing or is not a ThemePropertiesViewModel,
+            // the template yields null and nothing is shown.
+            if (viewmodel is BindableColorsViewModel.ThemePropertiesViewModel root)
             {
                 var panel = new ItemsControl();
                 panel.ItemsSource = colors;
