@@ -94,12 +94,7 @@ namespace Belrelio.Drawing.Connections
         {
           ITransformer transformer = container.Resolve<ITransformer>(node);
           Rectangle2D bounds = transformer.GetLogicalBounds().GetBoundingBox();
-          Vector2D nodePos = pos;
-          if (mainSign < 0)
-          {
-            nodePos[mainDir] -= bounds.Size[mainDir];
-            nodePos[subDir] -= bounds.Size[subDir];
-          }
+          Vector2D nodePos = mainSign < 0 ? pos - bounds.Size : pos;
           var lb = new LogicalBounds(nodePos, bounds.Size, 0);
           transformer.SetLogicalBounds(lb);
 
