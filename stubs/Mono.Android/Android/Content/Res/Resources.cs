@@ -31,11 +31,6 @@ namespace Android.Content.Res
             return ResourceTable.GetKey(resid) ?? throw new NotFoundException("Unable to find resource ID #0x" + resid.ToString("x"));
         }
 
-        public string GetString(int id)
-        {
-            return ResourceTable.GetValue(id);
-        }
-
         public int GetColor(int id)
         {
             return Color.ParseColor(ResourceTable.GetValue(id)).ToArgb();
