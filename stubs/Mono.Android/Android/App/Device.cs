@@ -292,19 +292,17 @@ namespace Android.App
                 outside.Add(new OutsideIntent { Intent = intent, Caller = caller, RequestCode = requestCode });
                 return;
             }
-            var attribute = type.GetCustomAttribute<ActivityAttribute>(false);
-            var mode = attribute == null ? Android.Content.PM.LaunchMode.Multiple : attribute.LaunchMode;
             var previous = CurrentActivity;
             // A start in a new task (a single-instance caller's starts always are) that equals the start of the app
             // task's root (its lowest activity but single-instance ones) brings that task to the front as it was; the
             // single-instance activities (tasks of their own) go behind it.
-            var task = stack.Where(a => !a.IsFinishing && !SingleInstance(a)).ToList();
+            var task = stack.Where(a => !a.IsFinishing && !SingleInstance(a.GetType())).ToList();
             if (task.Count > 0 && task[0].GetType() == type && task[0].Intent.Action == intent.Action
                 && task[0].Intent.Data?.ToString() == intent.Data?.ToString()
-                && ((intent.Flags & ActivityFlags.NewTask) != 0 || (caller != null && SingleInstance(caller))))
+                && ((intent.Flags & ActivityFlags.NewTask) != 0 || (caller != null && SingleInstance(caller.GetType()))))
             {
                 Pause(previous);
-                foreach (var single in stack.Where(SingleInstance).ToList())
+                foreach (var single in stack.Where(a => SingleInstance(a.GetType())).ToList())
                 {
                     stack.Remove(single);
                     stack.Insert(0, single);
@@ -320,7 +318,7 @@ namespace Android.App
                 Leave(previous);
                 return;
             }
-            if (mode == Android.Content.PM.LaunchMode.SingleInstance)
+            if (SingleInstance(type))
             {
                 var existing = stack.LastOrDefault(a => a.GetType() == type && !a.IsFinishing);
                 if (existing != null)
@@ -360,9 +358,9 @@ namespace Android.App
             Leave(previous);
         }
 
-        static bool SingleInstance(Activity activity)
+        static bool SingleInstance(Type type)
         {
-            var attribute = activity.GetType().GetCustomAttribute<ActivityAttribute>(false);
+            var attribute = type.GetCustomAttribute<ActivityAttribute>(false);
             return attribute != null && attribute.LaunchMode == Android.Content.PM.LaunchMode.SingleInstance;
         }
 
