@@ -88,6 +88,7 @@ namespace Belrelio.Tests
 		{
 			var metadata = new SerializationMetadata();
 			metadata.AddType(typeof(Shape));
+			metadata.AddType(typeof(Record));
 			return new Serializer(metadata);
 		}
 
@@ -117,17 +118,10 @@ namespace Belrelio.Tests
 				serializer.Deserialize(XmlReader.Create(new StringReader(xml.Replace("Tests.Shape", "Tests.Unknown")))));
 		}
 
-		static Serializer CreateRecordSerializer()
-		{
-			var metadata = new SerializationMetadata();
-			metadata.AddType(typeof(Record));
-			return new Serializer(metadata);
-		}
-
 		[Fact]
 		public void EmptyByteArrayKeepsTheFollowingProperties()
 		{
-			var serializer = CreateRecordSerializer();
+			var serializer = CreateSerializer();
 			var xml = Write(serializer, new Record { Data = new byte[0], Next = new Record { Name = "after" } });
 			var copy = (Record)serializer.Deserialize(XmlReader.Create(new StringReader(xml)));
 
@@ -147,7 +141,7 @@ namespace Belrelio.Tests
 		[Fact]
 		public void UnknownChildElementIsSkippedWhole()
 		{
-			var serializer = CreateRecordSerializer();
+			var serializer = CreateSerializer();
 			var xml = Write(serializer, new Record { Next = new Record { Name = "after" } });
 			xml = xml.Replace("<Next ", "<Removed>old value</Removed><Next ");
 			var copy = (Record)serializer.Deserialize(XmlReader.Create(new StringReader(xml)));
