@@ -15,7 +15,7 @@ namespace Belrelio.Diagrams.Tests
     public class ShapeToolsTests
     {
         // A point on the drawing surface, in the window's and in the surface's coordinates.
-        private static (Point window, Vector2D view) OnSurface(MainWindow window, double x, double y)
+        internal static (Point window, Vector2D view) OnSurface(MainWindow window, double x, double y)
         {
             var surface = window.GetVisualDescendants().OfType<ViewSurface>().First(s => s.IsEffectivelyVisible);
             return (surface.TranslatePoint(new Point(x, y), window).Value, new Vector2D(x, y));

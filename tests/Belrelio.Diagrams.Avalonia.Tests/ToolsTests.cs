@@ -64,9 +64,8 @@ namespace Belrelio.Diagrams.Tests
                 var before = shapes.Select(s => s.GetBoundingBox().Location).ToList();
 
                 // A mouse drag that grabs the first shape by its centre.
-                var surface = window.GetVisualDescendants().OfType<ViewSurface>().First(s => s.IsEffectivelyVisible);
                 Vector2D grab = document.ViewModel.ToView(shapes[0].GetBoundingBox().Center);
-                Point At(double dx, double dy) => surface.TranslatePoint(new Point(grab.X + dx, grab.Y + dy), window).Value;
+                Point At(double dx, double dy) => ShapeToolsTests.OnSurface(window, grab.X + dx, grab.Y + dy).window;
                 window.MouseDown(At(0, 0), Avalonia.Input.MouseButton.Left);
                 for (int i = 1; i <= 10; i++)
                     window.MouseMove(At(i * 4, i * 3));
