@@ -122,56 +122,56 @@ namespace Belrelio.Drawing
             
             // This rotates the offset back into the element's unrotated frame, so the size maths
             // runs on axis-aligned bounds.
-            var ofset1 = offset.Rotate(GeometryUtilities.ConvertToRadians(-bounds.Rotation));
+            var unrotatedOffset = offset.Rotate(GeometryUtilities.ConvertToRadians(-bounds.Rotation));
 
             // Dividing by (control - pivot) turns a handle offset into a size change and flips the
             // sign for left and top handles. For example, control 0 and pivot 1 give -1, so
             // dragging left by 10 grows the width by 10.
-            Vector2D orig = ofset1.DivideComponents(resizePoint.ControlPoint - resizePoint.PivotPoint);
+            Vector2D sizeDelta = unrotatedOffset.DivideComponents(resizePoint.ControlPoint - resizePoint.PivotPoint);
 
             // The location shifts by -pivot times the size change, which keeps the pivot point
             // fixed. With pivot 1 and growth 10, the location moves by -10.
-            var orig2 = orig.MultiplyComponents(-resizePoint.PivotPoint);
+            var locationDelta = sizeDelta.MultiplyComponents(-resizePoint.PivotPoint);
 
 
             // An axis this handle does not drive keeps its size. With kept proportions, it takes
             // its size from the other axis and grows about its centre.
             if (resizePoint.Directions.X == 0)
             {
-                orig2.X = 0;
-                orig.X = 0;
+                locationDelta.X = 0;
+                sizeDelta.X = 0;
                 if (keepAspect)
                 {
                     if(startBounds.Size.Y>1e-9)
                     {
                         // For example, size 100x50 with a height change of 10 gives a width change
                         // of 20 and a location shift of -10.
-                        var sx = startBounds.Size.X / startBounds.Size.Y * orig.Y;
-                        orig2.X = -sx / 2;
-                        orig.X = sx;
+                        var sx = startBounds.Size.X / startBounds.Size.Y * sizeDelta.Y;
+                        locationDelta.X = -sx / 2;
+                        sizeDelta.X = sx;
                     }
                 }
             }
 
             if (resizePoint.Directions.Y == 0)
             {
-                orig2.Y = 0;
-                orig.Y = 0;
+                locationDelta.Y = 0;
+                sizeDelta.Y = 0;
                 if (keepAspect)
                 {
                     if (startBounds.Size.X > 1e-9)
                     {
-                        var sy = startBounds.Size.Y / startBounds.Size.X * orig.X;
-                        orig2.Y = -sy / 2;
-                        orig.Y = sy;
+                        var sy = startBounds.Size.Y / startBounds.Size.X * sizeDelta.X;
+                        locationDelta.Y = -sy / 2;
+                        sizeDelta.Y = sy;
                     }
                 }
             }
 
             // The location shift is rotated back into the drawing frame, because Location is not
             // rotated.
-            bounds.Location += orig2.Rotate(GeometryUtilities.ConvertToRadians(bounds.Rotation));
-            bounds.Size += orig;
+            bounds.Location += locationDelta.Rotate(GeometryUtilities.ConvertToRadians(bounds.Rotation));
+            bounds.Size += sizeDelta;
             moveBehaviour.SetLogicalBounds(bounds);
         }
 
