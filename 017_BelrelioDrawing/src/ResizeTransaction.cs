@@ -110,11 +110,11 @@ namespace Belrelio.Drawing
                 var s = 1.0;
                 // Near-zero components are skipped to avoid dividing by zero. If both are near
                 // zero, s stays 1.
-                if (Math.Abs(start.X) > 1e-9 && Math.Abs(start.Y) > 1e-9)
+                if (Math.Abs(start.X) > GeometryUtilities.Epsilon && Math.Abs(start.Y) > GeometryUtilities.Epsilon)
                     s = Math.Max(offset.X / start.X, offset.Y / start.Y);
-                else if (Math.Abs(start.X) > 1e-9)
+                else if (Math.Abs(start.X) > GeometryUtilities.Epsilon)
                     s = offset.X / start.X;
-                else if (Math.Abs(start.Y) > 1e-9)
+                else if (Math.Abs(start.Y) > GeometryUtilities.Epsilon)
                     s = offset.Y / start.Y;
 
                 offset = start * s;
@@ -142,7 +142,7 @@ namespace Belrelio.Drawing
                 sizeDelta.X = 0;
                 if (keepAspect)
                 {
-                    if(startBounds.Size.Y>1e-9)
+                    if(startBounds.Size.Y>GeometryUtilities.Epsilon)
                     {
                         // For example, size 100x50 with a height change of 10 gives a width change
                         // of 20 and a location shift of -10.
@@ -159,7 +159,7 @@ namespace Belrelio.Drawing
                 sizeDelta.Y = 0;
                 if (keepAspect)
                 {
-                    if (startBounds.Size.X > 1e-9)
+                    if (startBounds.Size.X > GeometryUtilities.Epsilon)
                     {
                         var sy = startBounds.Size.Y / startBounds.Size.X * sizeDelta.X;
                         locationDelta.Y = -sy / 2;
