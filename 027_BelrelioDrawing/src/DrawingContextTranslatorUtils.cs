@@ -11,7 +11,7 @@ namespace Belrelio.Drawing
 		/// </summary>
 		public static DrawingPathGeometry ConvertEllipseToPath(Vector2D location, Vector2D size)
 		{
-			var radiuses = size.X;
+			var width = size.X;
 			var height = size.Y;
 			// Arc radii are half the width and half the height, e.g. size (40, 20) gives radii
 			// (20, 10).
@@ -19,9 +19,9 @@ namespace Belrelio.Drawing
 
 			// The last arc ends back at the start point, and the figure is closed and filled.
 			var geometry = new DrawingPathGeometry(location + new Vector2D(0, height / 2), true, true);
-			geometry.AddArc(middleSize, 0, false, DrawingSweepDirection.Clockwise, location + new Vector2D(radiuses / 2, 0));
-			geometry.AddArc(middleSize, 0, false, DrawingSweepDirection.Clockwise, location + new Vector2D(radiuses, height / 2));
-			geometry.AddArc(middleSize, 0, false, DrawingSweepDirection.Clockwise, location + new Vector2D(radiuses / 2, height));
+			geometry.AddArc(middleSize, 0, false, DrawingSweepDirection.Clockwise, location + new Vector2D(width / 2, 0));
+			geometry.AddArc(middleSize, 0, false, DrawingSweepDirection.Clockwise, location + new Vector2D(width, height / 2));
+			geometry.AddArc(middleSize, 0, false, DrawingSweepDirection.Clockwise, location + new Vector2D(width / 2, height));
 			geometry.AddArc(middleSize, 0, false, DrawingSweepDirection.Clockwise, location + new Vector2D(0, height / 2));
 			return geometry;
 		}
