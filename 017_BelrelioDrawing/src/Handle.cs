@@ -96,7 +96,7 @@ namespace Belrelio.Drawing
 				{
 					// A press only becomes a drag after moving more than 7 units from the start
 					// point, so small jitter still counts as a click.
-					if ((StartPoint - data.Position).Length > 7)
+					if ((StartPoint - data.Position).Length > Tool.MinMove)
 					{
 						IsMoved = true;
 						// Start runs once per press, before the first proceed call of the same
