@@ -6,7 +6,7 @@ namespace Belrelio.Drawing
     public enum MoveAsix
     {
         /// <summary>
-        /// 2-boolean mode
+        /// Allow transformation on both axes
         /// </summary>
         Both,
 
