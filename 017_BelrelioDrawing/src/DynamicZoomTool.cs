@@ -33,11 +33,10 @@ namespace Belrelio.Drawing
 				double max = 10;
 				double min = 0.1;
 
-				var offset = data.Position;
 				// Each pixel dragged upward adds 1% of the start scale: 50px up from 2.0 gives
 				// 3.0. The result is clamped to 0.1..10, independent of the view model's zoom
 				// limits.
-				double zoom = startScale * (1.0+(startPoint.Y-offset.Y) * scaleFactor);
+				double zoom = startScale * (1.0+(startPoint.Y-data.Position.Y) * scaleFactor);
 
 				ViewService.ViewModel.ChangeZoom(startPoint,Math.Min(max,Math.Max(min,zoom)));
 			}
