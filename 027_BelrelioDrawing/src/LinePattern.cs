@@ -30,8 +30,7 @@ namespace Belrelio.Drawing
 			if (dashArray == null) return null;
 			strokeDashArray = new DoubleCollection();
 			foreach (double d in dashArray) {
-				double dd = (double) d;
-				strokeDashArray.Add( dd);
+				strokeDashArray.Add(d);
 			}
 			return strokeDashArray;
 		}

@@ -43,7 +43,7 @@ namespace Belrelio.Drawing
             {
                 // XmlConvert keeps the format culture-independent so FromAttribute can read it
                 // back; for example {2, 1.5} becomes "2,1.5".
-                builder.Append(XmlConvert.ToString((double)pattern.dashArray[i]));
+                builder.Append(XmlConvert.ToString(pattern.dashArray[i]));
                 if (i < pattern.dashArray.Length - 1)
                     builder.Append(",");
             }
