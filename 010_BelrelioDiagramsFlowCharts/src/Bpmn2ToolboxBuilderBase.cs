@@ -277,7 +277,7 @@ namespace Belrelio.Diagrams.FlowCharts
 
             communicationElement.Size = new Vector2D(32, 32);
             // The displacement is a fraction of the size: 6 units on a 32-unit shape.
-            communicationElement.RelativeDisplacement = (float)(6f / 32f);
+            communicationElement.RelativeDisplacement = 6f / 32f;
             AddItem(itemTitleCommnunication, communicationElement);
 
             AddConnection(Localize("ConversationLink", "Conversation link"), LineCap.Empty, LineCap.Empty, LinePattern.Solid);
