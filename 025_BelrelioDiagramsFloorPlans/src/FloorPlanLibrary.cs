@@ -21,8 +21,7 @@ namespace Belrelio.Diagrams.FloorPlans
             var assembly = typeof(FloorPlanLibrary).GetTypeInfo().Assembly;
             // The resource name is the assembly's default namespace path plus the key and ".svg";
             // a key with no matching embedded file yields a null stream.
-            var response = new StreamReader(assembly.GetManifestResourceStream("Belrelio.Diagrams.FloorPlans.Library." + key + ".svg")).ReadToEnd();
-            return response;
+            return new StreamReader(assembly.GetManifestResourceStream("Belrelio.Diagrams.FloorPlans.Library." + key + ".svg")).ReadToEnd();
         }
     }
 }

@@ -69,8 +69,7 @@ namespace Belrelio.Diagrams.FloorPlans {
       i += name.Length + 2;
       int j = i;
       while(j < text.Length && text[j] >= '0' && text[j] <= '9') j++;
-      int k = int.Parse(text.Substring(i, j - i));
-      return k;
+      return int.Parse(text.Substring(i, j - i));
     }
     private static SvgData BuildSvgData(string key) {
       if (svgCache.ContainsKey(key)) return svgCache[key];

@@ -122,8 +122,7 @@ namespace Belrelio.Diagrams.FlowCharts
 		{
 			if (element.Elements == null || element.Elements.Count == 0)
 				return null;
-			EllipseCyclePart part = element.Elements[0] as EllipseCyclePart;
-			return part;
+			return element.Elements[0] as EllipseCyclePart;
 		}		
 	}
 }

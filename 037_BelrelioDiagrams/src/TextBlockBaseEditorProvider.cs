@@ -16,8 +16,7 @@ namespace Belrelio.Diagrams
     public override FrameworkElement CreateEditor(TextBlockBase element, string text)
     {
       if (!string.IsNullOrEmpty(text)) element.Text = text;
-      Grid pageContainer = CreatePageContainer(CreateRectangleContainer(element, CreateTextBox(element, !string.IsNullOrEmpty(text))));
-      return pageContainer;
+      return CreatePageContainer(CreateRectangleContainer(element, CreateTextBox(element, !string.IsNullOrEmpty(text))));
     }
 
     /// <summary>

@@ -19,8 +19,7 @@ namespace Belrelio.Diagrams.FloorPlans
                 element.Text = text;
             }
 
-            var panel = CreatePageContainer(CreateTextBox(element, !string.IsNullOrEmpty(text)));
-            return panel;
+            return CreatePageContainer(CreateTextBox(element, !string.IsNullOrEmpty(text)));
         }
 
         protected override void UpdateTextBoxPosition(FloorPlanDimensionBase element, Grid textBoxContainer, TextBox textBox)
