@@ -512,8 +512,8 @@ namespace Belrelio.Drawing
 
             // Index of the first grid line at or after the visible start, counted from the page
             // origin, so lines stay anchored to the model while panning.
-            int gridCoodinateCoordinateIndex = (int)Math.Ceiling((bounds.Location[direction] - Origin[direction]) / step);
-            double gridCoordinate = gridCoodinateCoordinateIndex * step + origin[direction];
+            int gridLineIndex = (int)Math.Ceiling((bounds.Location[direction] - Origin[direction]) / step);
+            double gridCoordinate = gridLineIndex * step + origin[direction];
 
             double end = bounds.Location[direction] + bounds.Size[direction];
 
@@ -522,12 +522,12 @@ namespace Belrelio.Drawing
                 Vector2D p1 = new Vector2D(direction, gridCoordinate, bounds.Location[perpendicular]);
                 Vector2D p2 = new Vector2D(direction, gridCoordinate, bounds.Location[perpendicular] + bounds.Size[perpendicular]);
                 Pen pen = gridPen;
-                if ((gridCoodinateCoordinateIndex % 5) != 0)
+                if ((gridLineIndex % 5) != 0)
                     pen = gridPen1;
 
                 context.DrawLine(p1, p2, pen);
-                gridCoodinateCoordinateIndex++;
-                gridCoordinate = gridCoodinateCoordinateIndex * step + origin[direction];
+                gridLineIndex++;
+                gridCoordinate = gridLineIndex * step + origin[direction];
             }
         }
     }
