@@ -83,7 +83,7 @@ namespace Belrelio.Diagrams
 
             AddItem(xcaption, xbarrow);
 
-            string xxx = Localize("RoundBentArrow", "Round bent arrow");
+            string roundCaption = Localize("RoundBentArrow", "Round bent arrow");
 
             BentArrow xbarrowr = new BentArrow();
             xbarrowr.StartPoint = new Vector2D(2, 16);
@@ -93,9 +93,9 @@ namespace Belrelio.Diagrams
             xbarrowr.DoubleSided = false;
 
             xbarrowr.IsRound = true;
-            AddItem(xxx, xbarrowr);
+            AddItem(roundCaption, xbarrowr);
 
-            string xxxx = Localize("ConstrictingBentArrow", "Constricting bent arrow");
+            string constrictingCaption = Localize("ConstrictingBentArrow", "Constricting bent arrow");
 
             BentArrow xbarrowk = new BentArrow();
             xbarrowk.StartPoint = new Vector2D(2, 16);
@@ -105,11 +105,11 @@ namespace Belrelio.Diagrams
             xbarrowk.DoubleSided = false;
 
             xbarrowk.IsConstriction = true;
-            AddItem(xxxx, xbarrowk);
+            AddItem(constrictingCaption, xbarrowk);
 
 
 
-            string xxxxx = Localize("ConstrictingRoundBentArrow", "Constricting round bent arrow");
+            string constrictingRoundCaption = Localize("ConstrictingRoundBentArrow", "Constricting round bent arrow");
 
             BentArrow xbarrowrr = new BentArrow();
             xbarrowrr.StartPoint = new Vector2D(2, 16);
@@ -120,7 +120,7 @@ namespace Belrelio.Diagrams
 
             xbarrowrr.IsRound = true;
             xbarrowrr.IsConstriction = true;
-            AddItem(xxxxx, xbarrowrr);
+            AddItem(constrictingRoundCaption, xbarrowrr);
 
             string xcaption2 = Localize("DoubleBentArrow", "Double bent arrow");
 
@@ -133,7 +133,7 @@ namespace Belrelio.Diagrams
 
             AddItem(xcaption2, xbarrow2);
 
-            string xxxx2 = Localize("DoubleRoundBentArrow", "Double round bent arrow");
+            string doubleRoundCaption = Localize("DoubleRoundBentArrow", "Double round bent arrow");
 
             BentArrow xbarrowr2 = new BentArrow();
             xbarrowr2.StartPoint = new Vector2D(2, 16);
@@ -143,7 +143,7 @@ namespace Belrelio.Diagrams
             xbarrowr2.DoubleSided = true;
 
             xbarrowr2.IsRound = true;
-            AddItem(xxxx2, xbarrowr2);
+            AddItem(doubleRoundCaption, xbarrowr2);
 
             string xcaption3 = Localize("LightningArrow", "Lightning arrow");
 
