@@ -36,7 +36,7 @@ namespace Belrelio
             {
                 var v1 = (p1 - p2);
                 var v2 = (p3 - p2);
-                if (v1.Length < 1e-9 || v2.Length < 1e-9)
+                if (v1.Length < Epsilon || v2.Length < Epsilon)
                     return 0;
                 // Clamping stops a cosine that rounding pushed past ±1 from turning Math.Acos into
                 // NaN.
@@ -50,7 +50,7 @@ namespace Belrelio
             /// </summary>
             public static double GetAngleInTriangle(double a, double b, double c)
             {
-                if (Math.Abs(b) < 1e-9 || Math.Abs(c) < 1e-9)
+                if (Math.Abs(b) < Epsilon || Math.Abs(c) < Epsilon)
                     return 0;
                 var cos = (b * b + c * c - a * a) / (2 * b * c);
                 return Math.Acos(MathUtilities.Clamp(cos, -1, 1));
@@ -105,7 +105,7 @@ namespace Belrelio
                 // distinct points. A duplicate of the first point would give a = b = 0, and every
                 // residual would then pass.
                 int start = 1;
-                for (; start < vectors.Length && vectors[0].Equals(vectors[start], 1e-9); start++)
+                for (; start < vectors.Length && vectors[0].Equals(vectors[start], Epsilon); start++)
                 { }
 
                 // все точки одинаковые
@@ -119,7 +119,7 @@ namespace Belrelio
                 double b = vectors[0].X - vectors[start].X;
                 double c = -(a * vectors[0].X + b * vectors[0].Y);
                 for (int i = start + 1; i < vectors.Length; i++)
-                    if (Math.Abs(a * vectors[i].X + b * vectors[i].Y + c) > 1e-9)
+                    if (Math.Abs(a * vectors[i].X + b * vectors[i].Y + c) > Epsilon)
                         return false;
                 return true;
             }
@@ -136,7 +136,7 @@ namespace Belrelio
                 double a2 = q2.Y - q1.Y;
                 double b2 = q1.X - q2.X;
                 double res = a1 * b2 - a2 * b1;
-                return Math.Abs(res) < 1e-9;
+                return Math.Abs(res) < Epsilon;
             }
 
             /// <summary>
@@ -147,7 +147,7 @@ namespace Belrelio
                 double c, distToStart;
                 c = (end - start).Length;
 
-                if (Math.Abs(c) < 1e-9)
+                if (Math.Abs(c) < Epsilon)
                     return 0;
 
                 distToStart = GetAngleBy3Points(point, start, end);
@@ -163,7 +163,7 @@ namespace Belrelio
                 double a, b, c, D;
                 a = (linePoint1 - linePoint2).Length;
 
-                if (a < 1e-9)
+                if (a < Epsilon)
                     return (point - linePoint1).Length;
 
                 b = linePoint2.Y - linePoint1.Y;
@@ -183,7 +183,7 @@ namespace Belrelio
                 double a, b, c, D;
                 a = (linePoint1 - linePoint2).Length;
 
-                if (a < 1e-9)
+                if (a < Epsilon)
                     return (point - linePoint1).Length;
 
                 b = linePoint2.Y - linePoint1.Y;
@@ -282,8 +282,8 @@ namespace Belrelio
 
                 // If a semi-axis is below 1e-9 or negative, only the centre itself counts as
                 // inside.
-                if (a < 1e-9 || b < 1e-9)
-                    return (center - point).Length < 1e-9;
+                if (a < Epsilon || b < Epsilon)
+                    return (center - point).Length < Epsilon;
 
                 reversedRotated = (point - center).Rotate(-angleInRadians);
                 aDist = Vector2D.DotProduct(reversedRotated, new Vector2D(a, 0).GetNormalized());
@@ -438,14 +438,14 @@ namespace Belrelio
                 {
                     // Widening by 1e-9 keeps a t equal to the last knot inside an interval. At an
                     // interior knot, both neighbouring intervals count.
-                    return (knots[d] - 1e-9 < t && t < knots[d + 1] + 1e-9) ? 1.0 : 0.0;
+                    return (knots[d] - Epsilon < t && t < knots[d + 1] + Epsilon) ? 1.0 : 0.0;
                 }
                 double a, b;
-                if (Math.Abs(knots[d + k] - knots[d]) > 1e-9)
+                if (Math.Abs(knots[d + k] - knots[d]) > Epsilon)
                     a = (t - knots[d]) / (knots[d + k] - knots[d]) * CoxDeBoor(knots, d, k - 1, t);
                 else
                     a = 0;
-                if (Math.Abs(knots[d + k + 1] - knots[d + 1]) > 1e-9)
+                if (Math.Abs(knots[d + k + 1] - knots[d + 1]) > Epsilon)
                     b = (knots[d + k + 1] - t) / (knots[d + k + 1] - knots[d + 1]) * CoxDeBoor(knots, d + 1, k - 1, t);
                 else
                     b = 0;
