@@ -215,8 +215,7 @@ namespace Belrelio.Drawing
             var maxX = System.Math.Max(System.Math.Max(topLeft.X, bottomLeft.X), System.Math.Max(bottomRight.X, topRight.X));
             var minY = System.Math.Min(System.Math.Min(topLeft.Y, bottomLeft.Y), System.Math.Min(bottomRight.Y, topRight.Y));
             var maxY = System.Math.Max(System.Math.Max(topLeft.Y, bottomLeft.Y), System.Math.Max(bottomRight.Y, topRight.Y));
-            var result = new Rectangle2D(minX, minY, maxX - minX, maxY - minY);
-            return result;
+            return new Rectangle2D(minX, minY, maxX - minX, maxY - minY);
         }
 
         /// <summary>
@@ -259,8 +258,7 @@ namespace Belrelio.Drawing
                         Vector2D center = transform.Apply(GetCenter());
                         var newSize = newBottomRight - newBottomLeft;
                         double newSizeX = newSize.Length;
-                        var sizeYTemp = newTopLeft - newBottomLeft;
-                        double newSizeY = sizeYTemp.Length;
+                        double newSizeY = (newTopLeft - newBottomLeft).Length;
                         Vector2D size = new Vector2D(newSizeX, newSizeY);
                         // Half the new size, turned by the old rotation, is taken back from the
                         // centre to reach the corner at relative (0,0).
@@ -281,12 +279,9 @@ namespace Belrelio.Drawing
                 var newSizeTemp = bottomRight - topLeft;
                 return new LogicalBounds(topLeft, new Vector2D(newSizeTemp.Length, 0), GeometryUtilities.ConvertToDegrees(newSizeTemp.Angle));
             }
-            var sizeXTemp1 = topLeft - bottomLeft;
-            var sizeX = sizeXTemp1.Length;
-            var sizeYTemp1 = bottomRight - bottomLeft;
-            var sizeY = sizeYTemp1.Length;
-            var diagonalTemp = topLeft - bottomRight;
-            var diagonal = diagonalTemp.Length;
+            var sizeX = (topLeft - bottomLeft).Length;
+            var sizeY = (bottomRight - bottomLeft).Length;
+            var diagonal = (topLeft - bottomRight).Length;
 
             // Rescales the two side lengths so their squares add up to the squared diagonal, as in
             // a right triangle. A skewed triangle is thereby pulled toward a rectangle.
@@ -302,13 +297,10 @@ namespace Belrelio.Drawing
             Vector2D corner = bottomLeft + cornerTemp.GetNormalized() * correction;
             bottomLeft = corner;
             LogicalBounds result = new LogicalBounds();
-            var resultTempVector = bottomRight - bottomLeft;
-            result.Rotation = GeometryUtilities.ConvertToDegrees(resultTempVector.Angle);
+            result.Rotation = GeometryUtilities.ConvertToDegrees((bottomRight - bottomLeft).Angle);
             result.Location = topLeft;
-            var resultTempVector1 = bottomRight - bottomLeft;
-            double newSizeX = resultTempVector1.Length;
-            var resultTempVector2 = bottomLeft - topLeft;
-            newSizeY = resultTempVector2.Length;
+            double newSizeX = (bottomRight - bottomLeft).Length;
+            newSizeY = (bottomLeft - topLeft).Length;
             Vector2D tmpVector1 = bottomRight - bottomLeft;
             Vector2D tmpVector2 = topLeft - bottomLeft;
             // A positive cross product means the corners are mirrored. Flipping the X size and
