@@ -42,17 +42,17 @@ namespace Belrelio
         {
             automatedProperties = new PropertyDataCollection();
             var definitions = AutomatedType.GetModelType(Type).Properties;
-            foreach (var atomatedProperty in definitions)
-                automatedProperties.Add(new AutomatedPropertyData(atomatedProperty));
+            foreach (var automatedProperty in definitions)
+                automatedProperties.Add(new AutomatedPropertyData(automatedProperty));
         }
 
         protected override IEnumerable<IPropertyData> GetPropertiesToSerialize(object target)
         {
             {
-                var atomated = target as Automated;
+                var automated = target as Automated;
                 // Automated properties come first, then the stored properties of the base
                 // serializer.
-                foreach (var property in atomated.GetDefinedProperties())
+                foreach (var property in automated.GetDefinedProperties())
                     yield return new AutomatedPropertyData(property);
                 foreach (var ns in base.GetPropertiesToSerialize(target))
                     yield return ns;

@@ -32,10 +32,10 @@ namespace Belrelio
         /// </summary>
         public static T ChangeAndSeal<T>(this T obj, Action<T> change) where T : Sealable
         {
-            T obj2 = obj.GetTypedClone();
-            change(obj2);
-            obj2.Seal();
-            return obj2;
+            T clone = obj.GetTypedClone();
+            change(clone);
+            clone.Seal();
+            return clone;
         }
     }
 }

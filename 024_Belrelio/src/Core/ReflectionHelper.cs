@@ -36,10 +36,10 @@ namespace Belrelio.Core
 			var properties = new Dictionary<string, PropertyInfo>();
 			propInfos[objType] = properties;
 
-			var pi1 = objType.GetRuntimeProperties().Where(w => w.Name == propertyName).FirstOrDefault();
-			properties[propertyName] = pi1;
+			var property = objType.GetRuntimeProperties().Where(w => w.Name == propertyName).FirstOrDefault();
+			properties[propertyName] = property;
 
-			return pi1;
+			return property;
 		}
 
 		public static MethodInfo GetMethod(this object obj, string methodName)
@@ -54,19 +54,19 @@ namespace Belrelio.Core
 				{
 					// First() throws when no method has this name; on overloads the first match is
 					// taken, so which overload comes back depends on the runtime's order.
-					var pi = objType.GetRuntimeMethods().Where(mm => mm.Name == methodName).First();
-					info[methodName] = pi;
-					return pi;
+					var mi = objType.GetRuntimeMethods().Where(mm => mm.Name == methodName).First();
+					info[methodName] = mi;
+					return mi;
 				}
 			}
 
 			var methods = new Dictionary<string, MethodInfo>();
 			methodInfos[objType] = methods;
 
-			var mi1 = objType.GetRuntimeMethods().Where(mm => mm.Name == methodName).First();
-			methods[methodName] = mi1;
+			var method = objType.GetRuntimeMethods().Where(mm => mm.Name == methodName).First();
+			methods[methodName] = method;
 
-			return mi1;
+			return method;
 		}
 
 		/// <summary>

@@ -64,8 +64,8 @@ public sealed class Polygon2D
             double lineLenght = (points[i] - points[prev]).Length;
             if (distance < d + lineLenght)
             {
-                double tph = distance - d;
-                return points[prev] + tph / lineLenght * (points[i] - points[prev]);
+                double segmentDistance = distance - d;
+                return points[prev] + segmentDistance / lineLenght * (points[i] - points[prev]);
             }
 
             d += lineLenght;

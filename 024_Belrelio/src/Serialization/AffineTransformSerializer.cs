@@ -13,14 +13,14 @@ namespace Belrelio.Serialization
 		public override object FromAttribute(string value, ISerializationContext context)
 		{
 			// Fewer than six parts throws IndexOutOfRangeException. Extra parts are ignored.
-			var parts1 = value.Split (new char[]{ ';' });
+			var parts = value.Split (new char[]{ ';' });
 
-			return new AffineTransform(Xml.XmlConvert.ToDouble (parts1[0]), 
-									   Xml.XmlConvert.ToDouble (parts1[1]),
-									   Xml.XmlConvert.ToDouble (parts1[2]),
-									   Xml.XmlConvert.ToDouble (parts1[3]), 
-									   Xml.XmlConvert.ToDouble (parts1[4]), 
-									   Xml.XmlConvert.ToDouble (parts1[5]));
+			return new AffineTransform(Xml.XmlConvert.ToDouble (parts[0]), 
+									   Xml.XmlConvert.ToDouble (parts[1]),
+									   Xml.XmlConvert.ToDouble (parts[2]),
+									   Xml.XmlConvert.ToDouble (parts[3]), 
+									   Xml.XmlConvert.ToDouble (parts[4]), 
+									   Xml.XmlConvert.ToDouble (parts[5]));
 		}
 
 		public override string ToAttribute(object value, ISerializationContext context)

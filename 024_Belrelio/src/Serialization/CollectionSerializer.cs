@@ -54,9 +54,9 @@ namespace Belrelio.Serialization
                         // Each child names its concrete type in the "type" attribute, which the
                         // context maps back to a Type.
                         Type t = context.GetTypeByName(reader.GetAttribute(typeAttributeName));
-                        object osw = null;
-                        context.GetSerializer(t).Deserialize(ref osw, reader, t, context);
-                        list.Add(osw);
+                        object item = null;
+                        context.GetSerializer(t).Deserialize(ref item, reader, t, context);
+                        list.Add(item);
                     }
 
                 }
