@@ -16,8 +16,8 @@ namespace Belrelio
         Dictionary<Type, object> objects = new Dictionary<Type, object>();
         Dictionary<Type, Func<object>> factories = new Dictionary<Type, Func<object>>();
 
-        Dictionary<Type, IDispatchProvider> dispathCollection = new Dictionary<Type, IDispatchProvider>();
-        Dictionary<Type, DispatchMetadata> metadate = new Dictionary<Type, DispatchMetadata>();
+        Dictionary<Type, IDispatchProvider> dispatchProviders = new Dictionary<Type, IDispatchProvider>();
+        Dictionary<Type, DispatchMetadata> metadata = new Dictionary<Type, DispatchMetadata>();
 
         public Container()
         {
@@ -152,7 +152,7 @@ namespace Belrelio
 
             // On a miss, the parent's provider is copied as a new provider of the same type bound
             // to this container and cached here, so later lookups skip the parent.
-            if (!dispathCollection.TryGetValue(interfaceType, out provider))
+            if (!dispatchProviders.TryGetValue(interfaceType, out provider))
             {
                 var parentContainer = this.ParentContainer as Container;
                 if (parentContainer != null)
@@ -180,7 +180,7 @@ namespace Belrelio
         {
             // Metadata is created once per interface, chained to the parent's metadata so parent
             // registrations can be seen from the child.
-            return metadate.GetOrCreate(interfaceType, t => 
+            return metadata.GetOrCreate(interfaceType, t => 
             {
                 var container = this.ParentContainer as Container;
                 var parentMetadata =
@@ -207,7 +207,7 @@ namespace Belrelio
                     ) as IDispatchProvider;
 
             // Add throws if this interface already has a provider in this container.
-            dispathCollection.Add(interfaceType, provider);
+            dispatchProviders.Add(interfaceType, provider);
 
             return provider;
         }
