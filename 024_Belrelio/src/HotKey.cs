@@ -64,7 +64,7 @@ namespace Belrelio
         public object CommandParameter
         {
             // Passed through unchanged; any object or null is accepted.
-            get { return (object)GetValue(CommandParameterProperty); }
+            get { return GetValue(CommandParameterProperty); }
             set { SetValue(CommandParameterProperty, value); }
         }    
     }
