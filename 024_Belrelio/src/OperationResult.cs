@@ -271,8 +271,7 @@ namespace Belrelio
       AsyncOperationResult<T> result = new AsyncOperationResult<T>();
       try
       {
-        T actualResult = func();
-        result.OnReturn(actualResult);
+        result.OnReturn(func());
       }
       catch (Exception exc)
       {

@@ -143,8 +143,7 @@ namespace Belrelio {
 					for (int k = topNum; k < bottomNum; k++) {
 						// The cell index is column-major over intervals: j is always below width,
 						// because FindRight returns at most x.Count-1.
-						int calNum = j + k * width;
-						exist[calNum].Add(i);
+						exist[j + k * width].Add(i);
 					}
 				}
 			}
