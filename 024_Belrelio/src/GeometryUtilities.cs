@@ -225,8 +225,7 @@ namespace Belrelio
             public static Vector2D Mirror(Vector2D a1, Vector2D a2, Vector2D b1)
             {
                 double bAngle = (b1 - a1).Angle - (a2 - a1).Angle;
-                var res = a2 + (a1 - a2).Rotate(-bAngle).GetReScaleVector((b1 - a1).Length);
-                return res;
+                return a2 + (a1 - a2).Rotate(-bAngle).GetReScaleVector((b1 - a1).Length);
             }
 
             #endregion

@@ -43,8 +43,7 @@ namespace Belrelio
 
 		public bool Equals(Rectangle2D rectangle, double delta)
 		{
-			var a = Location;
-			return a.Equals(rectangle.Location, delta) && Size.Equals(rectangle.Size, delta);
+			return Location.Equals(rectangle.Location, delta) && Size.Equals(rectangle.Size, delta);
 		}
 
 		//Intersection

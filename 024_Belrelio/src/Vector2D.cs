@@ -282,10 +282,7 @@ namespace Belrelio
       Vector2D afterRotation = Vector2D.FromPolar(vectorToPivot.Length, vectorToPivot.Angle + angle);
 
       // New coordinates in terms of the counted rotation
-      Vector2D result = afterRotation + pivot;
-
-      // Return the counted rotation
-      return result;
+      return afterRotation + pivot;
     }
 
     public static Vector2D RotateAt(Vector2D point, Vector2D pivot, double angle)
@@ -296,10 +293,7 @@ namespace Belrelio
       Vector2D afterRotation = Vector2D.FromPolar(vectorToPivot.Length, vectorToPivot.Angle + angle);
 
       // New coordinates in terms of the counted rotation
-      Vector2D result = afterRotation + pivot;
-
-      // Return the counted rotation
-      return result;
+      return afterRotation + pivot;
     }
 
     /// <summary>
