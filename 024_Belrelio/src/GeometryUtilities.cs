@@ -144,15 +144,15 @@ namespace Belrelio
             /// </summary>
             public static double GetParamOfPointOnLine(this Vector2D start, Vector2D end, Vector2D point)
             {
-                double c, distToStart;
+                double c, angleAtStart;
                 c = (end - start).Length;
 
                 if (Math.Abs(c) < Epsilon)
                     return 0;
 
-                distToStart = GetAngleBy3Points(point, start, end);
+                angleAtStart = GetAngleBy3Points(point, start, end);
 
-                return (point - start).Length * Math.Cos(distToStart) / c;
+                return (point - start).Length * Math.Cos(angleAtStart) / c;
             }
 
             /// <summary>
@@ -246,22 +246,22 @@ namespace Belrelio
             {
                 bool hasValidPoints = false;
                 double minX = double.NaN, minY = double.NaN, maxX = double.NaN, maxY = double.NaN;
-                foreach (var curPoints in points)
+                foreach (var point in points)
                 {
                     // The first point seeds the extremes because Math.Min and Math.Max would carry
                     // the NaN initial values through every step.
                     if (!hasValidPoints)
                     {
-                        minX = maxX = curPoints.X;
-                        minY = maxY = curPoints.Y;
+                        minX = maxX = point.X;
+                        minY = maxY = point.Y;
                         hasValidPoints = true;
                     }
                     else
                     {
-                        minX = Math.Min(minX, curPoints.X);
-                        minY = Math.Min(minY, curPoints.Y);
-                        maxX = Math.Max(maxX, curPoints.X);
-                        maxY = Math.Max(maxY, curPoints.Y);
+                        minX = Math.Min(minX, point.X);
+                        minY = Math.Min(minY, point.Y);
+                        maxX = Math.Max(maxX, point.X);
+                        maxY = Math.Max(maxY, point.Y);
                     }
                 }
 
