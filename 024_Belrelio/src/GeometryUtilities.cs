@@ -750,7 +750,7 @@ namespace Belrelio
             /// </summary>
             public static AffineTransform Concatenate(AffineTransform a, AffineTransform b)
             {
-                AffineTransform c = new AffineTransform()
+                return new AffineTransform()
                     {
                         M00 = a.M00 * b.M00 + a.M10 * b.M01,
                         M01 = a.M01 * b.M00 + a.M11 * b.M01,
@@ -759,7 +759,6 @@ namespace Belrelio
                         M11 = a.M01 * b.M10 + a.M11 * b.M11,
                         M12 = a.M02 * b.M10 + a.M12 * b.M11 + b.M12,
                     };
-                return c;
             }
 
             public static AffineTransform operator *(AffineTransform a, AffineTransform b)
