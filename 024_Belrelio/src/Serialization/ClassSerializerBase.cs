@@ -124,15 +124,13 @@ namespace Belrelio.Serialization
 			// Add default properties
 			properties = new PropertyDataCollection();
 
-			var typeinfo = this.Type;
-			foreach (var pi in typeinfo.GetRuntimeProperties())
+			foreach (var pi in this.Type.GetRuntimeProperties())
 			{
 				var attr = pi.GetCustomAttribute<StoredPropertyAttribute>();
 
 				if (attr != null)
 				{
-					var propData = CreatePropertyData(pi.Name, pi.PropertyType, this.Type, attr);
-					properties.Add(propData);
+					properties.Add(CreatePropertyData(pi.Name, pi.PropertyType, this.Type, attr));
 				}
 			}
 		}
@@ -227,8 +225,7 @@ namespace Belrelio.Serialization
 
 					if (reader.NodeType == XmlNodeType.Element)
 					{
-						var name = reader.Name;
-						var prop = GetProperty(name);
+						var prop = GetProperty(reader.Name);
 
 						if (prop != null)
 						{
