@@ -41,13 +41,13 @@ namespace Belrelio.Serialization
             object newObject = Activator.CreateInstance(type);
             RegisterObjectId(context, idAttribute, newObject);
 
-            var smartContext = newObject as ISupportDeserialization;
-            if (smartContext != null)
+            var deserializable = newObject as ISupportDeserialization;
+            if (deserializable != null)
             {
                 // The context is told about the object before BeginDeserialization, so it can
                 // later finish every object that opted in.
-                context.AddSupportDeserialization(smartContext);
-                smartContext.BeginDeserialization();
+                context.AddSupportDeserialization(deserializable);
+                deserializable.BeginDeserialization();
             }
 
             DeserializeInternal(
