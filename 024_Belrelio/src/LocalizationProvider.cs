@@ -51,26 +51,26 @@ namespace Belrelio
                 if (fileStack[i].ContainsString(sectionName, stringName))
                 {
                     // Literal backslash-n sequences in the stored text become real line breaks.
-                    return Correccting(fileStack[i].GetString(sectionName, stringName, defaultValue));
+                    return UnescapeNewLines(fileStack[i].GetString(sectionName, stringName, defaultValue));
                 }               
             }
 
             // Names found in no file are recorded once, keyed by string name only.
-            if (!this.hash.Contains(stringName))
+            if (!this.missingStrings.Contains(stringName))
             {
-                this.hash.Add(stringName);               
+                this.missingStrings.Add(stringName);               
             }
 
             return defaultValue;
         }
 
-        private string Correccting(string value)
+        private string UnescapeNewLines(string value)
         {
             return value.Replace("\\n", "\n");
         }
 
         private readonly Dictionary<string, List<LocalizationFile>> files = new Dictionary<string, List<LocalizationFile>>();
 
-        private System.Collections.Generic.HashSet<string> hash = new System.Collections.Generic.HashSet<string>();
+        private System.Collections.Generic.HashSet<string> missingStrings = new System.Collections.Generic.HashSet<string>();
     }
 }
