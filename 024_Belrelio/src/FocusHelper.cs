@@ -42,31 +42,31 @@ namespace Belrelio
         /// <returns></returns>
         public static Control GetFirstFocusTarget(FrameworkElement element)
         {
-            Control fe = element as Control;
+            Control control = element as Control;
 
-            if (fe != null)
+            if (control != null)
             {
                 // A control that cannot take focus is skipped, but its children are still
                 // searched.
-                if (fe.IsTabStop && fe.IsEnabled && fe.Visibility == Visibility.Visible)
+                if (control.IsTabStop && control.IsEnabled && control.Visibility == Visibility.Visible)
                 { 
-                    return fe;
+                    return control;
                 }
             }            
             
             // Depth-first in child order, so the first focusable control in visual order wins.
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(element); ++i)
             {
-                FrameworkElement f = VisualTreeHelper.GetChild(element, i) as FrameworkElement;
+                FrameworkElement child = VisualTreeHelper.GetChild(element, i) as FrameworkElement;
 
                 // Collapsed subtrees are skipped entirely.
-                if (f.Visibility == Visibility.Visible)
+                if (child.Visibility == Visibility.Visible)
                 {
-                    Control subFe = GetFirstFocusTarget(f);
+                    Control childTarget = GetFirstFocusTarget(child);
 
-                    if (subFe != null)
+                    if (childTarget != null)
                     {
-                        return subFe;
+                        return childTarget;
                     }
                 }
             }
@@ -80,11 +80,11 @@ namespace Belrelio
         /// <param name="element">The element.</param>
         public static void SetFocus(FrameworkElement element)
         {
-            Control fe = GetFirstFocusTarget(element);
+            Control target = GetFirstFocusTarget(element);
 
-            if (fe != null)
+            if (target != null)
             {
-                fe.Focus();
+                target.Focus();
             }                            
         }
 

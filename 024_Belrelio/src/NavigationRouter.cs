@@ -20,13 +20,13 @@ namespace Belrelio
         /// </summary>
         public void Register(Assembly assembly)
         {
-            var atrList = from type in assembly.GetTypes()
+            var routes = from type in assembly.GetTypes()
                           let atr = Attribute.GetCustomAttribute(type, typeof(ViewAttribute)) as ViewAttribute
                           where atr != null
                           select new NavigationRoute { ControlType = type, LinkType = atr.LinkType };
 
-            foreach (var atr in atrList)
-                _Routes.Add(atr);
+            foreach (var route in routes)
+                _Routes.Add(route);
         }
 
         public void Register(Type type)
@@ -121,9 +121,9 @@ namespace Belrelio
                 Type linkType = null;
                 var parameters = new Dictionary<string, string>();
 
-                var parr = url.Split('?');
-                string linkName = parr[0];
-                string query = parr.Length > 1 ? parr[1] : null;
+                var urlParts = url.Split('?');
+                string linkName = urlParts[0];
+                string query = urlParts.Length > 1 ? urlParts[1] : null;
                 if (query != null)
                 {
                     var expArr = query.Split('&');
