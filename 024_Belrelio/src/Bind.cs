@@ -29,12 +29,12 @@ namespace Belrelio
             if (e.NodeType == ExpressionType.Equal)
             {
                 // The left side is the target and the right side is the source.
-                PropertyBind property = new PropertyBind(e.Left, e.Right, twoWay, trigger, bindBack);
+                PropertyBind bind = new PropertyBind(e.Left, e.Right, twoWay, trigger, bindBack);
                 if (apply)
                 {
-                    property.ApplyAndSubscribe();
+                    bind.ApplyAndSubscribe();
                 }
-                return property;
+                return bind;
             }
             throw new InvalidOperationException();
         }
