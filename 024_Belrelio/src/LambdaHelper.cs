@@ -42,14 +42,14 @@ namespace Belrelio
         public static Action<TOwnerType, TPropertyType> CreateSetter<TOwnerType, TPropertyType>(Expression<Func<TOwnerType, TPropertyType>> propertySelector)
         {
             MemberExpression member = GetMember(propertySelector);
-            var excludeExpr = (member.Member as PropertyInfo);
+            var property = (member.Member as PropertyInfo);
 
             var instanceParameter = Expression.Parameter(typeof(TOwnerType), "arg1");
             var valueParameter = Expression.Parameter(typeof(TPropertyType), "arg2");
 
             // The property is applied to the owner parameter itself and must be writable.
             // Otherwise Expression.Property or Expression.Assign throws.
-            var assignExpr = Expression.Assign(Expression.Property(instanceParameter, excludeExpr), valueParameter);
+            var assignExpr = Expression.Assign(Expression.Property(instanceParameter, property), valueParameter);
 
             var lambdaAssign = Expression.Lambda<Action<TOwnerType, TPropertyType>>(assignExpr, instanceParameter, valueParameter);
             var action = lambdaAssign.Compile();
