@@ -52,9 +52,7 @@ namespace Belrelio
             var assignExpr = Expression.Assign(Expression.Property(instanceParameter, property), valueParameter);
 
             var lambdaAssign = Expression.Lambda<Action<TOwnerType, TPropertyType>>(assignExpr, instanceParameter, valueParameter);
-            var action = lambdaAssign.Compile();
-
-            return action;
+            return lambdaAssign.Compile();
         }
     }
 }
