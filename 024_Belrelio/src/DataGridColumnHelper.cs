@@ -28,9 +28,9 @@ namespace Belrelio
 
         private static void OnBindableHeaderChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            DataGridColumn columnHeader = (DataGridColumn)d;
+            DataGridColumn column = (DataGridColumn)d;
 
-            columnHeader.Header = e.NewValue;
+            column.Header = e.NewValue;
         }
     }
 }
