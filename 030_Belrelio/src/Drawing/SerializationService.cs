@@ -64,8 +64,7 @@ namespace Belrelio.Drawing
 			// A null blob storage is passed, so content that needs binary blobs can only
 			// round-trip through the package methods.
 			var read = XmlReader.Create(new StringReader(data));
-			object result = reader.Deserialize(read, null);
-			return result;
+			return reader.Deserialize(read, null);
 		}
 
 		/// <summary>
@@ -90,8 +89,7 @@ namespace Belrelio.Drawing
 		public object ReadFromStream(Stream stream)
 		{
 			Serializer reader = new Serializer(this.Metadata);
-			object result = reader.Deserialize(XmlReader.Create(stream), null);
-			return result;
+			return reader.Deserialize(XmlReader.Create(stream), null);
 		}
 
 		/// <summary>

@@ -64,8 +64,7 @@ namespace Belrelio.Serialization
 
 		private Object Deserialize(XmlReader reader, SerializationContext context)
 		{
-			var n = reader.GetAttribute("type");
-			var t = context.GetTypeByName(n);
+			var t = context.GetTypeByName(reader.GetAttribute("type"));
 			Object result = null;
 			context.GetSerializer(t).Deserialize(ref result, reader, t, context);
 			// Setters queued while reading run only after the whole tree exists, then
