@@ -778,7 +778,7 @@ namespace Belrelio
             }
 #if WPF
             /// <summary>
-            /// Автоматическое преобразование в Trasform, требуется для нормального использования в Silverlight
+            /// Автоматическое преобразование в Transform, требуется для нормального использования в Silverlight
             /// </summary>
             public static implicit operator System.Windows.Media.Transform(AffineTransform affineTransform)
             {
