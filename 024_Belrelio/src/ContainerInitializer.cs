@@ -44,14 +44,14 @@ namespace Belrelio
 
         public void Register(Type type)
         {
-            foreach (var v in TypeRegisterServices)
-                v.Register(type);
+            foreach (var service in TypeRegisterServices)
+                service.Register(type);
         }
 
         public void Register(Assembly assembly)
         {
-            foreach (var v in TypeRegisterServices)
-                v.Register(assembly);
+            foreach (var service in TypeRegisterServices)
+                service.Register(assembly);
         }
     }
 }
