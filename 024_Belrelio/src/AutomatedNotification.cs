@@ -20,9 +20,9 @@ namespace Belrelio
 		{
 			// A receiver of any other type is silently skipped, so sending to a mixed set of
 			// receivers never throws.
-			TReceiver atReceiver = receiver as TReceiver;
-			if (atReceiver != null)
-				ReceiveOverride(atReceiver);
+			TReceiver typedReceiver = receiver as TReceiver;
+			if (typedReceiver != null)
+				ReceiveOverride(typedReceiver);
 		}
 		
 		/// <summary>
