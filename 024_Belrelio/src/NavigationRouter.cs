@@ -34,8 +34,7 @@ namespace Belrelio
             var atr = Attribute.GetCustomAttribute(type, typeof(ViewAttribute)) as ViewAttribute;
             if (atr != null)
             {
-                var route = new NavigationRoute {ControlType = type, LinkType = atr.LinkType};
-                _Routes.Add(route);
+                _Routes.Add(new NavigationRoute {ControlType = type, LinkType = atr.LinkType});
             }
         }
 

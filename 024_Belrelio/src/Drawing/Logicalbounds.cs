@@ -339,8 +339,7 @@ namespace Belrelio.Drawing
 
             var location = new Vector2D(minX, minY).Rotate(rotationRadians);
             var size = new Vector2D(sizeX, sizeY);
-            var newBounds = new LogicalBounds(location, size, GeometryUtilities.ConvertToDegrees(rotationRadians));
-            return newBounds;
+            return new LogicalBounds(location, size, GeometryUtilities.ConvertToDegrees(rotationRadians));
         }
 
         /// <summary>
