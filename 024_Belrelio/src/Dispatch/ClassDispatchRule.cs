@@ -49,19 +49,19 @@ namespace Belrelio.Dispatch
         /// </summary>
         /// <param name="key">The key.</param>
         /// <returns>The precedence.</returns>
-        public override int GetPrecendence(object key)
+        public override int GetPrecedence(object key)
         {
-            int precendence = 0;
+            int precedence = 0;
             Type keyType = key as Type ?? key.GetType();
             // Valid only after Match; otherwise keyType reaches null and throws. Rule Base, key C
             // : B : Base gives 2.
             while (keyType != this.Type)
             {
                 keyType = keyType.BaseType;
-                precendence++;
+                precedence++;
             }
 
-            return precendence;
+            return precedence;
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Belrelio.Dispatch
 			// rules first and parent rules last. The result is empty when nothing matches.
 			var typeSequence = GetRules()
 				.Where(rule => rule.Rule.Match(key))
-				.OrderByDescending(rule => rule.Rule.GetPrecendence(key))
+				.OrderByDescending(rule => rule.Rule.GetPrecedence(key))
 				.Select(rule => rule.Type);
 
 			return typeSequence.Reverse().ToList();

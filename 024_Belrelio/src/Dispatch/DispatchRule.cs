@@ -6,7 +6,7 @@ namespace Belrelio.Dispatch
 	internal abstract class DispatchRule
 	{
 		public abstract bool Match(object key);
-		public abstract int GetPrecendence(object key);
+		public abstract int GetPrecedence(object key);
 	}
 
 	[ExcludeDocumentation]
@@ -27,7 +27,7 @@ namespace Belrelio.Dispatch
 			return Type.IsAssignableFrom(type);
 		}
 		
-		public override int GetPrecendence(object key)
+		public override int GetPrecedence(object key)
 		{
 			var prec = 0;
 			var type = (key as Type) ?? key.GetType();
