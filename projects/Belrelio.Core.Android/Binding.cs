@@ -207,7 +207,7 @@ namespace Belrelio.Core
             MethodInfo method = owner.GetType().GetMethods().FirstOrDefault(m => m.Name == member);
             if (method != null)
             {
-                object[] args = method.GetParameters().Select(p => p.ParameterType == typeof(string) ? (object)ActionName : Target).ToArray();
+                object[] args = method.GetParameters().Select(p => p.ParameterType == typeof(string) ? ActionName : Target).ToArray();
                 method.Invoke(owner, args);
             }
         }
