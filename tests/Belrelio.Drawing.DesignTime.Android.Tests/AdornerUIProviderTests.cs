@@ -47,7 +47,7 @@ namespace Belrelio.Drawing.DesignTime.Tests
             document.Pages.Add(new Page { PaperSize = PaperSize.A4 });
             document.Pages[0].Elements.Add(new RectangleBlock { Location = new Vector2D(100, 100), Size = new Vector2D(100, 50) });
             DocumentModel model = new DocumentModel(c, document, "");
-            PageViewModel view = (PageViewModel)(object)model.ViewModel;
+            PageViewModel view = (PageViewModel)model.ViewModel;
             view.DrawingView = new TouchScreen();
             view.ClientSize = new Vector2D(800, 600);
             model.SelectionService.Select(model.Page.Elements[0], SelectionMode.Add);
