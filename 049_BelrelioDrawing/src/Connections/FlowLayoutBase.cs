@@ -55,7 +55,7 @@ namespace Belrelio.Drawing.Connections
                 {
                     // Only connectors owned by this node whose connection starts here are counted,
                     // so each link is an edge out of its start node.
-                    if ((object)connector.Master == currenNode)
+                    if (connector.Master == currenNode)
                     {
                         var connection = connector.Slave as IConnection;
 

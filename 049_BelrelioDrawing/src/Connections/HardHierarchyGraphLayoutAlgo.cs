@@ -235,9 +235,8 @@ class HardHierarchyGraphLayoutAlgo : TreeGraphLayoutAlgo<HardHierarchyGraphLayou
                 var nearestEnough = true;
                 foreach (var u in structure[level])
                 {
-                    // The cast makes this a reference comparison, so the vertex does not test
-                    // against itself.
-                    if ((object)v != u)
+                    // The vertex does not test against itself.
+                    if (v != u)
                     {
                         nearestEnough &= 
                             Math.Abs(u.Point[direction2] - newPos[direction2])

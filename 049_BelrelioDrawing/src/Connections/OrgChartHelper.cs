@@ -303,7 +303,7 @@ namespace Belrelio.Drawing.Connections
                                 connector1.Disconnect();
                                 connector2.Disconnect();
                                 if (connection.Parent != null)
-                                    connection.Parent.Elements.Remove((IDrawingElement)connection);
+                                    connection.Parent.Elements.Remove(connection);
                             }
                         }
                     }

@@ -182,8 +182,8 @@ public class OrgChartLayoutEngine {
         var transformer1 = OrgChartHelper.GetTransformer(container, element1);
         var transformer2 = OrgChartHelper.GetTransformer(container, element2);
 
-        var p1 = (Vector2D)element1.GetBoundingBox().Center;
-        var p2 = (Vector2D)element2.GetBoundingBox().Center;
+        var p1 = element1.GetBoundingBox().Center;
+        var p2 = element2.GetBoundingBox().Center;
 
         transformer1.Move(p2 - p1);
         transformer2.Move(p1 - p2);
