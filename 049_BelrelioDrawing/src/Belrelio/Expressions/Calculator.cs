@@ -80,7 +80,7 @@ namespace Belrelio.Expressions
         {
             // Number text is parsed with the invariant culture, so the decimal separator is always
             // '.'.
-            return double.Parse(constant.Value as string, CultureInfo.InvariantCulture);
+            return double.Parse(constant.Value, CultureInfo.InvariantCulture);
         }
 
         public object Calculate(EqualsOperator equalsOperator,
