@@ -45,8 +45,7 @@ namespace Belrelio.Drawing
                 var height = maxY - minY;
                 var loc = new Vector2D(minX, minY).Rotate(rotationRadians);
                 var size = new Vector2D(width, height);
-                var result = new LogicalBounds(loc, size, rotationRadians.ConvertToDegrees());
-                return result;
+                return new LogicalBounds(loc, size, rotationRadians.ConvertToDegrees());
             }
         }
     }

@@ -453,8 +453,7 @@ namespace Belrelio.Drawing
         {
             if(this.DrawingView != null)
             {
-                IDrawingElement element = this.Projector.HitTest(this.GetRootElement(), point, tolerance, this.DrawingView.HitTestContext);
-                return element;
+                return this.Projector.HitTest(this.GetRootElement(), point, tolerance, this.DrawingView.HitTestContext);
             }
             return null;
         }
@@ -463,8 +462,7 @@ namespace Belrelio.Drawing
         {
             if(this.DrawingView != null)
             {
-                IEnumerable<IDrawingElement> elements = this.Projector.HitTestAll(this.GetRootElement(), point, tolerance, this.DrawingView.HitTestContext);
-                return elements;
+                return this.Projector.HitTestAll(this.GetRootElement(), point, tolerance, this.DrawingView.HitTestContext);
             }
             return Enumerable.Empty<IDrawingElement>();
         }
