@@ -107,7 +107,7 @@ namespace Belrelio.Drawing
 			angles.Sort();
 			// Wraps the first angle around by 2π so the gap between the last and first vertex is
 			// also measured.
-			angles.Add(angles[0] + 6.283185307179586);
+			angles.Add(angles[0] + 2 * Math.PI);
 			double maxRad = 0.0;
 			double rotationRad = 0.0;
 			for (int i = 0; i < angles.Count - 1; i++)
@@ -156,7 +156,7 @@ namespace Belrelio.Drawing
 			// Maps p1 to the origin and turns p1→p2 onto the +Y axis, which reduces the problem to
 			// crossing the vertical line x = 0. Without rotation, a zero-length segment only
 			// translates.
-			AffineTransform rotation = ((p1 - p2).Length > Eps) ? (AffineTransform.CreateRotateTransform(p1, 1.5707963267948966 - (p2 - p1).Angle) * AffineTransform.CreateTranslateTransform(-p1)) : AffineTransform.CreateTranslateTransform(-p1);
+			AffineTransform rotation = ((p1 - p2).Length > Eps) ? (AffineTransform.CreateRotateTransform(p1, Math.PI / 2 - (p2 - p1).Angle) * AffineTransform.CreateTranslateTransform(-p1)) : AffineTransform.CreateTranslateTransform(-p1);
 
 			start = rotation.Apply(start);
 			cp1 = rotation.Apply(cp1);
@@ -317,29 +317,29 @@ namespace Belrelio.Drawing
 
         private static bool IsMore(double value1, double value2)
         {
-	        return value1 - 1e-9 > value2;
+	        return value1 - Eps > value2;
         }
 
         private static bool IsMoreEq(double value1, double value2)
         {
 	        // Tolerant comparisons: values within 1e-9 count as equal, so interval ends are
 	        // inclusive.
-	        return value1 + 1e-9 > value2;
+	        return value1 + Eps > value2;
         }
 
         private static bool IsLess(double value1, double value2)
         {
-	        return value2 - 1e-9 > value1;
+	        return value2 - Eps > value1;
         }
 
         private static bool IsLessEq(double value1, double value2)
         {
-	        return value2 + 1e-9 > value1;
+	        return value2 + Eps > value1;
         }
 
         private static bool IsEq(double value1, double value2)
         {
-	        return Math.Abs(value1 - value2) < 1e-9;
+	        return Math.Abs(value1 - value2) < Eps;
         }
 
         private static bool IsZero(double value)
