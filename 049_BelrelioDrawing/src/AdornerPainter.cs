@@ -12,7 +12,7 @@ namespace Belrelio.Drawing
         static readonly FillPattern textBackFill = new SolidFill(Color.FromArgb(192, 0, 0, 0));
         static readonly FillPattern textFill = FillPattern.White;
         static readonly FillPattern lassoFill = new SolidFill(Color.FromArgb(30, 0, 0, 255));
-        static readonly Pen lassoPen = new Pen(new SolidFill(Color.FromArgb(255, 0, 0, 255)), 1, LinePattern.Dash, 0, StrokeCap.Round, StrokeJoin.Round);
+        static readonly Pen lassoPen = new Pen(new SolidFill(Color.Blue), 1, LinePattern.Dash, 0, StrokeCap.Round, StrokeJoin.Round);
         static readonly Pen linePen = new Pen(new SolidFill(Color.DarkGray), 1, LinePattern.Dash, 0, StrokeCap.Round, StrokeJoin.Round);
         static readonly Pen linePen1 = new Pen(new SolidFill(Color.DarkGray), 1, LinePattern.Solid, 0, StrokeCap.Round, StrokeJoin.Round);
         static readonly Pen snapLinePen = new Pen(new SolidFill(Color.BlueViolet), 1, LinePattern.Solid, 0, StrokeCap.Round, StrokeJoin.Round);

@@ -13,7 +13,7 @@ public class SelectPathOperation(IContainer container, bool selectMany) : Operat
     private HashSet<IDrawingElement?>? toSelect;
     private List<Vector2D>? points;
     private DrawingPathGeometry? geometry;
-    private Pen pen = new Pen(new SolidFill(Color.FromArgb(255, 0, 0, 255)), 1, LinePattern.Dash, 0.0);
+    private Pen pen = new Pen(new SolidFill(Color.Blue), 1, LinePattern.Dash, 0.0);
 
     protected override void OnStartOperation(MouseData data)
     {
