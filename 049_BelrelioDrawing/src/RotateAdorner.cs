@@ -119,13 +119,13 @@ namespace Belrelio.Drawing
                 double angle = (this.pivot - p).Angle - (System.Math.PI / 2);
                 if (data.ShiftPressed)
                 {
-                    // round to 0.08726646259971647 (5 degrees)
-                    angle = 0.08726646259971647 * System.Math.Round(angle / 0.08726646259971647);
+                    // round to 5 degrees
+                    angle = System.Math.PI / 36 * System.Math.Round(angle / (System.Math.PI / 36));
                 }
                 else if (data.CtrlPressed)
                 {
-                    // round to 0.7853981633974483 (45 degrees)
-                    angle = 0.7853981633974483 * System.Math.Round(angle / 0.7853981633974483);
+                    // round to 45 degrees
+                    angle = System.Math.PI / 4 * System.Math.Round(angle / (System.Math.PI / 4));
                 }
                 
                 this.MoveBehaviour.Rotate(this.pivot, angle - deltaAngle);
