@@ -292,9 +292,9 @@ namespace Belrelio.Drawing
             pen = pen ?? Pen.Blue;
             context.DrawLine(center - Vector2D.FromPolar(radius, 0d.ConvertToRadians()), center + Vector2D.FromPolar(radius, 0d.ConvertToRadians()), pen);
             context.DrawLine(center - Vector2D.FromPolar(radius, 90d.ConvertToRadians()), center + Vector2D.FromPolar(radius, 90d.ConvertToRadians()), pen);
-            for (int Mangle = 0; Mangle < 4; Mangle++)
+            for (int i = 0; i < 4; i++)
             {
-                int angle = 90 * Mangle;
+                int angle = 90 * i;
                 var pt1 = center + Vector2D.FromPolar(radius, ((double)angle).ConvertToRadians());
                 var pt1c = pt1 + Vector2D.FromPolar(arrowLenght, (angle + 180 + arrowAngle).ConvertToRadians());
                 var pt2c = pt1 + Vector2D.FromPolar(arrowLenght, (angle + 180 - arrowAngle).ConvertToRadians());
@@ -306,9 +306,9 @@ namespace Belrelio.Drawing
         public static void DrawReplaceIcon(IDrawingContext context, Vector2D center, double radius = 10, double arrowLenght = 5, double angle = 0, double arrowAngle = 30, Pen pen = null)
         {
             pen = pen ?? Pen.Blue;
-            for (int Mangle = 0; Mangle < 2; Mangle++)
+            for (int i = 0; i < 2; i++)
             {
-                double rangle = Mangle * 180 + angle;
+                double rangle = i * 180 + angle;
                 var pt1 = center + Vector2D.FromPolar(radius, rangle.ConvertToRadians());
                 var pt2 = center + Vector2D.FromPolar(radius, (rangle + 130).ConvertToRadians());
                 var dg = new DrawingPathGeometry(pt1, false, false);
