@@ -2149,21 +2149,21 @@ namespace Belrelio.Drawing.Connections
             }
 
             int i = 0;
-            bool flag = false;
+            bool differs = false;
             foreach (Vector2D vector in old)
             {
                 if (i >= current.Count || !vector.Equals(current[i], 1e-9))
                 {
-                    flag = true;
+                    differs = true;
                     break;
                 }
                 ++i;
             }
             if (i != current.Count)
             {
-                flag = true;
+                differs = true;
             }
-            return !flag;
+            return !differs;
         }
 
         /// <summary>
