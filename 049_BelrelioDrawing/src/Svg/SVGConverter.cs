@@ -562,8 +562,8 @@ public class SVGConverter
             {
                 text = text.Replace(ch.ToString(), " " + ch + " ");
             }
-            // Restores the exponent signs hidden at line 512. This must run after the command
-            // letters have been padded with spaces.
+            // Restores the exponent signs that the first replacements hid as 'f'. This must run
+            // after the command letters have been padded with spaces.
             text = text.Replace("f", "e-");
             var ops = text.Split(new char[] { ' ', ',' ,'\t','\n','\r'}, StringSplitOptions.RemoveEmptyEntries);
             qAlready = false;
