@@ -186,12 +186,11 @@ namespace Belrelio.Drawing
 
                 var p1 = fill.Transform.Apply(new Vector2D(.5, .5));
                 var p2 = point;
-                var a3 = p2 - p1;
 
                 // Post-multiplies a translation by the offset from the current centre to the
                 // pointer, so the centre lands on the pointer. For example, a centre at (0.5,0.5)
                 // and a pointer at (0.7,0.5) give a shift of (0.2,0).
-                fill.Transform *= AffineTransform.CreateTranslateTransform(a3);
+                fill.Transform *= AffineTransform.CreateTranslateTransform(p2 - p1);
             }
         }
 
@@ -256,9 +255,7 @@ namespace Belrelio.Drawing
                 var p6 = fillService.Source.ToFillSpace(point);
                 // The affine map that takes (p1,p2,p3) to (p4,p5,p6); it is the identity except
                 // for where p3 goes.
-                var a1 = AffineTransform.CreateByPoints(p1, p2, p3, p4, p5, p6);
-
-                fill.Transform *= a1;
+                fill.Transform *= AffineTransform.CreateByPoints(p1, p2, p3, p4, p5, p6);
             }
         }
     }

@@ -62,9 +62,7 @@ namespace Belrelio.Drawing
 
             // Maps o and p1 onto themselves and p2 onto the handle, so only the y axis moves: a
             // shear or stretch that keeps center and x handle fixed.
-            AffineTransform tes = AffineTransform.CreateByPoints(o, p1, p2, o, p1, point);
-
-            fill.Transform = fill.Transform * tes;
+            fill.Transform = fill.Transform * AffineTransform.CreateByPoints(o, p1, p2, o, p1, point);
         }
 
         protected override bool ShowPoint2 => true;
