@@ -71,8 +71,7 @@ namespace Belrelio.Drawing.Skia
             // to bounds.Width.
             var tn = AffineTransform.CreateScaleTransform(new Vector2D(1, 1).DivideComponents(imageSize));
             var te = AffineTransform.CreateScaleTransform(bounds.Size) * AffineTransform.CreateTranslateTransform(bounds.Location);
-            transform = tn * transform * te;
-            return transform;
+            return tn * transform * te;
         }
 
         public void Visit(RadialFill fill)
