@@ -32,7 +32,7 @@ namespace Belrelio.Drawing.Skia
 				    context.EndDraw();
 				    canvas.Flush();
                     SKEncodedImageFormat fmt = SKEncodedImageFormat.Png;
-                    bool memstr = true;
+                    bool needsEncoding = true;
                     switch (format)
                     {
                         case BitmapFormat.Jpeg:
@@ -57,13 +57,13 @@ namespace Belrelio.Drawing.Skia
                                 stream.Write(new byte[4] { clr.Blue, clr.Green, clr.Red, clr.Alpha }, 0, 4);
                             }
                             // Raw data has already been written, so the encoder step is skipped.
-                            memstr = false;
+                            needsEncoding = false;
                             break;
                         default:
                             fmt = SKEncodedImageFormat.Png;
                             break;
                     }
-                    if (memstr)
+                    if (needsEncoding)
                     {
                         using (var snapshot = SKImage.FromBitmap(bitmap))
                         {
