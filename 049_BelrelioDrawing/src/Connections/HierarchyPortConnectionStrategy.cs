@@ -120,26 +120,26 @@ namespace Belrelio.Drawing.Connections
                                 List<ConnectionLayoutEngine.ConnectionPortRay> targets = rectangles.Select(rect => new ConnectionLayoutEngine.ConnectionPortRay(rect, start)).ToList();
                                 for (int index = 0; index < 4; index++)
                                 {
-                                    var start_point = new ConnectionLayoutEngine.ConnectionPortRay(rectBound, index);
+                                    var shapeRay = new ConnectionLayoutEngine.ConnectionPortRay(rectBound, index);
                                     // The same side on both ends is rejected when this shape's
                                     // side point lies within the union's span on the cross axis.
                                     if (index == start)
                                     {
-                                        bool dd = true;
+                                        bool sideAllowed = true;
                                         switch ((ConnectionPortSide)index)
                                         {
                                             case ConnectionPortSide.Left:
                                             case ConnectionPortSide.Right:
-                                                dd = !(rect.Top < start_point.Point.Y && rect.Bottom > start_point.Point.Y);
+                                                sideAllowed = !(rect.Top < shapeRay.Point.Y && rect.Bottom > shapeRay.Point.Y);
                                                 break;
                                             case ConnectionPortSide.Top:
                                             case ConnectionPortSide.Bottom:
-                                                dd = !(rect.Left < start_point.Point.X && rect.Right > start_point.Point.X);
+                                                sideAllowed = !(rect.Left < shapeRay.Point.X && rect.Right > shapeRay.Point.X);
                                                 break;
                                             default:
                                                 break;
                                         }
-                                        if (!dd)
+                                        if (!sideAllowed)
                                         {
                                             continue;
                                         }
@@ -148,8 +148,8 @@ namespace Belrelio.Drawing.Connections
                                     double minlen = 0.0;
                                     foreach (ConnectionLayoutEngine.ConnectionPortRay target in targets)
                                     {
-                                        ok &= ConnectionLayoutEngine.ConnectionPortRay.Cross(start_point, target, border);
-                                        minlen += (start_point.Point - target.Point).Length;
+                                        ok &= ConnectionLayoutEngine.ConnectionPortRay.Cross(shapeRay, target, border);
+                                        minlen += (shapeRay.Point - target.Point).Length;
                                         if (!ok)
                                         {
                                             break;
