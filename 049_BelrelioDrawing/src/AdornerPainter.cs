@@ -118,18 +118,18 @@ namespace Belrelio.Drawing
         {
             var font = new Font("Arial", 12 * viewModel.DrawingView.AdornerScale, false, false, false, false);
             var phi = (endPoint - startPoint).Angle;
-            var ox = viewModel.ToView(startPoint);
-            var oy = viewModel.ToView(endPoint);
+            var viewStart = viewModel.ToView(startPoint);
+            var viewEnd = viewModel.ToView(endPoint);
             // Folds the angle into the range (−π, π] so the absolute value gives the smaller
             // 0–180° reading.
             if (phi > Math.PI) phi -= 2 * Math.PI;
             string text = FormatDouble(Math.Abs(GeometryUtilities.ConvertToDegrees(phi)), false, 4) + "°";
-            DrawText(context, ox + Vector2D.FromPolar(40, phi / 2), text, font);
+            DrawText(context, viewStart + Vector2D.FromPolar(40, phi / 2), text, font);
 
             // Offsets the dimension line 20 view units perpendicular to the segment.
             var sh = -Vector2D.FromPolar(20, phi + Math.PI / 2);
-            DrawDimLine(context, ox + sh, oy + sh);
-            DrawText(context, (ox + oy) / 2 + 2 * sh, FormatDouble((endPoint - startPoint).Length * scale, unit), font);
+            DrawDimLine(context, viewStart + sh, viewEnd + sh);
+            DrawText(context, (viewStart + viewEnd) / 2 + 2 * sh, FormatDouble((endPoint - startPoint).Length * scale, unit), font);
 
         }
 
