@@ -1354,29 +1354,29 @@ public class SVGConverter
     private Color GetStopColor(Dictionary<string, string> attr)
     {
         Color color = Color.Black;
-        var xx = attr;
+        var stopAttributes = attr;
         // A stop-color attribute takes precedence over the style attribute. Opacity is applied
         // only when a stop colour is found, and the default colour is black.
         if (attr.ContainsKey("stop-color"))
         {
-            xx = attr;
+            stopAttributes = attr;
         }
         else
         if (attr.ContainsKey("style"))
         {
-            xx = ParseStyle(attr["style"]);
+            stopAttributes = ParseStyle(attr["style"]);
         }
 
-        if (xx.ContainsKey("stop-color"))
+        if (stopAttributes.ContainsKey("stop-color"))
         {
-            var c = xx["stop-color"];
+            var c = stopAttributes["stop-color"];
             if (c != "none")
             {
                 color = ColorUtilities.GetColorFromName(c);
             }
-            if (xx.ContainsKey("stop-opacity"))
+            if (stopAttributes.ContainsKey("stop-opacity"))
             {
-                color = Color.FromArgb((byte)Math.Round(color.A * ParseDouble(xx["stop-opacity"])), color.R, color.G, color.B);
+                color = Color.FromArgb((byte)Math.Round(color.A * ParseDouble(stopAttributes["stop-opacity"])), color.R, color.G, color.B);
             }
         }
 
