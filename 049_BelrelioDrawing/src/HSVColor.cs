@@ -61,8 +61,8 @@ public struct HSVColor
         double hh = Hue / 60.0;
         double x = c * (1 - Math.Abs(hh % 2 - 1));
         double m;
-        int hhh = (int)hh;
-        switch (hhh)
+        int sector = (int)hh;
+        switch (sector)
         {
             case 0:
             // Sector 6 covers a hue of exactly 360 and is treated like 0.
