@@ -53,7 +53,7 @@ namespace Belrelio.Drawing.Pdf
                     var count = ReadWord();
                     var stringOffset = ReadWord();
 
-                    var NameRecords = new List<NameRecord>();
+                    var nameRecords = new List<NameRecord>();
 
                     for (int j = 0; j < count; j++)
                     {
@@ -62,13 +62,13 @@ namespace Belrelio.Drawing.Pdf
                         var length2 = ReadWord();
                         var offset2 = ReadWord();
 
-                        var NameRecord = new NameRecord { Offset = offset2, Length = length2 };
-                        NameRecords.Add(NameRecord);
+                        var record = new NameRecord { Offset = offset2, Length = length2 };
+                        nameRecords.Add(record);
                     }
 
                     var position = stream.Position;
 
-                    foreach (var nameRecord in NameRecords)
+                    foreach (var nameRecord in nameRecords)
                     {
                         // String offsets are counted from the start of string storage, which is
                         // found by adding stringOffset to where the name records end.
