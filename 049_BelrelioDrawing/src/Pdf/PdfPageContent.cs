@@ -27,8 +27,7 @@ namespace Belrelio.Drawing.Pdf
             var fontName = PdfFont.GetFontName(font);
             if (!PdfFile.Fonts.ContainsKey(fontName))
             {
-                var fo = new PdfFont(PdfFile, font);
-                PdfFile.Fonts.Add(fontName, fo);
+                PdfFile.Fonts.Add(fontName, new PdfFont(PdfFile, font));
             }
             var resFont = PdfFile.Fonts[fontName];
             // A font is listed on every page that requests it.
