@@ -34,10 +34,10 @@ public partial class StylePickerControl : UserControl
         if (!_initialization)
         {
             // Null or non-style selection is ignored, leaving the flyout open.
-            if (stylesListBox.SelectedItem is ElementStyle eMs)
+            if (stylesListBox.SelectedItem is ElementStyle style)
             {
 
-                Model.DocumentModel.StyleNameProperty.Value = eMs.Name;
+                Model.DocumentModel.StyleNameProperty.Value = style.Name;
                 actionButton.Flyout?.Hide();
                 e.Handled = true;
             }
@@ -54,11 +54,11 @@ public partial class StylePickerControl : UserControl
         {
             if(Model.DocumentModel is not null)
             {
-                string styleMs = Model.DocumentModel.StyleNameProperty.Value;
-                var sStyle = Model.DocumentModel.Theme.GetStyle(styleMs);
-                if(sStyle is not null)
+                string styleName = Model.DocumentModel.StyleNameProperty.Value;
+                var style = Model.DocumentModel.Theme.GetStyle(styleName);
+                if(style is not null)
                 {
-                    stylesListBox.SelectedItem = sStyle;
+                    stylesListBox.SelectedItem = style;
                 }
             }
         }
