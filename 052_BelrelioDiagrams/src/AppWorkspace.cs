@@ -64,7 +64,7 @@ namespace Belrelio.Diagrams
       c.RegisterInstance<ApplicationConstants>(typeof(IApplicationConstants), constants);
       c.RegisterInstance<FontListProvider>(typeof(IFontListProvider), new FontListProvider());
       c.RegisterInstance<HyperlinkExecutor>(typeof(IHyperlinkExecutor), new HyperlinkExecutor());
-      SkiaImageRenderer avaloniaImageRenderer = c.RegisterInstance<SkiaImageRenderer>(typeof(IImageRenderer), new SkiaImageRenderer());
+      SkiaImageRenderer imageRenderer = c.RegisterInstance<SkiaImageRenderer>(typeof(IImageRenderer), new SkiaImageRenderer());
 
       SkiaDrawingContext processor = new SkiaDrawingContext(StringMeasureMode.SkiaText);
       c.RegisterInstance<SkiaDrawingContext>(typeof(IDrawingProcessor), processor);
@@ -86,10 +86,10 @@ namespace Belrelio.Diagrams
       // All four export filters share the one Skia image renderer registered above.
       c.RegisterInstance<List<IFileExportFilter>>(typeof(IList<IFileExportFilter>), new List<IFileExportFilter>
       {  
-        new PngExportFilter(avaloniaImageRenderer),
-        new JpegExportFilter(avaloniaImageRenderer),                         
-        new PdfSkiaExportFilter(avaloniaImageRenderer),
-        new SvgSkiaExportFilter(avaloniaImageRenderer)
+        new PngExportFilter(imageRenderer),
+        new JpegExportFilter(imageRenderer),                         
+        new PdfSkiaExportFilter(imageRenderer),
+        new SvgSkiaExportFilter(imageRenderer)
       });
       c.RegisterInstance<IGalleryService>(new GrapholiteGalleryService());
       // The designer model is built from the filled container, so every registration it depends on
@@ -116,10 +116,10 @@ namespace Belrelio.Diagrams
       using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
       {
         var doc = (Document)ser.ReadFromPackage(fs);
-        DocumentModel doc1 = new DocumentModel(MainModel.Container, doc, "");
-        MainModel.DocumentModels.Add(doc1);
-        MainModel.DocumentModel = doc1;
-        return doc1;
+        DocumentModel documentModel = new DocumentModel(MainModel.Container, doc, "");
+        MainModel.DocumentModels.Add(documentModel);
+        MainModel.DocumentModel = documentModel;
+        return documentModel;
       }
     }
 
@@ -130,10 +130,10 @@ namespace Belrelio.Diagrams
     {
       var ser = MainModel.Container.Resolve<SerializationService>();
       var doc = (Document)ser.ReadFromPackage(stream);
-      DocumentModel doc1 = new DocumentModel(MainModel.Container, doc, "");
-      MainModel.DocumentModels.Add(doc1);
-      MainModel.DocumentModel = doc1;
-      return doc1;
+      DocumentModel documentModel = new DocumentModel(MainModel.Container, doc, "");
+      MainModel.DocumentModels.Add(documentModel);
+      MainModel.DocumentModel = documentModel;
+      return documentModel;
     }
 
     /// <summary>
@@ -141,10 +141,10 @@ namespace Belrelio.Diagrams
     /// </summary>
     public DocumentModel InitDoc(Document doc)
     {
-      DocumentModel doc1 = new DocumentModel(MainModel.Container, doc, "");
-      MainModel.DocumentModels.Add(doc1);
-      MainModel.DocumentModel = doc1;
-      return doc1;
+      DocumentModel documentModel = new DocumentModel(MainModel.Container, doc, "");
+      MainModel.DocumentModels.Add(documentModel);
+      MainModel.DocumentModel = documentModel;
+      return documentModel;
     }
 
     /// <summary>
@@ -153,10 +153,10 @@ namespace Belrelio.Diagrams
     public DocumentModel CreateDoc()
     {
       var doc = Generate();
-      DocumentModel doc1 = new DocumentModel(MainModel.Container, doc, "");
-      MainModel.DocumentModels.Add(doc1);
-      MainModel.DocumentModel = doc1;
-      return doc1;
+      DocumentModel documentModel = new DocumentModel(MainModel.Container, doc, "");
+      MainModel.DocumentModels.Add(documentModel);
+      MainModel.DocumentModel = documentModel;
+      return documentModel;
     }
 
     /// <summary>
