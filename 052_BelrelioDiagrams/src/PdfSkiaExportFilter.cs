@@ -13,7 +13,7 @@ namespace Belrelio.Diagrams
     /// </summary>
     public class PdfSkiaExportFilter : IFileExportFilter
     {
-        private const string V = "Grapholite";
+        private const string CreatorName = "Grapholite";
 
         /// <summary>
         /// Инициализирует новый экземпляр класса, экспортирующий страницу.
@@ -69,7 +69,7 @@ namespace Belrelio.Diagrams
             SkiaSharp.SKDocumentPdfMetadata metadata = new SkiaSharp.SKDocumentPdfMetadata 
             { 
                 Creation = DateTime.Now,
-                Creator = V
+                Creator = CreatorName
             };
             // Disposing the Skia document at the end of the method is what finishes the PDF in the
             // stream, so the stream must stay open until this method returns.
