@@ -135,8 +135,8 @@ namespace Belrelio.Drawing
                 Vector2D size = boundingBox.Size;
                 // A zero-width or zero-height box gives a factor of 0 instead of dividing by zero;
                 // that axis is left out of the fit, and if both are, the factor is 1.
-                double x = Math.Abs(size.X) > 1e-9 ? containerSize.X / size.X: 0;
-                double y = Math.Abs(size.Y) > 1e-9 ? containerSize.Y / size.Y: 0;
+                double x = Math.Abs(size.X) > GeometryUtilities.Epsilon ? containerSize.X / size.X: 0;
+                double y = Math.Abs(size.Y) > GeometryUtilities.Epsilon ? containerSize.Y / size.Y: 0;
                 
                 // The smaller factor fits the whole box inside the control and keeps the aspect
                 // ratio. For example, a 200x100 box in a 400x400 control gives min(2, 4) = 2.
