@@ -98,8 +98,7 @@ namespace Belrelio.Diagrams
             var culture = CultureInfo.CurrentCulture.Name.ToLower();
             // Only these three English cultures count as non-metric; every other culture,
             // including an empty invariant name, gets centimeters, millimeter margins and A4.
-            var r = !(culture == "en-us" || culture == "en-gb" || culture == "en-ca");
-            return r;
+            return !(culture == "en-us" || culture == "en-gb" || culture == "en-ca");
         }
         private MeasureUnit GetUnits()
         {

@@ -43,9 +43,7 @@ namespace Belrelio.Drawing.UI
 
             var searchResult = await client.GetStringAsync(requestString);
 
-            var result = ParseSearch(searchResult);
-
-            return result;
+            return ParseSearch(searchResult);
         }
         
         public static Task<Stream> GetImageStream(string imageUrl)
@@ -54,9 +52,7 @@ namespace Belrelio.Drawing.UI
             // Image downloads from this service need the same bearer key as searches.
             client.DefaultRequestHeaders.Add("Authorization", $"Bearer {ApiKey}");
 
-            var searchResult = client.GetStreamAsync(imageUrl);
-
-            return searchResult;
+            return client.GetStreamAsync(imageUrl);
         }
         
         /// <summary>
@@ -89,8 +85,7 @@ namespace Belrelio.Drawing.UI
         /// </summary>
         private static JToken GetFormat(JToken formats, string format = "png")
         {
-            var firstOrDefault = formats.Children().Where(f => f["format"].Value<string>() == format).FirstOrDefault();
-            return firstOrDefault;
+            return formats.Children().Where(f => f["format"].Value<string>() == format).FirstOrDefault();
         }
 
         private static ClipartSearchResults ParseSearch(string searchResult)
@@ -161,9 +156,7 @@ namespace Belrelio.Drawing.UI
 
             var searchResult = await new HttpClient().GetStringAsync(requestString);
 
-            var result = ParseSearch(searchResult);
-
-            return result;
+            return ParseSearch(searchResult);
         }
 
         private ClipartSearchResults ParseSearch(string searchResult)
@@ -232,9 +225,7 @@ namespace Belrelio.Drawing.UI
 
             var searchResult = await new HttpClient().GetStringAsync(requestString);
 
-            var result = ParseSearch(searchResult);
-
-            return result;
+            return ParseSearch(searchResult);
         }
 
         private ClipartSearchResults ParseSearch(string searchResult)

@@ -19,7 +19,7 @@ namespace Belrelio.Drawing
             var point = e.GetPosition(element);
 
             // Every event is reported as a mouse event, whatever the actual device.
-            var data = new MouseData(new Vector2D(point.X, point.Y),
+            return new MouseData(new Vector2D(point.X, point.Y),
                      e.KeyModifiers.HasFlag(KeyModifiers.Shift),
                      e.KeyModifiers.HasFlag(KeyModifiers.Alt),
                      e.KeyModifiers.HasFlag(KeyModifiers.Control),
@@ -27,8 +27,6 @@ namespace Belrelio.Drawing
                      false,
                     scrollY,
                     scrollX);
-
-            return data;
         }
     }
 }
