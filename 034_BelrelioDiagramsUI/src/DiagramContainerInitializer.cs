@@ -131,11 +131,10 @@ namespace Belrelio.Diagrams.UI
             TypeRegisterServices.Add (navigator);
             // The UI service receives the container itself. Tab previews are switched off, and the
             // constructor's third argument is false.
-            UIService result = new UIService (Container, navigator, false)
+            return new UIService (Container, navigator, false)
             {
                 SupportTabsPreviews = false
             };
-            return result;
         }
     }
 }

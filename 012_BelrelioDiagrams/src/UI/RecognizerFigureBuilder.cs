@@ -323,13 +323,11 @@ namespace Belrelio.Diagrams.UI
         /// </summary>
         private INode GetNode(Vector2D point)
         {
-            var result=ViewService.ViewModel.HitTest(point).OutwardAll()
+            return ViewService.ViewModel.HitTest(point).OutwardAll()
                 .Select(el=> new { el, node = el as INode})
                 .Where(c=>c.node!=null && c.node.FigurePort!=null)
                 .Select(x=>x.node)
                 .FirstOrDefault();
-            
-            return result;
         }
     }
 }

@@ -765,14 +765,12 @@ namespace Belrelio.Drawing.UI
 		public async Task<List<TemplateGalleryItem>> GetTemplateFiles()
 		{
 			var files = await FileSystem.GetLocalFiles(TEMPLATES_FOLDER);
-			var result = files.Select(f => new TemplateGalleryItem()
+			return files.Select(f => new TemplateGalleryItem()
 			{
 				Title = f.DisplayName,
 				FileName = f.DisplayName,
 				PreviewUrl = "UserTemplate"
 			}).ToList();
-
-			return result;
 		}
 
 		public async Task DeleteTemplateFile(string templateName)

@@ -24,7 +24,7 @@ public partial class ThemeColors : UserControl
                 theme.Colors.Select((kvp) => new ColorData(kvp.Key, kvp.Value))
             );
 
-        var template = new FuncDataTemplate<DrawingPanelViewModelBase>((viewmodel, provider) =>
+        return new FuncDataTemplate<DrawingPanelViewModelBase>((viewmodel, provider) =>
         {
             // If the view model being templated is missing or is not a ThemePropertiesViewModel,
             // the template yields null and nothing is shown.
@@ -77,6 +77,5 @@ public partial class ThemeColors : UserControl
 
             return null;
         }, true);
-        return template;
     }
 }
