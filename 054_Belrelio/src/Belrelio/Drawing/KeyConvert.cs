@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using Avalonia.Input;
 
-using WinKeys = Avalonia.Input.Key;
+using AvaloniaKey = Avalonia.Input.Key;
 
 namespace Belrelio.Drawing
 {
@@ -19,24 +19,24 @@ namespace Belrelio.Drawing
 
         private static void InitKeys()
         {
-            RegisterKey(Key.None, WinKeys.None);
-            RegisterKey(Key.Return, WinKeys.Return);
-            RegisterKey(Key.Escape, WinKeys.Escape);
-            RegisterKey(Key.Left, WinKeys.Left);
-            RegisterKey(Key.Right, WinKeys.Right);
-            RegisterKey(Key.Up, WinKeys.Up);
-            RegisterKey(Key.Down, WinKeys.Down);
-            RegisterKey(Key.Space, WinKeys.Space);
-            RegisterKey(Key.Delete, WinKeys.Delete);
-            RegisterKey(Key.Tab, WinKeys.Tab);
+            RegisterKey(Key.None, AvaloniaKey.None);
+            RegisterKey(Key.Return, AvaloniaKey.Return);
+            RegisterKey(Key.Escape, AvaloniaKey.Escape);
+            RegisterKey(Key.Left, AvaloniaKey.Left);
+            RegisterKey(Key.Right, AvaloniaKey.Right);
+            RegisterKey(Key.Up, AvaloniaKey.Up);
+            RegisterKey(Key.Down, AvaloniaKey.Down);
+            RegisterKey(Key.Space, AvaloniaKey.Space);
+            RegisterKey(Key.Delete, AvaloniaKey.Delete);
+            RegisterKey(Key.Tab, AvaloniaKey.Tab);
 
             // Letter and function-key ranges are registered by offset, so each enum must list its
             // values in a row: A..Z gives 26 keys and F1..F24 gives 24.
-            RegisterKeys(Key.A, WinKeys.A, 26);
-            RegisterKeys(Key.F1, WinKeys.F1, 24);
+            RegisterKeys(Key.A, AvaloniaKey.A, 26);
+            RegisterKeys(Key.F1, AvaloniaKey.F1, 24);
         }
 
-        private static void RegisterKey(Key key, WinKeys inputKey)
+        private static void RegisterKey(Key key, AvaloniaKey inputKey)
         {
             // Dictionary.Add throws on a duplicate, so a mapping registered twice fails in the
             // static constructor and makes the type unusable.
@@ -44,7 +44,7 @@ namespace Belrelio.Drawing
             KeyToInputKey.Add(key, inputKey);
         }
 
-        private static void RegisterKeys(Key key, WinKeys inputKey, int count)
+        private static void RegisterKeys(Key key, AvaloniaKey inputKey, int count)
         {
             for (int i = 0; i < count; ++i)
             {
@@ -52,10 +52,10 @@ namespace Belrelio.Drawing
             }
         }
 
-        private static readonly Dictionary<WinKeys, Key> InputKeyToKey = new Dictionary<WinKeys, Key>();
-        private static readonly Dictionary<Key, WinKeys> KeyToInputKey = new Dictionary<Key, WinKeys>();
+        private static readonly Dictionary<AvaloniaKey, Key> InputKeyToKey = new Dictionary<AvaloniaKey, Key>();
+        private static readonly Dictionary<Key, AvaloniaKey> KeyToInputKey = new Dictionary<Key, AvaloniaKey>();
 
-        public static Key ToKey(WinKeys key)
+        public static Key ToKey(AvaloniaKey key)
         {
             if(!InputKeyToKey.TryGetValue(key, out var result))
             {
@@ -64,11 +64,11 @@ namespace Belrelio.Drawing
             return result;
         }
 
-        public static WinKeys ToVirtualKey(Key key)
+        public static AvaloniaKey ToVirtualKey(Key key)
         {
             if (!KeyToInputKey.TryGetValue(key, out var result))
             {
-                return WinKeys.None;
+                return AvaloniaKey.None;
             }
             return result;
         }
