@@ -699,9 +699,7 @@ namespace Belrelio.Drawing.UI
 						{
 							try
 							{
-								var tk = editor;
-								var f = await FileSystem.GetMRUFile(docState.Token);
-								tk.FileSource = f;
+								editor.FileSource = await FileSystem.GetMRUFile(docState.Token);
 							}
 							catch
 							{ }
@@ -788,10 +786,10 @@ namespace Belrelio.Drawing.UI
 			{
 				// The token comes from the file system and is stored together with the entry, so
 				// OpenRecentDocument can later get the file back through GetMRUFile.
-				var tk = FileSystem.AddMRUFile(file);
+				var token = FileSystem.AddMRUFile(file);
 
 				var mrudata = await ReadRecentFiles();
-				mrudata.AddFile(tk, file.Path, file.DisplayName);
+				mrudata.AddFile(token, file.Path, file.DisplayName);
 				// A null folder puts the recent files list in the root of local storage, outside
 				// the state folder, so RestoreState never reads it as a document package.
 				var mru = await FileSystem.CreateLocalFile(MRUFILE, null);
