@@ -76,29 +76,29 @@ namespace Belrelio.Drawing
                 var range = new PageRange();
 
                 var pages = value.Trim().Split(',');
-                foreach (var pageRanges in pages)
+                foreach (var rangeText in pages)
                 {
-                    if (!string.IsNullOrWhiteSpace(pageRanges))
+                    if (!string.IsNullOrWhiteSpace(rangeText))
                     {
                         // Only the first two pieces count, so "2-4-9" is read as "2-4"; pages are
                         // one-based.
-                        var pageRange = pageRanges.Split('-');
+                        var rangeEnds = rangeText.Split('-');
                         // A missing start such as "-3" means from page 1.
                         int iStart = 1;
-                        if (!string.IsNullOrWhiteSpace(pageRange[0]))
+                        if (!string.IsNullOrWhiteSpace(rangeEnds[0]))
                         {
-                            iStart = int.Parse(pageRange[0]);
+                            iStart = int.Parse(rangeEnds[0]);
                         }
                         if (iStart > pageCount || iStart < 1)
                         {
                             return null;
                         }
                         var iEnd = iStart;
-                        if (pageRange.Length > 1)
+                        if (rangeEnds.Length > 1)
                         {
-                            if (!string.IsNullOrWhiteSpace(pageRange[1]))
+                            if (!string.IsNullOrWhiteSpace(rangeEnds[1]))
                             {
-                                iEnd = int.Parse(pageRange[1]);
+                                iEnd = int.Parse(rangeEnds[1]);
                             }
                             else
                             {
