@@ -41,8 +41,8 @@ namespace Belrelio.Diagrams.UI
 			}
 			context.StartTransform (transform);
 			if (ShowGrid) {
-				var gpresenter = new GridPresenter () { GridSpacing = page.GridSpacing, Scale = 1d };
-				gpresenter.DrawGrid (page.Bounds, page.Bounds, Vector2D.Empty, context, page.GridColor);
+				var gridPresenter = new GridPresenter () { GridSpacing = page.GridSpacing, Scale = 1d };
+				gridPresenter.DrawGrid (page.Bounds, page.Bounds, Vector2D.Empty, context, page.GridColor);
 			}
 			DiagramProjector.Instance.Draw (page, context, null, false);
 			context.EndTransform ();

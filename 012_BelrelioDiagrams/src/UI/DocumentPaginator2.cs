@@ -52,8 +52,8 @@ namespace Belrelio.Diagrams.UI
 
             // The margin is the larger of the unprintable border and 5% of the paper; on 800 wide
             // paper with a 780 wide printable area this gives max(10, 40) = 40.
-            var hTreshold = System.Math.Max((printPageSize.X - printableArea.Width) / 2, printPageSize.X * 0.05);//ширина гарантированной области
-            var vTreshold = System.Math.Max((printPageSize.Y - printableArea.Height) / 2, printPageSize.Y * 0.05);
+            var marginX = System.Math.Max((printPageSize.X - printableArea.Width) / 2, printPageSize.X * 0.05);//ширина гарантированной области
+            var marginY = System.Math.Max((printPageSize.Y - printableArea.Height) / 2, printPageSize.Y * 0.05);
 
             var transform = AffineTransform.CreateIdentity();
 
@@ -64,12 +64,12 @@ namespace Belrelio.Diagrams.UI
             {
                 // Fit-to-page scales by the smaller ratio so the aspect is kept; a 400 by 200
                 // viewport on a 720 by 1000 area gives min(1.8, 5) = 1.8.
-                var w = printPageSize.X - hTreshold * 2;
-                var h = printPageSize.Y - vTreshold * 2;
+                var w = printPageSize.X - marginX * 2;
+                var h = printPageSize.Y - marginY * 2;
 
                 var scale = System.Math.Min(w / data.SheetFullViewPort.Size.X, h / data.SheetFullViewPort.Size.Y);
 
-                transform *= AffineTransform.CreateScaleTransform(new Vector2D(scale, scale)) * AffineTransform.CreateTranslateTransform(new Vector2D(hTreshold, vTreshold));
+                transform *= AffineTransform.CreateScaleTransform(new Vector2D(scale, scale)) * AffineTransform.CreateTranslateTransform(new Vector2D(marginX, marginY));
             }
             else if (AutoRotate && (data.SheetFullViewPort.Size.X > data.SheetFullViewPort.Size.Y) ^ (printPageSize.X > printPageSize.Y))
             {
@@ -91,11 +91,11 @@ namespace Belrelio.Diagrams.UI
             // unclipped.
             if (AutoClip && p.CanGrow && data.PageMetrics.SheetCount > 1)
             {
-                var itrialContext = context as IDrawingContext_Ex;
-                if (itrialContext != null)
+                var extendedContext = context as IDrawingContext_Ex;
+                if (extendedContext != null)
                 {
                     autoclip = true;
-                    itrialContext.StartOpacityLayer(1, null, new DrawingRectangleGeometry()
+                    extendedContext.StartOpacityLayer(1, null, new DrawingRectangleGeometry()
                     {
                         Location = data.SheetViewPort.Location,
                         Size = data.SheetViewPort.Size
@@ -105,11 +105,11 @@ namespace Belrelio.Diagrams.UI
 
             if (ShowGrid)
             {
-                var gr = new GridPresenter()
+                var gridPresenter = new GridPresenter()
                 {
                     GridSpacing = p.GridSpacing, Scale = 1
                 };
-                gr.DrawGrid(data.SheetViewPort, data.SheetViewPort, Vector2D.Empty, context, p.GridColor);
+                gridPresenter.DrawGrid(data.SheetViewPort, data.SheetViewPort, Vector2D.Empty, context, p.GridColor);
             }
 
             DiagramProjector.Instance.Draw(p, context, null, false);
