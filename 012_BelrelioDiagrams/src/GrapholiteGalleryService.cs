@@ -21,7 +21,7 @@ namespace Belrelio.Diagrams
         /// </summary>
         public List<GalleryGroup> GetGroups()
         {
-            var rt=new List<GalleryGroup>();
+            var groups=new List<GalleryGroup>();
             var group = new GalleryGroup(){ Title = GetTitle("CreateBlank")};
             // Rows and Columns set the tile size in gallery cells, and Color the tile's background
             // as a hex RGB string.
@@ -36,7 +36,7 @@ namespace Belrelio.Diagrams
             group.Items.Add(new CodeGalleryItem<Document>() { Title = GetTitle("SiteMap"), PreviewUrl = "NewSiteMap", CreateDocument = CreateSiteMap, Rows = 1, Columns = 1, Color = "#d449c4" });
             // Custom reuses the Circuit color "#d44949", so the two tiles look alike.
             group.Items.Add(new CodeGalleryItem<Document>() { Title = GetTitle("Custom"), PreviewUrl = "NewCustom", CreateDocument = CreateCustomDrawing, Rows = 1, Columns = 1, Color = "#d44949" });
-            rt.Add(group);
+            groups.Add(group);
 
 
             group = new GalleryGroup(){ Title = GetTitle("Templates")};
@@ -51,7 +51,7 @@ namespace Belrelio.Diagrams
             group.Items.Add(new FileGalleryItem() { Title = GetTitle("DialogMockup"), PreviewUrl = "TemplateMockUp", FileUrl = "TemplateMockUp", Rows=1,Columns=2,Color="#aee44b" });
             group.Items.Add(new FileGalleryItem() { Title = GetTitle("VennChart"), PreviewUrl = "TemplateVenn", FileUrl = "TemplateVenn", Rows=1,Columns=1,Color="#efc36b" });
             group.Items.Add(new FileGalleryItem() { Title = GetTitle("VennChart4"), PreviewUrl = "TemplateVenn4", FileUrl = "TemplateVenn4", Rows=1,Columns=1,Color="#ff8f86" });
-            rt.Add(group);
+            groups.Add(group);
 
             // Every sample tile uses the same gray "#808080" color.
             group = new GalleryGroup(){ Title = GetTitle("Samples")};
@@ -72,8 +72,8 @@ namespace Belrelio.Diagrams
             group.Items.Add(new FileGalleryItem() { Title = GetTitle("Cycle"), PreviewUrl = "SampleCycle", FileUrl = "SampleCycle", Rows = 1, Columns = 1, Color = "#808080" });
             group.Items.Add(new FileGalleryItem() { Title = GetTitle("SketchMindMap"), PreviewUrl = "SampleMindMapSketch", FileUrl = "SampleMindMapSketch", Rows = 2, Columns = 2, Color = "#808080" });
             group.Items.Add(new FileGalleryItem() { Title = GetTitle("MindMapElements"), PreviewUrl = "SampleMindMap2", FileUrl = "SampleMindMap2", Rows = 1, Columns = 2, Color = "#808080" });
-            rt.Add(group);
-            return rt;
+            groups.Add(group);
+            return groups;
         }
 
 
@@ -128,87 +128,87 @@ namespace Belrelio.Diagrams
         }
         private Document CreateFlowChart()
         {
-            var rt = new Document() {DocumentType = new FlowChartDocumentType()};
+            var document = new Document() {DocumentType = new FlowChartDocumentType()};
             // The flow chart, network, UML and site map pages below share this grid, snap and
             // growth setup; a change here usually belongs in all of them.
-            rt.Pages.Add(new Page(){DynamicGrid = true,ShowGrid = true, SnapToGrid = true, SnapAngle = 5,PaperSize = GetPaperSize(), GridSpacing = GetGridStep(),DrawingMeasureUnit = GetUnits(),Margins = GetMargins(),CanGrow = true, LayoutAutoUpdate = false});
-            return rt;
+            document.Pages.Add(new Page(){DynamicGrid = true,ShowGrid = true, SnapToGrid = true, SnapAngle = 5,PaperSize = GetPaperSize(), GridSpacing = GetGridStep(),DrawingMeasureUnit = GetUnits(),Margins = GetMargins(),CanGrow = true, LayoutAutoUpdate = false});
+            return document;
         }
 
         private Document CreateNetwork()
         {
-            var rt = new Document() { DocumentType = new NetworkDiagramDocumentType() };
-            rt.Pages.Add(new Page() { DynamicGrid = true,ShowGrid = true, SnapToGrid = true, SnapAngle = 5,PaperSize = this.GetPaperSize(),GridSpacing = this.GetGridStep(),DrawingMeasureUnit = this.GetUnits(),Margins = GetMargins(),CanGrow = true, LayoutAutoUpdate = false});
-            return rt;
+            var document = new Document() { DocumentType = new NetworkDiagramDocumentType() };
+            document.Pages.Add(new Page() { DynamicGrid = true,ShowGrid = true, SnapToGrid = true, SnapAngle = 5,PaperSize = this.GetPaperSize(),GridSpacing = this.GetGridStep(),DrawingMeasureUnit = this.GetUnits(),Margins = GetMargins(),CanGrow = true, LayoutAutoUpdate = false});
+            return document;
         }
 
         private Document CreateFloorPlan()
         {
-            var rt = new Document() { DocumentType = new FloorPlanDocumentType() };
+            var document = new Document() { DocumentType = new FloorPlanDocumentType() };
             // Floor plans snap rotation to 1 degree instead of 5 for finer alignment of walls and
             // furniture.
-            rt.Pages.Add(new Page() { DynamicGrid = true,ShowGrid = true, SnapToGrid = true, SnapAngle = 1,PaperSize = this.GetPaperSize(),GridSpacing = this.GetGridStep(),DrawingMeasureUnit = this.GetUnits(),Margins = GetMargins(),CanGrow = true, LayoutAutoUpdate = false});
-            return rt;
+            document.Pages.Add(new Page() { DynamicGrid = true,ShowGrid = true, SnapToGrid = true, SnapAngle = 1,PaperSize = this.GetPaperSize(),GridSpacing = this.GetGridStep(),DrawingMeasureUnit = this.GetUnits(),Margins = GetMargins(),CanGrow = true, LayoutAutoUpdate = false});
+            return document;
         }
 
 
         private Document CreateUml()
         {
-            var rt = new Document() { DocumentType = new UmlDocumentType() };
-            rt.Pages.Add(new Page() { DynamicGrid = true, ShowGrid = true, SnapToGrid = true, SnapAngle = 5, PaperSize = this.GetPaperSize(),  GridSpacing = this.GetGridStep(), DrawingMeasureUnit = this.GetUnits(), Margins = GetMargins(), CanGrow = true, LayoutAutoUpdate = false });
-            return rt;
+            var document = new Document() { DocumentType = new UmlDocumentType() };
+            document.Pages.Add(new Page() { DynamicGrid = true, ShowGrid = true, SnapToGrid = true, SnapAngle = 5, PaperSize = this.GetPaperSize(),  GridSpacing = this.GetGridStep(), DrawingMeasureUnit = this.GetUnits(), Margins = GetMargins(), CanGrow = true, LayoutAutoUpdate = false });
+            return document;
         }
         private Document CreateMockUp()
         {
-            var rt = new Document() { DocumentType = new MockupChartDocumentType() };
+            var document = new Document() { DocumentType = new MockupChartDocumentType() };
             // The mockup page is the only blank drawing with CanGrow false, so it keeps its paper
             // size instead of growing with the content.
-            rt.Pages.Add(new Page() { DynamicGrid = true, ShowGrid = true, SnapToGrid = true, SnapAngle = 5, PaperSize = GetPaperSize(), GridSpacing = GetGridStep(), DrawingMeasureUnit = GetUnits(), Margins = GetMargins(), CanGrow = false, IsInfinite = false, LayoutAutoUpdate = false });
-            return rt;
+            document.Pages.Add(new Page() { DynamicGrid = true, ShowGrid = true, SnapToGrid = true, SnapAngle = 5, PaperSize = GetPaperSize(), GridSpacing = GetGridStep(), DrawingMeasureUnit = GetUnits(), Margins = GetMargins(), CanGrow = false, IsInfinite = false, LayoutAutoUpdate = false });
+            return document;
         }
 
         private Document CreateSiteMap()
         {
-            var rt = new Document() { DocumentType = new SiteMapDocumentType() };
-            rt.Pages.Add(new Page() { DynamicGrid = true, ShowGrid = true, SnapToGrid = true, SnapAngle = 5, PaperSize = GetPaperSize(), GridSpacing = GetGridStep(), DrawingMeasureUnit = GetUnits(), Margins = GetMargins(), CanGrow = true, LayoutAutoUpdate = false });
-            return rt;
+            var document = new Document() { DocumentType = new SiteMapDocumentType() };
+            document.Pages.Add(new Page() { DynamicGrid = true, ShowGrid = true, SnapToGrid = true, SnapAngle = 5, PaperSize = GetPaperSize(), GridSpacing = GetGridStep(), DrawingMeasureUnit = GetUnits(), Margins = GetMargins(), CanGrow = true, LayoutAutoUpdate = false });
+            return document;
         }
 
 
 
         private Document CreateCustomDrawing()
         {
-            var rt = new Document() { DocumentType = new GeneralDocumentType() };
+            var document = new Document() { DocumentType = new GeneralDocumentType() };
             // The custom drawing also uses a 1 degree snap, matching the floor plan.
-            rt.Pages.Add(new Page() { DynamicGrid = true, ShowGrid = true, SnapToGrid = true, SnapAngle = 1, PaperSize = GetPaperSize(), GridSpacing = GetGridStep(), DrawingMeasureUnit = GetUnits(), Margins = GetMargins(), CanGrow = true, LayoutAutoUpdate = false });
-            return rt;
+            document.Pages.Add(new Page() { DynamicGrid = true, ShowGrid = true, SnapToGrid = true, SnapAngle = 1, PaperSize = GetPaperSize(), GridSpacing = GetGridStep(), DrawingMeasureUnit = GetUnits(), Margins = GetMargins(), CanGrow = true, LayoutAutoUpdate = false });
+            return document;
         }
 
         private Document CreateNewMindMap()
         {
-            var rt = new Document() { DocumentType = new FlowCharts.MindMapDocumentType() };
+            var document = new Document() { DocumentType = new FlowCharts.MindMapDocumentType() };
             // The mind map page has no grid, no snapping and no GridSpacing, is infinite and has
             // LayoutAutoUpdate on, so placement is driven by automatic layout rather than the
             // grid.
-            rt.Pages.Add(new Page() { DynamicGrid = false,ShowGrid = false, SnapToGrid = false, SnapAngle = 5,PaperSize = GetPaperSize(),DrawingMeasureUnit = GetUnits(),Margins = GetMargins(),CanGrow = true, IsInfinite = true, LayoutAutoUpdate = true});
-            return rt;
+            document.Pages.Add(new Page() { DynamicGrid = false,ShowGrid = false, SnapToGrid = false, SnapAngle = 5,PaperSize = GetPaperSize(),DrawingMeasureUnit = GetUnits(),Margins = GetMargins(),CanGrow = true, IsInfinite = true, LayoutAutoUpdate = true});
+            return document;
         }
 
         private Document CreateNewOrgChart()
         {
-            var rt = new Document() { DocumentType = new FlowCharts.OrganizationalChartDocumentType() };
+            var document = new Document() { DocumentType = new FlowCharts.OrganizationalChartDocumentType() };
             // Like the mind map, the org chart relies on automatic layout with the grid off, but
             // stays a finite page with IsInfinite false.
-            rt.Pages.Add(new Page() { DynamicGrid = false, ShowGrid = false, SnapToGrid = false, SnapAngle = 5, PaperSize = GetPaperSize(), DrawingMeasureUnit = GetUnits(), Margins = GetMargins(), CanGrow = true, IsInfinite = false, LayoutAutoUpdate = true });
-            return rt;
+            document.Pages.Add(new Page() { DynamicGrid = false, ShowGrid = false, SnapToGrid = false, SnapAngle = 5, PaperSize = GetPaperSize(), DrawingMeasureUnit = GetUnits(), Margins = GetMargins(), CanGrow = true, IsInfinite = false, LayoutAutoUpdate = true });
+            return document;
         }
         private Document CreateCircuit()
         {
-            var rt = new Document() { DocumentType = new FlowCharts.CircuitDocumentType() };
+            var document = new Document() { DocumentType = new FlowCharts.CircuitDocumentType() };
             // The circuit page uses a fixed 2 mm grid even for US cultures, so its spacing ignores
             // GetGridStep; with DynamicGrid off this fine step stays constant at every zoom.
-            rt.Pages.Add(new Page() { DynamicGrid = false,ShowGrid = true, SnapToGrid = true, SnapAngle = 45,PaperSize = GetPaperSize(),DrawingMeasureUnit = GetUnits(), LayoutAutoUpdate = false, GridSpacing = MeasureUnit.Millimeter.ConvertTo(MeasureUnit.DefaultUnit, 2) });
-            return rt;
+            document.Pages.Add(new Page() { DynamicGrid = false,ShowGrid = true, SnapToGrid = true, SnapAngle = 45,PaperSize = GetPaperSize(),DrawingMeasureUnit = GetUnits(), LayoutAutoUpdate = false, GridSpacing = MeasureUnit.Millimeter.ConvertTo(MeasureUnit.DefaultUnit, 2) });
+            return document;
         }
         #endregion
 
