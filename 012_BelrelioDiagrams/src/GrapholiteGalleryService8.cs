@@ -400,12 +400,12 @@ namespace Belrelio.Diagrams
         /// </summary>
         private bool IsMetric()
         {
-            string s = CultureInfo.CurrentCulture.Name.ToLower();
+            string culture = CultureInfo.CurrentCulture.Name.ToLower();
             // Any culture whose name is not exactly en-US, en-GB or en-CA counts as metric,
             // including the invariant culture (empty name) and neutral "en". The name is lowered
             // with the current culture, so the comparison rests on these three names having no
             // culture-sensitive letters.
-            return s != "en-us" && s != "en-gb" && s != "en-ca";
+            return culture != "en-us" && culture != "en-gb" && culture != "en-ca";
         }
 
         private MeasureUnit GetUnits()
@@ -423,16 +423,14 @@ namespace Belrelio.Diagrams
             {
                 // Margins are given in DefaultUnit, so 5 mm is converted first. The metric margin
                 // (5 mm) is slightly smaller than the imperial one (0.2 in = 5.08 mm).
-                var d = MeasureUnit.Millimeter.ConvertTo(MeasureUnit.DefaultUnit, 5.0);
-                return new Margins(d);
+                return new Margins(MeasureUnit.Millimeter.ConvertTo(MeasureUnit.DefaultUnit, 5.0));
 
             }
             else
             {
                 // 0.2 in is about 5.08 mm, close to the metric 5 mm, so both locales get nearly
                 // the same page border.
-                var d = MeasureUnit.Inch.ConvertTo(MeasureUnit.DefaultUnit, 0.2);
-                return new Margins(d);
+                return new Margins(MeasureUnit.Inch.ConvertTo(MeasureUnit.DefaultUnit, 0.2));
             }
 
         }
