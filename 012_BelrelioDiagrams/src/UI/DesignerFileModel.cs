@@ -173,7 +173,7 @@ namespace Belrelio.Diagrams.UI
 							// localized "unknown format" error, so the original exception message
 							// never reaches the user.
 							try {
-								theme = (DocumentTheme)(object)SerializationService.ReadFromPackage(stream);
+								theme = (DocumentTheme)SerializationService.ReadFromPackage(stream);
 								ParentModel.DocumentModel.Document.Theme = theme;
 							}
 							catch {
