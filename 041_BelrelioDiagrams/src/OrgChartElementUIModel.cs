@@ -286,9 +286,9 @@ namespace Belrelio.Diagrams
             var text = "";
 
             // Ids are 1-based in visit order, so the third node visited becomes "ID3".
-            var ID = hash.Count + 1;
-            hash[element] = ID;
-            id = "ID" + ID;
+            var index = hash.Count + 1;
+            hash[element] = index;
+            id = "ID" + index;
             // "Empty" marks a row whose parent is not exported yet; the HTML and nested CSV
             // exporters treat it as the top of the path.
             pid = "Empty";
@@ -535,10 +535,10 @@ namespace Belrelio.Diagrams
             for (var i = 0; i < lines.Length; i++)
             {
                 var line = lines[i];
-                var text1 = line.TrimStart(' ');
+                var trimmedLine = line.TrimStart(' ');
                 var node = new RectangleBlock
                 {
-                    Text = text1.Trim(),
+                    Text = trimmedLine.Trim(),
                     Size = new Vector2D(120, 70),
                     Location = new Vector2D(i, i)
                 };
@@ -548,7 +548,7 @@ namespace Belrelio.Diagrams
                 Page.Elements.Add(node);
                 // Indentation depth is the count of leading spaces only; tabs are kept as text.
                 // For "    Node 1.1" the depth is 4.
-                var count = line.Length - text1.Length;
+                var count = line.Length - trimmedLine.Length;
                 // Pop entries until the top is shallower than this line, so the top becomes its
                 // parent. The root sits at -1, so every line, even one with no indent, stops there
                 // and the chain is never emptied.
