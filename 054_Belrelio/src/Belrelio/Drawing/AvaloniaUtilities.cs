@@ -14,8 +14,7 @@ namespace Belrelio.Drawing
             {
                 // UseShellExecute is needed on .NET for a URL to open in its handler instead of
                 // being run as a file.
-                var psi = new ProcessStartInfo(url) { UseShellExecute = true };
-                Process.Start(psi);
+                Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
             }
             else if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
             {
