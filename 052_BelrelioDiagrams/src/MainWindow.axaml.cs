@@ -50,8 +50,8 @@ public partial class MainWindow : FAAppWindow
 
     void LoadIcon()
     {
-        using var avares_web = Avalonia.Platform.AssetLoader.Open(new Uri("avares://Belrelio.Diagrams.Avalonia/Assets/Icons/Grapholite.ico"));
-        Icon = new Avalonia.Media.Imaging.Bitmap(avares_web);
+        using var iconStream = Avalonia.Platform.AssetLoader.Open(new Uri("avares://Belrelio.Diagrams.Avalonia/Assets/Icons/Grapholite.ico"));
+        Icon = new Avalonia.Media.Imaging.Bitmap(iconStream);
     }
 
     Belrelio.Drawing.KeyboardStateProvider keyboardStateProvider = new Belrelio.Drawing.KeyboardStateProvider();
