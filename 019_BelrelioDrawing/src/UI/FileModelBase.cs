@@ -773,8 +773,7 @@ namespace Belrelio.Drawing.UI
 
 		public async Task DeleteTemplateFile(string templateName)
 		{
-			var result = await MessageDialog.ConfirmAsync(string.Format(LS.GetString("File", "DeleteFile", "Delete {0}?"), templateName));
-			if (result)
+			if (await MessageDialog.ConfirmAsync(string.Format(LS.GetString("File", "DeleteFile", "Delete {0}?"), templateName)))
 			{
 				await FileSystem.DeleteLocalFile(templateName + ".grl", TEMPLATES_FOLDER);
 			}
