@@ -636,13 +636,13 @@ namespace Belrelio.Diagrams
         [Command]
         public void AddImage()
         {
-            var result = new OpenFileDialog();
-            result.Filter = "Images|*.jpg;*.jpeg;*.png";
-            if( result.ShowDialog().Value )
+            var dialog = new OpenFileDialog();
+            dialog.Filter = "Images|*.jpg;*.jpeg;*.png";
+            if( dialog.ShowDialog().Value )
             {
                 using( ParentModel.ChangeTracker.BeginTransaction() )
                 {
-                    using( var stream = result.File.OpenRead() )
+                    using( var stream = dialog.File.OpenRead() )
                     {
                         Byte[] data = new Byte[stream.Length];
                         // The file is read in one call into a buffer sized to its length, so files
