@@ -39,15 +39,15 @@ namespace Belrelio.Diagrams.UI
 
                 if (parameters.ExportGrid)
                 {
-                    var r = parameters.ExportBounds;
+                    var bounds = parameters.ExportBounds;
 
-                    var gr = new GridPresenter()
+                    var gridPresenter = new GridPresenter()
                     {
                         GridSpacing = page.GridSpacing, Scale = 1
                     };
 
                     // The grid is drawn only over the export bounds, under the diagram content.
-                    gr.DrawGrid(r, r, Vector2D.Empty, context, page.GridColor);
+                    gridPresenter.DrawGrid(bounds, bounds, Vector2D.Empty, context, page.GridColor);
                 }
 
                 DiagramProjector.Instance.Draw(page, context, null, false);
