@@ -8,7 +8,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
     public class ArrowShapeBigArc : SquareTextBlockBase
     {
         public static readonly AutomatedPropertyKey DoubleSidedPropertyKey = new AutomatedPropertyKey();
-        [AutomatedProperty(DefaultValue = (bool)false, IsNotNull = true)]
+        [AutomatedProperty(DefaultValue = false, IsNotNull = true)]
         [UpdatesVisuals]
         public bool DoubleSided
         {

@@ -8,7 +8,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
     {
         public static readonly AutomatedPropertyKey DisplacementXPropertyKey = new AutomatedPropertyKey();
         [UpdatesVisuals]
-        [AutomatedProperty(DefaultValue = (double)0.4, IsNotNull = true)]
+        [AutomatedProperty(DefaultValue = 0.4, IsNotNull = true)]
         public double DisplacementX
         {
             get
@@ -55,7 +55,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
 
         public static readonly AutomatedPropertyKey DisplacementYPropertyKey = new AutomatedPropertyKey();
         [UpdatesVisuals]
-        [AutomatedProperty(DefaultValue = (double)0.4, IsNotNull = true)]
+        [AutomatedProperty(DefaultValue = 0.4, IsNotNull = true)]
         public double DisplacementY
         {
             get

@@ -7,7 +7,7 @@ namespace Belrelio.Diagrams.AdvancedShapes
     public class Sun : TextBlockBase
     {
         public static readonly AutomatedPropertyKey R1PropertyKey = new AutomatedPropertyKey();
-        [AutomatedProperty(DefaultValue = (double)0.6, IsNotNull = true)]
+        [AutomatedProperty(DefaultValue = 0.6, IsNotNull = true)]
         [UpdatesVisuals, UpdateConnections]
         public double R1
         {
