@@ -336,7 +336,7 @@ namespace Belrelio.Diagrams.Visio {
 				writer.WriteAttribute("NameU", "Text");
 				WriteTextXForm(segmentWriter, bounds);
 				using (writer.Container("TextBlock")) {
-					writer.WriteElement("VerticalAlign", (int)ConvertVAlign(vAlign));
+					writer.WriteElement("VerticalAlign", ConvertVAlign(vAlign));
 					VdxFillPatternWriter.Write(writer, "TextBkgnd", null, "TextBkgndTrans", textBackground, GetCurrentState().Opacity);
 				}
 				using (writer.ContainerIx("Char", 0)) {
@@ -362,7 +362,7 @@ namespace Belrelio.Diagrams.Visio {
 					writer.WriteElement("ComplexScriptSize", -1);
 				}
 				using (writer.ContainerIx("Para", 0)) {
-					writer.WriteElement("HorzAlign", (int)ConvertTextAlign(textAlign));
+					writer.WriteElement("HorzAlign", ConvertTextAlign(textAlign));
 				}
 				using (writer.Container("Text")) {
 					// WriteRaw bypasses XML escaping, so &, < and > are escaped by hand; & must be
