@@ -32,7 +32,7 @@ namespace Belrelio.Diagrams
             // Forces each part to redraw fully, for example after the offsets are recalculated.
             foreach (T item in Elements)
             {
-                ((Element)item).Invalidate(InvalidateMode.Full);
+                item.Invalidate(InvalidateMode.Full);
             }
         }
 

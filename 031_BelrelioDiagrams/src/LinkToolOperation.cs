@@ -35,7 +35,7 @@ namespace Belrelio.Diagrams
             endPoint = data.Position;
             // The connector is inserted before its initializer is resolved and it is selected, so
             // both act on an element already in the tree.
-            DrawingTreeUtilities.InsertElement(ViewModel.GetRootElement(), (IDrawingElement)newElement);
+            DrawingTreeUtilities.InsertElement(ViewModel.GetRootElement(), newElement);
             initializer = Container.Resolve<IInitializer>(newElement);
             SelectionService.Select(newElement, SelectionMode.Normal);
             ChangeTracker.BeginOperation();
@@ -88,7 +88,7 @@ namespace Belrelio.Diagrams
             // shows only the connect targets.
             if (IsMoved)
             {
-                AdornerPainter.DrawSize(context, ViewModel, SnapService.DrawingMeasureUnit, SnapService.Scale, ((IDrawingElement)newElement).GetBoundingBox());
+                AdornerPainter.DrawSize(context, ViewModel, SnapService.DrawingMeasureUnit, SnapService.Scale, newElement.GetBoundingBox());
             }
 
             manager.DrawOverlay(context, ViewModel.ToModel(CurrentPoint), null);

@@ -638,7 +638,7 @@ public class ArrowCyclePart : CyclePartBase
                         "\uE109",
                         () =>
                         {
-                            (element as ArrowCycle).Elements.Add(new ArrowCyclePart
+                            element.Elements.Add(new ArrowCyclePart
                             {
                                 StyleName = "Node"
                             });

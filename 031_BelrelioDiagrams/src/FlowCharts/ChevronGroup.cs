@@ -385,7 +385,7 @@ public class ChevronGroupPart : ScalableCompositeBlockPart
                                     styleName = "Node " + styleIndex.ToString();
                                 }
                             }
-                            var node = (element as ChevronGroup).CreateNewPart();
+                            var node = element.CreateNewPart();
                             node.StyleName = styleName;
                             element.Elements.Add(node);
                         }));
