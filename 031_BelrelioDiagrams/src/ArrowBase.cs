@@ -26,8 +26,7 @@ namespace Belrelio.Diagrams
 		{
 			// Normalised so the width and height are not negative even when EndPoint lies left of
 			// or above StartPoint.
-			var result = new Rectangle2D(StartPoint, EndPoint - StartPoint).GetPositiveRectangle();
-			return result;
+			return new Rectangle2D(StartPoint, EndPoint - StartPoint).GetPositiveRectangle();
 		}
 
 		public override double GetTextAngle()

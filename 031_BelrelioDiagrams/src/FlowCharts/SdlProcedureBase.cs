@@ -33,8 +33,7 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             // This returns where an inner vertical meets the top or bottom edge. isLeft chooses
             // 1/6 or 5/6 of the width; isTop chooses y = 0 or the full height.
-            Vector2D size = Size;
-            return size.MultiplyComponents(isLeft ? 1.0 / 6.0 : 5.0 / 6.0, isTop ? 0.0 : 1.0);
+            return Size.MultiplyComponents(isLeft ? 1.0 / 6.0 : 5.0 / 6.0, isTop ? 0.0 : 1.0);
         }
 
         /// <summary>

@@ -43,8 +43,7 @@ namespace Belrelio.Diagrams.FlowCharts
         /// <returns>A Vector2D that represents the point.</returns>
         protected Vector2D GetPoint(bool isLeft, bool isTop)
         {
-            Vector2D size = Size;
-            return size.MultiplyComponents(isLeft ? 1.0 / 6.0 : 5.0 / 6.0, isTop ? 0.0 : 1.0);
+            return Size.MultiplyComponents(isLeft ? 1.0 / 6.0 : 5.0 / 6.0, isTop ? 0.0 : 1.0);
         }
 
         /// <summary>
