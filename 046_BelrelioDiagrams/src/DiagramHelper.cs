@@ -158,8 +158,7 @@ namespace Belrelio.Diagrams
 
         public static Document LoadDocument(Stream stream)
         {
-            var document = (Document)SerializationService.ReadFromPackage(stream);
-            return document;
+            return (Document)SerializationService.ReadFromPackage(stream);
         }
 
     }
