@@ -320,8 +320,7 @@ namespace Belrelio.Diagrams.Visio {
 					writer.WriteAttribute("CompressionType", "PNG");
 					// The image bytes are written as base64 and labelled PNG whatever their real
 					// format.
-					var str = Convert.ToBase64String(image.ImageStream);
-					writer.Xml.WriteString(str);
+					writer.Xml.WriteString(Convert.ToBase64String(image.ImageStream));
 				}
 			}
 		}
