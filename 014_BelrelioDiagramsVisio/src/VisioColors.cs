@@ -19,7 +19,7 @@ namespace Belrelio.Diagrams.Visio {
                 if (v != null){
                     return v.Color;
                 }
-                return Color.FromArgb(255, 0, 0, 0);
+                return Color.Black;
             }
             return ColorUtils.GetColorFromName(color);
         }
