@@ -35,10 +35,9 @@ namespace Belrelio.Diagrams
             get { return Size/2 + ControlPoint.MultiplyComponents(Size); }
             set
             {
-                var size = Size;
                 // A zero size would make the division below produce infinities or NaN, so the
                 // setter does nothing then.
-                if (size.Length < 1e-9) return;
+                if (Size.Length < 1e-9) return;
                 ControlPoint = (value - Size/2).DivideComponents(Size);
             }
         }

@@ -89,8 +89,7 @@ namespace Belrelio.Diagrams
             if (selService.Selection.Count == 1 && selService.IsAssignable(typeof(ComplexBlock)))
             {
                 change.BeginTransaction();
-                var res = TakeToPieces(container, selService.PrimarySelection as ComplexBlock);
-                selService.Select(res, SelectionMode.New);
+                selService.Select(TakeToPieces(container, selService.PrimarySelection as ComplexBlock), SelectionMode.New);
                 change.CommitTransaction();
             }
         }

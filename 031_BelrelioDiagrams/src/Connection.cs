@@ -270,11 +270,10 @@ namespace Belrelio.Diagrams
 
             foreach (var point in coincidedPoints)
             {
-                var temp = point - previousPoint;
                 // A crossing too close to the previous arc or to the end cannot fit a full arc.
                 // The path then runs straight to it, but only if it lies further along than the
                 // previous point.
-                if (Math.Abs(temp.Length) < MinimumCustomRouteClearance || Math.Abs((point - end).Length) < MinimumCustomRouteClearance)
+                if (Math.Abs((point - previousPoint).Length) < MinimumCustomRouteClearance || Math.Abs((point - end).Length) < MinimumCustomRouteClearance)
                 {
                     if (GeometryUtilities.GetParamOfPointOnLine(start, end, point) > GeometryUtilities.GetParamOfPointOnLine(start, end, previousPoint))
                     {
