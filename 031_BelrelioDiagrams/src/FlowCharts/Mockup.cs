@@ -276,15 +276,15 @@ namespace Belrelio.Diagrams.FlowCharts
 
         protected override void DrawElement(IDrawingContext context, int number, string text, Vector2D location, Vector2D size)
         {
-            bool showLunch = false;
+            bool fillOnly = false;
             // A leading "!" marks the element as filled; the marker is removed from the text
             // shown.
             if (text.StartsWith("!"))
             {
-                showLunch = true;
+                fillOnly = true;
                 text = text.Substring(1);
             }
-            if (!showLunch)
+            if (!fillOnly)
             {
                 this.DrawLine(context, location, location + new Vector2D(Orientation, 0, size[Vector2D.PerpendicularDirection(Orientation)]));
             }
