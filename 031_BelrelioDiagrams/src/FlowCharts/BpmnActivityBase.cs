@@ -113,10 +113,9 @@ namespace Belrelio.Diagrams.FlowCharts
             // The arc spans 340 degrees, leaving a 20 degree gap where the arrowhead sits.
             double angle = 340;
             double angleRad = GeometryUtilities.ConvertToRadians(angle);
-            // 7.853981633974483 is 5*pi/2, so the endpoint is at angle 5pi/2 - 340deg measured
-            // from the centre.
-            double px = centerX + r * Math.Cos(7.853981633974483 - angleRad);
-            double py = centerY + r * Math.Sin(7.853981633974483 - angleRad);
+            // The endpoint is at angle 5pi/2 - 340deg measured from the centre.
+            double px = centerX + r * Math.Cos(5 * Math.PI / 2 - angleRad);
+            double py = centerY + r * Math.Sin(5 * Math.PI / 2 - angleRad);
             double s = Math.Max(4, internalW * 0.2);
             
             // The arc starts at the bottom of the circle and sweeps counterclockwise as a large
@@ -126,9 +125,9 @@ namespace Belrelio.Diagrams.FlowCharts
             
             this.DrawGeometry(context, circleGeo);
             this.DrawLine(context, new Vector2D(px, py), new Vector2D(px, py - s));
-            // 2.827433388230814 is 0.9*pi (162 degrees), the second arrowhead stroke; the first
-            // goes straight up by s.
-            this.DrawLine(context, new Vector2D(px, py), new Vector2D(px + s * Math.Cos(2.827433388230814), py + s * Math.Sin(2.827433388230814)));
+            // The second arrowhead stroke points at 0.9*pi (162 degrees); the first goes straight
+            // up by s.
+            this.DrawLine(context, new Vector2D(px, py), new Vector2D(px + s * Math.Cos(Math.PI * 9 / 10), py + s * Math.Sin(Math.PI * 9 / 10)));
         }
         protected void DrawMarkerAdHocSubprocess(IDrawingContext context)
         {
