@@ -206,12 +206,11 @@ public class ChevronGroup : CompositeBlock, ISupportCornerRounding
                 sumPortion += chev.Portion;
                 sumClearance += chev.ClearancePortion;
             }
-        var result = new ChevronGroupPart()
+        return new ChevronGroupPart()
         {
             Portion = sumPortion / count,
             ClearancePortion = sumClearance / count,
         };
-        return result;
     }
 }
 #endregion
