@@ -206,7 +206,7 @@ namespace Belrelio.Diagrams
 			// Offset of the inner and outer corners from the control point so the body keeps width
 			// ArrowWidth around the bend; if the cosine is near zero, half the width is used to
 			// avoid dividing by it.
-			var magicDiv = System.Math.Abs(System.Math.Cos(angleBy3PHalf)) > GeometryUtilities.Epsilon
+			var cornerOffset = System.Math.Abs(System.Math.Cos(angleBy3PHalf)) > GeometryUtilities.Epsilon
 				? halfWidth * System.Math.Sqrt(2 * (1 - System.Math.Cos(angleHi))) / System.Math.Cos(angleBy3PHalf)
 				: halfWidth;
 
@@ -215,10 +215,10 @@ namespace Belrelio.Diagrams
 			// leaves it unchanged.
 			if (pointOrientation != 0)
 			{
-				magicDiv = magicDiv * pointOrientation;
+				cornerOffset = cornerOffset * pointOrientation;
 			}
 
-			var difVecCMiddle = (control - middlePoint).GetNormalized() * magicDiv;
+			var difVecCMiddle = (control - middlePoint).GetNormalized() * cornerOffset;
 			var point1 = control - difVecCMiddle;
 			var point2 = control + difVecCMiddle;
 			List<Vector2D> result;
