@@ -6,7 +6,7 @@ using Belrelio.Drawing.Connections;
 namespace Belrelio.Diagrams.FlowCharts.Circuits
 {
 	/// <summary>
-	/// Провider smart-menu for ориентации of the transistor
+	/// Smart tags of the transistor: its envelope and flipping its orientation.
 	/// </summary>
 	[SmartTagsProvider(typeof(Transistor))]
 	public class ArrowCycleSmartTagsProvider : SmartTagsProvider<Transistor>

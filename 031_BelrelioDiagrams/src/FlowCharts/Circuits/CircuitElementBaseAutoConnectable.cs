@@ -5,7 +5,7 @@ using Belrelio.Drawing.Connections;
 namespace Belrelio.Diagrams.FlowCharts.Circuits
 {
 	/// <summary>
-	/// Поведение elements flowчарt at соединении
+	/// Auto-connect behaviour of circuit elements: the connection they create.
 	/// </summary>
 	[AutoConnectable(typeof(CircuitElementBase))]
 	public class CircuitElementBaseAutoConnectable : AutoConnectable<CircuitElementBase>

@@ -6,7 +6,7 @@ using Belrelio.Drawing.Connections;
 namespace Belrelio.Diagrams.FlowCharts.Circuits
 {
 	/// <summary>
-	/// Coz aspectов for points схемы elements
+	/// Adorners for the connection points of circuits.
 	/// </summary>
 	[AdornersProvider(typeof(CircuitPoint))]
 	public class CircuitPointAdornersProvider : AdornersProvider<CircuitPoint>

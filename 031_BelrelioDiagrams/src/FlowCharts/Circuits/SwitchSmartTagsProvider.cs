@@ -7,7 +7,7 @@ using Belrelio.Drawing.Connections;
 namespace Belrelio.Diagrams.FlowCharts.Circuits
 {
 	/// <summary>
-	/// Провider smart-menu for ориентации of the switch
+	/// Smart tags of the switch: flipping its orientation.
 	/// </summary>
 	[SmartTagsProvider(typeof(Switch))]
 	public class SwitchSmartTagsProvider : SmartTagsProvider<Switch>

@@ -4,7 +4,7 @@ using Belrelio.Diagrams.FlowCharts.Circuits;
 namespace Belrelio.Diagrams.FlowCharts.Design
 {
 	/// <summary>
-	/// Класс для formируakt окно aspectов elements тulboxа
+	/// Builds the toolbox category of these circuit elements.
 	/// </summary>
 	public sealed class LogicGatesToolboxBuilder : CircuitsToolboxBuilder
 	{
