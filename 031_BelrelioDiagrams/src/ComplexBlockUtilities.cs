@@ -43,10 +43,10 @@ namespace Belrelio.Diagrams
             var p = bounds.GetBoundingBox().TopLeft;
             foreach (Element element in lst)
             {
-                var pos = container.Resolve<ITransformer>(element);
+                var transformer = container.Resolve<ITransformer>(element);
                 // Children move into coordinates relative to the selection's top-left corner,
                 // which becomes the block's location.
-                pos.Move(-p);
+                transformer.Move(-p);
             }
             foreach (IConnectable con in lst.OfType<IConnectable>())
             {
