@@ -62,11 +62,10 @@ namespace Belrelio.Diagrams.Visio
 			var name = paperSize.Name;
 			var visioPageSize = VisioUtils.GetPageSize(visioPage);
 			var visioPageSizeAbsolute = ConvertVector(visioPageSize);
-			// X and Y are swapped here: height takes the scaled Visio width and width takes the
-			// scaled height.
-			var height = MeasureUnit.ConvertTo(MeasureUnit.DefaultUnit, unit, visioPageSizeAbsolute.X);
-			var width = MeasureUnit.ConvertTo(MeasureUnit.DefaultUnit, unit, visioPageSizeAbsolute.Y);
-			page.PaperSize = new PaperSize(width, height, name, unit);
+			var width = MeasureUnit.ConvertTo(MeasureUnit.DefaultUnit, unit, visioPageSizeAbsolute.X);
+			var height = MeasureUnit.ConvertTo(MeasureUnit.DefaultUnit, unit, visioPageSizeAbsolute.Y);
+			// PaperSize takes the height first.
+			page.PaperSize = new PaperSize(height, width, name, unit);
 		}
 
 		public Vector2D ConvertLocation(Vector2D location, Vector2D size)
