@@ -73,7 +73,7 @@ namespace Android.Widget
 				if (text != value)
 				{
 					text = value;
-					((TextView)FindViewById<BTextView>(Belrelio.Diagrams.UI.Resource.Id.Text)).Text = text;
+					FindViewById<BTextView>(Belrelio.Diagrams.UI.Resource.Id.Text).Text = text;
 					RaisePropertyChanged(nameof(Text));
 				}
 			}
@@ -119,11 +119,11 @@ namespace Android.Widget
 			// Checked items get white text, others black.
 			if (isChecked)
 			{
-				((TextView)target).SetTextColor(Color.White);
+				target.SetTextColor(Color.White);
 			}
 			else
 			{
-				((TextView)target).SetTextColor(Color.Black);
+				target.SetTextColor(Color.Black);
 			}
 		}
 

@@ -81,7 +81,7 @@ namespace Android.Widget
             base.OnDesignerModelChanged();
             // The toolbox model is taken again from each new designer model, so the bindings
             // follow a swapped document.
-            ToolboxModel = (ToolboxModel)DesignerModel.GetChildModel<ToolboxModel>();
+            ToolboxModel = DesignerModel.GetChildModel<ToolboxModel>();
         }
         ViewStates editable = ViewStates.Gone;
         public ViewStates Editable

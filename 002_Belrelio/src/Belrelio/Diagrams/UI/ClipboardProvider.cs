@@ -64,7 +64,7 @@ namespace Belrelio.Diagrams.UI
 
         public Task<string> GetText()
         {
-            return Task.FromResult(((Android.Text.ClipboardManager)clipboardManager).Text);
+            return Task.FromResult(clipboardManager.Text);
         }
 
         public Task<byte[]> GetPicture()

@@ -53,7 +53,7 @@ namespace Belrelio.Diagrams.UI
 				if (Activity != null)
 				{
 					// This value is not used below.
-					var AC = ((ViewModel)DesignerModel).Container.Resolve<IApplicationConstants>();
+					var AC = DesignerModel.Container.Resolve<IApplicationConstants>();
 					// Restore preferences
 						using (ISharedPreferences settings = Activity.GetSharedPreferences("GrapholiteDiagrams", FileCreationMode.Private))
 					{
