@@ -317,8 +317,7 @@ namespace Android.Widget
 		{
 			public object FromModel(object value, string action)
 			{
-				bool result = ((Type)value).Name == action;
-				return result;
+				return ((Type)value).Name == action;
 			}
 			public object ToModel(object value, string action)
 			{
