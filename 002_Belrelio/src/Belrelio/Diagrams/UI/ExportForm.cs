@@ -295,19 +295,19 @@ namespace Belrelio.Diagrams.UI
 
 		private void ExportPdf(Document document, Stream stream, int dpi)
 		{
-			// Android's PdfDocument exists from KitKat on; older devices go through ExportPdf2,
+			// Android's PdfDocument exists from KitKat on; older devices go through ExportPdfAsImages,
 			// which embeds a JPEG image of each page.
 			if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat)
 			{
-				ExportPdf1(document, stream, dpi);
+				ExportPdfWithPdfDocument(document, stream, dpi);
 			}
 			else
 			{
-				ExportPdf2(document, stream, dpi);
+				ExportPdfAsImages(document, stream, dpi);
 			}
 		}
 
-		private void ExportPdf1(Document document, Stream stream, int dpi)
+		private void ExportPdfWithPdfDocument(Document document, Stream stream, int dpi)
 		{
 			// create a new document
 			using (Android.Graphics.Pdf.PdfDocument d = new Android.Graphics.Pdf.PdfDocument())
@@ -346,7 +346,7 @@ namespace Belrelio.Diagrams.UI
 		/// Draws each page to a JPEG at the given dpi, puts it on a PDF page of the page's own size
 		/// and adds links for its elements.
 		/// </summary>
-		private void ExportPdf2(Document document, Stream stream, int dpi)
+		private void ExportPdfAsImages(Document document, Stream stream, int dpi)
 		{
 			Pdf.PdfFile pdf = new Pdf.PdfFile("");
 			foreach (Page p in document.Pages)
