@@ -285,8 +285,8 @@ namespace Belrelio.Diagrams.UI
 			{
 				// Scale for the VDX converter: this width in page units divided by the page width.
 				// For a page 800 wide the factor is about 0.0103.
-				double pageDaya = 8.26771653543307D;
-				VdxExportGeometryConverter converter = new VdxExportGeometryConverter(page.Size.Y, pageDaya / page.Size.X);
+				double a4WidthInInches = 8.26771653543307D;
+				VdxExportGeometryConverter converter = new VdxExportGeometryConverter(page.Size.Y, a4WidthInInches / page.Size.X);
 				VdxDrawingContext vdxdc = new VdxDrawingContext(xw, new ImageAnalyzerProvider(), new Drawing.DrawingContext(), converter);
 				VdxExporter.ExportDocument(xw, vdxdc, page);
 			}
