@@ -1079,7 +1079,7 @@ namespace Belrelio.Diagrams.UI
 
         private async Task ShowDemoDialog()
         {
-            AnalyticsService.Current.TrackEvent("BuyDialogFromSave", ((object)DesignerModel.DocumentModel.Document.DocumentType).GetType().Name, "", 0);
+            AnalyticsService.Current.TrackEvent("BuyDialogFromSave", DesignerModel.DocumentModel.Document.DocumentType.GetType().Name, "", 0);
             using (var d = new CustomDialog((string)GetAppConts("ApplicationName"), LS["License_SaveDisabled"], DialogButtons.Cancel | DialogButtons.Upgrade))
             {
                 var result = await d.Show();
@@ -1090,7 +1090,7 @@ namespace Belrelio.Diagrams.UI
                         if (!await upgrade.ShowModal())
                             return;
 					var hyper = DesignerModel.Container.Resolve<IHyperlinkExecutor>();
-                    AnalyticsService.Current.TrackEvent("GotoProFromSave", ((object)DesignerModel.DocumentModel.Document.DocumentType).GetType().Name, "", 0);
+                    AnalyticsService.Current.TrackEvent("GotoProFromSave", DesignerModel.DocumentModel.Document.DocumentType.GetType().Name, "", 0);
                     hyper.Navigate(new Hyperlink(){Url = "https://play.google.com/store/apps/details?id=com.example.diagramspro"});
                 }
             }
@@ -1274,7 +1274,7 @@ namespace Belrelio.Diagrams.UI
 			DesignerModel.DocumentModel.IsDocumentModified = false;
 			DesignerModel.DocumentModel.FileSource = new LocalFile(fileName);
 			DesignerModel.DocumentModel.DocumentName = Path.GetFileNameWithoutExtension(fileName);
-		    AnalyticsService.Current.TrackEvent("Save", ((object)DesignerModel.DocumentModel.Document.DocumentType).GetType().Name, "", 0);
+		    AnalyticsService.Current.TrackEvent("Save", DesignerModel.DocumentModel.Document.DocumentType.GetType().Name, "", 0);
 		}
 
 		private async Task SaveCurrentDiagramAsync(string fileName)
