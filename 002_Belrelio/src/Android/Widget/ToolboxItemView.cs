@@ -49,11 +49,11 @@ namespace Android.Widget
 		/// </summary>
 		protected override void InflateLayout()
 		{
-			LinearLayout  historicalLinearLayout = new LinearLayout(Context);
+			LinearLayout  itemLayout = new LinearLayout(Context);
 			// A 5 dp padding on every side keeps the image and caption clear of neighbouring cells
 			// in the toolbox grid.
-			historicalLinearLayout.SetPadding(AndroidConvert.Dp(5),AndroidConvert.Dp(5),AndroidConvert.Dp(5),AndroidConvert.Dp(5));
-			historicalLinearLayout.Orientation = Orientation.Vertical;
+			itemLayout.SetPadding(AndroidConvert.Dp(5),AndroidConvert.Dp(5),AndroidConvert.Dp(5),AndroidConvert.Dp(5));
+			itemLayout.Orientation = Orientation.Vertical;
 
 			// ---Image-View--- //
 			ImageView toolboxItemImageView = new ImageView(Context);
@@ -65,7 +65,7 @@ namespace Android.Widget
 			// bitmap size is.
 			LinearLayout.LayoutParams ipar = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent,AndroidConvert.Dp(60));
 			ipar.Gravity = GravityFlags.Center;
-			historicalLinearLayout.AddView(toolboxItemImageView,ipar);
+			itemLayout.AddView(toolboxItemImageView,ipar);
 
 			// ---Text-View--- //
 			TextView toolboxItemTextView = new TextView(Context);
@@ -79,9 +79,9 @@ namespace Android.Widget
 			toolboxItemTextView.Ellipsize = TextUtils.TruncateAt.End;
 			toolboxItemTextView.SetTextColor(Android.Graphics.Color.Black);
 			LinearLayout.LayoutParams lpar = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent,AndroidConvert.Dp(20));
-			historicalLinearLayout.AddView(toolboxItemTextView,lpar);
+			itemLayout.AddView(toolboxItemTextView,lpar);
 
-			AddView(historicalLinearLayout);
+			AddView(itemLayout);
 		}
 
 		/// <summary>
