@@ -28,7 +28,7 @@ namespace Belrelio.Diagrams.DesignTime
             paint.TextAlign = Android.Graphics.Paint.Align.Left;
             var height = fm.Bottom - fm.Ascent + ToPixel(2);
             float width = paint.MeasureText(text) + ToPixel(4);
-            return new Rectangle2D((double)(adorner.ViewPoint.X - width / 2), (double)(adorner.ViewPoint.Y - height / 2), (double)width, (double)height).AsRectF();
+            return new Rectangle2D(adorner.ViewPoint.X - width / 2, adorner.ViewPoint.Y - height / 2, (double)width, (double)height).AsRectF();
         }
 
         protected override void Draw(LinkAdorner adorner, Android.Graphics.Canvas canvas)
@@ -54,7 +54,7 @@ namespace Belrelio.Diagrams.DesignTime
                         paint.Color = Android.Graphics.Color.Violet;
                         // The baseline sits 1 unit below the box top minus the ascent, which is
                         // negative, so the glyph tops clear the padding.
-                        canvas.DrawText(url, (float)(rect.Left + ToPixel(2)), (float)(rect.Top + ToPixel(1) - fm.Ascent), paint.Paint);
+                        canvas.DrawText(url, rect.Left + ToPixel(2), rect.Top + ToPixel(1) - fm.Ascent, paint.Paint);
                     }
                 }
             }
