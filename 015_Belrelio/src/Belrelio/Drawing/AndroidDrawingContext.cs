@@ -579,7 +579,7 @@ namespace Belrelio.Drawing
                         h = (float)size.Y;
                     }
 
-                    destArea = new RectF { Left = x, Top = y, Right = (float)(x + w), Bottom = (float)(y + h) };
+                    destArea = new RectF { Left = x, Top = y, Right = x + w, Bottom = y + h };
                     using (GPaint paint = GPaint.NewPaint())
                     {
                         // Opacity from 0 to 1 maps to alpha from 0 to 255.
