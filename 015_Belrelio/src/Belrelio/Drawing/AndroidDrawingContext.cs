@@ -319,8 +319,7 @@ namespace Belrelio.Drawing
                 }
             }
 
-            DrawingEllipseGeometry g = new DrawingEllipseGeometry(location, size);
-            AddGeometries(g);
+            AddGeometries(new DrawingEllipseGeometry(location, size));
         }
 
         /// <summary>
@@ -346,8 +345,7 @@ namespace Belrelio.Drawing
             }
 
             // The line is added for hit testing even when nothing was stroked.
-            DrawingLineGeometry g = new DrawingLineGeometry(startPoint, endPoint);
-            AddGeometries(g);
+            AddGeometries(new DrawingLineGeometry(startPoint, endPoint));
         }
 
         /// <summary>

@@ -37,8 +37,7 @@ namespace Belrelio.Drawing
         var intervals = new float[pen.StrokePattern.DashWidths.Count];
         for (int i = 0; i < intervals.Length; i++)
           intervals[i] = (float)(pen.StrokePattern.DashWidths[i] * pen.StrokeWidth);
-        var pe = new AB.DashPathEffect(intervals, 0);
-        paint.SetPathEffect(pe);
+        paint.SetPathEffect(new AB.DashPathEffect(intervals, 0));
       }
       return paint;
     }
