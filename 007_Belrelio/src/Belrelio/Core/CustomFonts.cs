@@ -19,8 +19,7 @@ namespace Belrelio.Core
         {
             if (!typefaces.ContainsKey(name))
             {
-                var p = Typeface.CreateFromAsset(Application.Context.Assets, name + ".ttf");
-                typefaces[name] = p;
+                typefaces[name] = Typeface.CreateFromAsset(Application.Context.Assets, name + ".ttf");
             }
             return typefaces[name];
         }
