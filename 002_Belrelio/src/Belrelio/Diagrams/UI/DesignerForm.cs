@@ -1421,8 +1421,7 @@ namespace Belrelio.Diagrams.UI
                         // else is passed as raster bytes.
                         if (!photoUri.Path.EndsWith(".svg"))
                         {
-                            byte[] bb = ms.ToArray();
-                            DesignerModel.DocumentModel.InsertPicture(bb);
+                            DesignerModel.DocumentModel.InsertPicture(ms.ToArray());
                         }
                         else
                             DesignerModel.DocumentModel.InsertSvg(ms, new Belrelio.Drawing.HitTestContext());
