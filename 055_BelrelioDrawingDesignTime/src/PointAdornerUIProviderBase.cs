@@ -66,8 +66,7 @@ namespace Belrelio.Drawing.DesignTime
         {
             float radius = GetRadius(adorner);
             var ellipseBounds = new Rectangle2D(adorner.ViewPoint - new Vector2D(radius, radius), new Vector2D(2 * radius, 2 * radius));
-            var resRectengle = ellipseBounds & rectangle;
-            if (resRectengle != Rectangle2D.Empty)
+            if ((ellipseBounds & rectangle) != Rectangle2D.Empty)
                 return adorner;
             else
                 return null;
