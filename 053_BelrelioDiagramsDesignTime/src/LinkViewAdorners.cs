@@ -35,7 +35,7 @@ namespace Belrelio.Diagrams.DesignTime
         {
             // Nothing is drawn when the element has no URL, and HitAdorner then returns null, so
             // the label can neither be seen nor hit.
-            String url = ((Element)(object)adorner.Element).Hyperlink?.Url;
+            String url = ((Element)adorner.Element).Hyperlink?.Url;
             if (!String.IsNullOrEmpty(url))
             {
                 using (var paint = GPaint.NewPaint())
@@ -62,7 +62,7 @@ namespace Belrelio.Diagrams.DesignTime
 
         protected override Adorner HitAdorner(LinkAdorner adorner, Rectangle2D rectangle)
         {
-            String url = ((Element)(object)adorner.Element).Hyperlink?.Url;
+            String url = ((Element)adorner.Element).Hyperlink?.Url;
             if (!String.IsNullOrEmpty(url))
             {
                 using (var paint = GPaint.NewPaint())
@@ -95,7 +95,7 @@ namespace Belrelio.Diagrams.DesignTime
             var svc = base.Container.Resolve<IUrlNavigateService>();
             if (svc != null)
             {
-                var url = ((Element)(object)adorner.Element).Hyperlink?.Url;
+                var url = ((Element)adorner.Element).Hyperlink?.Url;
                 svc.Navigate(url);
             }
         }
