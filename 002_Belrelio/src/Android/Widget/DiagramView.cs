@@ -158,10 +158,9 @@ namespace Android.Widget
                     if (documentModel != null)
                     {
                         documentModel.PropertyChanged += documentModel_PropertyChanged;
-                        // The double cast through object lets the document's view model be read as
-                        // the concrete PageViewModel; a different runtime type throws
-                        // InvalidCastException.
-                        this.ViewModel = (Belrelio.Drawing.PageViewModel)(object)documentModel.ViewModel;
+                        // The cast reads the document's view model as the concrete PageViewModel; a
+                        // different runtime type throws InvalidCastException.
+                        this.ViewModel = (Belrelio.Drawing.PageViewModel)documentModel.ViewModel;
                     }
                     else
                     {
@@ -176,7 +175,7 @@ namespace Android.Widget
             switch (e.PropertyName)
             {
                 case "ViewModel":
-                    this.ViewModel = (Belrelio.Drawing.PageViewModel)(object)DocumentModel.ViewModel;
+                    this.ViewModel = (Belrelio.Drawing.PageViewModel)DocumentModel.ViewModel;
                     break;
                 case "Theme":
                     // A new theme changes the look of every element that takes its style.
@@ -213,7 +212,7 @@ namespace Android.Widget
                     {
                         viewModel.PropertyChanged += ViewModel_PropertyChanged;
 
-                        Page = (Belrelio.Diagrams.Page)(object)viewModel.GetRootElement();
+                        Page = (Belrelio.Diagrams.Page)viewModel.GetRootElement();
 
                         // Registers this view as the target through which the view model calls the
                         // IDrawingView members.
