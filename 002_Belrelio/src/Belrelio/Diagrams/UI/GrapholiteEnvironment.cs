@@ -132,7 +132,7 @@ namespace Belrelio.Diagrams.UI
         // keep the serializer and renderer for the filters.
         container.RegisterInstance<IProgressDialog>(typeof(IProgressDialog), new Belrelio.Diagrams.UI.ProgressDialog());
 
-        var drawingFactory = container.RegisterInstance<SerializationService>(typeof(SerializationService), new SerializationService());
+        var serializationService = container.RegisterInstance<SerializationService>(typeof(SerializationService), new SerializationService());
         
         var toolboxService = new ToolboxService();
         toolboxService.DefaultTheme = ThemeBuilder.BuildDefaultTheme();
@@ -162,7 +162,7 @@ namespace Belrelio.Diagrams.UI
         // The open filters are held in a plain list in this fixed order, native format first.
         container.RegisterInstance<List<IFileOpenFilter<Document>>>(typeof(IList<IFileOpenFilter<Document>>), new List<IFileOpenFilter<Document>>
             {
-              new NativeFileOpenFilter(drawingFactory),
+              new NativeFileOpenFilter(serializationService),
               new SvgFileOpenFilter(CreateTextMeasure),
               new VdxFileOpenFilter(CreateTextMeasure),
               new VsdxFileOpenFilter(CreateTextMeasure)
@@ -186,7 +186,7 @@ namespace Belrelio.Diagrams.UI
         foreach (var asm in asms.Distinct())
         {
           container.Register(asm);
-          drawingFactory.Register(asm);
+          serializationService.Register(asm);
           // Subclasses can return false to build the toolbox themselves in InitToolboxService.
           if (RegisterAllInToolBox())
             toolboxService.Register(asm);
