@@ -26,25 +26,25 @@ namespace Belrelio.Diagrams.UI
 		{
 			// The close handler is attached only when the view is first inflated; recycled views
 			// already carry it, and adding it again would fire CloseClick twice.
-			bool n = false;
+			bool isNewView = false;
 			if (convertView == null)
 			{
-				n = true;
+				isNewView = true;
 				convertView = View.Inflate(parent.Context, Resource.Layout.DocumentTab, null);
 			}
 			convertView.FindViewById<Android.Widget.TextView>(Resource.Id.TextView).Text = this[position].Title;
-			BButton ib = convertView.FindViewById<BButton>(Resource.Id.ImageButton);
+			BButton closeButton = convertView.FindViewById<BButton>(Resource.Id.ImageButton);
 			// The position is stored on the button on every call because a recycled view may now
 			// stand for a different document.
-			ib.Tag = position;
-			if (n)
+			closeButton.Tag = position;
+			if (isNewView)
 			{
-				ib.Click += im_Click;
+				closeButton.Click += closeButton_Click;
 			}
 			return convertView;
 		}
 
-		void im_Click(object sender, EventArgs e)
+		void closeButton_Click(object sender, EventArgs e)
 		{
 			if (CloseClick != null)
 			{
