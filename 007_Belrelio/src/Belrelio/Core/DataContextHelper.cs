@@ -150,7 +150,7 @@ namespace Belrelio.Core
             if (ReflectionHelper.GetProperty(view,path)!=null)
             {
                 Func<IBindingConverter> cnv = null;
-                string convettETagsToSkip = "";
+                string tagsToSkip = "";
                 if (pars.Length>3)
                 {
                     // The converter method is looked up on the Model only when the func is
@@ -159,9 +159,9 @@ namespace Belrelio.Core
                 }
                 if (pars.Length > 4)
                 {
-                    convettETagsToSkip = pars[4];
+                    tagsToSkip = pars[4];
                 }
-                var b = dataContext.AddBinding(view, path, tag, bt, cnv, convettETagsToSkip, true);
+                var b = dataContext.AddBinding(view, path, tag, bt, cnv, tagsToSkip, true);
                 b.Converter = cnv;
             }
         }
