@@ -47,7 +47,6 @@ namespace Belrelio.Animations
             // The even-odd rule here holds a single closed path.
             DrawingGeometryGroup dgg = new DrawingGeometryGroup(DrawingFillRule.EvenOdd);
 
-            DrawingGeometryGroup Add = dgg;
             DrawingPathGeometry pg = new DrawingPathGeometry
             {
                 IsClosed = true,
@@ -61,7 +60,7 @@ namespace Belrelio.Animations
                     new DrawingLineSegment(startPoint + Location)
                 }
             };
-            Add.Add(pg);
+            dgg.Add(pg);
             return dgg;
         }
     }
