@@ -24,7 +24,7 @@ namespace Belrelio.Animations
 		private TimelineViewScrollBarModel verticalScrollBar;
 		private readonly FillPattern gridFill = new SolidFill(Color.FromArgb(0xff, 0xf0, 0xf0, 0xf0));
 		private readonly Pen gridPen = new Pen(new SolidFill(Color.FromArgb(0xff, 0xaa, 0xaa, 0xaa)));
-		private readonly Pen gridPen1 = new Pen(new SolidFill(Color.FromArgb(0xff, 0xdc, 0xdc, 0xdc)));
+		private readonly Pen minorGridPen = new Pen(new SolidFill(Color.FromArgb(0xff, 0xdc, 0xdc, 0xdc)));
 		private readonly Pen pointerPen = new Pen(new SolidFill(Color.FromArgb(0xff, 248, 97, 34)));
 
 		public TimelineDrawingViewModel(IContainer container, SceneTimeline timeline, TimelineOutlineModel outlineModel) : base(container)
@@ -313,7 +313,7 @@ namespace Belrelio.Animations
 				for (int i = 1; i < 10; i++)
 				{
 					x = GetTimeX(t * n + i * n / 10);
-					context.DrawLine(new Vector2D(x, 0), new Vector2D(x, ClientSize.Y), gridPen1);
+					context.DrawLine(new Vector2D(x, 0), new Vector2D(x, ClientSize.Y), minorGridPen);
 				}
 
 				t++;
