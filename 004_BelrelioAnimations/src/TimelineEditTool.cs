@@ -250,13 +250,13 @@ namespace Belrelio.Animations
         /// </summary>
         private bool HasDifferentTimes()
         {
-            bool flag = true;
+            bool isFirst = true;
             int time = 0;
             foreach (var el in SelectionService.Selection.OfType<KeyFrame>())
             {
-                if (flag)
+                if (isFirst)
                 {
-                    flag = false;
+                    isFirst = false;
                     time = el.Time;
                 }
                 else
