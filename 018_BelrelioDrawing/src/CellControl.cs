@@ -24,7 +24,7 @@ namespace Belrelio.Drawing
         //定义依赖属性，依赖属性的规范写法，使用GetValue，SetValue来变更依赖属性，而不是直接包装，这样就可以让其他知道。
         public object Header
         {
-            get { return (object)GetValue(HeaderProperty); }
+            get { return GetValue(HeaderProperty); }
             set { SetValue(HeaderProperty, value); }
         }
 
@@ -35,7 +35,7 @@ namespace Belrelio.Drawing
 
         public object AdditionalContent
         {
-            get { return (object)GetValue(AdditionalContentProperty); }
+            get { return GetValue(AdditionalContentProperty); }
             set { SetValue(AdditionalContentProperty, value); }
         }
 

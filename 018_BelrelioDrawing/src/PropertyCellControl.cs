@@ -22,7 +22,7 @@ namespace Belrelio.Drawing
 
         public object Header
         {
-            get { return (object)GetValue(HeaderProperty); }
+            get { return GetValue(HeaderProperty); }
             set { SetValue(HeaderProperty, value); }
         }
 
@@ -33,7 +33,7 @@ namespace Belrelio.Drawing
 
         public object PropertySource
         {
-            get { return (object)GetValue(PropertySourceProperty); }
+            get { return GetValue(PropertySourceProperty); }
             set { SetValue(PropertySourceProperty, value); }
         }
 

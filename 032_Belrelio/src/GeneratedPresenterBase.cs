@@ -78,7 +78,7 @@ namespace Belrelio
 		/// </summary>
 		public object Source
 		{
-			get { return (object)this.GetValue(SourceProperty); }
+			get { return this.GetValue(SourceProperty); }
 			set { this.SetValue(SourceProperty, value); }
 		}
 
