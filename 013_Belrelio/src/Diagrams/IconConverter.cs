@@ -32,9 +32,7 @@ namespace Belrelio.Diagrams
 			var drawingGroup = new DrawingGroup();
 			drawingGroup.Children.Add(rectangle);
 			drawingGroup.Children.Add(glyphRunDrawing);
-			var image = new DrawingImage(drawingGroup);
-
-			return image;
+			return new DrawingImage(drawingGroup);
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

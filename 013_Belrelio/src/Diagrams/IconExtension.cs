@@ -52,9 +52,7 @@ namespace Belrelio.Diagrams
 			var drawingGroup = new DrawingGroup();
 			drawingGroup.Children.Add(rectangle);
 			drawingGroup.Children.Add(glyphRunDrawing);
-			var image = new DrawingImage(drawingGroup);
-
-			return image;
+			return new DrawingImage(drawingGroup);
 		}
 
 		public override object ProvideValue(IServiceProvider serviceProvider)
