@@ -248,12 +248,7 @@ namespace Belrelio.Drawing.Blazor
         }
         public Vector2D MeasureText(string text, Font font, Vector2D size, TextFormat? textFormat = null)
         {
-            var result = MeasureText(text, font, textFormat);
-
-         
-
-
-            return result;
+            return MeasureText(text, font, textFormat);
         }
 
         public Vector2D MeasureTextLine(string text, Font font, TextFormat? textFormat = null)
