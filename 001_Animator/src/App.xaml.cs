@@ -28,7 +28,7 @@ namespace Animator
             if (Belrelio.LocalizationService.Current == null)
             {
                 var localization = new Belrelio.LocalizationService();
-                var fallbackLocalecicationUri = new Uri($"Localizations/English.xml", UriKind.Relative);
+                var fallbackLocalizationUri = new Uri($"Localizations/English.xml", UriKind.Relative);
 
                 bool useFallback = false;
 
@@ -41,7 +41,7 @@ namespace Animator
                 // resource takes effect.
                 if (useFallback)
                 {
-                    var si2 = GetResourceStream(fallbackLocalecicationUri);
+                    var si2 = GetResourceStream(fallbackLocalizationUri);
                     localization.Load(si2.Stream, false);
                 }
 
