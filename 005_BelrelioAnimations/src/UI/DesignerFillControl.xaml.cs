@@ -35,8 +35,7 @@ namespace Belrelio.Animations.UI
         {
             // Each template button's Tag holds its bound item. An item that isn't a FillPattern
             // sets Fill to null.
-            var t = (sender as Button).Tag as FillPattern;
-            Fill = t;
+            Fill = (sender as Button).Tag as FillPattern;
         }
     }
 }
