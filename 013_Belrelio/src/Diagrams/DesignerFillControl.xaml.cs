@@ -29,9 +29,8 @@ namespace Belrelio.Diagrams
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             Button b = sender as Button;
-            FillPattern p = b.Tag as FillPattern;
 
-            Fill = p;
+            Fill = b.Tag as FillPattern;
         }
     }
 }
