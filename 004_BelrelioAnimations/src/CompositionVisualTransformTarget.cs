@@ -248,11 +248,11 @@ namespace Belrelio.Animations
 
             foreach (var element in Elements)
             {
-                var transForm = this.startPositions[element].Transform;
+                var startTransform = this.startPositions[element].Transform;
 
                 var elementTransform = TransformTreeUtilities.ToElementSystem(element.Parent);
 
-                var transform = transForm * (transform0 * elementTransform);
+                var transform = startTransform * (transform0 * elementTransform);
 
                 TransformUtilities.ApplyTransform(element, transform);
             }
