@@ -130,7 +130,7 @@ namespace Belrelio.Animations
 					zoomFactor = 100 / Math.Min(bounds.Width, bounds.Height);
 				}
 				var ms = new System.IO.MemoryStream();
-				var result = imageRenderer.RenderImage(context =>
+				await imageRenderer.RenderImage(context =>
 				{
 					// Moves the bounds' top-left to the image origin.
 					context.StartTransform(AffineTransform.CreateTranslateTransform(-bounds.Location));
@@ -140,7 +140,6 @@ namespace Belrelio.Animations
 					context.EndTransform();
 
 				}, ms, BitmapFormat.Png, 96 * zoomFactor, (int)(bounds.Width * zoomFactor), (int)(bounds.Height * zoomFactor), false);
-				await result;
 				// The selection is serialized after the await, so it reflects the selection at
 				// that moment, not when Copy was called.
 				ClipboardProvider.SetClipboardString(CopyToString(), new ClipboardImageSource(ms.ToArray()));
