@@ -89,7 +89,7 @@ namespace Belrelio.Drawing
         /// a solid line. Otherwise the widths become a custom dash array. The caller disposes the
         /// returned StrokeStyle.
         /// </summary>
-        public static StrokeStyle ConvertLintPattern(RenderTarget renderTarget, LinePattern linePattern)
+        public static StrokeStyle ConvertLinePattern(RenderTarget renderTarget, LinePattern linePattern)
         {
             SharpDX.Direct2D1.StrokeStyleProperties strokeStyleProperties =
                 new SharpDX.Direct2D1.StrokeStyleProperties

@@ -75,7 +75,7 @@ namespace Belrelio.Drawing
                 var r2D = new Rectangle2D(rect.Left, rect.Top, rect.Right - rect.Left, rect.Bottom - rect.Top);
 
                 using (var strokeBrush = Direct2DConverter.ConvertBrush(renderTarget, pen?.Stroke, r2D, currentOpacity))
-                using (var strokeStyle = Direct2DConverter.ConvertLintPattern(renderTarget, pen?.StrokePattern))
+                using (var strokeStyle = Direct2DConverter.ConvertLinePattern(renderTarget, pen?.StrokePattern))
                 using (var fillBrush = Direct2DConverter.ConvertBrush(renderTarget, fill, r2D, currentOpacity))
                 {
                     float strokeWidth = (pen != null)
