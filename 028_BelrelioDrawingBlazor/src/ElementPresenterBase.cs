@@ -14,7 +14,7 @@ namespace Belrelio.Drawing.Blazor
 
         bool _shouldRender = true;
 
-        bool _invalide = true;
+        bool _isInvalid = true;
         protected override void OnAfterRender(bool firstRender)
         {
             if (firstRender)
@@ -31,10 +31,10 @@ namespace Belrelio.Drawing.Blazor
         private void SvgScene_Updated(object sender, EventArgs e)
         {
             // Scene updates are ignored unless the element was invalidated since the last redraw.
-            if (_invalide == true)
+            if (_isInvalid == true)
             {
                 StateHasReallyChanged();
-                _invalide = false;
+                _isInvalid = false;
             }
         }
 
@@ -79,7 +79,7 @@ namespace Belrelio.Drawing.Blazor
 
         private void Element_Invalidated(object? sender, InvalidateNotification notification)
         {
-            _invalide = true;
+            _isInvalid = true;
         }
 
         public void Dispose()
