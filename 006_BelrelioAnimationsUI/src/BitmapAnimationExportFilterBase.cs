@@ -121,11 +121,10 @@ namespace Belrelio.Animations.UI
         protected async Task RenderCurrentFrame(Stream stream, Scene animatedScene, Belrelio.Drawing.BitmapFormat bitmapFormat)
         {
            
-            var renderTask = Container.Resolve<IImageRenderer>().RenderImage(context =>
+            await Container.Resolve<IImageRenderer>().RenderImage(context =>
             {
                 DrawCurrentFrame(context, animatedScene);
             }, stream, bitmapFormat, 96.0, BitmapSizeParameters.Width, BitmapSizeParameters.Height, GetIsTransparentBackgound());
-            await renderTask;
             
          
         }
