@@ -67,11 +67,11 @@ namespace Belrelio.Animations.UI
                 var context = new HtmlRenderContext(this.Container.Resolve<global::Belrelio.Drawing.IDrawingProcessor>());
                 var scriptBuilder = new ScriptBuilder();
 
-                var renderCntext = new ScriptContext(context, scriptBuilder, context.IDGenerator);
+                var renderContext = new ScriptContext(context, scriptBuilder, context.IDGenerator);
 
                 // The viewport is the scene's own width and height, so each file has the scene's
                 // native size.
-                renderer.Render(animatedScene, renderCntext, new Vector2D(animatedScene.Width, animatedScene.Height), false, false);
+                renderer.Render(animatedScene, renderContext, new Vector2D(animatedScene.Width, animatedScene.Height), false, false);
 
                 using (var writer = new StreamWriter(stream))
                 {
