@@ -233,7 +233,7 @@ namespace Belrelio.Animations.Render
 					{
 						// Any gradient involved goes through the shared multi-stop gradient: both
 						// ends are expanded to the same stop count so they can be tweened.
-						var fillGradient = AnimationFillUtilities.CreateMultiGradient(context.GlobalContext.GetFillManager(drawingElement.GetAncestor<Scene>(), propertyName).Data[drawingElement as Element].MaxLinearGradientStopsCount);
+						var fillGradient = AnimationFillUtilities.CreateMultiGradient(context.GlobalContext.GetFillManager(drawingElement.GetAncestor<Scene>(), propertyName).Data[drawingElement].MaxLinearGradientStopsCount);
 
 						var animatedFillId = context.GlobalContext.IDGenerator.GetId(element, postfix: $"Animated{propertyName}");
 						var endFill = AnimationFillUtilities.TransitionalFill(fillGradient, keyFrame.FrameValue as FillPattern, 1.0) as MultiStepLinearFill;
