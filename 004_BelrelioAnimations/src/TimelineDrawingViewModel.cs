@@ -581,21 +581,21 @@ namespace Belrelio.Animations
 
 							if (time != null)
 							{
-								bool u = false;
-								bool v = false;
+								bool allSelected = false;
+								bool anySelected = false;
 
 								foreach (var item in Owner.SelectionService.Selection.OfType<KeyFrame>())
 								{
 									if (item.Time == time)
-										v = true;
+										anySelected = true;
 								}
 
 								// The marker is filled only if every key frame of the element at
 								// that time is selected; a partial selection stays white.
-								if (v)
-									u = AnimationUtilities.FindAllKeyFrames(timeline, time.Value).All(keyFrame => Owner.SelectionService.Selection.Contains(keyFrame));
+								if (anySelected)
+									allSelected = AnimationUtilities.FindAllKeyFrames(timeline, time.Value).All(keyFrame => Owner.SelectionService.Selection.Contains(keyFrame));
 
-								var fill = u ? FillPattern.Red : FillPattern.White;
+								var fill = allSelected ? FillPattern.Red : FillPattern.White;
 								var p = new Vector2D(Owner.GetTimeX(time.Value), Y) - new Vector2D(8, 8);
 								context.DrawEllipse(p, new Vector2D(16, 16), fill, Pen.DarkGray);
 							}
