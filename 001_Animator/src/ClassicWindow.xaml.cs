@@ -114,9 +114,9 @@ namespace Animator
             (env.MainModel.Container as Container).RegisterInstance(typeof(IProgressDialog), this);
             (env.MainModel.Container as Container).RegisterInstance(typeof(ITextEditorExecutor), new TextEditorExecutor());
 
-            // RegisterInstance's return value is cast to XamlUINavigationService, so the routes
-            // below are added to the registered instance.
-            var navigationService = (env.MainModel.Container as Container).RegisterInstance(typeof(IUINavigationService), new XamlUINavigationService()) as XamlUINavigationService;
+            // RegisterInstance returns the registered instance, so the routes below are added to
+            // it.
+            var navigationService = (env.MainModel.Container as Container).RegisterInstance(typeof(IUINavigationService), new XamlUINavigationService());
 
             // Register models and view controllers.
             navigationService.AddRoute(typeof(ExportModel), typeof(ExportControl));
