@@ -676,7 +676,7 @@ namespace Belrelio.Drawing.Blazor
       builder.AddAttribute(10, "id", "mainCanvas");
       builder.AddAttribute(11, 
         "style", 
-        (string)$"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px; {DisplayCanvasView}");
+        $"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px; {DisplayCanvasView}");
       // Backing store is sized in device pixels while CSS keeps logical size, for sharp output on
       // high ratio screens.
       builder.AddAttribute(12, "height", (int)(Height * DevicePixelRatio));
@@ -688,7 +688,7 @@ namespace Belrelio.Drawing.Blazor
       builder.AddMarkupContent(15, "\r\n\r\n  ");
       builder.OpenComponent<SKGLView>(16);
       builder.AddAttribute(17, "OnPaintSurface", (System.Action<SkiaSharp.Views.Blazor.SKPaintGLSurfaceEventArgs>)(OnPaintSurfaceMain));
-      builder.AddAttribute(18, "style", (string)$"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px; {DisplayGLView}");
+      builder.AddAttribute(18, "style", $"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px; {DisplayGLView}");
       builder.AddAttribute(19, "IgnorePixelScaling", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(false));
       // Render loop off: the GL view paints only when MainPaint invalidates it.
       builder.AddAttribute(20, "EnableRenderLoop", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(false));
@@ -702,13 +702,13 @@ namespace Belrelio.Drawing.Blazor
       {
         builder.AddContent(23, "    ");
         builder.OpenElement(24, "div");
-        builder.AddAttribute(25, "style", (string)$"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px; transform-origin: top left; transform : {GetSvgTransform()}; ");
+        builder.AddAttribute(25, "style", $"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px; transform-origin: top left; transform : {GetSvgTransform()}; ");
         builder.AddMarkupContent(26, "\r\n      ");
         builder.OpenElement(27, "svg");
         builder.AddAttribute(28, "xmlns", "http://www.w3.org/2000/svg");
         builder.AddAttribute(29, "height", Height);
         builder.AddAttribute(30, "width", Width);
-        builder.AddAttribute(31, "style", (string)$"width: {Width}px; height: {Height}px; position: absolute; top: 0px; left: 0px; overflow: visible; clip : auto; ");
+        builder.AddAttribute(31, "style", $"width: {Width}px; height: {Height}px; position: absolute; top: 0px; left: 0px; overflow: visible; clip : auto; ");
         builder.AddMarkupContent(32, "\r\n        ");
         builder.OpenComponent<SvgScene>(33);
         builder.AddAttribute(34, "ViewModel", ViewModel);
@@ -725,7 +725,7 @@ namespace Belrelio.Drawing.Blazor
       {
         builder.AddContent(40, "    ");
         builder.OpenElement(41, "div");
-        builder.AddAttribute(42, "style", (string)$"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px;");
+        builder.AddAttribute(42, "style", $"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px;");
         builder.AddMarkupContent(43, "\r\n      ");
         builder.OpenElement(44, "svg");
         builder.AddAttribute(45, "xmlns", "http://www.w3.org/2000/svg");
@@ -746,7 +746,7 @@ namespace Belrelio.Drawing.Blazor
         builder.AddContent(54, "    ");
         builder.OpenElement(55, "canvas");
         builder.AddAttribute(56, "id", "adornerCanvas");
-        builder.AddAttribute(57, "style", (string)$"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px;");
+        builder.AddAttribute(57, "style", $"width: {Width}px; height: {Height}px ; position: fixed; top: 0px; left: 0px;");
         builder.AddAttribute(58, "height", (int)(Height * DevicePixelRatio));
         builder.AddAttribute(59, "width", (int)(Width * DevicePixelRatio));
         builder.AddElementReferenceCapture(60, (value) => {
