@@ -29,8 +29,7 @@ namespace Belrelio.Diagrams
         {
             // A new Editor per call gives each edit its own state and task.
             Editor editor = new Editor(Model, DockSite);
-            var result = editor.EditText(container, parameters);
-            return result;
+            return editor.EditText(container, parameters);
         }
 
         /// <summary>
