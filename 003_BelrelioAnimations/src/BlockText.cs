@@ -310,7 +310,7 @@ namespace Belrelio.Animations
             return textGeometry;
         }
 
-        #region IEnsemblable
+        #region IEnsemble
 
         object IEnsemble.GetElement(int index)
         {
