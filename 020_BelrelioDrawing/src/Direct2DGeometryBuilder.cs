@@ -70,9 +70,7 @@ namespace Belrelio.Drawing
                 geometries[i] = Direct2DGeometryBuilder.Build(renderTarget, drawingGeometryGroup.SubGeometrys[i]);
             }
 
-            var geometryGroup = new GeometryGroup(this.renderTarget.Factory, fillRule, geometries);
-
-            this.resultGeometry = geometryGroup;
+            this.resultGeometry = new GeometryGroup(this.renderTarget.Factory, fillRule, geometries);
         }
     }
 }
