@@ -24,7 +24,7 @@ namespace Belrelio.Animations
 		private TimelineViewScrollBarModel verticalScrollBar;
 		private readonly FillPattern gridFill = new SolidFill(Color.FromArgb(0xff, 0xf0, 0xf0, 0xf0));
 		private readonly Pen gridPen = new Pen(new SolidFill(Color.FromArgb(0xff, 0xaa, 0xaa, 0xaa)));
-		private readonly Pen gridPen1 = new Pen(new SolidFill(Color.FromArgb(0xff, 0xdc, 0xdc, 0xdc)));
+		private readonly Pen minorGridPen = new Pen(new SolidFill(Color.FromArgb(0xff, 0xdc, 0xdc, 0xdc)));
 		private readonly Pen pointerPen = new Pen(new SolidFill(Color.FromArgb(0xff, 248, 97, 34)));
 
 		public TimelineDrawingViewModel(IContainer container, SceneTimeline timeline, TimelineOutlineModel outlineModel) : base(container)
@@ -313,7 +313,7 @@ namespace Belrelio.Animations
 				for (int i = 1; i < 10; i++)
 				{
 					x = GetTimeX(t * n + i * n / 10);
-					context.DrawLine(new Vector2D(x, 0), new Vector2D(x, ClientSize.Y), gridPen1);
+					context.DrawLine(new Vector2D(x, 0), new Vector2D(x, ClientSize.Y), minorGridPen);
 				}
 
 				t++;
@@ -581,21 +581,21 @@ namespace Belrelio.Animations
 
 							if (time != null)
 							{
-								bool u = false;
-								bool v = false;
+								bool allSelected = false;
+								bool anySelected = false;
 
 								foreach (var item in Owner.SelectionService.Selection.OfType<KeyFrame>())
 								{
 									if (item.Time == time)
-										v = true;
+										anySelected = true;
 								}
 
 								// The marker is filled only if every key frame of the element at
 								// that time is selected; a partial selection stays white.
-								if (v)
-									u = AnimationUtilities.FindAllKeyFrames(timeline, time.Value).All(keyFrame => Owner.SelectionService.Selection.Contains(keyFrame));
+								if (anySelected)
+									allSelected = AnimationUtilities.FindAllKeyFrames(timeline, time.Value).All(keyFrame => Owner.SelectionService.Selection.Contains(keyFrame));
 
-								var fill = u ? FillPattern.Red : FillPattern.White;
+								var fill = allSelected ? FillPattern.Red : FillPattern.White;
 								var p = new Vector2D(Owner.GetTimeX(time.Value), Y) - new Vector2D(8, 8);
 								context.DrawEllipse(p, new Vector2D(16, 16), fill, Pen.DarkGray);
 							}

@@ -36,7 +36,7 @@ namespace Belrelio
             {
                 var v1 = (p1 - p2);
                 var v2 = (p3 - p2);
-                if (v1.Length < 1e-9 || v2.Length < 1e-9)
+                if (v1.Length < Epsilon || v2.Length < Epsilon)
                     return 0;
                 // Clamping stops a cosine that rounding pushed past ±1 from turning Math.Acos into
                 // NaN.
@@ -50,7 +50,7 @@ namespace Belrelio
             /// </summary>
             public static double GetAngleInTriangle(double a, double b, double c)
             {
-                if (Math.Abs(b) < 1e-9 || Math.Abs(c) < 1e-9)
+                if (Math.Abs(b) < Epsilon || Math.Abs(c) < Epsilon)
                     return 0;
                 var cos = (b * b + c * c - a * a) / (2 * b * c);
                 return Math.Acos(MathUtilities.Clamp(cos, -1, 1));
@@ -105,7 +105,7 @@ namespace Belrelio
                 // distinct points. A duplicate of the first point would give a = b = 0, and every
                 // residual would then pass.
                 int start = 1;
-                for (; start < vectors.Length && vectors[0].Equals(vectors[start], 1e-9); start++)
+                for (; start < vectors.Length && vectors[0].Equals(vectors[start], Epsilon); start++)
                 { }
 
                 // все точки одинаковые
@@ -119,7 +119,7 @@ namespace Belrelio
                 double b = vectors[0].X - vectors[start].X;
                 double c = -(a * vectors[0].X + b * vectors[0].Y);
                 for (int i = start + 1; i < vectors.Length; i++)
-                    if (Math.Abs(a * vectors[i].X + b * vectors[i].Y + c) > 1e-9)
+                    if (Math.Abs(a * vectors[i].X + b * vectors[i].Y + c) > Epsilon)
                         return false;
                 return true;
             }
@@ -136,7 +136,7 @@ namespace Belrelio
                 double a2 = q2.Y - q1.Y;
                 double b2 = q1.X - q2.X;
                 double res = a1 * b2 - a2 * b1;
-                return Math.Abs(res) < 1e-9;
+                return Math.Abs(res) < Epsilon;
             }
 
             /// <summary>
@@ -144,15 +144,15 @@ namespace Belrelio
             /// </summary>
             public static double GetParamOfPointOnLine(this Vector2D start, Vector2D end, Vector2D point)
             {
-                double c, distToStart;
+                double c, angleAtStart;
                 c = (end - start).Length;
 
-                if (Math.Abs(c) < 1e-9)
+                if (Math.Abs(c) < Epsilon)
                     return 0;
 
-                distToStart = GetAngleBy3Points(point, start, end);
+                angleAtStart = GetAngleBy3Points(point, start, end);
 
-                return (point - start).Length * Math.Cos(distToStart) / c;
+                return (point - start).Length * Math.Cos(angleAtStart) / c;
             }
 
             /// <summary>
@@ -163,7 +163,7 @@ namespace Belrelio
                 double a, b, c, D;
                 a = (linePoint1 - linePoint2).Length;
 
-                if (a < 1e-9)
+                if (a < Epsilon)
                     return (point - linePoint1).Length;
 
                 b = linePoint2.Y - linePoint1.Y;
@@ -183,7 +183,7 @@ namespace Belrelio
                 double a, b, c, D;
                 a = (linePoint1 - linePoint2).Length;
 
-                if (a < 1e-9)
+                if (a < Epsilon)
                     return (point - linePoint1).Length;
 
                 b = linePoint2.Y - linePoint1.Y;
@@ -225,8 +225,7 @@ namespace Belrelio
             public static Vector2D Mirror(Vector2D a1, Vector2D a2, Vector2D b1)
             {
                 double bAngle = (b1 - a1).Angle - (a2 - a1).Angle;
-                var res = a2 + (a1 - a2).Rotate(-bAngle).GetReScaleVector((b1 - a1).Length);
-                return res;
+                return a2 + (a1 - a2).Rotate(-bAngle).GetReScaleVector((b1 - a1).Length);
             }
 
             #endregion
@@ -247,22 +246,22 @@ namespace Belrelio
             {
                 bool hasValidPoints = false;
                 double minX = double.NaN, minY = double.NaN, maxX = double.NaN, maxY = double.NaN;
-                foreach (var curPoints in points)
+                foreach (var point in points)
                 {
                     // The first point seeds the extremes because Math.Min and Math.Max would carry
                     // the NaN initial values through every step.
                     if (!hasValidPoints)
                     {
-                        minX = maxX = curPoints.X;
-                        minY = maxY = curPoints.Y;
+                        minX = maxX = point.X;
+                        minY = maxY = point.Y;
                         hasValidPoints = true;
                     }
                     else
                     {
-                        minX = Math.Min(minX, curPoints.X);
-                        minY = Math.Min(minY, curPoints.Y);
-                        maxX = Math.Max(maxX, curPoints.X);
-                        maxY = Math.Max(maxY, curPoints.Y);
+                        minX = Math.Min(minX, point.X);
+                        minY = Math.Min(minY, point.Y);
+                        maxX = Math.Max(maxX, point.X);
+                        maxY = Math.Max(maxY, point.Y);
                     }
                 }
 
@@ -282,8 +281,8 @@ namespace Belrelio
 
                 // If a semi-axis is below 1e-9 or negative, only the centre itself counts as
                 // inside.
-                if (a < 1e-9 || b < 1e-9)
-                    return (center - point).Length < 1e-9;
+                if (a < Epsilon || b < Epsilon)
+                    return (center - point).Length < Epsilon;
 
                 reversedRotated = (point - center).Rotate(-angleInRadians);
                 aDist = Vector2D.DotProduct(reversedRotated, new Vector2D(a, 0).GetNormalized());
@@ -438,14 +437,14 @@ namespace Belrelio
                 {
                     // Widening by 1e-9 keeps a t equal to the last knot inside an interval. At an
                     // interior knot, both neighbouring intervals count.
-                    return (knots[d] - 1e-9 < t && t < knots[d + 1] + 1e-9) ? 1.0 : 0.0;
+                    return (knots[d] - Epsilon < t && t < knots[d + 1] + Epsilon) ? 1.0 : 0.0;
                 }
                 double a, b;
-                if (Math.Abs(knots[d + k] - knots[d]) > 1e-9)
+                if (Math.Abs(knots[d + k] - knots[d]) > Epsilon)
                     a = (t - knots[d]) / (knots[d + k] - knots[d]) * CoxDeBoor(knots, d, k - 1, t);
                 else
                     a = 0;
-                if (Math.Abs(knots[d + k + 1] - knots[d + 1]) > 1e-9)
+                if (Math.Abs(knots[d + k + 1] - knots[d + 1]) > Epsilon)
                     b = (knots[d + k + 1] - t) / (knots[d + k + 1] - knots[d + 1]) * CoxDeBoor(knots, d + 1, k - 1, t);
                 else
                     b = 0;
@@ -751,7 +750,7 @@ namespace Belrelio
             /// </summary>
             public static AffineTransform Concatenate(AffineTransform a, AffineTransform b)
             {
-                AffineTransform c = new AffineTransform()
+                return new AffineTransform()
                     {
                         M00 = a.M00 * b.M00 + a.M10 * b.M01,
                         M01 = a.M01 * b.M00 + a.M11 * b.M01,
@@ -760,7 +759,6 @@ namespace Belrelio
                         M11 = a.M01 * b.M10 + a.M11 * b.M11,
                         M12 = a.M02 * b.M10 + a.M12 * b.M11 + b.M12,
                     };
-                return c;
             }
 
             public static AffineTransform operator *(AffineTransform a, AffineTransform b)
@@ -780,7 +778,7 @@ namespace Belrelio
             }
 #if WPF
             /// <summary>
-            /// Автоматическое преобразование в Trasform, требуется для нормального использования в Silverlight
+            /// Автоматическое преобразование в Transform, требуется для нормального использования в Silverlight
             /// </summary>
             public static implicit operator System.Windows.Media.Transform(AffineTransform affineTransform)
             {

@@ -43,10 +43,10 @@ namespace Belrelio.Diagrams
             var p = bounds.GetBoundingBox().TopLeft;
             foreach (Element element in lst)
             {
-                var pos = container.Resolve<ITransformer>(element);
+                var transformer = container.Resolve<ITransformer>(element);
                 // Children move into coordinates relative to the selection's top-left corner,
                 // which becomes the block's location.
-                pos.Move(-p);
+                transformer.Move(-p);
             }
             foreach (IConnectable con in lst.OfType<IConnectable>())
             {
@@ -89,8 +89,7 @@ namespace Belrelio.Diagrams
             if (selService.Selection.Count == 1 && selService.IsAssignable(typeof(ComplexBlock)))
             {
                 change.BeginTransaction();
-                var res = TakeToPieces(container, selService.PrimarySelection as ComplexBlock);
-                selService.Select(res, SelectionMode.New);
+                selService.Select(TakeToPieces(container, selService.PrimarySelection as ComplexBlock), SelectionMode.New);
                 change.CommitTransaction();
             }
         }

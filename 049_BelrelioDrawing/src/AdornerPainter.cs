@@ -12,7 +12,7 @@ namespace Belrelio.Drawing
         static readonly FillPattern textBackFill = new SolidFill(Color.FromArgb(192, 0, 0, 0));
         static readonly FillPattern textFill = FillPattern.White;
         static readonly FillPattern lassoFill = new SolidFill(Color.FromArgb(30, 0, 0, 255));
-        static readonly Pen lassoPen = new Pen(new SolidFill(Color.FromArgb(255, 0, 0, 255)), 1, LinePattern.Dash, 0, StrokeCap.Round, StrokeJoin.Round);
+        static readonly Pen lassoPen = new Pen(new SolidFill(Color.Blue), 1, LinePattern.Dash, 0, StrokeCap.Round, StrokeJoin.Round);
         static readonly Pen linePen = new Pen(new SolidFill(Color.DarkGray), 1, LinePattern.Dash, 0, StrokeCap.Round, StrokeJoin.Round);
         static readonly Pen linePen1 = new Pen(new SolidFill(Color.DarkGray), 1, LinePattern.Solid, 0, StrokeCap.Round, StrokeJoin.Round);
         static readonly Pen snapLinePen = new Pen(new SolidFill(Color.BlueViolet), 1, LinePattern.Solid, 0, StrokeCap.Round, StrokeJoin.Round);
@@ -118,18 +118,18 @@ namespace Belrelio.Drawing
         {
             var font = new Font("Arial", 12 * viewModel.DrawingView.AdornerScale, false, false, false, false);
             var phi = (endPoint - startPoint).Angle;
-            var ox = viewModel.ToView(startPoint);
-            var oy = viewModel.ToView(endPoint);
+            var viewStart = viewModel.ToView(startPoint);
+            var viewEnd = viewModel.ToView(endPoint);
             // Folds the angle into the range (−π, π] so the absolute value gives the smaller
             // 0–180° reading.
             if (phi > Math.PI) phi -= 2 * Math.PI;
             string text = FormatDouble(Math.Abs(GeometryUtilities.ConvertToDegrees(phi)), false, 4) + "°";
-            DrawText(context, ox + Vector2D.FromPolar(40, phi / 2), text, font);
+            DrawText(context, viewStart + Vector2D.FromPolar(40, phi / 2), text, font);
 
             // Offsets the dimension line 20 view units perpendicular to the segment.
             var sh = -Vector2D.FromPolar(20, phi + Math.PI / 2);
-            DrawDimLine(context, ox + sh, oy + sh);
-            DrawText(context, (ox + oy) / 2 + 2 * sh, FormatDouble((endPoint - startPoint).Length * scale, unit), font);
+            DrawDimLine(context, viewStart + sh, viewEnd + sh);
+            DrawText(context, (viewStart + viewEnd) / 2 + 2 * sh, FormatDouble((endPoint - startPoint).Length * scale, unit), font);
 
         }
 
@@ -292,9 +292,9 @@ namespace Belrelio.Drawing
             pen = pen ?? Pen.Blue;
             context.DrawLine(center - Vector2D.FromPolar(radius, 0d.ConvertToRadians()), center + Vector2D.FromPolar(radius, 0d.ConvertToRadians()), pen);
             context.DrawLine(center - Vector2D.FromPolar(radius, 90d.ConvertToRadians()), center + Vector2D.FromPolar(radius, 90d.ConvertToRadians()), pen);
-            for (int Mangle = 0; Mangle < 4; Mangle++)
+            for (int i = 0; i < 4; i++)
             {
-                int angle = 90 * Mangle;
+                int angle = 90 * i;
                 var pt1 = center + Vector2D.FromPolar(radius, ((double)angle).ConvertToRadians());
                 var pt1c = pt1 + Vector2D.FromPolar(arrowLenght, (angle + 180 + arrowAngle).ConvertToRadians());
                 var pt2c = pt1 + Vector2D.FromPolar(arrowLenght, (angle + 180 - arrowAngle).ConvertToRadians());
@@ -306,9 +306,9 @@ namespace Belrelio.Drawing
         public static void DrawReplaceIcon(IDrawingContext context, Vector2D center, double radius = 10, double arrowLenght = 5, double angle = 0, double arrowAngle = 30, Pen pen = null)
         {
             pen = pen ?? Pen.Blue;
-            for (int Mangle = 0; Mangle < 2; Mangle++)
+            for (int i = 0; i < 2; i++)
             {
-                double rangle = Mangle * 180 + angle;
+                double rangle = i * 180 + angle;
                 var pt1 = center + Vector2D.FromPolar(radius, rangle.ConvertToRadians());
                 var pt2 = center + Vector2D.FromPolar(radius, (rangle + 130).ConvertToRadians());
                 var dg = new DrawingPathGeometry(pt1, false, false);

@@ -699,9 +699,7 @@ namespace Belrelio.Drawing.UI
 						{
 							try
 							{
-								var tk = editor;
-								var f = await FileSystem.GetMRUFile(docState.Token);
-								tk.FileSource = f;
+								editor.FileSource = await FileSystem.GetMRUFile(docState.Token);
 							}
 							catch
 							{ }
@@ -765,20 +763,17 @@ namespace Belrelio.Drawing.UI
 		public async Task<List<TemplateGalleryItem>> GetTemplateFiles()
 		{
 			var files = await FileSystem.GetLocalFiles(TEMPLATES_FOLDER);
-			var result = files.Select(f => new TemplateGalleryItem()
+			return files.Select(f => new TemplateGalleryItem()
 			{
 				Title = f.DisplayName,
 				FileName = f.DisplayName,
 				PreviewUrl = "UserTemplate"
 			}).ToList();
-
-			return result;
 		}
 
 		public async Task DeleteTemplateFile(string templateName)
 		{
-			var result = await MessageDialog.ConfirmAsync(string.Format(LS.GetString("File", "DeleteFile", "Delete {0}?"), templateName));
-			if (result)
+			if (await MessageDialog.ConfirmAsync(string.Format(LS.GetString("File", "DeleteFile", "Delete {0}?"), templateName)))
 			{
 				await FileSystem.DeleteLocalFile(templateName + ".grl", TEMPLATES_FOLDER);
 			}
@@ -790,10 +785,10 @@ namespace Belrelio.Drawing.UI
 			{
 				// The token comes from the file system and is stored together with the entry, so
 				// OpenRecentDocument can later get the file back through GetMRUFile.
-				var tk = FileSystem.AddMRUFile(file);
+				var token = FileSystem.AddMRUFile(file);
 
 				var mrudata = await ReadRecentFiles();
-				mrudata.AddFile(tk, file.Path, file.DisplayName);
+				mrudata.AddFile(token, file.Path, file.DisplayName);
 				// A null folder puts the recent files list in the root of local storage, outside
 				// the state folder, so RestoreState never reads it as a document package.
 				var mru = await FileSystem.CreateLocalFile(MRUFILE, null);

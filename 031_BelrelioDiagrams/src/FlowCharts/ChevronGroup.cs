@@ -206,12 +206,11 @@ public class ChevronGroup : CompositeBlock, ISupportCornerRounding
                 sumPortion += chev.Portion;
                 sumClearance += chev.ClearancePortion;
             }
-        var result = new ChevronGroupPart()
+        return new ChevronGroupPart()
         {
             Portion = sumPortion / count,
             ClearancePortion = sumClearance / count,
         };
-        return result;
     }
 }
 #endregion
@@ -385,7 +384,7 @@ public class ChevronGroupPart : ScalableCompositeBlockPart
                                     styleName = "Node " + styleIndex.ToString();
                                 }
                             }
-                            var node = (element as ChevronGroup).CreateNewPart();
+                            var node = element.CreateNewPart();
                             node.StyleName = styleName;
                             element.Elements.Add(node);
                         }));

@@ -319,8 +319,7 @@ namespace Belrelio.Drawing
                 }
             }
 
-            DrawingEllipseGeometry g = new DrawingEllipseGeometry(location, size);
-            AddGeometries(g);
+            AddGeometries(new DrawingEllipseGeometry(location, size));
         }
 
         /// <summary>
@@ -346,8 +345,7 @@ namespace Belrelio.Drawing
             }
 
             // The line is added for hit testing even when nothing was stroked.
-            DrawingLineGeometry g = new DrawingLineGeometry(startPoint, endPoint);
-            AddGeometries(g);
+            AddGeometries(new DrawingLineGeometry(startPoint, endPoint));
         }
 
         /// <summary>
@@ -579,7 +577,7 @@ namespace Belrelio.Drawing
                         h = (float)size.Y;
                     }
 
-                    destArea = new RectF { Left = x, Top = y, Right = (float)(x + w), Bottom = (float)(y + h) };
+                    destArea = new RectF { Left = x, Top = y, Right = x + w, Bottom = y + h };
                     using (GPaint paint = GPaint.NewPaint())
                     {
                         // Opacity from 0 to 1 maps to alpha from 0 to 255.
