@@ -40,7 +40,7 @@ namespace Belrelio.Drawing
                     element.Parent.Elements.Remove(element);
                     // Every element in the tree is told about the deletion, so behaviours that
                     // refer to the removed element can react.
-                    foreach (var item in ((ICompositeDrawingElement)this.ViewModel.GetRootElement()).Elements.GetItemsInTree())
+                    foreach (var item in this.ViewModel.GetRootElement().Elements.GetItemsInTree())
                     {
                         this.Container.Resolve<IDesignTimeBehaviour>(item).OnElementDeleted(element);
                     }

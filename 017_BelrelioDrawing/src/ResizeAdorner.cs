@@ -127,7 +127,7 @@ namespace Belrelio.Drawing
 		
 		IEnumerable<IDrawingElement> GetAllElements()
 		{
-			return ((ICompositeDrawingElement)this.ViewModel.GetRootElement()).Elements.GetLeafsInTree();
+			return this.ViewModel.GetRootElement().Elements.GetLeafsInTree();
 		}
 		
 		public override void DrawOverlay(IDrawingContext context)

@@ -1091,7 +1091,7 @@ namespace Belrelio.Drawing.UI
             {
                 var element = item as IDrawingElement;
                 // Assumes the root element is a composite; the cast throws if it is not.
-                if (element != null && !DrawingTreeUtilities.ContainsInTree(((ICompositeDrawingElement)ViewModel.GetRootElement()).Elements, element))
+                if (element != null && !DrawingTreeUtilities.ContainsInTree(ViewModel.GetRootElement().Elements, element))
                     e.InvalidItems.Add(element);
             }
         }

@@ -674,7 +674,7 @@ namespace Belrelio.Drawing.UI
 						using (var stream = await file.OpenStreamForReadAsync())
 						{
 							var data = SerializationService.ReadFromPackage(stream);
-							models.Add(file.DisplayName, (TDocument)(object)data);
+							models.Add(file.DisplayName, (TDocument)data);
 						}
 					} catch
 					{ }
