@@ -257,7 +257,7 @@ namespace Belrelio.Core
                 convertView.SetPadding(AndroidConvert.Dp(10), AndroidConvert.Dp(10), 0, AndroidConvert.Dp(10));
                
             }
-            (convertView as TextView).Text = ViewAction((T)this[position]);
+            (convertView as TextView).Text = ViewAction(this[position]);
             return convertView;
         }
         

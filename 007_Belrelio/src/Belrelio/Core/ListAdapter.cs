@@ -166,7 +166,7 @@ namespace Belrelio.Core
                 // TView must have a public (Context, IAttributeSet) constructor.
                 convertView = (TView)Activator.CreateInstance(typeof(TView), parent.Context, null);
             }
-            ((TView)convertView).Value = (TItem)this[position];
+            ((TView)convertView).Value = this[position];
             return convertView;
         }
     }
