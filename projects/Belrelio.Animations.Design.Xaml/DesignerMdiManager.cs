@@ -58,7 +58,7 @@ namespace Belrelio.Animations.UI
 
         private void DockSite_WindowActivated(object sender, DockingWindowEventArgs e)
         {
-            DocumentModel model = (e.Window as FrameworkElement).Tag as DocumentModel;
+            DocumentModel model = e.Window.Tag as DocumentModel;
             if (model != null)
                 Model.DocumentModel = model;
         }

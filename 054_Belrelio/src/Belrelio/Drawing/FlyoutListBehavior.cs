@@ -54,7 +54,7 @@ namespace Belrelio.Drawing
 
                         // The ListBox must have a Button as logical parent with a Flyout;
                         // otherwise this throws.
-                        var control = ((ILogical)this.AssociatedObject).GetLogicalParent<Button>();
+                        var control = this.AssociatedObject.GetLogicalParent<Button>();
 
                         control.Flyout.Hide();
                     }
