@@ -113,7 +113,7 @@ namespace Belrelio.Diagrams.Tests
 			Assert.Same(shapes[1], MasterAt(readConnection, readConnection.EndPort));
 			Assert.Equal("right", readConnection.Connectors.Single(c => c.Master == shapes[0]).MasterPort.Id);
 			Assert.Equal("left", readConnection.Connectors.Single(c => c.Master == shapes[1]).MasterPort.Id);
-			Assert.Single(((Connectable)shapes[0]).Connectors);
+			Assert.Single(shapes[0].Connectors);
 			// The read connector still pulls its end: moving the decision moves the connection's end point.
 			container.Resolve<ITransformer>(shapes[1]).Move(new Vector2D(0, 50));
 			readPage.Update();
