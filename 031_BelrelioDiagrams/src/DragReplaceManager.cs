@@ -61,12 +61,12 @@ public class DragReplaceManager
             var outline1 = oldTransform.GetLogicalBounds();
 
             var parent = replaceElement.Parent;
+            // The dragged element is detached from its current parent first, so it ends up in only
+            // one parent and, when that is the target's parent, the index below is not shifted.
+            Element.Parent.Elements.Remove(Element);
             // The index is taken before removal so the new element keeps the same z-order slot.
             var index = parent.Elements.IndexOf(replaceElement);
             parent.Elements.Remove(replaceElement);
-            // The dragged element is detached from its current parent first, so it ends up in only
-            // one parent.
-            Element.Parent.Elements.Remove(Element);
 
             parent.Elements.Insert(index, Element);
 

@@ -67,5 +67,28 @@ namespace Belrelio.Diagrams.Tests
                 Assert.True((bounds.Location - document.ViewModel.ToModel(view)).Length < 20, $"dropped at {bounds.Location}");
             });
         }
+
+        [Fact]
+        public async Task ShapeDragReplacingALaterShapeOfItsPageTakesTheTargetsSlot()
+        {
+            await InWindow(window =>
+            {
+                var document = window.Model.DocumentModel;
+                var dragged = new FlowCharts.FlowChartProcess { Location = new Vector2D(100, 500), Size = new Vector2D(120, 60) };
+                var target = new FlowCharts.FlowChartDecision { Location = new Vector2D(400, 500), Size = new Vector2D(100, 80) };
+                document.Page.Elements.Add(dragged);
+                document.Page.Elements.Add(target);
+                int slot = document.Page.Elements.Count - 2;
+
+                // What DragReplaceBehaviour does when a dragged flow chart shape is let go over another one.
+                var manager = new DragReplaceManager(document.LocalContainer, dragged);
+                manager.Update(target.GetBoundingBox());
+                manager.TryReplace();
+
+                Assert.Equal(slot + 1, document.Page.Elements.Count);
+                Assert.Same(dragged, document.Page.Elements[slot]);
+                Assert.DoesNotContain<Element>(target, document.Page.Elements);
+            });
+        }
     }
 }
