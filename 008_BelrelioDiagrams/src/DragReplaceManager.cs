@@ -95,13 +95,12 @@ namespace Belrelio.Diagrams
 				var replaceCorners = this.Container.Resolve<ITransformer>(replaceElement).GetLogicalBounds();
 
 				var parent = replaceElement.Parent;
-				// The index is taken before either removal. If both share a parent and the element
-				// came before the target, removing the element shifts later items down by one, so
-				// the insert position is one past the target's old slot.
-				int index = parent.Elements.IndexOf(replaceElement);
-				parent.Elements.Remove(replaceElement);
 				// Detach the element from its current parent so it is never held by two parents.
 				this.Element.Parent.Elements.Remove(this.Element);
+				// The index is taken after that removal, so an element that came before the target
+				// in the same parent does not shift the target's slot.
+				int index = parent.Elements.IndexOf(replaceElement);
+				parent.Elements.Remove(replaceElement);
 				parent.Elements.Insert(index, this.Element);
 
 				this.Container.Resolve<ITransformer>(this.Element).SetLogicalBounds(replaceCorners);
