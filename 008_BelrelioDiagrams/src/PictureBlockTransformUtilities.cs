@@ -13,8 +13,6 @@ internal static class PictureBlockTransformUtilities
 	/// </summary>
 	public static async void Rotate(PictureBlock block, int angle, IContainer container)
 	{
-		// The rotation is applied twice, so 90 yields a 180 turn and 180 yields no visible change.
-		block.ImageStream = await BitmapUtilities.RotateImage(block.Image, angle, container.Resolve<IDrawingProcessor>(), container.Resolve<IImageRenderer>());
 		block.ImageStream = await BitmapUtilities.RotateImage(block.Image, angle, container.Resolve<IDrawingProcessor>(), container.Resolve<IImageRenderer>());
 	}
 
