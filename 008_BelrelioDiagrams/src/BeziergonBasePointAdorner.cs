@@ -82,10 +82,6 @@ namespace Belrelio.Diagrams
         /// <param name="data">Contains information about a mouse event.</param>
         public override void MouseDown(global::Belrelio.Drawing.MouseData data)
         {
-            // The tool is told about the move before the transform is reset and before selection
-            // changes.
-            adornerGroup.Tool.PointMoveStart(data, index);
-
             base.MouseDown(data);
 
             // Folding the transform in first lets the move operate on positions that already
@@ -104,6 +100,10 @@ namespace Belrelio.Diagrams
                  adornerGroup.SelectPoint(index, data.ShiftPressed || adornerGroup.Tool.SelectMany);
                  UpdateState();
             }
+
+            // The tool is told about the move after the transform is reset and the selection
+            // changes, so it starts from the positions and the points that the drag moves.
+            adornerGroup.Tool.PointMoveStart(data, index);
         }
 
         /// <summary>
