@@ -4,8 +4,8 @@ using Belrelio.Drawing;
 namespace Belrelio.Diagrams.Visio
 {
 	/// <summary>
-	/// Turns Visio geometry rows into DrawingPathGeometry; coordinates are in shape-local units
-	/// with Y pointing up.
+	/// Turns Visio geometry rows into DrawingPathGeometry, one per figure, grouped when a section
+	/// holds several; coordinates are in shape-local units with Y pointing up.
 	/// </summary>
 	public class VisioGeometryBuilder : IVisioGeometryBuilder
 	{
@@ -13,6 +13,7 @@ namespace Belrelio.Diagrams.Visio
 		public const int PointAmountPerNurbsSegment = 4;
 
 		private DrawingPathGeometry path;
+		private readonly DrawingGeometryGroup figures = new DrawingGeometryGroup();
 		private Vector2D lastPoint;
 		private bool noFill;
 		private bool noLine;
@@ -28,7 +29,7 @@ namespace Belrelio.Diagrams.Visio
 			RecreatePath();
 		}
 
-		public static DrawingPathGeometry GetGeometry(VisioGeometry geometry, IVisioConverter converter, double shapeWidth, double shapeHeight)
+		public static DrawingGeometry GetGeometry(VisioGeometry geometry, IVisioConverter converter, double shapeWidth, double shapeHeight)
 		{
 			var builder = new VisioGeometryBuilder(converter, shapeWidth, shapeHeight)
 			{
@@ -41,7 +42,16 @@ namespace Belrelio.Diagrams.Visio
 			{
 				segment.Build(builder);
 			}
-			return builder.Flush();
+			var last = builder.Flush();
+			if (builder.figures.SubGeometrys.Count == 0)
+			{
+				return last;
+			}
+			if (last != null)
+			{
+				builder.figures.Add(last);
+			}
+			return builder.figures;
 		}
 		private DrawingPathGeometry Flush()
 		{
@@ -68,8 +78,12 @@ namespace Belrelio.Diagrams.Visio
 		public void MoveTo(double x, double y)
 		{
 			// Every MoveTo ends the current figure, so each figure after a MoveTo becomes a
-			// separate path, and only the last path comes back from GetGeometry.
-			Flush();
+			// separate path; GetGeometry returns them all as a group.
+			var figure = Flush();
+			if (figure != null)
+			{
+				figures.Add(figure);
+			}
 			path.StartPoint = PointConvert(new Vector2D(x, y));
 			lastPoint = new Vector2D(x, y);
 		}

@@ -210,6 +210,22 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void VdxGeometryWithTwoMoveTosImportsBothFigures()
+		{
+			// One geometry section holding two separate lines, each begun by its own MoveTo.
+			string vdx = "<VisioDocument xmlns=\"http://schemas.microsoft.com/visio/2003/core\"><Pages><Page ID=\"0\" NameU=\"P\">"
+				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">"
+				+ "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>"
+				+ "<Geom IX=\"0\"><NoFill>1</NoFill><MoveTo IX=\"1\"><X>0</X><Y>0</Y></MoveTo><LineTo IX=\"2\"><X>1</X><Y>0</Y></LineTo>"
+				+ "<MoveTo IX=\"3\"><X>0</X><Y>0.5</Y></MoveTo><LineTo IX=\"4\"><X>1</X><Y>0.5</Y></LineTo></Geom>"
+				+ "</Shape></Shapes></Page></Pages></VisioDocument>";
+			Document imported = new VisioImporter(Processor).ImportVdx(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(vdx)));
+
+			VisioBlock block = imported.Pages[0].Elements.OfType<VisioBlock>().Single();
+			Assert.Matches("d=\"M [0-9.,]+ L [0-9.,]+ M [0-9.,]+ L [0-9.,]+\"", block.SvgContent);
+		}
+
+		[Fact]
 		public void EditedTextSitsInsideTheShapesMarginsAndFollowsItsSize()
 		{
 			NewDocument(out Page page);
