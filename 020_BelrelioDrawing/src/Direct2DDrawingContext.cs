@@ -172,7 +172,7 @@ namespace Belrelio.Drawing
         }
         public void DrawImage(ImageData image, Vector2D location, Vector2D size)
         {
-            using (var stream = new MemoryStream())
+            using (var stream = new MemoryStream(image.ImageStream))
             using (var wicStream = new WICStream(Direct2DFactoryManager.Current.WicFactory, stream))
             using (var bitmapDecoder = new BitmapDecoder(Direct2DFactoryManager.Current.WicFactory, wicStream, DecodeOptions.CacheOnLoad))
             using (var bitmapFrameDecode = bitmapDecoder.GetFrame(0))
@@ -240,7 +240,7 @@ namespace Belrelio.Drawing
         /// </summary>
         public ImageSize MeasureImage(ImageData image)
         {
-            using (var stream = new MemoryStream())
+            using (var stream = new MemoryStream(image.ImageStream))
             using (var wicStream = new WICStream(Direct2DFactoryManager.Current.WicFactory, stream))
             using (var bitmapDecoder = new BitmapDecoder(Direct2DFactoryManager.Current.WicFactory, wicStream, DecodeOptions.CacheOnLoad))
             using (var bitmapFrameDecode = bitmapDecoder.GetFrame(0))
