@@ -67,7 +67,7 @@ namespace Belrelio.Drawing
                 return;
             }
 
-            lastSvg = svg;
+            ClearCache();
             actionList.Clear();
 
             Stack<Dictionary<string, string>> argStack = new Stack<Dictionary<string, string>>();
@@ -211,6 +211,7 @@ namespace Belrelio.Drawing
                 }
             });
 
+            lastSvg = svg;
             RunActionList(context);
         }
 
