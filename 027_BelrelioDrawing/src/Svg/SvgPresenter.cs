@@ -1317,7 +1317,7 @@ namespace Belrelio.Drawing.Svg
                 return;
             }
 
-            this.lastSvg = svg;
+            this.ClearCache();
             // fillPatterns is not cleared here, so gradients from earlier markup stay available by
             // id on later calls.
             this.actionList.Clear();
@@ -1497,6 +1497,7 @@ namespace Belrelio.Drawing.Svg
                     }
                 });
 
+            this.lastSvg = svg;
             this.RunActionList(context);
         }
 
