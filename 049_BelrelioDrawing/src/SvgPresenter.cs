@@ -189,7 +189,7 @@ namespace Belrelio.Drawing
                 RunActionList(context);
                 return;
             }
-            lastSvg = svg;
+            ClearCache();
 
             actionList.Clear();
 
@@ -379,6 +379,7 @@ namespace Belrelio.Drawing
                     }
                 });
 
+            lastSvg = svg;
             RunActionList(context);
         }
 

@@ -398,6 +398,21 @@ namespace Belrelio.Drawing.Tests
 			Assert.Equal(2, d.Count(c => c == 'L'));
 		}
 
+		[Fact]
+		public void SvgThatFailsToParseDrawsNothingWhenDrawnAgain()
+		{
+			// The path's data ends after a comma, so parsing stops after the group and the rect.
+			string text = "<svg xmlns=\"http://www.w3.org/2000/svg\"><g transform=\"translate(5,5)\">"
+				+ "<rect x=\"0\" y=\"0\" width=\"10\" height=\"10\"/><path d=\"M 0 0 L 5 ,\"/></g></svg>";
+			var presenter = new SvgPresenter();
+			var recorder = new VisualDrawingContext(Processor);
+			presenter.Draw(recorder, text);
+			presenter.Draw(recorder, text);
+			XDocument svg = ExportSvg(recorder.Result);
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			Assert.Empty(svg.Descendants(ns + "rect").Concat(svg.Descendants(ns + "path")));
+		}
+
 		static IEnumerable<Visual> AllVisuals(Visual visual) =>
 			visual is CompositeVisualBase composite ? composite.Children.SelectMany(AllVisuals).Prepend(visual) : new[] { visual };
 
