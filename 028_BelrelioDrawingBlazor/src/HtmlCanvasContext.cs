@@ -61,32 +61,31 @@ namespace Belrelio.Drawing.Blazor
             return fill.GetReplaceColor().ToHexColor();
         }
         /// <summary>
-        /// Pen alpha is only reapplied when the pen differs from the cached one, so a fill set in
-        /// between can leave a stale alpha for a repeated pen.
+        /// The stroke style is only set again when the pen differs from the cached one; the pen
+        /// alpha is recomputed every call because a fill may have changed the shared alpha since.
         /// </summary>
         private void SetPen(Pen pen)
         {
 
 
+            var strokeColor = pen?.Stroke ?? FillPattern.Transparent;
             if (!Object.Equals(pen, _currentPen))
             {
 
-                var strokeColor = pen?.Stroke ?? FillPattern.Transparent;
                 Canvas.StrokeStyle(GetFillHex(pen.Stroke));
-                double alpha = 1;
-                if (!FillPattern.IsFillTransparent( strokeColor))
-                {
-                    var color = strokeColor.GetReplaceColor();
-                    if (color.A != 255)
-                        alpha = color.A / 255.0;
-                }
-                if (alpha != _colorAlpha)
-                {
-                    _colorAlpha = alpha;
-                    UpdateAlpha();
-                }
-                // Cached after the alpha update so the next equal pen skips all canvas calls.
                 _currentPen = pen;
+            }
+            double alpha = 1;
+            if (!FillPattern.IsFillTransparent( strokeColor))
+            {
+                var color = strokeColor.GetReplaceColor();
+                if (color.A != 255)
+                    alpha = color.A / 255.0;
+            }
+            if (alpha != _colorAlpha)
+            {
+                _colorAlpha = alpha;
+                UpdateAlpha();
             }
         }
         private void SetFont(Font font)
