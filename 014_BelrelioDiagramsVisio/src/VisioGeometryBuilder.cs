@@ -114,10 +114,13 @@ namespace Belrelio.Diagrams.Visio
 			// (a,b) and point (c,d). They are not defined when both points have the same |dy|.
 			var hw = Math.Sqrt((y2Square * x1Square - x2Square * y1Square) / (y2Square - y1Square));
 			var hh = Math.Sqrt((x2Square * y1Square - y2Square * x1Square) / (x2Square - x1Square));
-			// The origin goes through SizeConvert, not PointConvert, so the Y flip is not applied
-			// to the bounding box.
-			var origin = SizeConvert(new Vector2D(x - hw, y - hh));
+			// The origin is the box's top-left corner once Y is flipped, so it is the point
+			// (x - hw, y + hh) through PointConvert.
+			var origin = PointConvert(new Vector2D(x - hw, y + hh));
 			var width = SizeConvert(new Vector2D(2*hw, 2*hh));
+			// The ellipse is a figure of its own, begun at its leftmost point, where its first arc
+			// starts.
+			MoveTo(x - hw, y);
 			path.Segments.AddRange(DrawingContextTranslatorUtils.ConvertEllipseToPath(origin, width).Segments);
 		}
 

@@ -226,6 +226,22 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void VdxEllipseImportsWhereItsCentreIs()
+		{
+			// A 1 x 0.5 inch shape with an ellipse centred 0.1 inch above its bottom edge, 0.2 x 0.1 inch in size.
+			string vdx = "<VisioDocument xmlns=\"http://schemas.microsoft.com/visio/2003/core\"><Pages><Page ID=\"0\" NameU=\"P\">"
+				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">"
+				+ "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>"
+				+ "<Geom IX=\"0\"><Ellipse IX=\"1\"><X>0.5</X><Y>0.1</Y><A>0.6</A><B>0.1</B><C>0.5</C><D>0.15</D></Ellipse></Geom>"
+				+ "</Shape></Shapes></Page></Pages></VisioDocument>";
+			Document imported = new VisioImporter(Processor).ImportVdx(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(vdx)));
+
+			// The shape is 1122.52 units wide; the ellipse starts at its leftmost point, 0.4 inch from the top.
+			VisioBlock block = imported.Pages[0].Elements.OfType<VisioBlock>().Single();
+			Assert.Contains("d=\"M 449.0079,449.0079 A ", block.SvgContent);
+		}
+
+		[Fact]
 		public void EditedTextSitsInsideTheShapesMarginsAndFollowsItsSize()
 		{
 			NewDocument(out Page page);
