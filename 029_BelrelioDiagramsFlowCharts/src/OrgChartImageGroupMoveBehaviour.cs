@@ -18,8 +18,8 @@ namespace Belrelio.Diagrams.FlowCharts
         }
 
         /// <summary>
-        /// Exists only between StartTransform and EndTransform; Move checks for null because it can
-        /// run outside that window.
+        /// Exists only between StartTransform and EndTransform, in figure auto-connect mode; Move
+        /// checks for null because it can run outside that window.
         /// </summary>
         OrgChartConnectionTargetsManager manager;
 
@@ -37,16 +37,22 @@ namespace Belrelio.Diagrams.FlowCharts
         {
             base.StartTransform();
 
-            manager = new OrgChartConnectionTargetsManager(Container, GetMainElement());
+            if (OrgChartHelper.IsFigureAutoConnectMode)
+            {
+                manager = new OrgChartConnectionTargetsManager(Container, GetMainElement());
+            }
         }
 
         public override void EndTransform()
         {
             base.EndTransform();
 
-            // The connection is attempted before the manager is cleared; EndTransform without
-            // StartTransform throws here.
-            manager.TryConnectToHitElement();
+            // The connection is attempted before the manager is cleared; there is no manager
+            // outside figure auto-connect mode.
+            if (manager != null)
+            {
+                manager.TryConnectToHitElement();
+            }
 
             manager = null;
         }

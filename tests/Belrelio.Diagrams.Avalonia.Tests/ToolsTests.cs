@@ -4,8 +4,10 @@ using Avalonia;
 using Avalonia.Headless;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
+using Belrelio.Diagrams.FlowCharts;
 using Belrelio.Diagrams.UI;
 using Belrelio.Drawing;
+using Belrelio.Drawing.Connections;
 using Xunit;
 using static Belrelio.Diagrams.Tests.MainWindowTests;
 
@@ -77,6 +79,31 @@ namespace Belrelio.Diagrams.Tests
                 Assert.True(moved.Length > 10, $"moved by {moved}");
                 Vector2D other = shapes[1].GetBoundingBox().Location - before[1];
                 Assert.True((other - moved).Length < 1e-6, $"first moved by {moved}, second by {other}");
+            });
+        }
+
+        [Fact]
+        public async Task ImageGroupDroppedOnAShapeWithAutoConnectOffStaysUnconnected()
+        {
+            await InWindow(window =>
+            {
+                var document = window.Model.DocumentModel;
+                var shapes = document.Page.Elements.OfType<Element>().ToList();
+                var group = OrgChartImageGroup.Composite(shapes[0], new PictureBlock());
+                var move = document.LocalContainer.Resolve<IMoveBehaviour>(group);
+                OrgChartHelper.IsFigureAutoConnectMode = false;
+                try
+                {
+                    // Dragged until its centre lies on the other shape, then let go.
+                    move.StartTransform();
+                    move.Move(shapes[1].GetBoundingBox().Center - group.GetBoundingBox().Center);
+                    move.EndTransform();
+                }
+                finally
+                {
+                    OrgChartHelper.IsFigureAutoConnectMode = true;
+                }
+                Assert.Empty(document.Page.Elements.OfType<Connection>());
             });
         }
     }
