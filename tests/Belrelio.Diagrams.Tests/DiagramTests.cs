@@ -315,6 +315,19 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void ChevronGroupPartsTakeTheSidesOfTheGroupsKind()
+		{
+			// Sheared: the two outer ends are round, the other sides are the kind's plain side.
+			var group = ChevronGroup.BuildChevron(3, Direction.Right, new Vector2D(300, 50), new ChevronGroupKind(ChevronSideKind.Plain, true, false));
+			var parts = group.Elements.Cast<ChevronGroupPart>().ToList();
+			Assert.Equal(new[] { ChevronSideKind.Round, ChevronSideKind.Plain, ChevronSideKind.Plain }, parts.Select(p => p.LeftSideKind));
+			Assert.Equal(new[] { ChevronSideKind.Plain, ChevronSideKind.Plain, ChevronSideKind.Round }, parts.Select(p => p.RightSideKind));
+			// Another kind set on the built group shows on its parts.
+			group.ChevronGroupKind = new ChevronGroupKind(ChevronSideKind.LeftArrow, false, false);
+			Assert.All(parts, p => Assert.Equal(ChevronSideKind.LeftArrow, p.LeftSideKind));
+		}
+
+		[Fact]
 		public void EmptyPageSavesAndReadsBackEmpty()
 		{
 			var document = NewDocument(out Page page);

@@ -122,6 +122,7 @@ public class ChevronGroup : CompositeBlock, ISupportCornerRounding
     protected internal override void OnLayout()
     {
         base.OnLayout();
+        ApplyChevronType();
         OffsetRecalc();
         InvalidateParts();
         Invalidate(InvalidateMode.Visual);
