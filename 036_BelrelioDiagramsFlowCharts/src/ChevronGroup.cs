@@ -159,6 +159,7 @@ namespace Belrelio.Diagrams.FlowCharts
 			// Offsets are recomputed after the base layout and before the parts are invalidated,
 			// so they redraw at their new positions.
 			base.OnLayout();
+			ApplyChevronType();
 			OffsetRecalc();
 			InvalidateParts();
 			Invalidate(InvalidateMode.OnlyVisuals);
