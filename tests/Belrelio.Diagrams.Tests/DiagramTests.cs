@@ -328,6 +328,18 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void PetriBarTurnedUprightTurnsItsSidePorts()
+		{
+			var bar = new UmlPetriBar { Size = new Vector2D(48, 6) };
+			var top = bar.GetPort("top1");
+			Assert.Equal(270, top.GetDirection(null));
+			bar.Direction = Direction.Vertical;
+			// The port has moved to the left side and faces left.
+			Assert.Equal(new Vector2D(0, 1), top.GetPoint(null));
+			Assert.Equal(180, top.GetDirection(null));
+		}
+
+		[Fact]
 		public void EmptyPageSavesAndReadsBackEmpty()
 		{
 			var document = NewDocument(out Page page);

@@ -38,14 +38,14 @@ namespace Belrelio.Diagrams.FlowCharts
                 int index = i;
                 // Port positions and angles read Direction when evaluated, so changing orientation
                 // moves existing ports without registering them again.
-                RegisterPort(topPortName + index, () => Direction == Direction.Horizontal ?
+                RegisterPort(topPortName + index, () => GetTransform().Apply(Direction == Direction.Horizontal ?
                 Size.MultiplyComponents(new Vector2D(1d * index / (SidePortCount + 1), 0d)) :
-                Size.MultiplyComponents(new Vector2D(0d, 1d * index / (SidePortCount + 1))),
-                Direction == Direction.Horizontal ? 270 : 180);
-                RegisterPort(bottomPortName + index, () => Direction == Direction.Horizontal ?
+                Size.MultiplyComponents(new Vector2D(0d, 1d * index / (SidePortCount + 1)))),
+                () => Rotation + (Direction == Direction.Horizontal ? 270 : 180));
+                RegisterPort(bottomPortName + index, () => GetTransform().Apply(Direction == Direction.Horizontal ?
                 Size.MultiplyComponents(new Vector2D(1d * index / (SidePortCount + 1), 1d)) :
-                Size.MultiplyComponents(new Vector2D(1d, 1d * index / (SidePortCount + 1))),
-                Direction == Direction.Horizontal ? 90 : 0);
+                Size.MultiplyComponents(new Vector2D(1d, 1d * index / (SidePortCount + 1)))),
+                () => Rotation + (Direction == Direction.Horizontal ? 90 : 0));
             }
         }
     }
