@@ -61,19 +61,19 @@ namespace Belrelio.Diagrams.FlowCharts
 			    var index = i; //To avoid C# AccessToModifiedClosure
 				// Horizontal bars put these on the top edge facing 270; vertical bars put them on
 				// the left edge facing 180.
-				RegisterPort("top" + index, () =>
+				RegisterPort("top" + index, () => GetTransform().Apply(
 				    Direction == Direction.Horizontal
                         ? Size.MultiplyComponents(new Vector2D(1.0 * index/(SidePortCount + 1), 0))
-                        : Size.MultiplyComponents(new Vector2D(0, 1.0 * index / (SidePortCount + 1))),
-                    Direction == Direction.Horizontal ? 270 : 180);
+                        : Size.MultiplyComponents(new Vector2D(0, 1.0 * index / (SidePortCount + 1)))),
+                    () => Rotation + (Direction == Direction.Horizontal ? 270 : 180));
 
 				// Horizontal bars put these on the bottom edge facing 90; vertical bars put them
 				// on the right edge facing 0.
-				RegisterPort("bottom" + index, () => 
+				RegisterPort("bottom" + index, () => GetTransform().Apply(
                     Direction == Direction.Horizontal 
                         ? Size.MultiplyComponents(new Vector2D(1.0*index/(SidePortCount + 1), 1))
-                        : Size.MultiplyComponents(new Vector2D(1, 1.0 * index / (SidePortCount + 1))),
-                    Direction == Direction.Horizontal ? 90 : 0);
+                        : Size.MultiplyComponents(new Vector2D(1, 1.0 * index / (SidePortCount + 1)))),
+                    () => Rotation + (Direction == Direction.Horizontal ? 90 : 0));
 			}
 		}
 	}
