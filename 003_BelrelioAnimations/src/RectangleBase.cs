@@ -200,12 +200,12 @@ namespace Belrelio.Animations
         /// </param>
         protected override void OnInvalidated(CoreObject target, InvalidateMode mode)
         {
-            base.OnInvalidated(target, mode);
-
             // Any invalidation drops both cached geometries, because position, size, corner radius
-            // or transform may have changed.
+            // or transform may have changed; they are dropped before the base notifies listeners.
             pathGeometry = null;
             originalPathGeometry = null;
+
+            base.OnInvalidated(target, mode);
         }
 
         #endregion

@@ -59,6 +59,18 @@ namespace Belrelio.Animations.Tests
             Assert.DoesNotContain(square, AnimatorProjector.Instance.HitTestAll(scene, new Vector2D(25, 35), 0, context));
         }
 
+        [Fact]
+        public void AListenerToAMovedRectangleGetsItsNewGeometry()
+        {
+            AnimationFixture.CreateDocument(out _, out var square);
+            Rectangle2D seen = default;
+            square.GetPathGeometry();
+            square.Invalidated += (s, e) => seen = square.GetPathGeometry().BoundingBox;
+            square.OffsetX = 50;
+            // The square's left edge is at 10, drawn 50 to the right.
+            Assert.Equal(60, seen.Left);
+        }
+
         static AnimatedGifExportFilter CreateGifFilter(out Document document)
         {
             document = AnimationFixture.CreateDocument(out var scene, out _);
