@@ -47,7 +47,7 @@ namespace Belrelio.Animations
         public double X
         {
             get { return x; }
-            set { SetProperty(ref x, value); }
+            set { SetProperty(ref x, value, InvalidateMode.All); }
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace Belrelio.Animations
         public double Y
         {
             get { return y; }
-            set { SetProperty(ref y, value); }
+            set { SetProperty(ref y, value, InvalidateMode.All); }
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Belrelio.Animations
         public double Width
         {
             get { return width; }
-            set { SetProperty(ref width, value); }
+            set { SetProperty(ref width, value, InvalidateMode.All); }
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Belrelio.Animations
         public double Height
         {
             get { return height; }
-            set { SetProperty(ref height, value); }
+            set { SetProperty(ref height, value, InvalidateMode.All); }
         }
 
         /// <summary>

@@ -60,6 +60,18 @@ namespace Belrelio.Animations.Tests
         }
 
         [Fact]
+        public void AResizedRectangleIsHitInItsNewArea()
+        {
+            var context = (IHitTestContext)AnimationFixture.CreateContainer().Resolve<IDrawingProcessor>();
+            AnimationFixture.CreateDocument(out var scene, out var square);
+            Assert.Same(square, AnimatorProjector.Instance.HitTest(scene, new Vector2D(25, 35), 0, context));
+
+            // As the size handle sets it: the square now spans 10..70 by 20..80.
+            square.Size = new Vector2D(60, 60);
+            Assert.Same(square, AnimatorProjector.Instance.HitTest(scene, new Vector2D(55, 75), 0, context));
+        }
+
+        [Fact]
         public void AListenerToAMovedRectangleGetsItsNewGeometry()
         {
             AnimationFixture.CreateDocument(out _, out var square);
