@@ -26,6 +26,23 @@ namespace Belrelio.Diagrams.Tests
         }
 
         [Fact]
+        public async Task EscapeInATextEditReportsTheOriginalTextOnly()
+        {
+            await InWindow(window =>
+            {
+                var editor = (Belrelio.Drawing.ITextEditorExecutor)window.Model.Container.Resolve<Belrelio.Drawing.IRichTextEditorExecutor>();
+                var results = new System.Collections.Generic.List<string>();
+                editor.EditText("old", default, 0, new Belrelio.Rectangle2D(10, 10, 200, 40), Belrelio.Drawing.VAlign.Center,
+                    Belrelio.Drawing.TextAlign.Center, new Belrelio.Drawing.Font("Arial", 12), true, results.Add);
+                Dispatcher.UIThread.RunJobs();
+                window.KeyTextInput("new");
+                window.KeyPress(Key.Escape, RawInputModifiers.None, PhysicalKey.Escape, null);
+                Dispatcher.UIThread.RunJobs();
+                Assert.Equal(new[] { "old" }, results);
+            });
+        }
+
+        [Fact]
         public async Task CtrlAAndCtrlZInTheFindBoxEditTheTextAndOnThePageSelectAllShapes()
         {
             await session.Dispatch(() =>

@@ -99,8 +99,8 @@ namespace Belrelio.Diagrams
             }
             private void HookEvents()
             {
-                // isActive makes commit happen once; the Clear below also removes focus and would
-                // otherwise fire LostFocus again.
+                // isActive makes commit happen once; the key handlers clear it before their Clear,
+                // which removes focus and would otherwise fire LostFocus again.
                 textBox.LostFocus += (object o, FocusChangedEventArgs e) =>
                 {
                     if (isActive)
@@ -123,8 +123,8 @@ namespace Belrelio.Diagrams
                 {
                     CancelResult();
 
-                    editorLayer.Children.Clear();
                     isActive = false;
+                    editorLayer.Children.Clear();
 
                     e.Handled = true;
                 }
@@ -133,8 +133,8 @@ namespace Belrelio.Diagrams
                 {
                     SetResult();
 
-                    editorLayer.Children.Clear();
                     isActive = false;
+                    editorLayer.Children.Clear();
 
                     e.Handled = true;
                 }
