@@ -140,11 +140,11 @@ namespace Belrelio.Animations
 
 		protected override void OnInvalidated(CoreObject target, InvalidateMode mode)
 		{
-			base.OnInvalidated(target, mode);
 			// Any invalidation, including one from a transform or parent change, clears both
-			// geometry caches so they are rebuilt.
+			// geometry caches so they are rebuilt, before the base notifies listeners.
 			this.pathGeometry = null;
 			this.originalPathGeometry = null;
+			base.OnInvalidated(target, mode);
 		}
 
 		/// <summary>

@@ -72,14 +72,21 @@ namespace Belrelio.Animations.Tests
         }
 
         [Fact]
-        public void AListenerToAMovedRectangleGetsItsNewGeometry()
+        public void AListenerToAMovedRectangleOrLineGetsItsNewGeometry()
         {
-            AnimationFixture.CreateDocument(out _, out var square);
+            AnimationFixture.CreateDocument(out var scene, out var square);
             Rectangle2D seen = default;
             square.GetPathGeometry();
             square.Invalidated += (s, e) => seen = square.GetPathGeometry().BoundingBox;
             square.OffsetX = 50;
             // The square's left edge is at 10, drawn 50 to the right.
+            Assert.Equal(60, seen.Left);
+
+            var line = new Line { StartPoint = new Vector2D(10, 20), EndPoint = new Vector2D(40, 20) };
+            ((Layer)scene.Elements[0]).Elements.Add(line);
+            line.GetPathGeometry();
+            line.Invalidated += (s, e) => seen = line.GetPathGeometry().BoundingBox;
+            line.OffsetX = 50;
             Assert.Equal(60, seen.Left);
         }
 
