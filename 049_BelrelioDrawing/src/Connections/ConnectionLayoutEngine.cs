@@ -825,7 +825,8 @@ namespace Belrelio.Drawing.Connections
             var fullList = new List<IDrawingElement>();
             var onlyWholeFullList = new List<IDrawingElement>();
             // Collects the elements twice: once expanding every group to find connections inside
-            // them, and once leaving Whole groups as single obstacles.
+            // them, and once expanding only Whole elements (the page, its layers), which leaves
+            // every other group as a single obstacle.
             BuildFullElementList(rootElement, fullList, false, withObstacles);
             BuildFullElementList(rootElement, onlyWholeFullList, true, withObstacles);
 
