@@ -269,6 +269,16 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void QuadraticCurveInPdfIsWrittenAsItsEqualCubic()
+		{
+			var path = new DrawingPathGeometry(new Vector2D(0, 0), false, false);
+			path.AddQuadraticBezier(new Vector2D(30, 30), new Vector2D(60, 0));
+			string pdf = ExportPdf(new GeometryVisual(path, null, new Pen(FillPattern.Black, 1)));
+			// Control points two thirds of the way from each end to (30,30).
+			Assert.Contains("20 20 40 20 60 0 c", pdf);
+		}
+
+		[Fact]
 		public void FlipOfAShapeRotatedTheOtherWayTurnsItAsThePositiveAngleDoes()
 		{
 			double turned = 0;
