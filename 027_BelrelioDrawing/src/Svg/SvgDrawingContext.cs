@@ -348,10 +348,10 @@ namespace Belrelio.Drawing.Svg {
 			if (text == "")
 				return;
 
+			bounds = bounds.GetPositiveRectangle();
 			// Lines are joined with "\r" only to measure the wrapped block; InnerDrawText splits
 			// the original text again.
 			string newText = string.Join("\r", fontAnalyzerService.SplitTextWithTransfers(bounds.Width, text, font));
-			bounds = bounds.GetPositiveRectangle();
 			Vector2D textSize = fontAnalyzerService.GetMultilineBlockSize(bounds.Size, newText, font);
 			Vector2D textPosition;
 			textPosition = new Vector2D();
