@@ -608,11 +608,11 @@ namespace Belrelio.Drawing
 		{
 			if (text == "")
 				return;
+			// Only positive bounds
+			bounds = bounds.GetPositiveRectangle();
 			// The wrapped lines are joined with "\r" so the block size is measured for the same
 			// line breaks InnerDrawText will produce.
 			var splitText = String.Join("\r", fontAnalyzerProvider.SplitTextWithTransfers(bounds.Width, text, font));
-			// Only positive bounds
-			bounds = bounds.GetPositiveRectangle();
 			// Get sizes
 			Vector2D textSize = fontAnalyzerProvider.GetMultilineBlockSize(bounds.Size, splitText, font);
 
