@@ -513,11 +513,11 @@ namespace Belrelio.Drawing
 				return;
 			}
 
+			bounds = bounds.GetPositiveRectangle();
+
 			// Lines are joined with "\r" only to measure the wrapped block; the original text goes
 			// to InnerDrawText and is wrapped again there.
 			string resultText = string.Join("\r", SplitTextWithTransfers(bounds.Width, text, font));
-
-			bounds = bounds.GetPositiveRectangle();
 
 			var textSize = GetMultilineBlockSize(bounds.Size, resultText, font); // this was I can get width and height from TextProvider
 

@@ -279,6 +279,21 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void SvgTextInBoundsDrawnRightToLeftWrapsToTheirWidth()
+		{
+			var output = new StringBuilder();
+			using (var xml = System.Xml.XmlWriter.Create(output))
+			{
+				xml.WriteStartElement("svg");
+				// Bounds from x 200 back to x 40: wide enough for both words on one line.
+				new Belrelio.Drawing.SvgDrawingContext(xml, new ImageAnalyzerProvider(), Processor, null, new DefaultHyperlinkFormatter())
+					.DrawText("Hello world", new Rectangle2D(200, 10, -160, 30), VAlign.Top, TextAlign.Left, TextFont, FillPattern.Black);
+				xml.WriteEndElement();
+			}
+			Assert.Single(XDocument.Parse(output.ToString()).Descendants("text"));
+		}
+
+		[Fact]
 		public void FlipOfAShapeRotatedTheOtherWayTurnsItAsThePositiveAngleDoes()
 		{
 			double turned = 0;
