@@ -1,5 +1,6 @@
 namespace Belrelio.Drawing
 {
+    using System;
     using System.Linq;
     using System.Windows;
 
@@ -131,14 +132,39 @@ namespace Belrelio.Drawing
                 }
 
                 /// <summary>
-                /// Only the chord from start to end is used, so an arc that bulges beyond its end
-                /// points extends past this box.
+                /// The chord box is widened by each point where the arc's ellipse is widest or
+                /// tallest and that the sweep passes, so an arc that bulges beyond its end points
+                /// stays inside the box.
                 /// </summary>
                 public override void BuildArc(DrawingArcSegment arcSegment)
                 {
-                    this.Merge(
-                        new Rectangle2D(startPoint, arcSegment.EndPoint - startPoint).GetPositiveRectangle(),
-                        arcSegment.EndPoint);
+                    var rect = new Rectangle2D(startPoint, arcSegment.EndPoint - startPoint).GetPositiveRectangle();
+                    double a = arcSegment.Size.X, b = arcSegment.Size.Y;
+                    // A degenerate arc has no ellipse (the transform throws for it), so it keeps the chord box.
+                    if (Math.Abs(a * b) >= 1e-9 && (arcSegment.EndPoint - startPoint).Length >= 1e-9)
+                    {
+                        // Radii too short to reach both ends are scaled up until they do, as SVG and WPF draw such an arc.
+                        var half = (arcSegment.EndPoint - startPoint).Rotate(GeometryUtilities.ConvertToRadians(-arcSegment.RotationAngle)) / 2;
+                        var scale = Math.Max(1, Math.Sqrt((half.X * half.X / (a * a)) + (half.Y * half.Y / (b * b))));
+                        a *= scale;
+                        b *= scale;
+                        var transform = DrawingUtilities.BuildTransformToCanonicalEllipse(startPoint, new DrawingArcSegment(new Vector2D(a, b), arcSegment.RotationAngle, arcSegment.IsLargeArc, arcSegment.SweepDirection, arcSegment.EndPoint));
+                        var inverse = transform.Inverse();
+                        Vector2D start = transform.Apply(startPoint), end = transform.Apply(arcSegment.EndPoint);
+                        // Angles are taken on the ellipse's unit circle and measured along the sweep
+                        // from the start, so a point lies on the arc when it comes before the end.
+                        double startAngle = new Vector2D(start.X / a, start.Y / b).Angle, sweep = arcSegment.SweepDirection == DrawingSweepDirection.Clockwise ? 1 : -1;
+                        Func<double, double> along = t => ((((t - startAngle) * sweep) % (2 * Math.PI)) + (2 * Math.PI)) % (2 * Math.PI);
+                        double endAngle = along(new Vector2D(end.X / a, end.Y / b).Angle);
+                        // The first angle and the one opposite give the ellipse's leftmost and
+                        // rightmost points; the second and its opposite give its top and bottom.
+                        foreach (var first in new[] { Math.Atan2(inverse.M01 * b, inverse.M00 * a), Math.Atan2(inverse.M11 * b, inverse.M10 * a) })
+                            for (var t = first; t < first + (2 * Math.PI); t += Math.PI)
+                                if (along(t) < endAngle)
+                                    rect = rect | new Rectangle2D(inverse.Apply(new Vector2D(a * Math.Cos(t), b * Math.Sin(t))), Vector2D.Empty);
+                    }
+
+                    this.Merge(rect, arcSegment.EndPoint);
                 }
 
                 /// <summary>
