@@ -82,9 +82,9 @@ namespace Belrelio.Drawing
 			{
 				this.xmlWriter.WriteStartElement("stop");
 
-				// Stop offsets get "%" added with no scaling, unlike the points, so they have to
-				// be given on a 0 to 100 scale.
-				this.WriteAttributeString("offset", GetFormatDouble(stop.Offset) + "%");
+				// Stop offsets run from 0 to 1, so they are scaled by 100 like the points before
+				// they get "%".
+				this.WriteAttributeString("offset", GetFormatDouble(stop.Offset * 100) + "%");
 				this.WriteAttributeString("stop-color", string.Format("rgb({0},{1},{2})", stop.Color.R, stop.Color.G, stop.Color.B));
 				this.WriteAttributeString("stop-opacity", "1");
 
@@ -115,7 +115,7 @@ namespace Belrelio.Drawing
 			{
 				this.xmlWriter.WriteStartElement("stop");
 
-				this.WriteAttributeString("offset", GetFormatDouble(stop.Offset) + "%");
+				this.WriteAttributeString("offset", GetFormatDouble(stop.Offset * 100) + "%");
 				this.WriteAttributeString("stop-color", string.Format("rgb({0},{1},{2})", stop.Color.R, stop.Color.G, stop.Color.B));
 				this.WriteAttributeString("stop-opacity", "1");
 

@@ -294,6 +294,17 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void SvgGradientStopHalfwayIsWrittenAtFiftyPercent()
+		{
+			var fill = new MultiStepLinearFill();
+			fill.Stops.Add(new GradientFillStop(Color.FromArgb(255, 255, 0, 0), 0.5));
+			var output = new StringBuilder();
+			using (var xml = System.Xml.XmlWriter.Create(output))
+				SvgFillPatternWriter.Write(xml, fill, 0);
+			Assert.Equal("50%", XDocument.Parse(output.ToString()).Descendants("stop").Last().Attribute("offset").Value);
+		}
+
+		[Fact]
 		public void FlipOfAShapeRotatedTheOtherWayTurnsItAsThePositiveAngleDoes()
 		{
 			double turned = 0;
