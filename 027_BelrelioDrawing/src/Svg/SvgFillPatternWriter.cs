@@ -89,8 +89,8 @@ namespace Belrelio.Drawing.Svg
             foreach (var stop in fill.Stops)
             {
                 xmlWriter.WriteStartElement("stop");
-                // The offset is not scaled here, unlike the points, so it is written as a percent.
-                WriteAttributeString("offset", GetFormatDouble(stop.Offset) + "%");
+                // The offset runs from 0 to 1, so it is scaled by 100 like the points.
+                WriteAttributeString("offset", GetFormatDouble(stop.Offset * 100) + "%");
                 var color = stop.Color;
                 WriteAttributeString("stop-color", string.Format("rgb({0},{1},{2})", color.R, color.G, color.B));
                 WriteAttributeString("stop-opacity", stopOpacity);
@@ -124,7 +124,7 @@ namespace Belrelio.Drawing.Svg
             foreach (var stop in fill.Stops)
             {
                 xmlWriter.WriteStartElement("stop");
-                WriteAttributeString("offset", GetFormatDouble(stop.Offset) + "%");
+                WriteAttributeString("offset", GetFormatDouble(stop.Offset * 100) + "%");
                 var color = stop.Color;
                 WriteAttributeString("stop-color", string.Format("rgb({0},{1},{2})", color.R, color.G, color.B));
                 WriteAttributeString("stop-opacity", stopOpacity);
