@@ -79,9 +79,9 @@ namespace Belrelio.Drawing
             foreach (var stop in fill.Stops)
             {
                 xmlWriter.WriteStartElement("stop");
-                // The stop offset is written with a "%" suffix and is not scaled by 100, unlike
-                // the points.
-                WriteAttributeString("offset", GetFormatDouble(stop.Offset) + "%");
+                // The stop offset runs from 0 to 1, so it is scaled by 100, like the points,
+                // before the "%" suffix.
+                WriteAttributeString("offset", GetFormatDouble(stop.Offset * 100) + "%");
                 var color = stop.Color;
                 WriteAttributeString("stop-color", string.Format("rgb({0},{1},{2})", color.R, color.G, color.B));
                 WriteAttributeString("stop-opacity", "1");
@@ -107,7 +107,7 @@ namespace Belrelio.Drawing
             foreach (var stop in fill.Stops)
             {
                 xmlWriter.WriteStartElement("stop");
-                WriteAttributeString("offset", GetFormatDouble(stop.Offset) + "%");
+                WriteAttributeString("offset", GetFormatDouble(stop.Offset * 100) + "%");
                 var color = stop.Color;
                 WriteAttributeString("stop-color", string.Format("rgb({0},{1},{2})", color.R, color.G, color.B));
                 WriteAttributeString("stop-opacity", "1");
