@@ -615,7 +615,7 @@ namespace Belrelio.Drawing
 
 		private Vector2D GetMultilineBlockSize(string lines, Font font)
 		{
-			return TextMeasure.MeasureText(lines.Replace('\r', '\n'), font);
+			return TextMeasure.GetMultilineBlockSize(lines, font);
 		}
 
 		/// <summary>

@@ -278,19 +278,25 @@ namespace Belrelio.Drawing.Tests
 			Assert.Contains("20 20 40 20 60 0 c", pdf);
 		}
 
-		[Fact]
-		public void SvgTextInBoundsDrawnRightToLeftWrapsToTheirWidth()
+		/// <summary>The text lines that the older XmlWriter-based SvgDrawingContext writes for text in bounds.</summary>
+		static List<XElement> OlderSvgTextLines(string text, Rectangle2D bounds)
 		{
 			var output = new StringBuilder();
 			using (var xml = System.Xml.XmlWriter.Create(output))
 			{
 				xml.WriteStartElement("svg");
-				// Bounds from x 200 back to x 40: wide enough for both words on one line.
 				new Belrelio.Drawing.SvgDrawingContext(xml, new ImageAnalyzerProvider(), Processor, null, new DefaultHyperlinkFormatter())
-					.DrawText("Hello world", new Rectangle2D(200, 10, -160, 30), VAlign.Top, TextAlign.Left, TextFont, FillPattern.Black);
+					.DrawText(text, bounds, VAlign.Top, TextAlign.Left, TextFont, FillPattern.Black);
 				xml.WriteEndElement();
 			}
-			Assert.Single(XDocument.Parse(output.ToString()).Descendants("text"));
+			return XDocument.Parse(output.ToString()).Descendants("text").ToList();
+		}
+
+		[Fact]
+		public void SvgTextInBoundsDrawnRightToLeftWrapsToTheirWidth()
+		{
+			// Bounds from x 200 back to x 40: wide enough for both words on one line.
+			Assert.Single(OlderSvgTextLines("Hello world", new Rectangle2D(200, 10, -160, 30)));
 		}
 
 		[Fact]
@@ -302,6 +308,14 @@ namespace Belrelio.Drawing.Tests
 			using (var xml = System.Xml.XmlWriter.Create(output))
 				SvgFillPatternWriter.Write(xml, fill, 0);
 			Assert.Equal("50%", XDocument.Parse(output.ToString()).Descendants("stop").Last().Attribute("offset").Value);
+		}
+
+		[Fact]
+		public void SvgTextWrappedToTwoLinesGivesEachALineOfHeight()
+		{
+			var baselines = OlderSvgTextLines("Hello world", new Rectangle2D(10, 10, 40, 30)).Select(t => (double)t.Attribute("y")).ToList();
+			Assert.Equal(2, baselines.Count);
+			Assert.True(baselines[1] - baselines[0] >= 12, $"{baselines[0]}, {baselines[1]}");
 		}
 
 		[Fact]
