@@ -219,7 +219,7 @@ namespace Belrelio.Drawing
         /// </summary>
         /// <param name="startPoint">Arc start point.</param>
         /// <param name="arcSegment">Arc segment of path geometry.</param>
-        /// <returns>Affine transformation that transform ellipse from arc to null with size (1, 1).</returns>
+        /// <returns>Affine transformation that moves the arc's ellipse to the origin with its axes along x and y; it does not scale by the radii.</returns>
         /// <remarks>
         /// see :
         /// http://www.mathopenref.com/coordcentereqnbypoints.html,
