@@ -47,7 +47,7 @@ namespace Belrelio.Animations
         public double X
         {
             get { return x; }
-            set { SetProperty(ref x, value); }
+            set { SetProperty(ref x, value, InvalidateMode.All); }
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace Belrelio.Animations
         public double Y
         {
             get { return y; }
-            set { SetProperty(ref y, value); }
+            set { SetProperty(ref y, value, InvalidateMode.All); }
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Belrelio.Animations
         public double Width
         {
             get { return width; }
-            set { SetProperty(ref width, value); }
+            set { SetProperty(ref width, value, InvalidateMode.All); }
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Belrelio.Animations
         public double Height
         {
             get { return height; }
-            set { SetProperty(ref height, value); }
+            set { SetProperty(ref height, value, InvalidateMode.All); }
         }
 
         /// <summary>
@@ -200,12 +200,12 @@ namespace Belrelio.Animations
         /// </param>
         protected override void OnInvalidated(CoreObject target, InvalidateMode mode)
         {
-            base.OnInvalidated(target, mode);
-
             // Any invalidation drops both cached geometries, because position, size, corner radius
-            // or transform may have changed.
+            // or transform may have changed; they are dropped before the base notifies listeners.
             pathGeometry = null;
             originalPathGeometry = null;
+
+            base.OnInvalidated(target, mode);
         }
 
         #endregion

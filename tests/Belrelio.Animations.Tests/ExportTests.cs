@@ -59,6 +59,37 @@ namespace Belrelio.Animations.Tests
             Assert.DoesNotContain(square, AnimatorProjector.Instance.HitTestAll(scene, new Vector2D(25, 35), 0, context));
         }
 
+        [Fact]
+        public void AResizedRectangleIsHitInItsNewArea()
+        {
+            var context = (IHitTestContext)AnimationFixture.CreateContainer().Resolve<IDrawingProcessor>();
+            AnimationFixture.CreateDocument(out var scene, out var square);
+            Assert.Same(square, AnimatorProjector.Instance.HitTest(scene, new Vector2D(25, 35), 0, context));
+
+            // As the size handle sets it: the square now spans 10..70 by 20..80.
+            square.Size = new Vector2D(60, 60);
+            Assert.Same(square, AnimatorProjector.Instance.HitTest(scene, new Vector2D(55, 75), 0, context));
+        }
+
+        [Fact]
+        public void AListenerToAMovedRectangleOrLineGetsItsNewGeometry()
+        {
+            AnimationFixture.CreateDocument(out var scene, out var square);
+            Rectangle2D seen = default;
+            square.GetPathGeometry();
+            square.Invalidated += (s, e) => seen = square.GetPathGeometry().BoundingBox;
+            square.OffsetX = 50;
+            // The square's left edge is at 10, drawn 50 to the right.
+            Assert.Equal(60, seen.Left);
+
+            var line = new Line { StartPoint = new Vector2D(10, 20), EndPoint = new Vector2D(40, 20) };
+            ((Layer)scene.Elements[0]).Elements.Add(line);
+            line.GetPathGeometry();
+            line.Invalidated += (s, e) => seen = line.GetPathGeometry().BoundingBox;
+            line.OffsetX = 50;
+            Assert.Equal(60, seen.Left);
+        }
+
         static AnimatedGifExportFilter CreateGifFilter(out Document document)
         {
             document = AnimationFixture.CreateDocument(out var scene, out _);

@@ -210,6 +210,38 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
+		public void VdxGeometryWithTwoMoveTosImportsBothFigures()
+		{
+			// One geometry section holding two separate lines, each begun by its own MoveTo.
+			string vdx = "<VisioDocument xmlns=\"http://schemas.microsoft.com/visio/2003/core\"><Pages><Page ID=\"0\" NameU=\"P\">"
+				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">"
+				+ "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>"
+				+ "<Geom IX=\"0\"><NoFill>1</NoFill><MoveTo IX=\"1\"><X>0</X><Y>0</Y></MoveTo><LineTo IX=\"2\"><X>1</X><Y>0</Y></LineTo>"
+				+ "<MoveTo IX=\"3\"><X>0</X><Y>0.5</Y></MoveTo><LineTo IX=\"4\"><X>1</X><Y>0.5</Y></LineTo></Geom>"
+				+ "</Shape></Shapes></Page></Pages></VisioDocument>";
+			Document imported = new VisioImporter(Processor).ImportVdx(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(vdx)));
+
+			VisioBlock block = imported.Pages[0].Elements.OfType<VisioBlock>().Single();
+			Assert.Matches("d=\"M [0-9.,]+ L [0-9.,]+ M [0-9.,]+ L [0-9.,]+\"", block.SvgContent);
+		}
+
+		[Fact]
+		public void VdxEllipseImportsWhereItsCentreIs()
+		{
+			// A 1 x 0.5 inch shape with an ellipse centred 0.1 inch above its bottom edge, 0.2 x 0.1 inch in size.
+			string vdx = "<VisioDocument xmlns=\"http://schemas.microsoft.com/visio/2003/core\"><Pages><Page ID=\"0\" NameU=\"P\">"
+				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">"
+				+ "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>"
+				+ "<Geom IX=\"0\"><Ellipse IX=\"1\"><X>0.5</X><Y>0.1</Y><A>0.6</A><B>0.1</B><C>0.5</C><D>0.15</D></Ellipse></Geom>"
+				+ "</Shape></Shapes></Page></Pages></VisioDocument>";
+			Document imported = new VisioImporter(Processor).ImportVdx(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(vdx)));
+
+			// The shape is 1122.52 units wide; the ellipse starts at its leftmost point, 0.4 inch from the top.
+			VisioBlock block = imported.Pages[0].Elements.OfType<VisioBlock>().Single();
+			Assert.Contains("d=\"M 449.0079,449.0079 A ", block.SvgContent);
+		}
+
+		[Fact]
 		public void EditedTextSitsInsideTheShapesMarginsAndFollowsItsSize()
 		{
 			NewDocument(out Page page);
@@ -280,6 +312,31 @@ namespace Belrelio.Diagrams.Tests
 			transformer.SetLogicalBounds(transformer.GetLogicalBounds());
 			Assert.Equal(new Vector2D(0, 0), lifeline.StartPoint);
 			Assert.Equal(new Vector2D(90, 0), lifeline.EndPoint);
+		}
+
+		[Fact]
+		public void ChevronGroupPartsTakeTheSidesOfTheGroupsKind()
+		{
+			// Sheared: the two outer ends are round, the other sides are the kind's plain side.
+			var group = ChevronGroup.BuildChevron(3, Direction.Right, new Vector2D(300, 50), new ChevronGroupKind(ChevronSideKind.Plain, true, false));
+			var parts = group.Elements.Cast<ChevronGroupPart>().ToList();
+			Assert.Equal(new[] { ChevronSideKind.Round, ChevronSideKind.Plain, ChevronSideKind.Plain }, parts.Select(p => p.LeftSideKind));
+			Assert.Equal(new[] { ChevronSideKind.Plain, ChevronSideKind.Plain, ChevronSideKind.Round }, parts.Select(p => p.RightSideKind));
+			// Another kind set on the built group shows on its parts.
+			group.ChevronGroupKind = new ChevronGroupKind(ChevronSideKind.LeftArrow, false, false);
+			Assert.All(parts, p => Assert.Equal(ChevronSideKind.LeftArrow, p.LeftSideKind));
+		}
+
+		[Fact]
+		public void PetriBarTurnedUprightTurnsItsSidePorts()
+		{
+			var bar = new UmlPetriBar { Size = new Vector2D(48, 6) };
+			var top = bar.GetPort("top1");
+			Assert.Equal(270, top.GetDirection(null));
+			bar.Direction = Direction.Vertical;
+			// The port has moved to the left side and faces left.
+			Assert.Equal(new Vector2D(0, 1), top.GetPoint(null));
+			Assert.Equal(180, top.GetDirection(null));
 		}
 
 		[Fact]

@@ -269,6 +269,56 @@ namespace Belrelio.Drawing.Tests
 		}
 
 		[Fact]
+		public void QuadraticCurveInPdfIsWrittenAsItsEqualCubic()
+		{
+			var path = new DrawingPathGeometry(new Vector2D(0, 0), false, false);
+			path.AddQuadraticBezier(new Vector2D(30, 30), new Vector2D(60, 0));
+			string pdf = ExportPdf(new GeometryVisual(path, null, new Pen(FillPattern.Black, 1)));
+			// Control points two thirds of the way from each end to (30,30).
+			Assert.Contains("20 20 40 20 60 0 c", pdf);
+		}
+
+		/// <summary>The text lines that the older XmlWriter-based SvgDrawingContext writes for text in bounds.</summary>
+		static List<XElement> OlderSvgTextLines(string text, Rectangle2D bounds)
+		{
+			var output = new StringBuilder();
+			using (var xml = System.Xml.XmlWriter.Create(output))
+			{
+				xml.WriteStartElement("svg");
+				new Belrelio.Drawing.SvgDrawingContext(xml, new ImageAnalyzerProvider(), Processor, null, new DefaultHyperlinkFormatter())
+					.DrawText(text, bounds, VAlign.Top, TextAlign.Left, TextFont, FillPattern.Black);
+				xml.WriteEndElement();
+			}
+			return XDocument.Parse(output.ToString()).Descendants("text").ToList();
+		}
+
+		[Fact]
+		public void SvgTextInBoundsDrawnRightToLeftWrapsToTheirWidth()
+		{
+			// Bounds from x 200 back to x 40: wide enough for both words on one line.
+			Assert.Single(OlderSvgTextLines("Hello world", new Rectangle2D(200, 10, -160, 30)));
+		}
+
+		[Fact]
+		public void SvgGradientStopHalfwayIsWrittenAtFiftyPercent()
+		{
+			var fill = new MultiStepLinearFill();
+			fill.Stops.Add(new GradientFillStop(Color.FromArgb(255, 255, 0, 0), 0.5));
+			var output = new StringBuilder();
+			using (var xml = System.Xml.XmlWriter.Create(output))
+				SvgFillPatternWriter.Write(xml, fill, 0);
+			Assert.Equal("50%", XDocument.Parse(output.ToString()).Descendants("stop").Last().Attribute("offset").Value);
+		}
+
+		[Fact]
+		public void SvgTextWrappedToTwoLinesGivesEachALineOfHeight()
+		{
+			var baselines = OlderSvgTextLines("Hello world", new Rectangle2D(10, 10, 40, 30)).Select(t => (double)t.Attribute("y")).ToList();
+			Assert.Equal(2, baselines.Count);
+			Assert.True(baselines[1] - baselines[0] >= 12, $"{baselines[0]}, {baselines[1]}");
+		}
+
+		[Fact]
 		public void FlipOfAShapeRotatedTheOtherWayTurnsItAsThePositiveAngleDoes()
 		{
 			double turned = 0;
@@ -396,6 +446,21 @@ namespace Belrelio.Drawing.Tests
 			string d = svg.Descendants(ns + "path").Single().Attribute("d").Value;
 			Assert.Equal(1, d.Count(c => c == 'M'));
 			Assert.Equal(2, d.Count(c => c == 'L'));
+		}
+
+		[Fact]
+		public void SvgThatFailsToParseDrawsNothingWhenDrawnAgain()
+		{
+			// The path's data ends after a comma, so parsing stops after the group and the rect.
+			string text = "<svg xmlns=\"http://www.w3.org/2000/svg\"><g transform=\"translate(5,5)\">"
+				+ "<rect x=\"0\" y=\"0\" width=\"10\" height=\"10\"/><path d=\"M 0 0 L 5 ,\"/></g></svg>";
+			var presenter = new SvgPresenter();
+			var recorder = new VisualDrawingContext(Processor);
+			presenter.Draw(recorder, text);
+			presenter.Draw(recorder, text);
+			XDocument svg = ExportSvg(recorder.Result);
+			XNamespace ns = "http://www.w3.org/2000/svg";
+			Assert.Empty(svg.Descendants(ns + "rect").Concat(svg.Descendants(ns + "path")));
 		}
 
 		static IEnumerable<Visual> AllVisuals(Visual visual) =>
