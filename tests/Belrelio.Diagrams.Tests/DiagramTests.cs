@@ -210,35 +210,23 @@ namespace Belrelio.Diagrams.Tests
 		}
 
 		[Fact]
-		public void VdxGeometryWithTwoMoveTosImportsBothFigures()
+		public void VdxGeometryKeepsEveryFigureAndPutsAnEllipseWhereItsCentreIs()
 		{
-			// One geometry section holding two separate lines, each begun by its own MoveTo.
+			// Two 1 x 0.5 inch shapes: one geometry section holding two separate lines, each begun by its own MoveTo,
+			// and an ellipse centred 0.1 inch above the bottom edge, 0.2 x 0.1 inch in size.
+			string xform = "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>";
 			string vdx = "<VisioDocument xmlns=\"http://schemas.microsoft.com/visio/2003/core\"><Pages><Page ID=\"0\" NameU=\"P\">"
-				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">"
-				+ "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>"
+				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">" + xform
 				+ "<Geom IX=\"0\"><NoFill>1</NoFill><MoveTo IX=\"1\"><X>0</X><Y>0</Y></MoveTo><LineTo IX=\"2\"><X>1</X><Y>0</Y></LineTo>"
-				+ "<MoveTo IX=\"3\"><X>0</X><Y>0.5</Y></MoveTo><LineTo IX=\"4\"><X>1</X><Y>0.5</Y></LineTo></Geom>"
-				+ "</Shape></Shapes></Page></Pages></VisioDocument>";
-			Document imported = new VisioImporter(Processor).ImportVdx(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(vdx)));
-
-			VisioBlock block = imported.Pages[0].Elements.OfType<VisioBlock>().Single();
-			Assert.Matches("d=\"M [0-9.,]+ L [0-9.,]+ M [0-9.,]+ L [0-9.,]+\"", block.SvgContent);
-		}
-
-		[Fact]
-		public void VdxEllipseImportsWhereItsCentreIs()
-		{
-			// A 1 x 0.5 inch shape with an ellipse centred 0.1 inch above its bottom edge, 0.2 x 0.1 inch in size.
-			string vdx = "<VisioDocument xmlns=\"http://schemas.microsoft.com/visio/2003/core\"><Pages><Page ID=\"0\" NameU=\"P\">"
-				+ "<PageSheet><PageProps><PageWidth>2</PageWidth><PageHeight>1</PageHeight></PageProps></PageSheet><Shapes><Shape ID=\"1\" Type=\"Shape\">"
-				+ "<XForm><PinX>1</PinX><PinY>0.5</PinY><Width>1</Width><Height>0.5</Height><LocPinX>0.5</LocPinX><LocPinY>0.25</LocPinY><Angle>0</Angle></XForm>"
+				+ "<MoveTo IX=\"3\"><X>0</X><Y>0.5</Y></MoveTo><LineTo IX=\"4\"><X>1</X><Y>0.5</Y></LineTo></Geom></Shape><Shape ID=\"2\" Type=\"Shape\">" + xform
 				+ "<Geom IX=\"0\"><Ellipse IX=\"1\"><X>0.5</X><Y>0.1</Y><A>0.6</A><B>0.1</B><C>0.5</C><D>0.15</D></Ellipse></Geom>"
 				+ "</Shape></Shapes></Page></Pages></VisioDocument>";
 			Document imported = new VisioImporter(Processor).ImportVdx(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(vdx)));
 
+			var blocks = imported.Pages[0].Elements.OfType<VisioBlock>().ToList();
+			Assert.Matches("d=\"M [0-9.,]+ L [0-9.,]+ M [0-9.,]+ L [0-9.,]+\"", blocks[0].SvgContent);
 			// The shape is 1122.52 units wide; the ellipse starts at its leftmost point, 0.4 inch from the top.
-			VisioBlock block = imported.Pages[0].Elements.OfType<VisioBlock>().Single();
-			Assert.Contains("d=\"M 449.0079,449.0079 A ", block.SvgContent);
+			Assert.Contains("d=\"M 449.0079,449.0079 A ", blocks[1].SvgContent);
 		}
 
 		[Fact]
