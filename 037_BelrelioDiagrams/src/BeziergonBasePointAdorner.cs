@@ -53,7 +53,7 @@ namespace Belrelio.Diagrams
 
             this.adornerGroup.Tool.PointMoveStart(data, this.index);
             // Pressing an already selected point keeps the selection, so a group can be dragged.
-            // Whether to toggle it is decided on mouse up.
+            // Whether to narrow the selection to it is decided on mouse up.
             if (this.adornerGroup.SelectedSet.Contains(this.index))
             {
                 this.startMousePosition = data.Position;
@@ -77,7 +77,8 @@ namespace Belrelio.Diagrams
             {
 
                 double delta = (this.startMousePosition - data.Position).Length;
-                // Only a click without a real drag toggles an already selected point.
+                // Only a click without a real drag narrows the selection to an already selected point
+                // (with shift, the selection stays as it is).
                 if (!(delta < MouseDelta))
                 {
                     return;
