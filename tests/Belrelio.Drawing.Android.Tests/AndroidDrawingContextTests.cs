@@ -102,6 +102,22 @@ namespace Belrelio.Drawing.Android.Tests
 			AssertColor(0xFF0000FF, bitmap.GetPixel(198, 10), 16);
 		}
 
+		/// <summary>A polyline stays open: nothing is drawn or hit on the line from its last point back to its first.</summary>
+		[Fact]
+		public void PolylineIsNotClosed()
+		{
+			var points = new[] { new Vector2D(10, 10), new Vector2D(90, 10), new Vector2D(90, 40) };
+			Bitmap bitmap = Draw(100, 50, context => context.DrawPolyline(points, new Pen(FillPattern.Black, 3)));
+			AssertColor(0xFF000000, bitmap.GetPixel(50, 10));
+			AssertColor(0xFFFFFFFF, bitmap.GetPixel(50, 25));
+			var context = new AndroidDrawingContext(100, 50);
+			context.BeginElement();
+			context.DrawPolyline(points, new Pen(FillPattern.Black, 3));
+			var hits = context.EndElement();
+			Assert.True(hits[1].HitTest(new Rectangle2D(49, 9, 2, 2)));
+			Assert.False(hits[1].HitTest(new Rectangle2D(49, 24, 2, 2)));
+		}
+
 		/// <summary>An image that cannot be decoded is left undrawn, with no hit area, and the context still disposes.</summary>
 		[Fact]
 		public void UndecodableImageIsSkipped()

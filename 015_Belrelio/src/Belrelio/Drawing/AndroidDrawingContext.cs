@@ -349,10 +349,10 @@ namespace Belrelio.Drawing
         }
 
         /// <summary>
-        /// Builds a closed Android path from the points; an empty sequence gives an empty path that
-        /// still gets Close.
+        /// Builds an Android path from the points, closed unless close is false; an empty sequence
+        /// gives an empty path.
         /// </summary>
-        private Path PointsToPath(IEnumerable<Vector2D> points)
+        private Path PointsToPath(IEnumerable<Vector2D> points, bool close = true)
         {
             Path result = new Path();
             // The points are enumerated here and again by PointToGeometry, so the sequence must
@@ -367,12 +367,17 @@ namespace Belrelio.Drawing
                 }
             }
 
-            result.Close();
+            if (close)
+            {
+                result.Close();
+            }
+
             return result;
         }
 
         /// <summary>
-        /// Builds the path for hit testing; unlike PointsToPath, it leaves IsClosed unset.
+        /// Builds the path for hit testing; it keeps the geometry's default, closed, so a caller that
+        /// draws an open figure opens it.
         /// </summary>
         private DrawingPathGeometry PointToGeometry(IEnumerable<Vector2D> points)
         {
@@ -443,7 +448,7 @@ namespace Belrelio.Drawing
         /// </param>
         protected override void OwnDrawPolyline(IEnumerable<Vector2D> points, Pen pen)
         {
-            using (Path path = PointsToPath(points))
+            using (Path path = PointsToPath(points, false))
             using (RectF rect = new RectF())
             {
                 path.ComputeBounds(rect, false);
@@ -456,6 +461,7 @@ namespace Belrelio.Drawing
 
                 DrawingPathGeometry g = PointToGeometry(points);
                 g.IsFilled = false;
+                g.IsClosed = false;
                 AddGeometries(g);               
             }
         }
