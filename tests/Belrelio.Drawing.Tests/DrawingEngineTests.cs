@@ -147,6 +147,8 @@ namespace Belrelio.Drawing.Tests
 			// width comes from the site; the site's degrees make sin(90) one.
 			Assert.Equal(21, new Expression("width * 2 + sin(90)").Evaluate<double>(new TestSite()), 9);
 			Assert.Throws<CalculateException>(() => new Expression("width + 1").Evaluate<double>());
+			Assert.Equal(1, new Expression("0!").Evaluate<double>());
+			Assert.Equal(6227020800, new Expression("13!").Evaluate<double>());
 		}
 
 		[Fact]

@@ -366,9 +366,9 @@ namespace Belrelio.Expressions
             percentStack.Push(1.0);
             double result = CastType<double>(factorialOperator.Arg.Evaluate(site, this));
             percentStack.Pop();
-            // Results are returned as int. Any value below 1 yields 0, and a fractional part is
-            // dropped, so 4.7 gives 4! = 24.
-            if (result < 1)
+            // A negative value yields 0, and a fractional part is dropped, so 4.7 gives 4! = 24
+            // and 0.5 gives 0! = 1.
+            if (result < 0)
             {
                 return 0;
             }
@@ -377,7 +377,7 @@ namespace Belrelio.Expressions
                 throw new Exception();
             }
             double intPart = Math.Floor(result);
-            int res = 1;
+            double res = 1;
             for (var i = 2; i <= intPart; ++i)
             {
                 res *= i;
