@@ -10,8 +10,8 @@ namespace Belrelio.Drawing
 	public class DrawingGeometryGroup : DrawingGeometry
 	{
 		/// <summary>
-		/// Cached union of child bounds; it is not reset when SubGeometrys changes after the first
-		/// read.
+		/// Cached union of child bounds; Add resets it, a change made to SubGeometrys directly does
+		/// not.
 		/// </summary>
 		private Rectangle2D bounds = Rectangle2D.Empty;
 
@@ -36,6 +36,7 @@ namespace Belrelio.Drawing
 		public void Add(DrawingGeometry geometry)
 		{
 			this.SubGeometrys.Add(geometry);
+			this.bounds = Rectangle2D.Empty;
 		}
 
 		public override void Build(DrawingGeometryBuilder builder)

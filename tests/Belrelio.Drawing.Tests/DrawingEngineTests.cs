@@ -587,5 +587,15 @@ namespace Belrelio.Drawing.Tests
 			Assert.True(global::HitTestHelper.HitGeometryTester.HitTest(new Rectangle2D(20, 40, 10, 10), ring));
 			Assert.False(global::HitTestHelper.HitGeometryTester.HitTest(new Rectangle2D(45, 45, 10, 10), ring));
 		}
+
+		[Fact]
+		public void GroupBoundsTakeInAChildAddedAfterTheyWereRead()
+		{
+			var group = new DrawingGeometryGroup();
+			group.Add(new DrawingRectangleGeometry(new Vector2D(0, 0), new Vector2D(100, 100)));
+			Assert.Equal(new Rectangle2D(0, 0, 100, 100), group.BoundingBox);
+			group.Add(new DrawingRectangleGeometry(new Vector2D(100, 100), new Vector2D(50, 50)));
+			Assert.Equal(new Rectangle2D(0, 0, 150, 150), group.BoundingBox);
+		}
 	}
 }
