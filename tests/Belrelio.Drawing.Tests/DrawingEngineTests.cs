@@ -597,5 +597,16 @@ namespace Belrelio.Drawing.Tests
 			group.Add(new DrawingRectangleGeometry(new Vector2D(100, 100), new Vector2D(50, 50)));
 			Assert.Equal(new Rectangle2D(0, 0, 150, 150), group.BoundingBox);
 		}
+
+		[Fact]
+		public void PdfIndirectObjectIsWrittenAsOneDictionary()
+		{
+			var pdf = new PdfFile(Processor, new SkiaImageRenderer(), "Test");
+			new PdfIndirectObject(pdf, "/Type /Test");
+			var stream = new MemoryStream();
+			pdf.WriteToStream(stream);
+			string text = Encoding.Latin1.GetString(stream.ToArray());
+			Assert.Contains("obj\n<</Type /Test\n>>\nendobj", text);
+		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Belrelio.Drawing.Pdf
 
         protected override void WriteBody(StreamWriter writer)
         {
-            writer.WriteLine($"<<{Content}>>");
+            writer.WriteLine(Content);
         }
     }
 }
