@@ -5,7 +5,7 @@ namespace Belrelio.Drawing
 {
 	/// <summary>
 	/// Fluent builder that holds one open path at a time; starting a path or adding a shape
-	/// discards any unfinished segments.
+	/// stores the unfinished path as an open figure.
 	/// </summary>
 	public sealed class GeometryBuilder
 	{
@@ -15,7 +15,7 @@ namespace Belrelio.Drawing
 
 		public GeometryBuilder StartPath(Vector2D startPoint)
 		{
-			// Any previously open path is dropped without being stored.
+			// Any previously open path is stored unclosed.
 			this.EndPath(false);
 			this.startPoint = startPoint;
 
@@ -69,6 +69,9 @@ namespace Belrelio.Drawing
 		{
 			if (this.segments.Count > 0)
 			{
+				var path = new DrawingPathGeometry(this.startPoint.Value, closePath);
+				path.Add(this.segments);
+				this.geometries.Add(path);
 				this.segments.Clear();
 			}
 
